@@ -1,0 +1,976 @@
+using System;
+using UnityEngine;
+using System.Collections;
+using System.Collections.Generic;
+
+public class ImageButtonTestC : UnityEngine.MonoBehaviour
+{
+    /// <summary>
+    /// Sprite to adjust. Will use the one on this object if none was specified.
+    /// </summary>
+
+    public UISprite target;
+
+    /// <summary>
+    /// Sprite name used for the "normal" state.
+    /// </summary>
+
+    public string normalSprite;
+
+    /// <summary>
+    /// Sprite name used for the "hover" (mouse is hovering) state.
+    /// </summary>
+
+    public string hoverSprite;
+
+    /// <summary>
+    /// Sprite name used for the "pressed" state.
+    /// </summary>
+
+    public string pressedSprite;
+    public ImageButtonTestC()
+    {
+    }
+    void Start()
+    {
+        if (target == null) target = GetComponentInChildren<UISprite>();
+    }
+
+    void OnHover(bool isOver)
+    {
+        if (target != null) target.spriteName = isOver ? hoverSprite : normalSprite;
+    }
+
+    void OnPress(bool pressed)
+    {
+        if (target != null) target.spriteName = pressed ? pressedSprite : normalSprite;
+    }
+}
+
+/// <summary>
+/// Simple horizontal progress bar.
+/// </summary>
+public class LoadProgressBarC : UnityEngine.MonoBehaviour
+{
+    private float scale;
+    /// <summary>
+    /// Background sprite used as the progress bar.
+    /// </summary>
+    public UISlicedSprite bg;
+
+    /// <summary>
+    /// Foreground sprite that will be resized based on the current value.
+    /// </summary>
+    protected UISlicedSprite fg;
+
+    protected UISprite tipBg;
+    private UISprite leftIcon;
+    private UISprite rightIcon;
+
+    protected UILabel label;
+    private UIPanel maskpl;
+    private int _depth = 0;
+    int _value = 0;
+    int _max = 500;
+    System.Collections.Generic.Dictionary<string, object> obj = new System.Collections.Generic.Dictionary<string, object>();
+
+    void Start()
+    {
+        StartCoroutine(loadAtlas("autoUpdate"));
+        if (!obj.ContainsKey("label"))
+        {
+            obj["label"] = string.Empty;
+        }
+        if (MyUISettingsC.atlasAutoUpdate == null)
+        {
+            // The atlas loads asynchronously, so createChildren is polled every 10 ms. It returns
+            // early until MyUISettingsC.atlasAutoUpdate is set, then cancels the polling itself.
+            InvokeRepeating("createChildren", 0.01f, 0.01f);
+        }
+        else createChildren();
+    }
+
+    System.Collections.IEnumerator loadAtlas(string name)
+    {
+        string url = UrlManagerC.ResourcesRootPath(string.Empty) + "/" + "uiatlas" + "/" + UrlManagerC.getTypeByPlatForm(name);
+        // On the web player and Windows editor the atlas always comes from the server. Elsewhere a
+        // local file is used if present, otherwise the packaged copy.
+        if (UnityEngine.Application.platform == UnityEngine.RuntimePlatform.WindowsWebPlayer || UnityEngine.Application.platform == UnityEngine.RuntimePlatform.WindowsEditor)
+        {
+            url = UrlManagerC.GetServerFilePath("/" + "uiatlas" + "/" + UrlManagerC.getTypeByPlatForm(name));
+        }
+        else if (!System.IO.File.Exists(url))
+        {
+            url = UrlManagerC.GetInlayFilePath("blcsResources" + "/" + "uiatlas" + "/" + UrlManagerC.getTypeByPlatForm(name));
+        }
+        else if (System.IO.File.Exists(url))
+        {
+            url = "file://" + url;
+        }
+        UnityEngine.WWW download = new UnityEngine.WWW(url);
+        download.threadPriority = UnityEngine.ThreadPriority.High;
+        yield return download;
+        // On failure the load is restarted with no delay or retry limit, so an unreachable bundle
+        // retries forever.
+        if (download.error == null)
+        {
+            MyUISettingsC.atlasAutoUpdate = download.assetBundle.Load(name, typeof(UIAtlas)) as UIAtlas;
+            // Unloading with false frees the bundle but keeps the loaded UIAtlas alive for later
+            // use.
+            download.assetBundle.Unload(false);
+        }
+        else
+        {
+            StartCoroutine(loadAtlas("autoUpdate"));
+        }
+    }
+
+    protected void createChildren()
+    {
+        if (MyUISettingsC.atlasAutoUpdate == null) { return; }
+        // CancelInvoke with no name stops every Invoke on this component, including the
+        // createChildren polling.
+        CancelInvoke();
+        scale = MainWinUtilC.calWinScale(1136, 640, true, UnityEngine.Screen.width, UnityEngine.Screen.height);
+        // The bar is never shrunk below its design size on small screens.
+        if (scale < 1) scale = 1;
+        transform.localScale = UnityEngine.Vector3.one * scale;
+
+        // Create the background
+        UnityEngine.GameObject go3 = gameObject;
+        bg = NGUITools.AddWidget<UISlicedSprite>(go3);
+        bg.name = "Background";
+        bg.pivot = UIWidget.Pivot.Left;
+        bg.atlas = MyUISettingsC.atlasAutoUpdate;
+        bg.spriteName = "progressBar_bg4";
+        bg.transform.localPosition = UnityEngine.Vector3.zero;
+        bg.transform.localScale = UnityEngine.Vector3.one;
+        bg.SetDimensions(605, 39);
+        // Create the foreground
+        fg = NGUITools.AddWidget<UISlicedSprite>(go3);
+        fg.name = "Foreground";
+        fg.pivot = UIWidget.Pivot.Left;
+        fg.atlas = MyUISettingsC.atlasAutoUpdate;
+        fg.spriteName = "progressBar_fg4";
+        fg.transform.localPosition = new UnityEngine.Vector3(53f, 0f, 0f);
+        fg.transform.localScale = UnityEngine.Vector3.one;
+        fg.SetDimensions(_value, 15);
+
+        UnityEngine.GameObject go5 = UICreateC.createGameObject(go3, 0, 0, 0);
+        maskpl = go5.AddComponent<UIPanel>();
+        maskpl.clipping = UIDrawCall.Clipping.SoftClip;
+        maskpl.clipRange = new UnityEngine.Vector4(507, 0, 900, 50);
+        maskpl.clipSoftness = new UnityEngine.Vector2(2, 2);
+        maskpl.clipOffset = UnityEngine.Vector2.zero;
+        // Tip background
+        tipBg = UICreateC.createUISprite(go5, "progressBar_tip4", 0, 0, null, MyUISettingsC.atlasAutoUpdate);
+        tipBg.name = "tipBg";
+        tipBg.pivot = UIWidget.Pivot.Right;
+        tipBg.spriteName = "progressBar_tip4";
+        tipBg.transform.localPosition = new UnityEngine.Vector3(_value + 60, 3, 0f);
+        tipBg.transform.localScale = UnityEngine.Vector3.one;
+        tipBg.SetDimensions(132, 104);
+        tipBg.depth = 2;
+        label = NGUITools.AddWidget<UILabel>(go3);
+        label.fontSize = 25;
+        label.bitmapFont = MyUISettingsC.font;
+        label.pivot = UIWidget.Pivot.Center;
+        label.text = obj["label"].ToString();
+        label.transform.localScale = UnityEngine.Vector3.one;
+        label.transform.localPosition = new UnityEngine.Vector3(_max / 2 + 50f, -30, -1);
+        label.width = 400;
+        label.SetDimensions(_max, 40);
+        label.bitmapFont = MyUISettingsC.assetFont;
+        label.color = new UnityEngine.Color32(255, 255, 255, 255);
+        setDepth(_depth);
+    }
+
+    /// <summary>
+    /// 设置文本
+    /// </summary>
+    /// <param name="value"></param>
+    public void setText(string value)
+    {
+        if (label != null)
+        {
+            label.text = value;
+        }
+        else
+        {
+            // Text set before the label exists is kept here and applied when createChildren builds
+            // the label.
+            obj["label"] = value;
+        }
+    }
+
+    /// <summary>
+    /// 设置坐标
+    /// </summary>
+    /// <param name="x"></param>
+    /// <param name="y"></param>
+    public void setLocation(float x, float y)
+    {
+        gameObject.transform.localPosition = new UnityEngine.Vector3(x, y, 0);
+    }
+
+    /// <summary>
+    /// 设置深度
+    /// </summary>
+    /// <param name="d"></param>
+    public void setDepth(int d)
+    {
+        // Depth order, from back to front: bg, fg, tipBg, label, then the mask panel at d+4. The
+        // value is stored so createChildren can reapply it later.
+        _depth = d;
+        if (bg != null)
+        {
+            bg.depth = _depth;
+        }
+        if (fg != null)
+        {
+            fg.depth = _depth + 1;
+        }
+        if (tipBg != null)
+        {
+            tipBg.depth = _depth + 2;
+        }
+        if (label != null)
+        {
+            label.depth = _depth + 3;
+        }
+        if (maskpl != null)
+        {
+            maskpl.depth = _depth + 4;
+        }
+    }
+
+    /// <summary>
+    /// 设置值
+    /// </summary>
+    /// <param name="value"></param>
+    public void setValue(int value)
+    {
+        // Maps a percentage onto the bar width in pixels. Integer arithmetic truncates, so with
+        // _max 500 a value of 33 gives 165. Values above 100 make the bar wider than _max.
+        _value = int.Parse((_max * value / 100).ToString());
+        // fg exists only after createChildren has run. Before that, only _value is stored, and
+        // createChildren applies it when the atlas arrives.
+        if (fg)
+        {
+            // The foreground height here is 13, while createChildren uses 15. The tip moves with
+            // the bar end using an offset of 72, while createChildren uses 60.
+            fg.SetDimensions(_value, 13);
+            tipBg.transform.localPosition = new UnityEngine.Vector3(_value + 72, 3f, 0f);
+        }
+    }
+
+    public void dispose()
+    {
+        // Clearing the shared atlas means a later LoadProgressBarC will load it again.
+        StopCoroutine("loadAtlas");
+        MyUISettingsC.atlasAutoUpdate = null;
+    }
+}
+
+public class LoadResourceC : UnityEngine.MonoBehaviour
+{
+    List<string> lst;
+    static System.Collections.Generic.Dictionary<string, int> at;
+    public LoadResourceC()
+    {
+        // The order of this list is the load order: each entry is removed from the front once it
+        // has loaded.
+        lst = new System.Collections.Generic.List<string>() { "iconantlas3", "font", "number", "iconantlas1", "iconantlas2", "iconantlas4" };
+    }
+    void Start()
+    {
+        // atlas4 is loaded last, so a non-null atlas4 is taken to mean the whole list has already
+        // been loaded.
+        if (MyUISettingsC.atlas4 == null)
+        {
+            StartCoroutine(loadAtlas(lst[0]));
+        }
+    }
+
+    System.Collections.IEnumerator loadAtlas(string name)
+    {
+        // Assets that are already loaded are skipped, but the chain still moves on to the next
+        // name.
+        if (getObject(name) != null)
+        {
+            lst.RemoveAt(0);
+            if (lst.Count > 0)
+                StartCoroutine(loadAtlas(lst[0]));
+            yield break;
+        }
+        string url = UrlManagerC.ModelPath(name, "uiatlas");
+        if (UrlManagerC.serverRes) url = UrlManagerC.ModuleAtlasPath(name, string.Empty, "uiatlas").Replace("?", string.Empty);
+        UnityEngine.WWW download = new UnityEngine.WWW(url);
+        download.threadPriority = UnityEngine.ThreadPriority.High;
+        yield return download;
+        if (name == "font")
+        {
+            MyUISettingsC.font = download.assetBundle.Load("MyDanicFont", typeof(UIFont)) as UIFont;
+        }
+        if (name == "number")
+        {
+            MyUISettingsC.number = download.assetBundle.Load("number", typeof(UIAtlas)) as UIAtlas;
+        }
+        if (name == "iconantlas1")
+        {
+            MyUISettingsC.atlas = download.assetBundle.Load("iconantlas1", typeof(UIAtlas)) as UIAtlas;
+        }
+        if (name == "iconantlas2")
+        {
+            MyUISettingsC.atlas2 = download.assetBundle.Load("iconantlas2", typeof(UIAtlas)) as UIAtlas;
+
+        }
+        if (name == "iconantlas3")
+        {
+            MyUISettingsC.atlas3 = download.assetBundle.Load("iconantlas3", typeof(UIAtlas)) as UIAtlas;
+        }
+        if (name == "iconantlas4")
+        {
+            MyUISettingsC.atlas4 = download.assetBundle.Load("iconantlas4", typeof(UIAtlas)) as UIAtlas;
+        }
+        // download.assetBundle is used without checking download.error, so a failed download
+        // throws here and stops the chain.
+        download.assetBundle.Unload(false);
+
+        lst.RemoveAt(0);
+        if (lst.Count > 0)
+            StartCoroutine(loadAtlas(lst[0]));
+    }
+    /// <summary>
+    /// Maps each list name to its shared MyUISettingsC slot, with null for unknown names. This lets
+    /// loadAtlas skip assets that are already loaded.
+    /// </summary>
+    UnityEngine.Object getObject(string name)
+    {
+        switch (name)
+        {
+            case "font":
+                return (UnityEngine.Object)MyUISettingsC.font;
+            case "number":
+                return (UnityEngine.Object)MyUISettingsC.number;
+            case "iconantlas1":
+                return (UnityEngine.Object)MyUISettingsC.atlas;
+            case "iconantlas2":
+                return (UnityEngine.Object)MyUISettingsC.atlas2;
+            case "iconantlas3":
+                return (UnityEngine.Object)MyUISettingsC.atlas3;
+            case "iconantlas4":
+                return (UnityEngine.Object)MyUISettingsC.atlas4;
+            default:
+                return null;
+        }
+    }
+}
+
+/// <summary>
+/// 加载和进度条界面
+/// </summary>
+public class LoadingScreenC : MonoBehaviour
+{
+    private const float MAXDELAY_TIME = 13;
+    private const float MINDELAY_TIME = 1;
+
+    public const int BEGIN_LOAD = 0;
+
+    public const int ENTER_LOAD = 1;
+
+    public const int CODE_UPDATE = 2;
+
+    public const int LOGIN = 3;
+    private int msgIndex;
+
+    private string[] msgArr = new string[]{
+		"无尽试炼副本产出悟性可用于提升技能",
+		"参加无量圣地副本可获得丰厚的铜钱奖励",
+		"宠物提升材料可在灵兽岛副本中获得",
+		"参加断魂桥副本可获得大量的强化石",
+		"死亡荒漠副本产出大量的洗练石",
+		"寒冰炼狱副本产出各种珍贵的宝石",
+		"装备升阶所需的升阶石可以通过分解装备和藏宝库获得",
+		"每天的副本购买次数有限，不容错过",
+		"提升VIP等级可增加副本购买次数",
+		"武器强化到+8，+16和+24会有超炫特效",
+		"藏宝库可获得大量的装备和珍贵的炼晶石",
+		"分解紫装和橙装可获得珍贵的升阶石和炼晶石",
+		"可在奖励-商店中花费铜币购买药品、卷轴和装备等",
+		"橙色装备是最强的装备",
+		"强化装备可获得大量属性",
+		"装备继承可将强化、洗练、幸运属性转移到新装备上",
+		"幸运值可以提高出最大攻击的概率",
+		"悟性可通过无尽试炼和竞技场获得",
+		"坐骑进化可获得大量属性和超炫外形",
+		"宠物融合可提升主宠的资质",
+		"积极参加仙盟活动可获得大量仙盟贡献",
+		"仙盟贡献可用于学习仙盟技能和购买仙盟商店的物品",
+		"每天20：30的武道会，可与各路高手一较高下",
+		"每周二，四，六21点的仙域争霸，第一仙盟的荣誉之战",
+		"竞技场每天结算一次，根据排名可获得大量的悟性和铜钱奖励",
+		"游戏比较卡的时候可在“性能设置”处对显示进行屏蔽",
+		"完成每天的环式和试炼任务可获得大量经验",
+		"挑战boss可获得大量的珍稀装备",
+		"提升VIP等级可领取丰厚奖励和永久享受各种特权",
+		"切换PK模式可攻击相应的玩家",
+		"恶意杀人会增加杀戮值",
+		"击杀其他玩家有几率爆出其身上装备和背包物品"
+	};
+    private string barStr = string.Empty;
+    #region 静态成员
+
+    private static LoadingScreenC instance;
+    private UILabel tipsLabel;
+    private BoxCollider panelCollider;
+    #endregion
+    #region 成员
+    public static bool isShow;
+    private UIPanel txtContain;
+    private UIPanel effectContain;
+    private UISprite transparentBg;
+    private LoadProgressBarC loadBar;
+    public static bool isChangeScene = false;
+    public static Color bgColor = new Color(0f, 0f, 0f, 1f);
+    private int bgWidth = 1136;
+    private int bgHeight = 640;
+    private int uiPanelDepth = 0;
+    private GameObject go;
+    public int barValue;
+    private bool isBarVisible;
+    private int _type;
+    private bool canHide = false;
+    private bool isForBidden = false;
+    private float currentAlpla = 1;
+
+
+    private SimpleBgC bgs;
+    private SimpleBgC bgs2;
+
+    private UITexture bgLoading;
+    private bool hasBg = false;
+    #endregion
+
+    private static GameObject login_bgPanel;
+    private static GameObject login_cam;
+    private static GameObject login_model;
+    private static GameObject login_Root;
+
+    private GameObject mainUI;
+    private Vector3 pos;
+
+    void Start()
+    {
+        #region
+        txtContain = NGUITools.AddChild<UIPanel>(gameObject);
+        txtContain.name = "mcContain";
+        txtContain.transform.localPosition = new Vector3(0, 0, 0);
+        txtContain.transform.localScale = Vector3.one;
+        txtContain.depth = uiPanelDepth;
+        txtContain.renderQueue = UIPanel.RenderQueue.StartAt;
+        txtContain.startingRenderQueue = 3500;
+        txtContain.transform.localPosition = new Vector3(0, 0, 0);
+
+        tipsLabel = UICreateC.createLabel(txtContain.gameObject, string.Empty, 0, -Screen.height / 2, 100, 30);
+        tipsLabel.pivot = UIWidget.Pivot.Center;
+        tipsLabel.alignment = NGUIText.Alignment.Center;
+        tipsLabel.effectStyle = UILabel.Effect.None;
+        tipsLabel.color = Color.green;
+        tipsLabel.depth = 2;
+        tipsLabel.fontSize = 25;
+        tipsLabel.bitmapFont = MyUISettingsC.assetFont;
+
+        bgs2 = UICreateC.createSimpleBgC(txtContain.gameObject, string.Empty, 0, 0, Screen.width, Screen.height);
+        bgs2.loadOverFun = this.loadBgComplete;
+        bgs2.depth = 0;
+        bgs2.transform.localPosition = Vector3.zero;
+        // _type is still 0 when Start first runs, unless show set it earlier. The backgrounds
+        // therefore follow whatever type was shown before Start.
+        if (_type == 1)
+        {
+            bgs2.Url = "loading/loading3.jpg";
+        }
+        bgs2.gameObject.SetActive(false);
+        bgs = UICreateC.createSimpleBgC(txtContain.gameObject, string.Empty, 0, 0, Screen.width, Screen.height);
+        bgs.loadOverFun = this.loadBgComplete;
+        bgs.depth = 0;
+        bgs.transform.localPosition = Vector3.zero;
+        if (_type == 0)
+        {
+            bgs.Url = "loading/loading1.jpg";
+        }
+        else if (_type == 2)
+        {
+            bgs.Url = "loading/loading1.jpg";
+        }
+        else
+        {
+            bgs.Url = "loading/loading2.jpg";
+        }
+        if (_type != 1)
+        {
+            bgs.gameObject.SetActive(true);
+        }
+        randomBgPic();
+        effectContain = NGUITools.AddChild<UIPanel>(gameObject);
+        effectContain.name = "effectContain";
+        effectContain.transform.localPosition = new Vector3(0, 0, 0);
+        effectContain.transform.localScale = Vector3.one;
+        effectContain.depth = uiPanelDepth + 1;
+        #endregion
+        if (MyUISettingsC.atlas != null)
+        {
+            transparentBg = UICreateC.createUISprite(txtContain.gameObject, "black_bg", 480f, -320f);
+            transparentBg.name = "transparentBg";
+            transparentBg.atlas = MyUISettingsC.atlas;
+            transparentBg.type = UISprite.Type.Sliced;
+            transparentBg.spriteName = "black_bg";
+            transparentBg.pivot = UIWidget.Pivot.TopLeft;
+            transparentBg.color = bgColor;
+            transparentBg.depth = 0;
+            // The sprite is 10 pixels larger than the screen and offset by 5 on each side, so no
+            // screen edge is left uncovered.
+            transparentBg.SetDimensions(Screen.width + 10, Screen.height + 10);
+            transparentBg.transform.localPosition = new Vector3(-(5 + Screen.width / 2), (5 + Screen.height / 2), 0);
+        }
+       
+        float scale = MainWinUtilC.calWinScale(1136, 640, true, Screen.width, Screen.height);
+        float posY = -Screen.height / 2 + 55 * scale;
+        // Centres the 605-wide bar horizontally at the current scale.
+        loadBar = UICreateC.create<LoadProgressBarC>(txtContain.gameObject, (int)(-605 * scale / 2f), posY);
+        loadBar.name = "loadBar";
+        loadBar.setDepth(uiPanelDepth + 3);
+        loadBar.setText(barStr);
+        loadBar.setValue(barValue);
+        loadBar.gameObject.SetActive(isBarVisible);
+
+        panelCollider = NGUITools.AddWidgetCollider(gameObject);
+
+        panelCollider.center = new Vector3(0, 0, 0);
+        panelCollider.size = new Vector3(Screen.width, Screen.height, 0);
+
+        bgWidth = (int)(1136f * scale);
+        bgHeight = (int)(640 * scale);
+        bgs.setSize(bgWidth, Screen.height);
+        bgs2.setSize(bgWidth, Screen.height);
+        tipsLabel.transform.localPosition = new Vector3(0f, posY + 30 * scale, 0);
+        // Only the tips label is clamped to at least 1; the background and bar positions above use
+        // the raw scale.
+        if (scale < 1f) scale = 1.0f;
+        tipsLabel.transform.localScale = Vector3.one * scale;
+        onFrame();
+    }
+    void onFrame()
+    {
+        msgIndex = UnityEngine.Random.Range(0, msgArr.Length);
+        if (tipsLabel != null)
+        {
+            tipsLabel.text = msgArr[msgIndex].ToString();
+        }
+    }
+    void randomBgPic()
+    {
+        if (bgs2 == null || bgs == null) return;
+        if (_type != 1) return;
+        // For type 1 this picks one of two backgrounds, with roughly a 4 in 10 chance of bgs and 6
+        // in 10 of bgs2.
+        int a = UnityEngine.Random.Range(0, 10);
+        if (a > 5)
+        {
+            bgs2.gameObject.SetActive(false);
+            bgs.gameObject.SetActive(true);
+        }
+        else
+        {
+            bgs2.gameObject.SetActive(true);
+            bgs.gameObject.SetActive(false);
+        }
+    }
+    void loadBgComplete(string path)
+    {
+    }
+    public static LoadingScreenC getInstance()
+    {
+        if (instance == null)
+        {
+            GameObject go;
+            go = new GameObject();
+            instance = go.AddComponent<LoadingScreenC>();
+            go.name = "LoadingScreenC";
+            go.transform.localScale = new Vector3(1, 1, 1);
+            instance.go = go;
+            instance.go.transform.localScale = Vector3.one;
+            // Requires an object named "Anchor" in the scene, otherwise this throws on
+            // anchorGo.layer.
+            GameObject anchorGo = GameObject.Find("Anchor");
+            instance.go.layer = anchorGo.layer;
+            instance.go.transform.parent = anchorGo.transform;
+            go.transform.localPosition = new Vector3(0, 0, -200);
+        }
+        return instance;
+    }
+
+    public void setPrgress(string str, int value)
+    {
+        isBarVisible = true;
+        barStr = str;
+        if (value > 100) value = 100;
+        barValue = value;
+        if (loadBar)
+        {
+            loadBar.gameObject.SetActive(true);
+            loadBar.setText(str);
+            loadBar.setValue(value);
+        }
+    }
+
+    public void show(int type = 1, int pro = 100)
+    {
+        // While the overlay is showing, only type 0 can show it again. Other calls are ignored
+        // until hide finishes.
+        if (isShow && type != 0)
+        {
+            return;
+        }
+        CancelInvoke("onFrame");
+        InvokeRepeating("onFrame", 3f, 3f);
+        onFrame();
+
+        if (type == 1)
+        {
+            randomBgPic();
+        }
+        else if (type == 0 || type == 2)
+        {
+            if (bgs2 != null)
+            {
+                bgs2.gameObject.SetActive(false);
+            }
+            if (bgs != null)
+            {
+                bgs.gameObject.SetActive(true);
+            }
+        }
+        else
+        {
+            if (bgs2 != null)
+            {
+                bgs2.gameObject.SetActive(false);
+            }
+            if (bgs != null)
+            {
+                bgs.gameObject.SetActive(false);
+            }
+        }
+        SetIsHideMainUI(true);
+        gameObject.SetActive(true);
+        isShow = true;
+        currentAlpla = 1;
+        _type = type;
+        float s;
+        // Scales by height on screens at 3:2 or wider, and by width on narrower ones. The root is
+        // then scaled by 1/s to keep the overlay at design size.
+        if ((double)Screen.width / (double)Screen.height >= (double)3 / (double)2)
+        {
+            s = Screen.height / 640f;
+        }
+        else
+        {
+            s = Screen.width / 960f;
+        }
+        if (type == 0)
+        {
+            uiPanelDepth = 0;
+            setPrgress("正在检查更新.....", pro);
+        }
+        else
+        {
+            uiPanelDepth = 50;
+            setPrgress("加载中.....", pro);
+        }
+
+
+        // instance.go is used directly, so show must be reached through getInstance.
+        instance.go.transform.localScale = new Vector3(1f / s, 1f / s, 1f / s);
+        if (txtContain != null)
+        {
+            txtContain.alpha = currentAlpla;
+            txtContain.depth = uiPanelDepth;
+            effectContain.depth = uiPanelDepth + 1;
+            if (loadBar != null)
+            {
+                loadBar.setDepth(uiPanelDepth + 3);
+            }
+        }
+        canHide = false;
+        isForBidden = false;
+        CancelInvoke("canHideFunc");
+        CancelInvoke("hide");
+        // Update screens stay until hidden. Other types hide themselves after MAXDELAY_TIME
+        // seconds.
+        if (type == 0 || type == 2)
+        {
+
+        }
+        else
+        {
+            Invoke("hide", MAXDELAY_TIME);
+        }
+        // Together with canHide, this keeps the overlay visible for at least MINDELAY_TIME
+        // seconds, even if hide is called sooner.
+        Invoke("canHideFunc", MINDELAY_TIME);
+    }
+    #region Change Scene
+    /// <summary>
+    /// Reparents the overlay under the anchor of the next scene's camera, then shows or hides it
+    /// and destroys the previous scene's roots. newType is not used.
+    /// </summary>
+    public void changeScene(int oldType, int newType)
+    {
+        GameObject anchorGo;
+
+        if (oldType == LoadingScreenC.CODE_UPDATE)
+        {
+            anchorGo = GameObject.Find("AutoUpdate/Camera/Anchor");
+            if (anchorGo != null && instance != null)
+            {
+                instance.go.layer = anchorGo.layer;
+                instance.go.transform.parent = anchorGo.transform;
+                instance.go.transform.localScale = Vector3.one;
+                instance.go.transform.localPosition = new Vector3(0, 0, -200);
+            }
+            getInstance().show(LoadingScreenC.BEGIN_LOAD, 100);
+
+            GameObject atlasGo = GameObject.Find("codeUpdate");
+            GameObject rootGo = GameObject.Find("CodeUpdate");
+            if (atlasGo != null)
+            {
+                UnityEngine.GameObject.Destroy(atlasGo);
+            }
+            if (rootGo != null)
+            {
+                UnityEngine.GameObject.Destroy(rootGo);
+            }
+        }
+        if (oldType == LoadingScreenC.BEGIN_LOAD)
+        {
+            anchorGo = GameObject.Find("UI Root (2D)/Camera/Anchor");
+            if (anchorGo != null && instance != null)
+            {
+                instance.go.layer = anchorGo.layer;
+                instance.go.transform.parent = anchorGo.transform;
+                instance.go.transform.localScale = Vector3.one;
+                instance.go.transform.localPosition = new Vector3(0, 0, -200);
+            }
+            // Leaving the update flow hides the overlay; the hide still waits for canHide.
+            getInstance().hide();
+
+            GameObject atlasGo = GameObject.Find("autoUpdate");
+            GameObject rootGo = GameObject.Find("AutoUpdate");
+
+            if (atlasGo != null)
+            {
+                UnityEngine.GameObject.Destroy(atlasGo);
+            }
+            if (rootGo != null)
+            {
+                UnityEngine.GameObject.Destroy(rootGo);
+            }
+        }
+
+
+
+        if (oldType == LoadingScreenC.LOGIN)
+        {
+            anchorGo = GameObject.Find("UI Root (2D)/Camera/Anchor");
+            if (anchorGo != null && instance != null)
+            {
+                instance.go.layer = anchorGo.layer;
+                instance.go.transform.parent = anchorGo.transform;
+                instance.go.transform.localScale = Vector3.one;
+                instance.go.transform.localPosition = new Vector3(0, 0, -200);
+            }
+            getInstance().show(LoadingScreenC.ENTER_LOAD, 0);
+
+            if (login_bgPanel != null)
+            {
+                UnityEngine.GameObject.Destroy(login_bgPanel);
+            }
+            if (login_cam != null)
+            {
+                UnityEngine.GameObject.Destroy(login_cam);
+            }
+            if (login_model != null)
+            {
+                UnityEngine.GameObject.Destroy(login_model);
+            }
+            if (login_Root != null)
+            {
+                UnityEngine.GameObject.Destroy(login_Root);
+            }
+        }
+    }
+    #endregion
+    void canHideFunc()
+    {
+        CancelInvoke("canHideFunc");
+        canHide = true;
+        if (isForBidden)
+        {
+            hide();
+        }
+    }
+
+    public void hide()
+    {
+        SetIsHideMainUI(false);
+        // Records the hide request, so canHideFunc can finish it once the minimum display time has
+        // passed.
+        isForBidden = true;
+
+        isBarVisible = false;
+        // The fade starts only once. Clearing isShow first stops a second hide call from
+        // restarting it.
+        if (canHide && isShow)
+        {
+            isShow = false;
+            CancelInvoke("hide");
+            CancelInvoke("downAlpla");
+            InvokeRepeating("downAlpla", 0.1f, 0.1f);
+        }
+    }
+    void downAlpla()
+    {
+        // Drops alpha by 0.2 every 0.1 s, so the fade lasts about 0.5 s before the object is
+        // deactivated.
+        currentAlpla = currentAlpla - 0.2f;
+        if (currentAlpla <= 0)
+        {
+            gameObject.SetActive(false);
+            currentAlpla = 0;
+            CancelInvoke("downAlpla");
+        }
+        txtContain.alpha = currentAlpla;
+    }
+
+
+    private void SetIsHideMainUI(bool isHide)
+    {
+        // The lookup happens only until mainUI is first found, so the saved position is taken
+        // once.
+        if (mainUI == null)
+        {
+            mainUI = GameObject.Find("mainUI");
+            if (mainUI != null)
+            {
+                pos = mainUI.transform.localPosition;
+            }
+        }
+
+
+        if (mainUI != null)
+        {
+            if (isHide)
+            {
+                // The main UI is moved offscreen rather than deactivated. Its original position is
+                // saved on first lookup so it can be restored.
+                mainUI.transform.localPosition = new Vector3(1500f, 0f, 0f);
+            }
+            else
+            {
+                mainUI.transform.localPosition = pos;
+            }
+        }
+    }
+
+    public void dispose()
+    {
+        // hide is called first to restore the main UI position before the overlay is destroyed.
+        hide();
+        isShow = false;
+        CancelInvoke("hide");
+        CancelInvoke("downAlpla");
+        CancelInvoke("onFrame");
+        if (loadBar != null)
+        {
+            loadBar.dispose();
+            loadBar = null;
+        }
+        if (transparentBg != null)
+        {
+            UnityEngine.Object.Destroy(transparentBg);
+            transparentBg = null;
+        }
+        // loadBar was already set to null above, so this branch never runs.
+        if (loadBar != null)
+        {
+            UnityEngine.Object.Destroy(loadBar);
+            loadBar = null;
+        }
+        if (bgs != null)
+        {
+            bgs.Unload();
+            UnityEngine.Object.Destroy(bgs);
+            bgs = null;
+        }
+        if (bgLoading != null)
+        {
+            UnityEngine.Object.Destroy(bgLoading);
+            bgLoading = null;
+        }
+        // Clearing the static field lets getInstance create a fresh overlay next time.
+        LoadingScreenC.instance = null;
+        UnityEngine.Object.Destroy(gameObject);
+    }
+}
+
+public class MainWinUtilC
+{
+    private static int widthGap = 110;
+    private static int heightGap = 86;
+    public MainWinUtilC()
+    {
+    }
+
+    /*
+     * 比例设置 当前窗口占主窗口比例
+     * winW 
+     * winH
+     * isFullScreen
+     * screenW
+     * screenH
+     */
+    public static float calWinScale(int winW, int winH, bool isFullScreen, float screenW, float screenH)
+    {
+
+        // In full-screen mode the gaps are not subtracted; otherwise a fixed border of 110 by 86
+        // pixels is taken off the screen before scaling.
+        float fScreenW = screenW - (isFullScreen ? 0 : widthGap);
+        float fScreenH = screenH - (isFullScreen ? 0 : heightGap);
+
+        // Scale is screen height over design height, shrunk further when the design width scaled
+        // that way would overflow the screen. Example: 1136x640 design on a 1024x768 screen gives
+        // wh = 1.2 and ww = 1363.2, which is more than 1024, so the result is 1.2 * 1024 / 1363.2,
+        // about 0.9.
+        float wh = fScreenH / winH;
+        float ww = wh * winW;
+
+        float wwNew = fScreenH;
+        if (ww > fScreenW)
+        {			//宽度也超过了
+
+            float nwh = fScreenW / ww;
+
+            ww = fScreenW;
+
+            wwNew *= nwh;
+        }
+
+        // sw is computed but not returned; only the height-based scale sh is the result.
+        float sw = ww / winW;
+
+        float sh = wwNew / winH;
+        return sh;
+    }
+}

@@ -1,0 +1,10 @@
+namespace AssemblyCSharp
+{
+    public class ExitData : ScData
+    {
+        /// <summary>
+        /// Scene id carried by this exit.
+        /// </summary>
+        public int sceneId;
+    }
+}

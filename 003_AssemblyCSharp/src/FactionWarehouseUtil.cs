@@ -1,0 +1,15 @@
+using System.Collections;
+using Proto;
+
+/// <summary>
+/// Static warehouse state shared across the module; it is not reset here.
+/// </summary>
+public class FactionWarehouseUtil
+{
+    static public Hashtable itemHash;// 仓库当前所有物品种类
+
+    public static int leaderType;
+    public static int leftTimes;//剩余次数
+    public static int totleTimes;
+    public static int packSize;
+}

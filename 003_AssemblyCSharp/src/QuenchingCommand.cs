@@ -1,0 +1,28 @@
+using System;
+using PureMVC.Interfaces;
+using PureMVC.Patterns;
+
+/// <summary>
+/// Routes the sQuenchingItem notification to the QuenchingProxy send method.
+/// </summary>
+public class QuenchingCommand : SimpleCommand
+{
+	private QuenchingProxy proxy;
+	
+	public QuenchingCommand()
+	{
+		proxy = Facade.RetrieveProxy(QuenchingProxy.NAME) as QuenchingProxy;
+	}
+	
+	override public void Execute(INotification notification)
+	{
+		object sendObj = notification.Body as System.Object;
+		string sendName = notification.Name as System.String;
+		switch (sendName)
+		{
+		case "sQuenchingItem":
+			proxy.sQuenchingItem(sendObj);
+			break;
+		}
+	}
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty behaviour; it only gives the task window a component type.
+/// </summary>
+public class TaskWindow : MonoBehaviour {
+}

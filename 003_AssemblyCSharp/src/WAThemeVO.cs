@@ -1,0 +1,32 @@
+using Proto;
+using System.Collections.Generic;
+
+/// <summary>
+/// 直接用服务器传来的数据结构
+/// </summary>
+public class WAThemeVO
+{
+    public string title;
+    public int actType;
+    public int index = 0;
+    public long startTick;
+    public long stopTick;
+    /// <summary>
+    /// Entries are parsed JSON objects that are passed unchanged to award cells.
+    /// </summary>
+    public List<object> awardList = new List<object>(); //放奖励json
+    /// <summary>
+    /// Progress and total default to 1, so the bar starts full instead of dividing by zero.
+    /// </summary>
+    public int progress = 1;
+    public int total = 1;
+    public string actContent;
+    public int secondType;
+
+    public static WAThemeVO ConvertPActTypeItem(PActTypeItem item)
+    {
+        WAThemeVO vo = new WAThemeVO();
+        return vo;
+    }
+
+}

@@ -1,0 +1,28 @@
+using PureMVC.Interfaces;
+using PureMVC.Patterns;
+using System.Collections.Generic;
+
+/// <summary>
+/// Wraps WelcomeWindow; listens to no notifications, so it only gives access to the view.
+/// </summary>
+public class WelcomeMediator : Mediator
+{
+	public const string NAME = "WelcomeMediator";
+	
+	public WelcomeMediator(object viewComponent):base(NAME,viewComponent){
+		
+	}
+	
+	public WelcomeWindow getView(){
+		return ViewComponent as WelcomeWindow;
+	}
+	
+	public override IList<string> ListNotificationInterests() {
+		IList<string> list = new List<string>();
+		return list;
+	}
+	
+	public override void HandleNotification(INotification notification)
+	{
+	}
+}

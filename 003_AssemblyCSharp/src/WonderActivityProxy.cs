@@ -1,0 +1,53 @@
+using UnityEngine;
+using System.Collections;
+using System;
+using Proto;
+using PureMVC.Patterns;
+using AssemblyCSharp;
+using Object = System.Object;
+
+public class WonderActivityProxy : Proxy
+{
+    private IConnection connection;
+    public static string NAME = "WonderActivityProxy";
+
+    public WonderActivityProxy() : base(NAME)
+    {
+        // Response handlers are bound by message ID at construction, so the proxy must be
+        // registered before any request is answered.
+        connection = ConnectionManager.getConnection("default");
+        MsgUtil.addEventListener("51400007", rGetWonderActivityInfo);
+        MsgUtil.addEventListener("51400008", rGetWonderActivityAward);
+    }
+
+    public void sGetWonderActivityInfo(int index)
+    {
+        Proto11400007 p = new Proto11400007();
+    }
+
+    private void rGetWonderActivityInfo(Object data)
+    {
+        ByteCode byteCode = (ByteCode)data;
+        // A nonzero error code skips the response body entirely.
+        if (byteCode.getErrorCode() == 0)
+        {
+            Proto51400007 p = MsgUtil.unSerialize(byteCode.getBody(), typeof(Proto51400007)) as Proto51400007;
+        }
+    }
+
+    //领取节日活动奖励
+    public void sGetWonderActivityAward(object data)
+    {
+        Hashtable hash = data as Hashtable;
+        Proto11400008 p = new Proto11400008();
+    }
+
+    private void rGetWonderActivityAward(Object data)
+    {
+        ByteCode byteCode = (ByteCode)data;
+        if (byteCode.getErrorCode() == 0)
+        {
+        }
+    }
+
+}
