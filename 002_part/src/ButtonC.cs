@@ -43,7 +43,7 @@ public class ButtonC : MonoBehaviour {
 	private bool _selected;
     private bool _enable = true;
 
-	public UIAtlas atlas = MyUISettingsC.atlas;
+	public UIAtlas atlas = MyUISettings.atlas;
 
 	public bool isClickSound = true;
 
@@ -80,7 +80,7 @@ public class ButtonC : MonoBehaviour {
     }
 	
 	protected void createChildren(){
-		StyleC.init();
+		Style.init();
         GameObject cur_obj = this.gameObject;
 		this.gameObject.transform.localScale = new Vector3(1, 1, 1);
         this.gameObject.transform.localPosition = new Vector3(this.gameObject.transform.localPosition.x, this.gameObject.transform.localPosition.y,this.gameObject.transform.localPosition.z);
@@ -96,7 +96,7 @@ public class ButtonC : MonoBehaviour {
 		bg.depth = _depth;
         bg.name = "Background";
 		bg.atlas = atlas;
-		bg.spriteName  = StyleC.getValue(styleName, "upSkin");
+		bg.spriteName  = Style.getValue(styleName, "upSkin");
 		
 		bg.transform.localPosition = new Vector3(0, 0, 0);
 		
@@ -110,9 +110,9 @@ public class ButtonC : MonoBehaviour {
         label.transform.localScale = normal_size;
 		label.color = labelColor;
         label.transform.localPosition = new Vector3(1, 1, labelZ);
-        if (MyUISettingsC.font != null) 
+        if (MyUISettings.font != null) 
         {
-		    label.font =  MyUISettingsC.font;	
+		    label.font =  MyUISettings.font;	
         }
 		
         ImageButtonTestC imageButtonTest = gameObject.AddComponent<ImageButtonTestC>();
@@ -188,15 +188,15 @@ public class ButtonC : MonoBehaviour {
 		ImageButtonTestC imageButtonTest = gameObject.GetComponent<ImageButtonTestC>();
 		if(Selected)
 		{
-			bg.spriteName = StyleC.getValue(styleName, "selectedUpSkin");
-			imageButtonTest.normalSprite = StyleC.getValue(styleName, "selectedUpSkin");
-			imageButtonTest.hoverSprite = StyleC.getValue(styleName, "selectedUpSkin");
-			imageButtonTest.pressedSprite = StyleC.getValue(styleName, "selectedUpSkin");
+			bg.spriteName = Style.getValue(styleName, "selectedUpSkin");
+			imageButtonTest.normalSprite = Style.getValue(styleName, "selectedUpSkin");
+			imageButtonTest.hoverSprite = Style.getValue(styleName, "selectedUpSkin");
+			imageButtonTest.pressedSprite = Style.getValue(styleName, "selectedUpSkin");
 		}else{
-			bg.spriteName = StyleC.getValue(styleName, "upSkin");
-			imageButtonTest.normalSprite = StyleC.getValue(styleName, "upSkin");
-			imageButtonTest.hoverSprite = StyleC.getValue(styleName, "overSkin");
-			imageButtonTest.pressedSprite = StyleC.getValue(styleName, "downSkin");
+			bg.spriteName = Style.getValue(styleName, "upSkin");
+			imageButtonTest.normalSprite = Style.getValue(styleName, "upSkin");
+			imageButtonTest.hoverSprite = Style.getValue(styleName, "overSkin");
+			imageButtonTest.pressedSprite = Style.getValue(styleName, "downSkin");
 		}
 	}
 	public int width{
@@ -285,11 +285,11 @@ public class ButtonC : MonoBehaviour {
         label.fontSize = this.labelFontSize;
 		if(!_enable)
         {
-            bg.spriteName  = StyleC.getValue(styleName, "disabledSkin");
+            bg.spriteName  = Style.getValue(styleName, "disabledSkin");
             ImageButtonTestC imageButtonTest = gameObject.GetComponent<ImageButtonTestC>();
-            imageButtonTest.normalSprite = StyleC.getValue(styleName, "disabledSkin");
-            imageButtonTest.hoverSprite = StyleC.getValue(styleName, "disabledSkin");
-            imageButtonTest.pressedSprite = StyleC.getValue(styleName, "disabledSkin");
+            imageButtonTest.normalSprite = Style.getValue(styleName, "disabledSkin");
+            imageButtonTest.hoverSprite = Style.getValue(styleName, "disabledSkin");
+            imageButtonTest.pressedSprite = Style.getValue(styleName, "disabledSkin");
         }
         else
         {
@@ -325,7 +325,7 @@ public class ButtonC : MonoBehaviour {
 	
 	public void setNormalState(){
 		if(bg!=null){
-			bg.spriteName  = StyleC.getValue(styleName, "upSkin");
+			bg.spriteName  = Style.getValue(styleName, "upSkin");
 		}
 	}
 	

@@ -76,7 +76,7 @@ public class CodeUpdateC : MonoBehaviour
 
     IEnumerator Start()
     {
-        SDKPlatformC.Init();
+        SDKPlatform.Init();
         SceneData.center_server = "center.game.example";
         SceneData.cdn_server = "cdn.game.example";
         DebugManager.EnableLog = false;
@@ -86,7 +86,7 @@ public class CodeUpdateC : MonoBehaviour
         if (www.isDone && www.error == null)
         {
             resPathData = www.text;
-            if (SDKPlatformC.ChannelID != null)
+            if (SDKPlatform.ChannelID != null)
             {
                 GetResPath();
             }
@@ -97,9 +97,9 @@ public class CodeUpdateC : MonoBehaviour
     public void ReceiveChannelID(string channelInfo)
     {
         string[] strList = channelInfo.Split(' ');
-        SDKPlatformC.ChannelID = strList[1];
-        ServerConfigC.channel = strList[0];
-        ServerConfigC.market = int.Parse(SDKPlatformC.ChannelID);
+        SDKPlatform.ChannelID = strList[1];
+        ServerConfig.channel = strList[0];
+        ServerConfig.market = int.Parse(SDKPlatform.ChannelID);
         if (resPathData != null)
         {
             GetResPath();
@@ -119,9 +119,9 @@ public class CodeUpdateC : MonoBehaviour
                 {
                     case 3:
                     case 2:
-                        if (SDKPlatformC.ChannelID == chanelList[0])
+                        if (SDKPlatform.ChannelID == chanelList[0])
                         {
-                            if ((chanelList.Length==2?string.IsNullOrEmpty(UrlManagerC.serverRootPath):(chanelList[2] == SDKPlatformC.version)) && chanelList[1] != "0")
+                            if ((chanelList.Length==2?string.IsNullOrEmpty(UrlManagerC.serverRootPath):(chanelList[2] == SDKPlatform.version)) && chanelList[1] != "0")
                             {
                                 UrlManagerC.serverRootPath = "/" + chanelList[1];
                             }
@@ -176,7 +176,7 @@ public class CodeUpdateC : MonoBehaviour
         if (download.error == null && download.isDone)
         {
 
-            MyUISettingsC.atlasAutoUpdate = download.assetBundle.Load(name, typeof(UIAtlas)) as UIAtlas;
+            MyUISettings.atlasAutoUpdate = download.assetBundle.Load(name, typeof(UIAtlas)) as UIAtlas;
             download.assetBundle.Unload(false);
             delayLoad();
         }
@@ -381,7 +381,7 @@ public class CodeUpdateC : MonoBehaviour
             {
                 this.LocalServer = 8;
                 base.StopCoroutine("loadServerVersionScript");
-                TipDialogC.Show("您的网络不给力，点击【重连】继续连接游戏", new VoidCallback(this.loadServerVersion),null, "重连", "取消",0,0);
+                TipDialog.Show("您的网络不给力，点击【重连】继续连接游戏", new VoidCallback(this.loadServerVersion),null, "重连", "取消",0,0);
                 yield break;
             }
             else
@@ -529,7 +529,7 @@ public class CodeUpdateC : MonoBehaviour
             {
                 this.loadDllMaxCount = 5;
                 base.StopCoroutine("loadServerDllToLocalScript");
-                TipDialogC.Show("您的网络不给力，点击【更新】继续更新游戏", new VoidCallback(this.toLoadServerDll), null, "更新", "取消",0,0);
+                TipDialog.Show("您的网络不给力，点击【更新】继续更新游戏", new VoidCallback(this.toLoadServerDll), null, "更新", "取消",0,0);
             }
             else
             {
@@ -542,7 +542,7 @@ public class CodeUpdateC : MonoBehaviour
     {
         if (Input.GetKeyDown(KeyCode.Escape))
         {
-            TipDialogC.Show("确定要退出游戏吗？", new VoidCallback(this.ClickQuitGame),new VoidCallback(this.ClickDoNothing), "确定退出", "取消退出", 0, 0);
+            TipDialog.Show("确定要退出游戏吗？", new VoidCallback(this.ClickQuitGame),new VoidCallback(this.ClickDoNothing), "确定退出", "取消退出", 0, 0);
         }
     }
     void Update()
@@ -585,7 +585,7 @@ public class CodeUpdateC : MonoBehaviour
                         this.dllwww = null;
                         this.loadDllMaxCount = 5;
                         base.StopCoroutine("loadServerDllToLocalScript");
-                        TipDialogC.Show("您的网络不给力，点击【更新】继续更新游戏", new VoidCallback(this.toLoadServerDll), null, "更新", "取消",0,0);
+                        TipDialog.Show("您的网络不给力，点击【更新】继续更新游戏", new VoidCallback(this.toLoadServerDll), null, "更新", "取消",0,0);
                     }
                     else
                     {
@@ -624,7 +624,7 @@ public class CodeUpdateC : MonoBehaviour
                 this.loadServerVersionWww = null;
                 this.LocalServer = 8;
                 base.StopCoroutine("loadServerVersionScript");
-                TipDialogC.Show("您的网络不给力，点击【重连】继续连接游戏", new VoidCallback(this.loadServerVersion), null, "重连", "取消",0,0);
+                TipDialog.Show("您的网络不给力，点击【重连】继续连接游戏", new VoidCallback(this.loadServerVersion), null, "重连", "取消",0,0);
             }
             else
             {

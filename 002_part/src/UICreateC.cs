@@ -30,14 +30,14 @@ public class UICreateC
 	public static UISprite createUISprite (GameObject p, string spriteName, float x = 0, float y = 0, UIEventListener.VoidDelegate onClick = null, UIAtlas atlas = null)
 	{
 		if (atlas == null) {
-			if (MyUISettingsC.atlas.GetSprite (spriteName) != null) {
-					atlas = MyUISettingsC.atlas;
-			} else if (MyUISettingsC.atlas2.GetSprite (spriteName) != null) {
-					atlas = MyUISettingsC.atlas2;
-			} else if (MyUISettingsC.atlas3.GetSprite (spriteName) != null) {
-					atlas = MyUISettingsC.atlas3;
-			} else if (MyUISettingsC.atlas4.GetSprite (spriteName) != null) {
-					atlas = MyUISettingsC.atlas4;
+			if (MyUISettings.atlas.GetSprite (spriteName) != null) {
+					atlas = MyUISettings.atlas;
+			} else if (MyUISettings.atlas2.GetSprite (spriteName) != null) {
+					atlas = MyUISettings.atlas2;
+			} else if (MyUISettings.atlas3.GetSprite (spriteName) != null) {
+					atlas = MyUISettings.atlas3;
+			} else if (MyUISettings.atlas4.GetSprite (spriteName) != null) {
+					atlas = MyUISettings.atlas4;
 			}
 		}
 		UISpriteData spriteData = atlas.GetSprite (spriteName);
@@ -101,7 +101,7 @@ public class UICreateC
 	public static UILabel createLabel(GameObject p,string lab="label",int x=0,int y=0,int w=100,int h=30){
 		GameObject gameObject=createGameObject(p,x,y,0);
 		UILabel label=gameObject.AddComponent<UILabel>();
-		label.bitmapFont=MyUISettingsC.font;
+		label.bitmapFont=MyUISettings.font;
 		label.text=lab;
 		label.color=Color.white;
 		// Depth 1 draws labels above sprites made by createUISprite, which use depth 0.
@@ -123,9 +123,9 @@ public class UICreateC
 	/// Builds the object directly instead of cloning the prefab. Size is set before Url, and
 	/// location after both.
 	/// </summary>
-	public static SimpleBgC createSimpleBgC(GameObject p,string url="",int x=0,int y=0,int w=10,int h=10,float z=0){
+	public static SimpleBg createSimpleBgC(GameObject p,string url="",int x=0,int y=0,int w=10,int h=10,float z=0){
 		GameObject gameObject=new GameObject();
-		SimpleBgC simpleBg=gameObject.AddComponent<SimpleBgC>();
+		SimpleBg simpleBg=gameObject.AddComponent<SimpleBg>();
 		gameObject.name="bg";
 		gameObject.layer=p.layer;
 		gameObject.transform.parent=p.transform;
@@ -139,7 +139,7 @@ public class UICreateC
 	{
 		GameObject gameObject = createGameObject(p, x, y, 0);
 		UILabel label=gameObject.AddComponent<UILabel>();
-		label.bitmapFont=MyUISettingsC.font;
+		label.bitmapFont=MyUISettings.font;
 		label.text=lab;
 		Color32 co = new Color32(0,0,0,255);
 		label.color = co;

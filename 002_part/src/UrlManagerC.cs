@@ -37,7 +37,7 @@ public class UrlManagerC
 	/// </summary>
 	public static string getUrl(){
 		if (serverResourcesPath == string.Empty) {
-			serverResourcesPath = serverResourcesPath = "http://" + ServerConfigC.cdn_server + serverRootPath + "/blcsResources";
+			serverResourcesPath = serverResourcesPath = "http://" + ServerConfig.cdn_server + serverRootPath + "/blcsResources";
 		}
 		return serverResourcesPath;
 	}

@@ -81,10 +81,10 @@ public class LoadProgressBarC : UnityEngine.MonoBehaviour
         {
             obj["label"] = string.Empty;
         }
-        if (MyUISettingsC.atlasAutoUpdate == null)
+        if (MyUISettings.atlasAutoUpdate == null)
         {
             // The atlas loads asynchronously, so createChildren is polled every 10 ms. It returns
-            // early until MyUISettingsC.atlasAutoUpdate is set, then cancels the polling itself.
+            // early until MyUISettings.atlasAutoUpdate is set, then cancels the polling itself.
             InvokeRepeating("createChildren", 0.01f, 0.01f);
         }
         else createChildren();
@@ -114,7 +114,7 @@ public class LoadProgressBarC : UnityEngine.MonoBehaviour
         // retries forever.
         if (download.error == null)
         {
-            MyUISettingsC.atlasAutoUpdate = download.assetBundle.Load(name, typeof(UIAtlas)) as UIAtlas;
+            MyUISettings.atlasAutoUpdate = download.assetBundle.Load(name, typeof(UIAtlas)) as UIAtlas;
             // Unloading with false frees the bundle but keeps the loaded UIAtlas alive for later
             // use.
             download.assetBundle.Unload(false);
@@ -127,11 +127,11 @@ public class LoadProgressBarC : UnityEngine.MonoBehaviour
 
     protected void createChildren()
     {
-        if (MyUISettingsC.atlasAutoUpdate == null) { return; }
+        if (MyUISettings.atlasAutoUpdate == null) { return; }
         // CancelInvoke with no name stops every Invoke on this component, including the
         // createChildren polling.
         CancelInvoke();
-        scale = MainWinUtilC.calWinScale(1136, 640, true, UnityEngine.Screen.width, UnityEngine.Screen.height);
+        scale = MainWinUtil.calWinScale(1136, 640, true, UnityEngine.Screen.width, UnityEngine.Screen.height);
         // The bar is never shrunk below its design size on small screens.
         if (scale < 1) scale = 1;
         transform.localScale = UnityEngine.Vector3.one * scale;
@@ -141,7 +141,7 @@ public class LoadProgressBarC : UnityEngine.MonoBehaviour
         bg = NGUITools.AddWidget<UISlicedSprite>(go3);
         bg.name = "Background";
         bg.pivot = UIWidget.Pivot.Left;
-        bg.atlas = MyUISettingsC.atlasAutoUpdate;
+        bg.atlas = MyUISettings.atlasAutoUpdate;
         bg.spriteName = "progressBar_bg4";
         bg.transform.localPosition = UnityEngine.Vector3.zero;
         bg.transform.localScale = UnityEngine.Vector3.one;
@@ -150,7 +150,7 @@ public class LoadProgressBarC : UnityEngine.MonoBehaviour
         fg = NGUITools.AddWidget<UISlicedSprite>(go3);
         fg.name = "Foreground";
         fg.pivot = UIWidget.Pivot.Left;
-        fg.atlas = MyUISettingsC.atlasAutoUpdate;
+        fg.atlas = MyUISettings.atlasAutoUpdate;
         fg.spriteName = "progressBar_fg4";
         fg.transform.localPosition = new UnityEngine.Vector3(53f, 0f, 0f);
         fg.transform.localScale = UnityEngine.Vector3.one;
@@ -163,7 +163,7 @@ public class LoadProgressBarC : UnityEngine.MonoBehaviour
         maskpl.clipSoftness = new UnityEngine.Vector2(2, 2);
         maskpl.clipOffset = UnityEngine.Vector2.zero;
         // Tip background
-        tipBg = UICreateC.createUISprite(go5, "progressBar_tip4", 0, 0, null, MyUISettingsC.atlasAutoUpdate);
+        tipBg = UICreateC.createUISprite(go5, "progressBar_tip4", 0, 0, null, MyUISettings.atlasAutoUpdate);
         tipBg.name = "tipBg";
         tipBg.pivot = UIWidget.Pivot.Right;
         tipBg.spriteName = "progressBar_tip4";
@@ -173,14 +173,14 @@ public class LoadProgressBarC : UnityEngine.MonoBehaviour
         tipBg.depth = 2;
         label = NGUITools.AddWidget<UILabel>(go3);
         label.fontSize = 25;
-        label.bitmapFont = MyUISettingsC.font;
+        label.bitmapFont = MyUISettings.font;
         label.pivot = UIWidget.Pivot.Center;
         label.text = obj["label"].ToString();
         label.transform.localScale = UnityEngine.Vector3.one;
         label.transform.localPosition = new UnityEngine.Vector3(_max / 2 + 50f, -30, -1);
         label.width = 400;
         label.SetDimensions(_max, 40);
-        label.bitmapFont = MyUISettingsC.assetFont;
+        label.bitmapFont = MyUISettings.assetFont;
         label.color = new UnityEngine.Color32(255, 255, 255, 255);
         setDepth(_depth);
     }
@@ -268,7 +268,7 @@ public class LoadProgressBarC : UnityEngine.MonoBehaviour
     {
         // Clearing the shared atlas means a later LoadProgressBarC will load it again.
         StopCoroutine("loadAtlas");
-        MyUISettingsC.atlasAutoUpdate = null;
+        MyUISettings.atlasAutoUpdate = null;
     }
 }
 
@@ -286,7 +286,7 @@ public class LoadResourceC : UnityEngine.MonoBehaviour
     {
         // atlas4 is loaded last, so a non-null atlas4 is taken to mean the whole list has already
         // been loaded.
-        if (MyUISettingsC.atlas4 == null)
+        if (MyUISettings.atlas4 == null)
         {
             StartCoroutine(loadAtlas(lst[0]));
         }
@@ -310,28 +310,28 @@ public class LoadResourceC : UnityEngine.MonoBehaviour
         yield return download;
         if (name == "font")
         {
-            MyUISettingsC.font = download.assetBundle.Load("MyDanicFont", typeof(UIFont)) as UIFont;
+            MyUISettings.font = download.assetBundle.Load("MyDanicFont", typeof(UIFont)) as UIFont;
         }
         if (name == "number")
         {
-            MyUISettingsC.number = download.assetBundle.Load("number", typeof(UIAtlas)) as UIAtlas;
+            MyUISettings.number = download.assetBundle.Load("number", typeof(UIAtlas)) as UIAtlas;
         }
         if (name == "iconantlas1")
         {
-            MyUISettingsC.atlas = download.assetBundle.Load("iconantlas1", typeof(UIAtlas)) as UIAtlas;
+            MyUISettings.atlas = download.assetBundle.Load("iconantlas1", typeof(UIAtlas)) as UIAtlas;
         }
         if (name == "iconantlas2")
         {
-            MyUISettingsC.atlas2 = download.assetBundle.Load("iconantlas2", typeof(UIAtlas)) as UIAtlas;
+            MyUISettings.atlas2 = download.assetBundle.Load("iconantlas2", typeof(UIAtlas)) as UIAtlas;
 
         }
         if (name == "iconantlas3")
         {
-            MyUISettingsC.atlas3 = download.assetBundle.Load("iconantlas3", typeof(UIAtlas)) as UIAtlas;
+            MyUISettings.atlas3 = download.assetBundle.Load("iconantlas3", typeof(UIAtlas)) as UIAtlas;
         }
         if (name == "iconantlas4")
         {
-            MyUISettingsC.atlas4 = download.assetBundle.Load("iconantlas4", typeof(UIAtlas)) as UIAtlas;
+            MyUISettings.atlas4 = download.assetBundle.Load("iconantlas4", typeof(UIAtlas)) as UIAtlas;
         }
         // download.assetBundle is used without checking download.error, so a failed download
         // throws here and stops the chain.
@@ -342,7 +342,7 @@ public class LoadResourceC : UnityEngine.MonoBehaviour
             StartCoroutine(loadAtlas(lst[0]));
     }
     /// <summary>
-    /// Maps each list name to its shared MyUISettingsC slot, with null for unknown names. This lets
+    /// Maps each list name to its shared MyUISettings slot, with null for unknown names. This lets
     /// loadAtlas skip assets that are already loaded.
     /// </summary>
     UnityEngine.Object getObject(string name)
@@ -350,17 +350,17 @@ public class LoadResourceC : UnityEngine.MonoBehaviour
         switch (name)
         {
             case "font":
-                return (UnityEngine.Object)MyUISettingsC.font;
+                return (UnityEngine.Object)MyUISettings.font;
             case "number":
-                return (UnityEngine.Object)MyUISettingsC.number;
+                return (UnityEngine.Object)MyUISettings.number;
             case "iconantlas1":
-                return (UnityEngine.Object)MyUISettingsC.atlas;
+                return (UnityEngine.Object)MyUISettings.atlas;
             case "iconantlas2":
-                return (UnityEngine.Object)MyUISettingsC.atlas2;
+                return (UnityEngine.Object)MyUISettings.atlas2;
             case "iconantlas3":
-                return (UnityEngine.Object)MyUISettingsC.atlas3;
+                return (UnityEngine.Object)MyUISettings.atlas3;
             case "iconantlas4":
-                return (UnityEngine.Object)MyUISettingsC.atlas4;
+                return (UnityEngine.Object)MyUISettings.atlas4;
             default:
                 return null;
         }
@@ -445,8 +445,8 @@ public class LoadingScreenC : MonoBehaviour
     private float currentAlpla = 1;
 
 
-    private SimpleBgC bgs;
-    private SimpleBgC bgs2;
+    private SimpleBg bgs;
+    private SimpleBg bgs2;
 
     private UITexture bgLoading;
     private bool hasBg = false;
@@ -479,7 +479,7 @@ public class LoadingScreenC : MonoBehaviour
         tipsLabel.color = Color.green;
         tipsLabel.depth = 2;
         tipsLabel.fontSize = 25;
-        tipsLabel.bitmapFont = MyUISettingsC.assetFont;
+        tipsLabel.bitmapFont = MyUISettings.assetFont;
 
         bgs2 = UICreateC.createSimpleBgC(txtContain.gameObject, string.Empty, 0, 0, Screen.width, Screen.height);
         bgs2.loadOverFun = this.loadBgComplete;
@@ -519,11 +519,11 @@ public class LoadingScreenC : MonoBehaviour
         effectContain.transform.localScale = Vector3.one;
         effectContain.depth = uiPanelDepth + 1;
         #endregion
-        if (MyUISettingsC.atlas != null)
+        if (MyUISettings.atlas != null)
         {
             transparentBg = UICreateC.createUISprite(txtContain.gameObject, "black_bg", 480f, -320f);
             transparentBg.name = "transparentBg";
-            transparentBg.atlas = MyUISettingsC.atlas;
+            transparentBg.atlas = MyUISettings.atlas;
             transparentBg.type = UISprite.Type.Sliced;
             transparentBg.spriteName = "black_bg";
             transparentBg.pivot = UIWidget.Pivot.TopLeft;
@@ -535,7 +535,7 @@ public class LoadingScreenC : MonoBehaviour
             transparentBg.transform.localPosition = new Vector3(-(5 + Screen.width / 2), (5 + Screen.height / 2), 0);
         }
        
-        float scale = MainWinUtilC.calWinScale(1136, 640, true, Screen.width, Screen.height);
+        float scale = MainWinUtil.calWinScale(1136, 640, true, Screen.width, Screen.height);
         float posY = -Screen.height / 2 + 55 * scale;
         // Centres the 605-wide bar horizontally at the current scale.
         loadBar = UICreateC.create<LoadProgressBarC>(txtContain.gameObject, (int)(-605 * scale / 2f), posY);
@@ -925,11 +925,11 @@ public class LoadingScreenC : MonoBehaviour
     }
 }
 
-public class MainWinUtilC
+public partial class MainWinUtil
 {
     private static int widthGap = 110;
     private static int heightGap = 86;
-    public MainWinUtilC()
+    public MainWinUtil()
     {
     }
 

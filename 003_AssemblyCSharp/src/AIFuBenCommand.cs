@@ -1,6 +1,5 @@
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
-using Com.Nucleus.Utils;
 
 public class AIFuBenCommand:SimpleCommand
 {

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 
 using PureMVC.Patterns;
 using PureMVC.Interfaces;
-using Com.Nucleus.Utils;
-using ExitGames.Client.Photon;
 using UnityEngine;
 using System.Collections;
 public class AIFuBenMediator : Mediator

@@ -9,6 +9,9 @@ public class AIFuBenProxy : Proxy
 	/// Key under which this proxy is registered with the PureMVC facade.
 	/// </summary>
 	public static string NAME = "AIFuBenProxy";
+	public const string R_AIFUBEN_INFO = "R_AIFUBEN_INFO";
+	public const string S_AIFUBEN_INFO = "S_AIFUBEN_INFO";
+	public const string S_AIFUBEN_SINGLE = "S_AIFUBEN_SINGLE";
 	private IConnection con;
 
 	public AIFuBenProxy() : base(NAME)

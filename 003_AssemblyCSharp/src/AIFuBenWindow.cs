@@ -112,12 +112,12 @@ public class AIFuBenWindow : Window
 		
 		btnClose.setLocation(960,-12,-10);
 		
-		ep.gameObject.SetActive(true);
+		titleS.gameObject.SetActive(true);
 		
-		ep.transform.localPosition=new Vector3(w/2,-22f,0f);
+		titleS.transform.localPosition=new Vector3(w/2,-22f,0f);
 		
-		eq.text=this.moduleName;
-		eq.transform.localPosition=new Vector3(w/2,-22,0);
+		titleL.text=this.moduleName;
+		titleL.transform.localPosition=new Vector3(w/2,-22,0);
 	}
 	
 	private IEnumerator loadAtlas()
@@ -532,7 +532,7 @@ public class AIFuBenWindow : Window
 				AIFuBenData.getInstance().chargeModel=sltModel-1;
 				AIFuBenData.getInstance().fubenID=AIFuBenUtil.getFuBenId(sltModel);
 				AIFuBenUtil.openAIFuBenTeam(AIFuBenData.getInstance().chargeModel);
-				this.onClose();
+				this.onClose(null);
 			}
 		}
 	}
@@ -552,7 +552,7 @@ public class AIFuBenWindow : Window
 		afData.chargeModel=sltModel-1;
 		
 		AIFuBenUtil.openAIFuBenRank(isSingleModel);
-		this.onClose();
+		this.onClose(null);
 	}
 	
 	public void setData()

@@ -51,7 +51,7 @@ public class AIFubenInfoPanel : MonoBehaviour
 	void Start(){
 		// The labels are built only after the atlas loads, so every setter must accept null labels
 		// until then.
-		LoadManager.getInstance().LoadModuleResource (UrlManager.ModuleAtlasPath ("fubenAtlas").Replace("?",""), initUI, null, null, null, 2);
+		LoadManager.getInstance().LoadModuleResource (UrlManager.ModuleAtlasPath ("fubenAtlas", "").Replace("?",""), initUI, null, null, null, 2);
 	}
 
 	private void initBg(){

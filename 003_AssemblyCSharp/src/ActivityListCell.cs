@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
+using AssemblyCSharp;
 
 // 活动列表
 public class ActivityListCell : DragListCell

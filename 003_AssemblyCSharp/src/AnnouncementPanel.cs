@@ -31,7 +31,7 @@ public class AnnouncementPanel : MonoBehaviour
     {
         // The notice is fetched only after the scroll container reports that it is ready, because
         // initUI adds its label to scroll.content.
-        LoadManager.getInstance().LoadJson("http://" + ServerConfig.center_server + "/hhsy/center/api.php?r=notice&channel=" + ServerConfig.channel + "&server=" + ServerConfig.sign + "&version=" + Version.PROGRAM_VERSION, initUI);
+        LoadManager.getInstance().LoadJson("http://" + ServerConfig.center_server + "/hhsy/center/api.php?r=notice&channel=" + ServerConfig.channel + "&server=" + ServerConfig.sign + "&version=" + AssemblyCSharp.Version.PROGRAM_VERSION, initUI);
     }
     private void initUI(LoadParam param)
     {

@@ -1,9 +1,6 @@
 using System;
 using UnityEngine;
-using GameUtils;
 using AssemblyCSharp;
-using message;
-using Data;
 
 /// <summary>
 /// Base for panels: Unity Start and Update are forwarded to the virtual OnStart and onFrame, so

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using AssemblyCSharp;
-using com.game;
 /// <summary>
 /// Blocked-players tab; its UI is built on first init and the list arrives by notification.
 /// </summary>

@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using message_script;
 using Proto;
 using AssemblyCSharp;
 

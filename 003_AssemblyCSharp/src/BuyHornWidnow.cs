@@ -1,5 +1,4 @@
 using UnityEngine;
-using table;
 using AssemblyCSharp;
 
 /// <summary>
@@ -43,12 +42,12 @@ public class BuyHornWidnow : Window
 			this.content.transform.localPosition = new Vector3(0,107);
 			
 			//小喇叭数量
-			this.eq = UICreate.createLabel(this.content,LanUtil.getValue(110238),33,-151,100,30,20);
-			this.eq.name = "titleLabel";
-			this.eq.fontSize =24;
-			this.eq.color = Color.black;
-			this.eq.depth = 1;
-			this.eq.effectStyle = UILabel.Effect.None;
+			this.titleL = UICreate.createLabel(this.content,LanUtil.getValue(110238),33,-151,100,30,20);
+			this.titleL.name = "titleLabel";
+			this.titleL.fontSize =24;
+			this.titleL.color = Color.black;
+			this.titleL.depth = 1;
+			this.titleL.effectStyle = UILabel.Effect.None;
 			
 			//增加数量
 			this.add = UICreate.createCustomInlayButton(this.content,"add","add","add","",195,-200,new UIEventListener.VoidDelegate (onBtnClick),"mall",true);

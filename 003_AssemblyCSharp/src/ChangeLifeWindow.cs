@@ -5,7 +5,7 @@ using AssemblyCSharp;
 using Proto;
 
 
-public class ChangeLifeWindow : AssemblyCSharp.Window
+public class ChangeLifeWindow : Window
 {
 	private UILabel lbl_current_title;
 	private UILabel lbl_next_title;
@@ -399,7 +399,7 @@ public class ChangeLifeWindow : AssemblyCSharp.Window
 			this.sprite_skill_bg.Clean();
 		}
 		// The skill atlas resource is released together with the two sprites cleaned above.
-		AssemblyCSharp.LoadManager.getInstance().removeResource(AssemblyCSharp.UrlManager.ModelPath("skill","uiatlas"));
+		AssemblyCSharp.LoadManager.getInstance().removeResource(UrlManager.ModelPath("skill","uiatlas"));
 
 		base.destroy();
 		// The mediator is removed after base.destroy, so it still exists while the base teardown

@@ -1,4 +1,5 @@
 using UnityEngine;
+using AssemblyCSharp;
 
 /// <summary>
 /// Checkbox built at Start from a background, a checkmark and an optional label; it can join a

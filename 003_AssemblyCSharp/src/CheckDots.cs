@@ -1,4 +1,5 @@
 using UnityEngine;
+using AssemblyCSharp;
 
 /// <summary>
 /// Radio-dot control; it matches CheckBox but always makes a label and resizes its click area

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using AssemblyCSharp;
 
 /// <summary>
 /// Groups one main effect with add_count sub-effects, which are attached to child nodes "sub01",

@@ -1,6 +1,5 @@
 using UnityEngine;
 using AssemblyCSharp;
-using Module.Log;
 using System.Runtime;
 
 /**

@@ -4,7 +4,6 @@ using UnityEngine;
 using PureMVC.Patterns;
 using PureMVC.Core;
 using Proto;
-using ProtoTable;
 using AssemblyCSharp;
 
 

@@ -3,11 +3,8 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using Proto;
-using Net;
 using MiniJSON;
 using AssemblyCSharp;
-using com.u3d.bases.display.vehicle;
-using com.net.interfaces;
 /// <summary>
 /// Pet management window. Holds the pet panel, the tab button list and a full-screen shadow layer
 /// that blocks input while pet skills are locked.

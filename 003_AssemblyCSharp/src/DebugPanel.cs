@@ -22,56 +22,56 @@ public class DebugPanel :  MonoBehaviour,ITabbed
         {
 			gameObject.transform.localScale = Vector3.one;
 			gameObject.transform.localPosition = new Vector3 (50f,-20f,0);
-            input = AssemblyCSharp.UICreate.createInput(gameObject, 0, 0, 100, 30);
+            input = UICreate.createInput(gameObject, 0, 0, 100, 30);
             input.setSize(250,25);
             input.setLocation(-40,0,0);
 			
 			
 			
-			AssemblyCSharp.Button btn = AssemblyCSharp.UICreate.createButton(gameObject, "", 0, 0, 100, 50, 24);
+			Button btn = UICreate.createButton(gameObject, "", 0, 0, 100, 50, 24);
             btn.setText("发送");
             btn.setLocation(270, -17, -10);
             btn.onClick = onBtnClick;
 			
 			
-			GameObject newGo = AssemblyCSharp.UICreate.createGameObject(gameObject, 12f, -70f, 0f);
+			GameObject newGo = UICreate.createGameObject(gameObject, 12f, -70f, 0f);
 			UIGrid grid = newGo.AddComponent<UIGrid>();
 			grid.cellWidth = 130;
 			grid.cellHeight = 60;
 			// Seven buttons at three per line make three rows.
 			grid.maxPerLine = 3;
 		
-			AssemblyCSharp.Button btnTi = AssemblyCSharp.UICreate.createButton(newGo, "", 0, 0, 110, 50, 24);
+			Button btnTi = UICreate.createButton(newGo, "", 0, 0, 110, 50, 24);
             btnTi.setText("测试");
             btnTi.onClick = onTestClick;
 			
 			
-			AssemblyCSharp.Button btnTi2 = AssemblyCSharp.UICreate.createButton(newGo, "", 0, 0, 110, 50, 24);
+			Button btnTi2 = UICreate.createButton(newGo, "", 0, 0, 110, 50, 24);
             btnTi2.setText("GC");
             btnTi2.onClick = onTest2Click;
 			
-			btnTi2 = AssemblyCSharp.UICreate.createButton(newGo, "", 0, 0, 110, 50, 24);
+			btnTi2 = UICreate.createButton(newGo, "", 0, 0, 110, 50, 24);
             btnTi2.setText("寻路");
             btnTi2.onClick = onTest3Click;
 			
-			btnTi2 = AssemblyCSharp.UICreate.createButton(newGo, "", 0, 0, 110, 50, 24);
+			btnTi2 = UICreate.createButton(newGo, "", 0, 0, 110, 50, 24);
             btnTi2.setText("商店");
             btnTi2.onClick = onTest4Click;
 			
 			
-			AssemblyCSharp.Button btnTi5 = AssemblyCSharp.UICreate.createButton(newGo, "", 0, 0, 110, 50, 24);
+			Button btnTi5 = UICreate.createButton(newGo, "", 0, 0, 110, 50, 24);
             btnTi5.setText("流畅");
             btnTi5.onClick = onTest5Click;
 			
-			AssemblyCSharp.Button btnTi6 = AssemblyCSharp.UICreate.createButton(newGo, "", 0, 0, 110, 50, 24);
+			Button btnTi6 = UICreate.createButton(newGo, "", 0, 0, 110, 50, 24);
             btnTi6.setText("平衡");
             btnTi6.onClick = onTest6Click;
 			
-			AssemblyCSharp.Button btnTi7 = AssemblyCSharp.UICreate.createButton(newGo, "", 0, 0, 110, 50, 24);
+			Button btnTi7 = UICreate.createButton(newGo, "", 0, 0, 110, 50, 24);
             btnTi7.setText("精美");
             btnTi7.onClick = onTest7Click;
 			
-			AssemblyCSharp.Button btnTi8 = AssemblyCSharp.UICreate.createButton(newGo, "", 0, 0, 110, 50, 24);
+			Button btnTi8 = UICreate.createButton(newGo, "", 0, 0, 110, 50, 24);
             // The label reflects SceneData.assembly at creation time only. Clicking does not
             // change it.
             btnTi8.setText(AssemblyCSharp.SceneData.assembly==null?"全部模块":"use DLL");
@@ -84,7 +84,7 @@ public class DebugPanel :  MonoBehaviour,ITabbed
 			string _cmdLine = input.getText();
 			// "newbie area" is handled locally and never sent. Empty input sends nothing.
 			if(_cmdLine == "newbie area") {
-                AssemblyCSharp.MainWinUtil.OpenFunction("area", true);
+                MainWinUtil.OpenFunction("area", true);
                 return;
             } 
 			else if(_cmdLine == "") return;
@@ -108,7 +108,7 @@ public class DebugPanel :  MonoBehaviour,ITabbed
         }
 		private void onTestClick (GameObject gameObject)
 		{
-			AssemblyCSharp.ThingUtil.addEffect(new AssemblyCSharp.ScData(){roleId = i*100,kind = AssemblyCSharp.AnKind.EFFECT,category = "effects",srcCid = "410000001",px = AssemblyCSharp.GlobalVar.player.data.px,py = AssemblyCSharp.GlobalVar.player.data.py});
+			AssemblyCSharp.ThingUtil.addEffect(new ScData(){roleId = i*100,kind = AssemblyCSharp.AnKind.EFFECT,category = "effects",srcCid = "410000001",px = AssemblyCSharp.GlobalVar.player.data.px,py = AssemblyCSharp.GlobalVar.player.data.py});
 			i++;
 		}
 		private void onTest2Click (GameObject gameObject)
@@ -164,12 +164,12 @@ public class DebugPanel :  MonoBehaviour,ITabbed
 		{
 			// Set to true just before the call, so the block below runs unless openAllModule sets
 			// it back to false.
-			AssemblyCSharp.MainWinUtil.isFirstInit = true;
-			AssemblyCSharp.MainWinUtil.openAllModule();
+			MainWinUtil.isFirstInit = true;
+			MainWinUtil.openAllModule();
         // 限时活动开启需通知
-        if (AssemblyCSharp.MainWinUtil.isFirstInit)
+        if (MainWinUtil.isFirstInit)
         {
-            AssemblyCSharp.MainWinUtil.isFirstInit = false;
+            MainWinUtil.isFirstInit = false;
             ExpPanel.getInstance().updateOpenIconData();
             AssemblyCSharp.GlobalVar.mainPanel.topRightP.updateOpenIconData();
         }

@@ -56,7 +56,7 @@ public class DeliveryCarCell : MonoBehaviour {
 			healthLabel.text = LanUtil.StringProfile(new string[]{"[04d9da]",LanUtil.getValue(107307),vo.health.ToString(),"[-]"});
 			nameLabel.text = LanUtil.StringProfile(new string[]{"[04d9da]",vo.name,"[-]"});
 			break;
-		case (int)CarType.Golden:
+		case (int)CarType.Gold:
 			healthLabel.text = LanUtil.StringProfile(new string[]{"[ffff00]",LanUtil.getValue(107307),vo.health.ToString(),"[-]"});
 			nameLabel.text = LanUtil.StringProfile(new string[]{"[ffff00]",vo.name,"[-]"});
 			break;
@@ -68,7 +68,7 @@ public class DeliveryCarCell : MonoBehaviour {
 		case (int)CarType.Silver:
 			carSprite.Url = UrlManager.ModuleAtlasPath ("factionExpress", "blueCar", "uiatlas");
 			break;
-		case (int)CarType.Golden:
+		case (int)CarType.Gold:
 			carSprite.Url = UrlManager.ModuleAtlasPath ("factionExpress", "goldCar", "uiatlas");
 			break;
 		}

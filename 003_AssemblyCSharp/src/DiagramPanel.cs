@@ -1,4 +1,5 @@
 using UnityEngine;
+using AssemblyCSharp;
 
 /// <summary>
 /// Full-screen intro picture with a pulsing caption; a click fires onOver once and stops both

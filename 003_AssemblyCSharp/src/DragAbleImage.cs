@@ -1,7 +1,3 @@
-using GameFramework.Event;
-using GameFramework;
-using Module.UI;
-using Module.Log;
 using UnityEngine;
 /**
  * 是否可以在背包和各个面板之间拖拽的图片

@@ -1,6 +1,5 @@
 using UnityEngine;
 using AssemblyCSharp;
-using Newbie;
 
 /// <summary>
 /// List cell for one boss: name, colour frame, highlight when it is the current boss, and a battle

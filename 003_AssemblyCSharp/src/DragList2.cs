@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
+using AssemblyCSharp;
 
 /**
 * 横向分页或者是ui滚动条出自本类

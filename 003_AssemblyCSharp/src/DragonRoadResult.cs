@@ -1,8 +1,6 @@
 using System.Collections.Generic;
-using Com.Nucleus.Net.Starfire.Network.Model;
 using UnityEngine;
 using AssemblyCSharp;
-using Module.Log;
 
 /// <summary>
 /// Popup that lists board rewards from DragonRoadUtil.rewardList in four fixed slots and claims

@@ -1,4 +1,5 @@
 using UnityEngine;
+using AssemblyCSharp;
 
 /// <summary>
 /// Each new instance replaces the shared one, so end() acts on the most recently created route.

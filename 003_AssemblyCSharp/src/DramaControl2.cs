@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using AssemblyCSharp;
 using Proto;
 using UnityEngine;
-using KSFramework.Util;
-using GameWorld;
 
 /// <summary>
 /// Runs the opening story as a queue of DramaExeVO steps. Each step starts its own executor and

@@ -1,5 +1,4 @@
 using UnityEngine;
-using message;
 using AssemblyCSharp;
 
 /// <summary>

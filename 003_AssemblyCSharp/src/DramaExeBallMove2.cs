@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using AssemblyCSharp;
 
 /// <summary>
 /// Sends red balls from scattered points to one shared target, starting one every 30 frames, then

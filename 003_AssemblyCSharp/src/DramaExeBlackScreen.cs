@@ -1,4 +1,5 @@
 using UnityEngine;
+using AssemblyCSharp;
 
 /// <summary>
 /// Shows the step's text typed vertically on its own panel and signals onOver when typing ends.

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
+using AssemblyCSharp;
 /// <summary>
 /// Second tutorial: when scene 60200 is loaded, plays dialogue "4", then points at the auto-battle
 /// icon.

@@ -414,7 +414,7 @@ public class EquipWashWindow : Window
 		{
 			if (this.currentVo == null)
 			{
-				OperateAlert.getInstance().show(LanUtil.getValue(107655), null, null);
+				OperateAlert.getInstance().show(LanUtil.getValue(107655));
 				NewBieUtil.GuideOver();
 			}
 			else
@@ -576,7 +576,7 @@ public class EquipWashWindow : Window
 			CustomInlayButton component = gameObject.GetComponent<CustomInlayButton>();
 			if (component.Selected)
 			{
-				OperateAlert.getInstance().show(string.Format(LanUtil.getValue("100540"), EquipWashConfig.washNum - 1), null, null);
+				OperateAlert.getInstance().show(string.Format(LanUtil.getValue("100540"), EquipWashConfig.washNum - 1));
 			}
 			component.showNormalState();
 			component.Selected = false;

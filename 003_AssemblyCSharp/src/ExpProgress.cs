@@ -100,7 +100,7 @@ public class ExpProgress : MonoBehaviour {
 	public static ExpProgress getInstance() {
 		if (instance == null) {
 			GameObject go = new GameObject();
-			GameObject wind = AssemblyCSharp.DataUtils.getBottomMiddleGo;
+			GameObject wind = DataUtils.getBottomMiddleGo;
 			instance = go.AddComponent<ExpProgress>();
 			go.name = "ExpProgress";
 			go.transform.parent = wind.transform;

@@ -4,8 +4,6 @@ using UnityEngine;
 using AssemblyCSharp;
 using Proto;
 
-public delegate void OnFECarViewSelectEventHandler(FactionExpressCarType type, bool state);
-
 public class FECarDetailView : UnityEngine.MonoBehaviour {
     
     private UISprite bgSprite;
@@ -556,11 +554,6 @@ public class FECarProxy : PureMVC.Patterns.Proxy {
         FECarData.FECar = 0;
         HookControl.Instance.Stop();
     }
-}
-public enum FactionExpressCarType {
-	Bronze,
-	Silver,
-	Gold
 }
 
 public class FECarRootView : UnityEngine.MonoBehaviour {

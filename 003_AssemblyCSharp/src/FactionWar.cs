@@ -1,11 +1,8 @@
 using System;
 using UnityEngine;
 
-using BaseCommand = com.game.vo.BaseCommand;
 
 using PCustomDataType = System.Int32;
-using PlayerFaction = com.game.module.fightData.PlayerFaction;
-using com.game.module.test;
 using AssemblyCSharp;
 
 /// <summary>

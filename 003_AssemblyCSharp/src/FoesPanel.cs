@@ -34,7 +34,7 @@ public class FoesPanel : MonoBehaviour, ITabbed
 
             // 设置仇人列表的样式
             dragList = new DragList(gameObject, new Vector4(400, -148, 886, 396), DragList.Horizontal, "dragList");
-            dragList.setCell<FriendItem>(105, 438, 2, 1, itemWidth: 183);
+            dragList.setCell<FriendItem>(105, 438, 2, 1, 183);
             dragList.setLocation(53, -67, -2);
             dragList.setBarVisible(false);
             dragList.depth = PopupUtil.getNewDepth();

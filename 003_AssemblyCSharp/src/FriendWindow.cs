@@ -1,8 +1,6 @@
 using System.Collections;
 using UnityEngine;
 using AssemblyCSharp;
-using com.game.module;
-using com.game;
 
 /// <summary>
 /// Social window hosting six tabs; the static instance keeps the first constructed window, and

@@ -333,7 +333,7 @@ public class FuBenListWindow : Window
 			tempTileList = fubenList.getTileList;
 			// Throws if the list is empty; the first cell is selected by default.
 			item_slelect = tempTileList.cellList[0] as FuBenListCell;
-			item_slelect.Select(true); 
+			item_slelect.Select(true, grade); 
 
         }
         else
@@ -485,11 +485,11 @@ public class FuBenListWindow : Window
 			temp = tempTileList.cellList[i] as FuBenListCell;    
 			if(temp.gameObject.name != FuBenListCell.selectgame)
 			{
-				temp.Select(false);//我的代码里选中的都是需要展开的，可以根据item_slelect是否相同来优化代码，暂时这么写方便后续开发
+				temp.Select(false, grade);//我的代码里选中的都是需要展开的，可以根据item_slelect是否相同来优化代码，暂时这么写方便后续开发
 				
 			}
 			else{
-				temp.Select(true); //同上
+				temp.Select(true, grade); //同上
 				now_slelect = temp;//同上
 				now = i;
 				

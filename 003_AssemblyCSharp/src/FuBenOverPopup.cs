@@ -4,8 +4,6 @@ using System.Collections.Generic;
 using AssemblyCSharp;
 using UnityEngine;
 using Proto;
-using Games.GlobalDefine;
-using game.main;
 
 /// <summary>
 /// Result popup flow: stars animate (ShowStar), then the results page shows (initUI2), then the

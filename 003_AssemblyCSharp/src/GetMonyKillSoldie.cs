@@ -3,6 +3,7 @@ using Proto;
 using UnityEngine;
 using System.Collections.Generic;
 using System.Linq;
+using AssemblyCSharp;
 public class GetMonyKillSoldie : MonoBehaviour
 {
 	public GetMonyKillSoldie()

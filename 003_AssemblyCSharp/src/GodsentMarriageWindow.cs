@@ -1,10 +1,6 @@
 using System;
 using UnityEngine;
 using AssemblyCSharp;
-using com.game;
-using com.u3d.bases.consts;
-using com.u3d.bases.display.controler;
-using message;
 
 /// <summary>
 /// Wedding-package picker with three fixed options; only the party leader can confirm.

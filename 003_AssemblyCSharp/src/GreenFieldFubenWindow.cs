@@ -1,5 +1,6 @@
 using Proto;
 using UnityEngine;
+using AssemblyCSharp;
 public class GreenFieldFubenWindow : Window
 {
 	protected override void OnStart ()

@@ -4,6 +4,7 @@ using System.Net;
 using System.Text;
 using Ionic.Zlib;
 using UnityEngine;
+using AssemblyCSharp;
 
 public class HttpHelper2
 {

@@ -1,6 +1,7 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
+using AssemblyCSharp;
 
 /// <summary>
 /// A fading image alert keyed by image id; at most one alert per id is alive at once.

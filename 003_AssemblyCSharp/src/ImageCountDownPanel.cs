@@ -1,4 +1,5 @@
 using UnityEngine;
+using AssemblyCSharp;
 
 /// <summary>
 /// Name:文字倒计时。类似于转炉的复活时间倒计时。

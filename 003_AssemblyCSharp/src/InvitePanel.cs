@@ -2,7 +2,6 @@ using UnityEngine;
 
 using Proto;
 using AssemblyCSharp;
-using Kit;
 
 public class InvitePanel : MonoBehaviour,ITabbed {
 

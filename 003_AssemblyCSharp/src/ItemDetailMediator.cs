@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using PureMVC.Patterns;
 using PureMVC.Interfaces;
-using DG.Tweening;
 
 /// <summary>
 /// Mediator for the item detail window; it registers interest in trade, shop, mail and equip

@@ -1,7 +1,5 @@
 using System.Collections;
 using AssemblyCSharp;
-using Drabeza.Frame;
-using Drabeza.Game;
 using UnityEngine;
 
 
@@ -51,17 +49,17 @@ using UnityEngine;
 		private Button onChengBug;
 		private Button onAskForGain;
 		private Button onChooseSkill;
-		private Drabeza.Game.ToolVO _data;
+		private ToolVO _data;
 		private System.Collections.Generic.List<string> containChildsName = new System.Collections.Generic.List<string>();
-		private System.Collections.Generic.List<Drabeza.Frame.Button> btnArr = new System.Collections.Generic.List<Drabeza.Frame.Button>();
+		private System.Collections.Generic.List<Button> btnArr = new System.Collections.Generic.List<Button>();
 		public int depth = 0;
-		private Drabeza.Game.NormalItem itemTooltip;
-		private Drabeza.Game.EquipItem equipTooltip;
+		private NormalItem itemTooltip;
+		private EquipItem equipTooltip;
 		private GiftPackitem giftTooltip;
 		private PetEggItem eggTooltip;
 		private FashionItem fashionTooltip;
 		private MountEquipItem mountEquip;
-		private Drabeza.Frame.UIEventListener listener;
+		private UIEventListener listener;
 		protected BoxCollider boxCollider;
 		private Touch tTouch;
 		private RaycastHit hit;

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using AssemblyCSharp;
-using Newbie;
 
 /// <summary>
 /// Boss page at tab index 3; also drives the new-player guide. Static refresh state is shared by

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using AssemblyCSharp;
-using Newbie;
 
 /// <summary>
 /// Boss page at tab index 1. Refresh state lives in a static, so all instances share it.

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
+using AssemblyCSharp;
 
 /// <summary>
 /// Reward dialog shown after story scene "10012"; the buff the player holds picks both the material

@@ -1,6 +1,7 @@
 using Proto;
 using System;
 using UnityEngine;
+using AssemblyCSharp;
 
 /// <summary>
 /// One row in the bag list. Clicking the row moves one copy of its item into the material slots.

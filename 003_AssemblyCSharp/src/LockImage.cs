@@ -1,7 +1,3 @@
-using GameFramework.Event;
-using GameFramework;
-using Module.UI;
-using Module.Log;
 using UnityEngine;
 /**
  * 能锁定不做更新处理的image

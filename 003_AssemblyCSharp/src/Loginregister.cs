@@ -1,17 +1,5 @@
 using UnityEngine;
-using Games.GlobeDefine;
-using Games.LogicObj;
-using Games.Global;
-using Common.Data;
-using Common.Utils;
-using Common.ResMgr;
-using Rennolia.Game;
-using ProtoMessage;
 using AssemblyCSharp;
-using GuildSystem;
-using MuGame;
-using Config;
-using Utils;
 
 public class Loginregister : MonoBehaviour {
 
@@ -134,7 +122,7 @@ public class Loginregister : MonoBehaviour {
             ServerConfig.userID = lblLoginId.text;
             gameObject.SetActive(false);
             serverlistPanel.SetActive(true);
-            SDKPlatform.analytical();
+            SDKPlatform.analytical("");
             ServerList serverList = serverlistPanel.GetComponent<ServerList>();
             if (serverList == null)
             {

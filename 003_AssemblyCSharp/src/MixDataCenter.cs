@@ -2,6 +2,7 @@ using Proto;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
+using AssemblyCSharp;
 
 /// <summary>
 /// Holds the bag-side and slot-side material lists for the merge window. There are 10 slots, and

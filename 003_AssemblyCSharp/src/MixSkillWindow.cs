@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
+using AssemblyCSharp;
 
 /// <summary>
 /// Window for merging one chosen skill book. The material state lives in MixDataCenter, and this

@@ -64,7 +64,7 @@ public class MountMediator : Mediator
                  getView().mountPanel.rGetOffMount();
                 break;
             case "rChooseMount":
-                OperateAlert.getInstance().show(AssemblyCSharp.LanUtil.getValue("104900"));
+                OperateAlert.getInstance().show(LanUtil.getValue("104900"));
                 getView().mountPanel.rHuanxing();
                 break;
             case "rMountEvolution":

@@ -6,7 +6,6 @@ using AssemblyCSharp;
 using Proto;
 using Object = UnityEngine.Object;
 using PureMVC.Patterns;
-using cn.sharesdk.unity3d;
 using PureMVC.Interfaces;
 
 /// <summary>

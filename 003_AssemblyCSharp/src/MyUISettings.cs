@@ -11,6 +11,7 @@ public class MyUISettings
     static private UIAtlas mAtlas;
     static private UIAtlas mAtlas2;
     static private UIAtlas mAtlas3;
+    static private UIAtlas mAtlas4;
     static private UIAtlas mAutoUpdate;
     static private UIAtlas mNumber;
     static private bool mLoaded = false;
@@ -150,6 +151,18 @@ public class MyUISettings
         set
         {
             mAtlas3 = value;
+        }
+    }
+
+    static public UIAtlas atlas4
+    {
+        get
+        {
+            return mAtlas4;
+        }
+        set
+        {
+            mAtlas4 = value;
         }
     }
 

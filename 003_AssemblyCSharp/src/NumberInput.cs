@@ -1,4 +1,3 @@
-using UdpLib;
 using UnityEngine;
 
 /// <summary>

@@ -3,7 +3,6 @@ using PureMVC.Patterns;
 using PureMVC.Interfaces;
 using Proto;
 using UnityEngine;
-using pb = global::Google.ProtocolBuffers;
 
 /// <summary>
 /// Routes pay-related notifications to the open PayWindow; registered in PayWindow.OnStart and

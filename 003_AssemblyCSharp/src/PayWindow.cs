@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using Proto;
 using ProtoBuf;
-using pb = global::Google.ProtocolBuffers;
 using AssemblyCSharp;
 using UnityEngine;
 public class PayWindow : Window
@@ -61,7 +60,7 @@ public class PayWindow : Window
         closeButton = UICreate.createCustomInlayButton(this.content, "closeBtn", "closebtn_up", "closebtn_press", "", 982, -3, this.OnCloseClick);
         closeButton.setDepth(2);
         dragList = new DragList(this.gameObject, new Vector4(307,-90f, 926f, 344), DragList.Horizontal, "dragList");
-        dragList.setCell<IngotListItem>(length:167,spacingX:310,rows:3,cols:3,padding:0);
+        dragList.setCell<IngotListItem>(_cellHeight:167,_cellWidth:310,_perRowCounts:3,_maxPerLine:3,_bgColliderCenterY:0);
         dragList.setLocation(189, -292, -1);
 		dragList.depth = PopupUtil.getNewDepth ();
         dragList.setBarVisible(false);

@@ -1,5 +1,6 @@
 using UnityEngine;
 using Proto;
+using AssemblyCSharp;
 
 public class PeakVsCombatWindow : Window
 {

@@ -1,4 +1,5 @@
 using UnityEngine;
+using AssemblyCSharp;
 
 /// <summary>
 /// Side panel for the knockout stage; the constructor publishes the single live instance and

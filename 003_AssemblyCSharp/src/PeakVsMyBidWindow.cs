@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using PureMVC.Patterns;
 using Proto;
+using AssemblyCSharp;
 
 public class PeakVsMyBidWindow : Window {
 	private DragList lstRound;

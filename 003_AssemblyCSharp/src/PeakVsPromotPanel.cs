@@ -1,4 +1,5 @@
 using UnityEngine;
+using AssemblyCSharp;
 
 /// <summary>
 /// Side panel for the promotion stage, built like the knockout panel, but its countdown always runs

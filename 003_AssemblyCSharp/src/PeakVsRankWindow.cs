@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using PureMVC.Patterns;
 using Proto;
+using AssemblyCSharp;
 
 /// <summary>
 /// Paged team value ranking: page 0 is requested on open, and each later scroll to the end requests

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using PureMVC.Patterns;
 using Proto;
+using AssemblyCSharp;
 
 /// <summary>
 /// The player's match record, with a banner shown when the team has been knocked out.

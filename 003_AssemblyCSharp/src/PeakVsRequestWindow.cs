@@ -1,6 +1,7 @@
 using UnityEngine;
 using PureMVC.Patterns;
 using Proto;
+using AssemblyCSharp;
 
 /// <summary>
 /// Two-tab window; index 0 is the invite tab and index 1 is the join request tab that receives the

@@ -1,6 +1,7 @@
 using UnityEngine;
 using PureMVC.Patterns;
 using Proto;
+using AssemblyCSharp;
 
 /// <summary>
 /// Shows the match result from PeakVSData.combatResultData, which must be set before opening, and

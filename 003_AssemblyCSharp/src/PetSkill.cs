@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Proto;
 using UnityEngine;
-using message;
 using AssemblyCSharp;
 
 public class PetSkill : MonoBehaviour,ITabbed

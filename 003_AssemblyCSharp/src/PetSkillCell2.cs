@@ -3,8 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using AssemblyCSharp;
-using Ixlarel.Config;
-using Ixlarel.Asset;
 using System;
 
 /// <summary>

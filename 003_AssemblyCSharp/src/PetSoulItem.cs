@@ -5,8 +5,6 @@ using System.Collections.Generic;
 
 using AssemblyCSharp;
 
-using info;
-using enums;
 
 public class PetSoulItem : BasePanel
 {

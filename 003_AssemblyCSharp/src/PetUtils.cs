@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using AssemblyCSharp;
 using UnityEngine;
 using Object = UnityEngine.Object;
-using Ascensions;
 using Proto;
 
 

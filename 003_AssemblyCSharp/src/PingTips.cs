@@ -1,5 +1,6 @@
 using UnityEngine;
 using System;
+using AssemblyCSharp;
 
 
 public class PingTips : MonoBehaviour {

@@ -113,6 +113,14 @@ public class SDKPlatform
         return name;
     }
 
+    /// <summary>
+    /// The program version the launcher compares with res_path.txt (the same value CodeUpdate compares).
+    /// </summary>
+    public static string version
+    {
+        get { return AssemblyCSharp.Version.SHOW_VERSION; }
+    }
+
     public static string ChannelID
     {
         get { return SceneData._channelID; }

@@ -2,6 +2,7 @@ using Proto;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
+using AssemblyCSharp;
 
 /// <summary>
 /// Draws the 16-team bracket: team cells, connecting lines per round, bet buttons per match, the
@@ -557,7 +558,7 @@ public class SchemePanel : MonoBehaviour
             // even cells draw downward.
             line = UICreate.createUIAtlasSimpleBg(gameObject, UrlManager.ModuleAtlasPath("peakVS", "line3", "uiatlas"), index > 7 ? -150 : 150, index % 2 == 0 ? -17 : 17);
 
-            line.SetLocScale(index < 8 ? 1 : -1, (index % 2 == 0 ? 1 : -1));
+            line.SetLocScale(index < 8 ? 1 : -1, (index % 2 == 0 ? 1 : -1), 1);
             p = new Vector3(index > 7 ? -150 : 150, index % 2 == 0 ? -15 : 15);
         }
 

@@ -1,3 +1,4 @@
+using AssemblyCSharp;
 /// <summary>
 /// Static connection settings. Most members read and write SceneData fields, so those values are
 /// shared with SceneData.

@@ -1,10 +1,8 @@
 using System.Collections;
 using System.Collections.Generic;
 using System;
-using DragonBones;
 using System.Net.Sockets;
 using System.Text;
-using PCustomDataType;
 using UnityEngine;
 using MiniJSON;
 using System.Net;

@@ -1,5 +1,4 @@
 using AssemblyCSharp;
-using Common.Utils;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using System.Collections;
-using message;
 using Ionic.Zlib;
 using ICSharpCode.SharpZipLib.Zip;
 using AssemblyCSharp;
@@ -139,7 +138,7 @@ public class StartPanel : MonoBehaviour
     {
         if (atlas != null)
         {
-            if (SDKPlatform.CUR_PLATFORM == SDKPlatformType.NONE)
+            if (SDKPlatform.CUR_PLATFORM == SDKPlatformType.nosdk)
                 ToLoginPanel();
 			else
 			{

@@ -1,9 +1,9 @@
 using System;
 using UnityEngine;
-using Main;
 using System.Collections.Generic;
 using System.Collections;
 using AssemblyCSharp;
+using ty.game.events;
 
 public class TaskPanel : MonoBehaviour
 {

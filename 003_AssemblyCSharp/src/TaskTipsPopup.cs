@@ -1,6 +1,5 @@
 using UnityEngine;
 using Proto;
-using Blade;
 using AssemblyCSharp;
 /// <summary>
 /// Popup that sends the player to a type 3 or type 5 task through the task panel's entry for that

@@ -8,6 +8,10 @@ using AssemblyCSharp;
 /// </summary>
 public class TaskVO
 {
+    public const int STATE_ACCEPT = 2;   //可接 (states 1 and 2 use track_accept)
+    public const int STATE_DONE = 4;     //完成 (track_comp)
+    public const int TYPE_TRIAL = 3;     //试炼 (TaskTipsPopup looks for type 3 or 5)
+    public const int TYPE_XINSHOU = -1;  //新手: its value is not known from the code; -1 matches no type
     public int id;
     public int state;
     public string name;

@@ -1,5 +1,3 @@
-using System.Runtime.Remoting.Messaging;
-using com.calveRex.games.utils;
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
 using Proto;

@@ -1,5 +1,4 @@
 using UnityEngine;
-using com.calveRex.games.utils;
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
 using PureMVC.Core;

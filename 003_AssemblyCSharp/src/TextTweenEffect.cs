@@ -79,7 +79,7 @@ public class TextTweenEffect
 		// size on large or small characters.
 		thingScale=go.transform.localScale.x * TextTweenDefine.HUNDRED_POINT;
 		
-		FightNumberEffect image=UICreate.createByType<FightNumberEffect>(go);
+		FightNumberEffect image=UICreate.createByType(go);
 		// Creation can fail; nothing is queued in that case.
 		if(image==null) return;//实例化失败
 

@@ -1,4 +1,5 @@
 using UnityEngine;
+using AssemblyCSharp;
 
 /// <summary>
 /// Modal tip box with one or two buttons; only one instance exists at a time, and Show replaces any

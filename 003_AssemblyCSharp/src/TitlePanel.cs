@@ -1,9 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
-using Cross;
 using AssemblyCSharp;
-using GameFramework;
-using com.net.interfaces;
 
 /// <summary>
 /// Title tab with a description area whose expiry countdown ticks once per timer interval via

@@ -1,4 +1,3 @@
-using MessObj;
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
 

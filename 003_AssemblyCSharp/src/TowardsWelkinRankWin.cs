@@ -1,6 +1,5 @@
 using Proto;
 using UnityEngine;
-using MessObj;
 using AssemblyCSharp;
 
 /// <summary>

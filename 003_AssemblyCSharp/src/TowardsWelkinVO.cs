@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using AssemblyCSharp;
-using MessObj;
 using Proto;
 using UnityEngine;
 

@@ -1,6 +1,7 @@
 using UnityEngine;
 using PureMVC.Patterns;
 using PureMVC.Interfaces;
+using AssemblyCSharp;
 
 /// <summary>
 /// Prompt shown to the invited player; accept, decline and close each send one reply to the server.

@@ -4,6 +4,7 @@ using System.Linq;
 using UnityEngine;
 using PureMVC.Patterns;
 using PureMVC.Interfaces;
+using AssemblyCSharp;
 
 public class TradeWindow : Window
 {

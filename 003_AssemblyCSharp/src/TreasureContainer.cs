@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
+using AssemblyCSharp;
 
 /// <summary>
 /// Paged storage grid: pages of 5 columns by 4 rows, 20 cells each, with cells and backgrounds kept

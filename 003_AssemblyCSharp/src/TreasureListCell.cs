@@ -1,6 +1,7 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
+using AssemblyCSharp;
 
 /// <summary>
 /// Cell for one prize kind: groups with a level label, laid out six items per row.

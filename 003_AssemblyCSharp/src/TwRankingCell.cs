@@ -1,5 +1,6 @@
 using System;
 using UnityEngine;
+using AssemblyCSharp;
 
 /// <summary>
 /// 龙城争霸排行榜仔item

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Text.RegularExpressions;
+using AssemblyCSharp;
 
 /// <summary>
 /// Dialogue text box; Update drives one of three display modes until isEnd is set.

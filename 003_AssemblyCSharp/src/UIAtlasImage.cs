@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using AssemblyCSharp;
-using GameFramework;
 /// <summary>
 /// Image widget that builds its own child UISprite, loads an atlas frame by address and adds a
 /// collider and event listener for clicks and presses.

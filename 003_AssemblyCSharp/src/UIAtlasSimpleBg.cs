@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using AssemblyCSharp;
-using GameFramework;
 
 /// <summary>
 /// Background sprite that loads its own atlas by address. A width and height of 1 by 1 means the

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using AssemblyCSharp;
-using GameFramework;
 
 /// <summary>
 /// Progress-bar widget. Fill amount, direction, invert, pivot and position are stored so they can

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Threading;
 using System.IO;
 using AssemblyCSharp;
-using Sys_locale;
 
 /// <summary>
 /// Static updater with two phases. The local and server lists are loaded, then compared. Files that

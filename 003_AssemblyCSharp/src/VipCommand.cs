@@ -1,9 +1,7 @@
-using System.Runtime.Remoting.Messaging;
 using UnityEngine;
 using Proto;
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
-using com.calveRex.games.utils;
 using AssemblyCSharp;
 /// <summary>
 /// Turns VIP notifications into proxy requests. Every payload except sVipInfo's is cast to int, so

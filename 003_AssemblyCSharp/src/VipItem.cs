@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using Proto;
-using SimpleJson;
 using System.Collections;
 using System.Collections.Generic;
 using AssemblyCSharp;

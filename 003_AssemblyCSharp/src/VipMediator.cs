@@ -1,10 +1,8 @@
-using System.Runtime.Remoting.Messaging;
 using System.Collections.Generic;
 using UnityEngine;
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
 using Proto;
-using com.calveRex.games.utils;
 /// <summary>
 /// Routes VIP replies to VipWindow. Each handler assumes the view component is a VipWindow.
 /// </summary>

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using AssemblyCSharp;
 using Proto;
 using PureMVC.Patterns;
-using Module.Log;
 using UnityEngine;
 using ProtoBuf;
 using ProtoBuf.Meta;
@@ -71,7 +70,7 @@ public class VipProxy:Proxy
         con.sendMsg(proto);
     }
 
-    private void rUseFashion(Object bc)
+    private void rUseFashion(System.Object bc)
     {
         if (((ByteCode)bc).getErrorCode() == 0)
         {
@@ -90,7 +89,7 @@ public class VipProxy:Proxy
         con.sendMsg(cmd);
     }
 
-    private void rGetFashion(Object bc)
+    private void rGetFashion(System.Object bc)
     {
         if (((ByteCode)bc).getErrorCode() == 0)
         {
@@ -115,7 +114,7 @@ public class VipProxy:Proxy
         con.sendMsg(proto);
     }
 
-    private void rGetlift(Object bc)
+    private void rGetlift(System.Object bc)
     {
         if (((ByteCode)bc).getErrorCode() == 0)
         {
@@ -143,7 +142,7 @@ public class VipProxy:Proxy
         con.sendMsg(cmd);
     }
 
-    private void rVipInfo(Object bc)
+    private void rVipInfo(System.Object bc)
     {
         if (((ByteCode)bc).getErrorCode() == 0)
         {
@@ -208,7 +207,7 @@ public class VipProxy:Proxy
         this.tempVip = vipID;
     }
 
-    private void rUseVipCard(Object bc)
+    private void rUseVipCard(System.Object bc)
     {
         if (((ByteCode)bc).getErrorCode() == 0)
         {
@@ -224,7 +223,7 @@ public class VipProxy:Proxy
 
     #region vip时间
 
-    private void rLeftTime(Object bc)
+    private void rLeftTime(System.Object bc)
     {
         if (((ByteCode)bc).getErrorCode() == 0)
         {
@@ -257,7 +256,7 @@ public class VipProxy:Proxy
         
     }
 
-    private void rGetVipPrice(Object bc)
+    private void rGetVipPrice(System.Object bc)
     {
         if (((ByteCode)bc).getErrorCode() == 0)
         {

@@ -1,4 +1,5 @@
 using UnityEngine;
+using AssemblyCSharp;
 
 /// <summary>
 /// Lazy singleton for the walking/auto-battle hint and the teleport button; it builds its sprites

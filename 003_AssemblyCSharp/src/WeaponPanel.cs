@@ -1,5 +1,4 @@
 using UnityEngine;
-using Cross;
 using AssemblyCSharp;
 
 /**武器展示*/

@@ -31,6 +31,15 @@ public class Window : Popup
 
 	private int titleSpriteHeight = 50;
 
+	/// <summary>Set when setSize comes before the background exists; Update then applies it.</summary>
+	private bool isChangeSize;
+
+	/// <summary>The window's background (bg), under the name the subclasses use.</summary>
+	protected UISlicedSprite eo
+	{
+		get { return this.bg; }
+	}
+
 	/// <summary>
 	/// Order matters: children must exist before OnStart lets subclasses fill content, and
 	/// OnLaterStart runs after so it can reposition using any size the subclass set.

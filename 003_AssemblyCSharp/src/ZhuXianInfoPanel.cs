@@ -1,10 +1,8 @@
 using System;
 using UnityEngine;
 using Proto;
-using Net;
 using PureMVC.Patterns;
 using PureMVC.Interfaces;
-using DG.Tweening;
 using AssemblyCSharp;
 
 /// <summary>
@@ -44,7 +42,7 @@ public class ZhuXianInfoPanel : MonoBehaviour
 	{
 		
 		this.Invoke ("Delay",0.5f);
-		LoadManager.getInstance ().LoadModuleResource (UrlManager.ModuleAtlasPath ("fubenAtlas").Replace("?",""), initUI, null, null, null, 2);
+		LoadManager.getInstance ().LoadModuleResource (UrlManager.ModuleAtlasPath ("fubenAtlas", "").Replace("?",""), initUI, null, null, null, 2);
 	}
 	void Delay(){
 

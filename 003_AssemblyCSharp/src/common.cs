@@ -2,7 +2,6 @@ using UnityEngine;
 using System;
 using System.Linq;
 using System.Security.Cryptography;
-using UnityEngine.Networking;
 
 /// <summary>
 /// 商品类型
@@ -113,6 +112,7 @@ public enum SDKPlatformType
     /// Members are numbered 1, 2, 3 and so on, not as single bits. Compare them with ==, not with
     /// bit masks.
     /// </summary>
+    nosdk = 0,
     yijie = 1,
     uc = 2,
     qianyou = 3,

@@ -1,5 +1,4 @@
 using UnityEngine;
-using AssemblyCSharp.Games.Column;
 
 namespace AssemblyCSharp
 {

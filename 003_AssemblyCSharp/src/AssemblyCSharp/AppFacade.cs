@@ -1,9 +1,5 @@
 using System;
 using UnityEngine;
-using CountlessLevels;
-using WeldaNix;
-using WeldaNix.ClientClass;
-using Archive;
 using PureMVC.Patterns;
 namespace AssemblyCSharp
 {

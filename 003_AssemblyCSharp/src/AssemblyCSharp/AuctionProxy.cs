@@ -3,7 +3,6 @@ using PureMVC.Patterns;
 using System.Collections;
 using System.Collections.Generic;
 using Proto;
-using Cross;
 
 namespace AssemblyCSharp
 {

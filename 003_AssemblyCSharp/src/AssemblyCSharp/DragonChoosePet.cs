@@ -1,7 +1,6 @@
 namespace AssemblyCSharp
 {
 		using UnityEngine;
-	using Module.Log;
 
 		/// <summary>
 		/// Start panel for the board walk: a highlight cycles over three companion images and stops

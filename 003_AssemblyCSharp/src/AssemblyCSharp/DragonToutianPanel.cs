@@ -1,7 +1,6 @@
 namespace AssemblyCSharp
 {
 		using UnityEngine;
-	using Module.Log;
 
 		/// <summary>
 		/// Paid-roll panel: pick one of six die faces, confirm the cost, then request that face.

@@ -3,8 +3,6 @@ using PureMVC.Interfaces;
 using PureMVC.Patterns;
 using AssemblyCSharp;
 using System.Collections.Generic ;
-using Cross ;
-using Taltebex.RemoteManage;
 
 namespace AssemblyCSharp
 {

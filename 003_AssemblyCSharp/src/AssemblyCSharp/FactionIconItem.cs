@@ -53,7 +53,7 @@ namespace AssemblyCSharp
 			case "factionReasure":
 				break;
 			case "factionSkill":
-				AssemblyCSharp.FactionSkillWindow.getInstance().callShow();
+				FactionSkillWindow.getInstance().callShow();
 				break;
 			case "factionSalary":
 				// Salary is requested only while FactionUtil.isGetSalary is false, so a repeat

@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using UnityEngine;
-using com.game.module.test;
 
 using PCustomDataType = System.Int32;
 

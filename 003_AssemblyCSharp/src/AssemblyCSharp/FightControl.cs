@@ -2,36 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using Com.Game.Data;
-using Com.Game.Const;
-using Com.Game.Module.Skill;
-using Com.Game.Module.Map;
-using Com.Game.Module.Fight;
-using Com.Game.Module.Player;
-using Com.Game.Module.Guild;
-using Com.Game.Manager;
-using Com.Game.Config;
-using Com.Game.Module.Head;
-using Com.Game.Module.Tips;
-using Com.Game.Tool;
-using Com.Game.Utils;
-using Com.Game.Module.Hook;
-using Com.Game.Setting;
-using Com.Evbebex.Game;
-using Com.Game.Module.Monopoly;
-using Com.Game.Module.DragonTeam;
-using Com.Game.Control;
-using Com.Game.Module.question;
-using Com.Game.Module.Relation;
-using Com.Game.Module;
-using Com.Game.Module.Mission;
-using Com.Game.Module.FightEffect;
-using Com.Game.Module.Notice;
-using Com.Game.Module.Assist;
-using Com.Game.Module.Kite;
-using Com.Game.Module.Activity;
-using Com.Game.Module.CountHelp;
-using Com.Game.Module.AutoRoute;
 
 namespace AssemblyCSharp
 {
@@ -497,7 +467,7 @@ namespace AssemblyCSharp
 			if(target.data.kind == AnKind.BiaoChe){
 				// Escort carts cannot be attacked in peace mode or when they are your own cart;
 				// for another cart the check is applied to its owner, found through flag.
-				if(BattleMode.Instance.CurrentModel == BattleModel.Peace || target.data.roleId == DeliveryData.myCar || target.data.roleId == FECarData.FECar)
+				if(BattleMode.Instance.CurrentModel == BattleModeEnum.Peace || target.data.roleId == DeliveryData.myCar || target.data.roleId == FECarData.FECar)
 					return false;
 				if(target.data.flag > 0 && DeliveryData.myCar > 0){
 					ThingPlayer thing = ThingUtil.getThingById(target.data.flag);

@@ -1,17 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using Com.Game.Data;
-using Com.Game.Manager;
-using Com.Game.Config;
-using Com.Game.Module.Role;
-using Com.Game.Tool;
-using Com.Evbebex.Game;
-using Com.Game.Module.Map;
-using Com.Game.Setting;
-using Com.Game.Module.Player;
-using Com.Game.Module.Guild;
-using Com.Game.Const;
 
 namespace AssemblyCSharp
 {

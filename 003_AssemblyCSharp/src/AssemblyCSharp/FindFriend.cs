@@ -136,7 +136,7 @@ namespace AssemblyCSharp
             {
                 FriendItem.showSendFlowerButton = false;
                 dragList = new DragList(gameObject, new Vector4(178, -87, 446, 276), DragList.Horizontal, "dragList");
-                dragList.setCell<FriendItem>(105, 438, 1, 1, itemWidth: 183);
+                dragList.setCell<FriendItem>(105, 438, 1, 1, 183);
                 dragList.setLocation(70, -157, 0);
                 dragList.setBarVisible(false);
                 // The list takes a fresh popup depth so its cells draw above the backgrounds

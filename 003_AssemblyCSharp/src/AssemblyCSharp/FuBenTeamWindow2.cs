@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Collections;
 using UnityEngine;
 using Proto;
-using Net;
 using PureMVC.Patterns;
 
 namespace AssemblyCSharp

@@ -4,7 +4,6 @@ using System.Collections;
 using System.Collections.Generic;
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
-using DG.Tweening;
 namespace AssemblyCSharp
 {
     public class ItemDetailUtil

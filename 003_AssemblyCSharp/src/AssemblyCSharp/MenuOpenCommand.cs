@@ -33,7 +33,7 @@ public class MenuOpenCommand : SimpleCommand
         }
         // Lookup without creating, so a close request never builds a window just to destroy it.
         Popup popup = ModuleConfig.getInstance().getModule(data.type);
-		if(data.index == -1 || data.action == ModuleParam.CLOSE){
+		if(data.index == -1 || data.action == ModuleParam.ACTION_CLOSE){
             if(popup!=null && popup.isShow)
 				popup.destroy();
             return;
@@ -42,14 +42,14 @@ public class MenuOpenCommand : SimpleCommand
 		// without a null check.
 		popup = ModuleConfig.getInstance().getModule(data.type,true);
         popup.gameObject.name = data.type;
-		// A shown window is closed by anything but SHOW; a hidden one is shown unless CLOSE,
+		// A shown window is closed by anything but ACTION_OPEN; a hidden one is shown unless ACTION_CLOSE,
 		// making the default action a toggle.
 		if(popup.isShow){
-            if (data.action != ModuleParam.SHOW)
+            if (data.action != ModuleParam.ACTION_OPEN)
 				popup.destroy();
 		}
 		else{
-			if(data.action != ModuleParam.CLOSE){
+			if(data.action != ModuleParam.ACTION_CLOSE){
                 popup.setTargetPos(data.targetPos);
 				popup.show(data.index);
 			}

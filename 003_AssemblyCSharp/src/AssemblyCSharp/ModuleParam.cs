@@ -1,5 +1,4 @@
 using System;
-using PureMVC.Configuration;
 using PureMVC.Patterns;
 using PureMVC.Interfaces;
 using UnityEngine;

@@ -1,5 +1,4 @@
 using System;
-using Com.Game.Module.Map;
 using System.Collections;
 using UnityEngine;
 

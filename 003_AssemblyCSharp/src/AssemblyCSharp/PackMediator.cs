@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Timers;
 using PureMVC.Interfaces;
 using AssemblyCSharp;
-using message;
-using jy;
 
 namespace AssemblyCSharp
 {

@@ -1,11 +1,5 @@
 using System.Collections.Generic;
-using Com.Game.Data;
-using Com.Game.Module;
 using Proto;
-using Com.Game.Utils;
-using Com.Game.Manager;
-using Com.Game.Core;
-using AssemblyCSharp.Games.Module.Data;
 
 namespace AssemblyCSharp
 {

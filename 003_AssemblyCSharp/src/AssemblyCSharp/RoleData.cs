@@ -1,10 +1,4 @@
-using Com.Game.Data;
-using Com.Game.Module;
 using Proto;
-using Com.Game.Utils;
-using Com.Game.Manager;
-using Com.Game.Core;
-using AssemblyCSharp.Games.Module.Data;
 using UnityEngine;
 using MiniJSON;
 

@@ -1,8 +1,6 @@
 using System;
 using System.Linq;
 using UnityEngine;
-using Com.Game.Data;
-using Com.Game.Const;
 
 namespace AssemblyCSharp
 {

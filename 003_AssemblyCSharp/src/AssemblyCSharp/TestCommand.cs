@@ -1,9 +1,7 @@
-using System.Runtime.Remoting.Messaging;
 using UnityEngine;
 using Proto;
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
-using com.calveRex.games.utils;
 namespace AssemblyCSharp{
 	/// <summary>
 	/// Test command. It looks up TestProxy on each execution, but no notification name is handled

@@ -1,10 +1,8 @@
-using System.Runtime.Remoting.Messaging;
 using System.Collections.Generic;
 using UnityEngine;
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
 using Proto;
-using com.calveRex.games.utils;
 namespace AssemblyCSharp{
 	/// <summary>
 	/// Test mediator for TestWindow. It subscribes to "changeText", which it currently ignores.

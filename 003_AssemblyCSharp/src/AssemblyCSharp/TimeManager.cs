@@ -1,7 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Com.Game.Module;
-using Com.Game.Module.ZhengFengDao;
 
 /// <summary>
 /// exec fires once at least delay units have passed since the last firing. The first call sets

@@ -1,5 +1,4 @@
 using Proto;
-using MuGame;
 using System.Collections.Generic;
 using UnityEngine;
 

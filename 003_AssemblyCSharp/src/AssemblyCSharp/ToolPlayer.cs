@@ -1,6 +1,4 @@
 using UnityEngine;
-using Com.Game.Module;
-using Com.Game.Manager;
 
 namespace AssemblyCSharp
 {

@@ -1,0 +1,8 @@
+// Proto runtime (written for this port): the untyped face of ObjectPool<T> that ProtoFactory stores.
+namespace Proto
+{
+    public interface IPool
+    {
+        object pop();
+    }
+}

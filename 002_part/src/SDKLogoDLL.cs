@@ -1,0 +1,10 @@
+// Scene-side launcher (new; scenes are not written): CodeUpdateC hands on with AddComponent<SDKLogoDLL>(); this adds the game's SDKLogo beside it.
+using UnityEngine;
+
+public class SDKLogoDLL : MonoBehaviour
+{
+    void Start()
+    {
+        gameObject.AddComponent<SDKLogo>();
+    }
+}

@@ -1,0 +1,140 @@
+// Written from its callers (missing from the first commit): chat text helpers and the chat views' object trees.
+using System.Collections.Generic;
+using System.Text.RegularExpressions;
+using AssemblyCSharp;
+using Proto;
+using UnityEngine;
+
+public class ChatUtil
+{
+	/// <summary>Emoticons drawn per message; later ones stay as text.</summary>
+	public static int maxChatFace = 5;
+	/// <summary>Unread messages of the team and faction channels.</summary>
+	public static Dictionary<string, int> chatNumDic = new Dictionary<string, int> { { "team", 0 }, { "faction", 0 } };
+	/// <summary>True while the horn (row 0 of the channel list) is chosen.</summary>
+	public static bool isHorn = false;
+	/// <summary>Items shown in chat; a "getItemDetail,i" link names entry i.</summary>
+	public static List<FlauntVO> itemDetailArr = new List<FlauntVO>();
+	/// <summary>Text colour of channels 0 (system) to 6 (peak match).</summary>
+	private static Color[] channelColors = new Color[] { new Color(1f, 0.85f, 0.2f), Color.white, new Color(0.4f, 0.8f, 1f), new Color(0.4f, 1f, 0.4f), new Color(1f, 0.6f, 0.2f), new Color(1f, 0.5f, 0.9f), new Color(1f, 0.6f, 0.2f) };
+
+	/// <summary>
+	/// Text of a message. The chat window shows the sender beside it, so there it is the content
+	/// alone; the one-line views ("mini") put the channel name (text 110239: horn, world, team,
+	/// faction) and the sender first.
+	/// </summary>
+	public static string getMsgTitlel(ProtoChatInfo info, string type)
+	{
+		if (type != "mini")
+			return info.content;
+		string title = "";
+		string[] names = LanUtil.getValue(110239).Split(',');
+		if (info.channel > 0 && info.channel < names.Length)
+			title = "[" + names[info.channel] + "]";
+		if (!string.IsNullOrEmpty(info.name))
+			title += info.name + ":";
+		return title + info.content;
+	}
+
+	/// <summary>Colours a message label by its channel; the view type and colour arguments are not needed for that.</summary>
+	public static void chatColor(UILabel label, int channel, string type, string color)
+	{
+		if (label != null && channel >= 0 && channel < channelColors.Length)
+			label.color = channelColors[channel];
+	}
+
+	/// <summary>Removes colour markup ("[rrggbb]", "[-]") from typed text.</summary>
+	public static string filterColor(string str)
+	{
+		return str == null ? "" : Regex.Replace(str, @"\[[0-9a-fA-F]{6}\]|\[-\]", "");
+	}
+
+	public static bool checkStringIsNum(string str)
+	{
+		return !string.IsNullOrEmpty(str) && Regex.IsMatch(str, @"^[0-9]+$");
+	}
+
+	/// <summary>Input check: no character more once the text has maxChars.</summary>
+	public static char CheckInput(int maxChars, string text, char nextChar)
+	{
+		if (maxChars > 0 && text != null && text.Length >= maxChars)
+			return '\0';
+		return nextChar;
+	}
+
+	/// <summary>
+	/// The main view's chat: "chatwindow2" (the window, shut) beside the MiniChat line, whose
+	/// "miniPanel" holds the "shadowBG" background and the "NewChat" button.
+	/// </summary>
+	public static GameObject initChatPrefab(Transform parent)
+	{
+		GameObject root = UICreate.createGameObject(parent.gameObject, 0, 0, 0);
+		root.name = "chatPrefab";
+		GameObject window = UICreate.createGameObject(root, 0, 0, 0);
+		window.name = "chatwindow2";
+		window.SetActive(false);
+		GameObject mini = UICreate.createGameObject(root, 0, 0, 0);
+		mini.name = "miniChat";
+		GameObject panel = UICreate.createGameObject(mini, 0, 0, 0);
+		panel.name = "miniPanel";
+		UISlicedSprite bg = UICreate.createSlicedSprite(panel, "shadowBG", MyUISettings.atlas, 0, 0, 0, 0);
+		bg.name = "shadowBG";
+		bg.pivot = UIWidget.Pivot.TopLeft;
+		bg.SetDimensions(360, 40);
+		UISprite chat = UICreate.createUISprite(panel, "chatPopNormal", -26, -5);
+		chat.name = "NewChat";
+		UIEventListener.Get(chat.gameObject);
+		mini.AddComponent<BoxCollider>();
+		mini.AddComponent<MiniChat>();
+		return root;
+	}
+
+	/// <summary>Hidden templates the chat views copy: "chatLabel", "chatSprite" (emoticon) and "chatPop" (bubble).</summary>
+	public static GameObject initGoTemplate(Transform parent)
+	{
+		GameObject go = UICreate.createGameObject(parent.gameObject, 0, 0, 0);
+		go.name = "GoTemplate2";
+		UICreate.createLabel(go, "", 0, 0, 400, 30, 20).name = "chatLabel";
+		UICreate.createUISprite(go, "", 0, 0).name = "chatSprite";
+		UICreate.createUISprite(go, "chatPop", 0, 0).name = "chatPop";
+		go.SetActive(false);
+		return go;
+	}
+
+	/// <summary>One private conversation: its scrolled message list, the "dialogueLab" heading and the "closeBtn".</summary>
+	public static GameObject initPrivateContainer(Transform parent)
+	{
+		GameObject go = UICreate.createGameObject(parent.gameObject, 0, 0, 0);
+		go.name = "privateContainer";
+		GameObject drag = UICreate.createGameObject(go, 0, 0, 0);
+		drag.name = "DragPanel";
+		drag.AddComponent<UIPanel>();
+		drag.AddComponent<BoxCollider>();
+		drag.AddComponent<UIDraggablePanel>();
+		UICreate.createLabel(go, "", -210, 175, 400, 30, 20).name = "dialogueLab";
+		UISprite close = UICreate.createUISprite(go, "closeBtn", 230, 175);
+		close.name = "closeBtn";
+		close.gameObject.AddComponent<BoxCollider>();
+		UnifChatContainer c = go.AddComponent<UnifChatContainer>();
+		c.DragPanel = drag;
+		c.GoTemplate = initGoTemplate(go.transform).transform;
+		return go;
+	}
+
+	/// <summary>The tab of a private conversation, named after the other role's id.</summary>
+	public static GameObject initPrivateChat(GameObject parent, string roleId, float x, float y, float z)
+	{
+		GameObject go = UICreate.createGameObject(parent, x, y, z);
+		go.name = roleId;
+		UISprite bg = UICreate.createUISprite(go, "buttonListNormal", -15, 0);
+		bg.name = "backGround";
+		bg.SetDimensions(85, 45);
+		UICreate.createLabel(go, "", 0, 0, 80, 30, 20).name = "Label";
+		UISprite mark = UICreate.createUISprite(go, "tipsIcon", 25, 15);
+		mark.name = "messageMark";
+		mark.gameObject.SetActive(false);
+		go.AddComponent<BoxCollider>().size = new Vector3(100, 45, 0);
+		go.AddComponent<PrivateChatTabPre>();
+		return go;
+	}
+}

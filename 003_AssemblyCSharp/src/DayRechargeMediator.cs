@@ -1,0 +1,39 @@
+// Written for DayRechargeWindow: its cells and bottom bar send "DRLSelectIngotItem" (index) and "DRLCloseWindow", heard by nothing else; "DRLRefreshProgressBar" redraws it.
+using System.Collections.Generic;
+using PureMVC.Interfaces;
+using PureMVC.Patterns;
+
+public class DayRechargeMediator : Mediator
+{
+	public new const string NAME = "DayRechargeMediator";
+
+	public DayRechargeMediator(object viewComponent) : base(NAME, viewComponent)
+	{
+	}
+
+	public DayRechargeWindow getView()
+	{
+		return ViewComponent as DayRechargeWindow;
+	}
+
+	public override IList<string> ListNotificationInterests()
+	{
+		return new List<string>() { "DRLSelectIngotItem", "DRLCloseWindow", "DRLRefreshProgressBar" };
+	}
+
+	public override void HandleNotification(INotification notification)
+	{
+		switch (notification.Name)
+		{
+			case "DRLSelectIngotItem":
+				getView().SelectIngotItem(System.Convert.ToInt32(notification.Body));
+				break;
+			case "DRLCloseWindow":
+				getView().destroy();
+				break;
+			case "DRLRefreshProgressBar":
+				getView().Refresh();
+				break;
+		}
+	}
+}

@@ -1,0 +1,34 @@
+// Written from its callers (MemoryItem opens "EditWishWindow" and sets id; MarryProxy closes it after "sEditWish" succeeds): writes a wish for a wedding.
+using System.Collections;
+using UnityEngine;
+using AssemblyCSharp;
+
+/// <summary>
+/// A text input and a send button; the wish goes out as "sEditWish" {id, wish} for the wedding
+/// in id.
+/// </summary>
+public class EditWishWindow : Window
+{
+	public static long id;
+
+	private TextArea wishInput;
+
+	protected override void OnStart()
+	{
+		setSize(500, 300);
+		wishInput = UICreate.createArea(content, 25, -10, 450, 150);
+		wishInput.name = "wishInput";
+		Button btnSend = UICreate.createButton(content, LanUtil.getValue(110243), 188, -180, 125, 60, 24);
+		btnSend.name = "btnSend";
+		btnSend.onClick = onSend;
+	}
+
+	private void onSend(GameObject go)
+	{
+		if (string.IsNullOrEmpty(wishInput.text)) return;
+		Hashtable data = new Hashtable();
+		data["id"] = id;
+		data["wish"] = wishInput.text;
+		AppFacade.getInstance().SendNotification("sEditWish", data);
+	}
+}

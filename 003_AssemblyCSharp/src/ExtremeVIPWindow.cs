@@ -1,0 +1,17 @@
+// Written from its callers (ActivityProxy stores qq from push 81401202, AwardPanel shows the icon unless qq is -1; module "ExtremeVIP"): the extreme-VIP window.
+using AssemblyCSharp;
+
+/// <summary>
+/// Shows the QQ number the server gives to extreme-VIP players; qq stays -1 until then.
+/// </summary>
+public class ExtremeVIPWindow : Window
+{
+	public static long qq = -1L;
+
+	protected override void OnStart()
+	{
+		setSize(500, 300);
+		UILabel qqLabel = UICreate.createLabel(content, qq == -1L ? "" : "QQ: " + qq, 40, -60, 420, 30, 24);
+		qqLabel.name = "qqLabel";
+	}
+}

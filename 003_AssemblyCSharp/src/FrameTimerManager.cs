@@ -1,0 +1,110 @@
+using System.Collections.Generic;
+
+namespace AssemblyCSharp
+{
+	/// <summary>
+	/// Named frame timers ("default", "audioManager", "chat" ...). Every scene's driver calls
+	/// frameHandle once a frame, which steps all timers. getInstance and getTimer give the same
+	/// timer for a name; without a name it is "default".
+	/// </summary>
+	public class FrameTimerManager
+	{
+		private static Dictionary<string, FrameTimerManager> timers = new Dictionary<string, FrameTimerManager>();
+		private List<FrameTimeItem> items = new List<FrameTimeItem>();
+
+		public static FrameTimerManager getInstance(string name = "default")
+		{
+			FrameTimerManager timer;
+			if (!timers.TryGetValue(name, out timer))
+			{
+				timer = new FrameTimerManager();
+				timers[name] = timer;
+			}
+			return timer;
+		}
+
+		public static FrameTimerManager getTimer(string name = "default")
+		{
+			return getInstance(name);
+		}
+
+		/// <summary>
+		/// onTick runs every frame frames, count times (0 or less: until removed), then onEnd runs.
+		/// Adding a callback that is already on this timer replaces its entry, so it never runs
+		/// twice a round. The last argument is accepted as the callers pass it (-1 nearly always)
+		/// and changes nothing.
+		/// </summary>
+		public void add(int frame, int count, FrameTimeItem.OnTick0 onTick, FrameTimeItem.OnTickEnd onEnd = null, int priority = -1)
+		{
+			if (onTick == null)
+				return;
+			remove(onTick);
+			items.Add(new FrameTimeItem(frame, count, onTick, onEnd));
+		}
+
+		/// <summary>
+		/// Removes the entry of the callback without calling its onEnd.
+		/// </summary>
+		public void remove(FrameTimeItem.OnTick0 onTick)
+		{
+			for (int i = items.Count - 1; i >= 0; i--)
+			{
+				if (items[i].onTick == onTick)
+				{
+					items[i].removed = true;
+					items.RemoveAt(i);
+				}
+			}
+		}
+
+		/// <summary>
+		/// Drops every entry of this timer; the timer stays usable.
+		/// </summary>
+		public void dispose()
+		{
+			foreach (FrameTimeItem item in items)
+				item.removed = true;
+			items.Clear();
+		}
+
+		/// <summary>
+		/// Entries added during the round start on the next frame; entries removed during the
+		/// round are skipped.
+		/// </summary>
+		private void handle()
+		{
+			FrameTimeItem[] round = items.ToArray();
+			for (int i = 0; i < round.Length; i++)
+			{
+				FrameTimeItem item = round[i];
+				if (item.removed)
+					continue;
+				if (item.step() && !item.removed)
+				{
+					item.removed = true;
+					items.Remove(item);
+					if (item.onEnd != null)
+						item.onEnd();
+				}
+			}
+		}
+
+		public static void frameHandle()
+		{
+			FrameTimerManager[] all = new FrameTimerManager[timers.Count];
+			timers.Values.CopyTo(all, 0);
+			for (int i = 0; i < all.Length; i++)
+				all[i].handle();
+		}
+
+		/// <summary>
+		/// Drops all timers and their entries.
+		/// </summary>
+		public static void clear()
+		{
+			foreach (FrameTimerManager timer in timers.Values)
+				timer.dispose();
+			timers.Clear();
+		}
+	}
+}

@@ -1,0 +1,68 @@
+// Written from its callers (FubenPanel.FirePanel creates it, FactionProxy.rFactionHolyFlame calls Show, GameWorld.sceneChange calls Destroy): the holy-flame info of the faction activity.
+using UnityEngine;
+using AssemblyCSharp;
+using Proto;
+
+/// <summary>
+/// Shows the last holy-flame push (80400369): its flame type and the seconds until it opens,
+/// counted down once a second.
+/// </summary>
+public class HolyFlamePanel : MonoBehaviour
+{
+	private static HolyFlamePanel instance;
+	private static Proto80400369 data;
+	private static int leftTime;
+
+	private UILabel label;
+
+	void Start()
+	{
+		instance = this;
+		label = UICreate.createLabel(gameObject, "", 0, 0, 200, 30, 20);
+		label.name = "holyFlameLabel";
+		label.pivot = UIWidget.Pivot.Left;
+		TimeManager.add(onSec);
+		refresh();
+	}
+
+	public static void Show(Proto80400369 pt)
+	{
+		data = pt;
+		leftTime = pt.left_open_time;
+		if (instance != null) instance.refresh();
+	}
+
+	public static void Destroy()
+	{
+		data = null;
+		if (instance != null)
+		{
+			UnityEngine.Object.Destroy(instance.gameObject);
+			instance = null;
+		}
+	}
+
+	private void onSec()
+	{
+		if (leftTime <= 0) return;
+		leftTime--;
+		refresh();
+	}
+
+	private void refresh()
+	{
+		if (label == null) return;
+		if (data == null)
+		{
+			label.text = "";
+			return;
+		}
+		label.text = data.type + "  " + (leftTime > 0 ? string.Format("{0:D2}:{1:D2}", leftTime / 60, leftTime % 60) : "");
+	}
+
+	void OnDestroy()
+	{
+		TimeManager.remove(onSec);
+		if (instance == this) instance = null;
+	}
+}

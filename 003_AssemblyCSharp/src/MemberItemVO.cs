@@ -1,0 +1,14 @@
+// Written from its callers (missing from the first commit): one faction member row.
+public class MemberItemVO
+{
+	public long id;
+	public string name = "";
+	public int gender;
+	public int lv;
+	/// <summary>The member's post (FactionUtil.LEADER_TYPE ...).</summary>
+	public int post;
+	public int fighting;
+	public int currentDonate;
+	public int totalDonate;
+	public int leftTime;
+}

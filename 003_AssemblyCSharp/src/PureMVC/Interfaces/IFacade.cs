@@ -1,0 +1,11 @@
+// PureMVC part written from its callers (missing from the project's copy): what a Notifier reaches through its Facade.
+namespace PureMVC.Interfaces
+{
+    public interface IFacade : INotifier
+    {
+        /// <summary>
+        /// Returns the proxy registered under proxyName, or null.
+        /// </summary>
+        IProxy RetrieveProxy(string proxyName);
+    }
+}

@@ -1,0 +1,499 @@
+// Engine stand-in (not Unity): rendering, physics, audio, animation, particles and cameras as plain state; nothing is drawn.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
+	public sealed class RequireComponent : Attribute
+	{
+		public RequireComponent(Type requiredComponent) { }
+	}
+
+	[AttributeUsage(AttributeTargets.Field)]
+	public sealed class HideInInspector : Attribute { }
+
+	[AttributeUsage(AttributeTargets.Field)]
+	public sealed class SerializeField : Attribute { }
+
+	[AttributeUsage(AttributeTargets.Class)]
+	public sealed class ExecuteInEditMode : Attribute { }
+
+	[AttributeUsage(AttributeTargets.Class)]
+	public sealed class AddComponentMenu : Attribute
+	{
+		public AddComponentMenu(string menuName) { }
+	}
+
+	public class Shader : Object
+	{
+		public static Shader Find(string name) { return new Shader { name = name }; }
+	}
+
+	public enum TextureWrapMode { Repeat = 0, Clamp = 1 }
+
+	public enum FilterMode { Point = 0, Bilinear = 1, Trilinear = 2 }
+
+	public class Texture : Object
+	{
+		public int width, height;
+		public TextureWrapMode wrapMode;
+		public FilterMode filterMode = FilterMode.Bilinear;
+	}
+
+	public class Texture2D : Texture
+	{
+		public Texture2D() { }
+		public Texture2D(int width, int height) { this.width = width; this.height = height; }
+		public void Compress(bool highQuality) { }
+		public void Apply() { }
+		public bool LoadImage(byte[] data) { return data != null && data.Length > 0; }
+	}
+
+	public class RenderTexture : Texture
+	{
+		public int depth;
+		internal RenderTexture() { }
+		public RenderTexture(int width, int height, int depth) { this.width = width; this.height = height; this.depth = depth; }
+		public bool Create() { return true; }
+		public void Release() { }
+	}
+
+	public class Material : Object
+	{
+		public Shader shader;
+		public Color color = Color.white;
+		public Texture mainTexture;
+		public int renderQueue;
+		readonly Dictionary<string, object> m_values = new Dictionary<string, object>();
+
+		internal Material() { }
+		public Material(Shader shader) { this.shader = shader; }
+		public Material(Material source) { shader = source.shader; color = source.color; mainTexture = source.mainTexture; }
+
+		public void SetColor(string propertyName, Color c) { m_values[propertyName] = c; if (propertyName == "_Color") color = c; }
+		public Color GetColor(string propertyName) { object v; return m_values.TryGetValue(propertyName, out v) ? (Color)v : color; }
+		public void SetFloat(string propertyName, float value) { m_values[propertyName] = value; }
+		public float GetFloat(string propertyName) { object v; return m_values.TryGetValue(propertyName, out v) ? (float)v : 0f; }
+		public void SetTexture(string propertyName, Texture t) { m_values[propertyName] = t; if (propertyName == "_MainTex") mainTexture = t; }
+		public void SetTextureOffset(string propertyName, Vector2 offset) { m_values[propertyName + "_ST_offset"] = offset; }
+		public void SetTextureScale(string propertyName, Vector2 scale) { m_values[propertyName + "_ST_scale"] = scale; }
+		public bool HasProperty(string propertyName) { return m_values.ContainsKey(propertyName); }
+	}
+
+	public class Font : Object
+	{
+		public Material material;
+		public void RequestCharactersInTexture(string characters) { }
+		public void RequestCharactersInTexture(string characters, int size) { }
+		public void RequestCharactersInTexture(string characters, int size, FontStyle style) { }
+	}
+
+	public class AudioClip : Object
+	{
+		public float length;
+	}
+
+	public class Mesh : Object
+	{
+		public Vector3[] vertices = new Vector3[0];
+		public int[] triangles = new int[0];
+		public Vector2[] uv = new Vector2[0];
+		public Color[] colors = new Color[0];
+		public Vector3[] normals = new Vector3[0];
+		public Matrix4x4[] bindposes = new Matrix4x4[0];
+		public BoneWeight[] boneWeights = new BoneWeight[0];
+		public int subMeshCount = 1;
+
+		public void Clear() { vertices = new Vector3[0]; triangles = new int[0]; uv = new Vector2[0]; colors = new Color[0]; }
+		public void RecalculateBounds() { }
+		public void RecalculateNormals() { }
+		public void CombineMeshes(CombineInstance[] combine, bool mergeSubMeshes, bool useMatrices) { }
+		public void CombineMeshes(CombineInstance[] combine, bool mergeSubMeshes) { }
+		public void CombineMeshes(CombineInstance[] combine) { }
+	}
+
+	public struct BoneWeight
+	{
+		public int boneIndex0, boneIndex1, boneIndex2, boneIndex3;
+		public float weight0, weight1, weight2, weight3;
+	}
+
+	public struct CombineInstance
+	{
+		public Mesh mesh;
+		public int subMeshIndex;
+		public Matrix4x4 transform;
+	}
+
+	public class MeshFilter : Component
+	{
+		public Mesh sharedMesh;
+		public Mesh mesh { get { return sharedMesh ?? (sharedMesh = new Mesh()); } set { sharedMesh = value; } }
+	}
+
+	public class Renderer : Component
+	{
+		public bool enabled = true;
+		public Material sharedMaterial;
+		public Material[] sharedMaterials = new Material[0];
+		public bool castShadows, receiveShadows;
+		public int sortingOrder;
+
+		public Material material
+		{
+			get { return sharedMaterial ?? (sharedMaterial = new Material((Shader)null)); }
+			set { sharedMaterial = value; }
+		}
+
+		public Material[] materials
+		{
+			get { return sharedMaterials.Length == 0 && sharedMaterial != null ? new Material[] { sharedMaterial } : sharedMaterials; }
+			set { sharedMaterials = value ?? new Material[0]; sharedMaterial = sharedMaterials.Length > 0 ? sharedMaterials[0] : null; }
+		}
+
+		public Bounds bounds { get { return new Bounds(transform.position, Vector3.zero); } }
+		public bool isVisible { get { return enabled && gameObject.activeInHierarchy; } }
+	}
+
+	public class MeshRenderer : Renderer { }
+
+	public class SkinnedMeshRenderer : Renderer
+	{
+		public Transform[] bones = new Transform[0];
+		public Mesh sharedMesh;
+		public Transform rootBone;
+	}
+
+	public class LineRenderer : Renderer
+	{
+		public void SetVertexCount(int count) { }
+		public void SetPosition(int index, Vector3 position) { }
+		public void SetWidth(float start, float end) { }
+		public void SetColors(Color start, Color end) { }
+	}
+
+	public class Collider : Component
+	{
+		public bool enabled = true;
+		public bool isTrigger;
+		public Bounds bounds { get { return new Bounds(transform.position, Vector3.zero); } }
+	}
+
+	public class BoxCollider : Collider
+	{
+		public Vector3 center;
+		public Vector3 size = Vector3.one;
+	}
+
+	public class SphereCollider : Collider
+	{
+		public Vector3 center;
+		public float radius = 0.5f;
+	}
+
+	public class MeshCollider : Collider
+	{
+		public Mesh sharedMesh;
+	}
+
+	public class Rigidbody : Component
+	{
+		public bool isKinematic;
+		public bool useGravity = true;
+		public Vector3 velocity;
+	}
+
+	public struct Ray
+	{
+		public Vector3 origin, direction;
+		public Ray(Vector3 origin, Vector3 direction) { this.origin = origin; this.direction = direction.normalized; }
+		public Vector3 GetPoint(float distance) { return origin + direction * distance; }
+	}
+
+	public struct RaycastHit
+	{
+		public Vector3 point, normal;
+		public float distance;
+		public Collider collider;
+		public Transform transform { get { return collider == null ? null : collider.transform; } }
+	}
+
+	// physics: no ray ever hits anything
+	public static class Physics
+	{
+		public static bool Raycast(Ray ray, out RaycastHit hitInfo) { hitInfo = new RaycastHit(); return false; }
+		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float distance) { hitInfo = new RaycastHit(); return false; }
+		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float distance, int layerMask) { hitInfo = new RaycastHit(); return false; }
+		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float distance) { hitInfo = new RaycastHit(); return false; }
+		public static bool Raycast(Vector3 origin, Vector3 direction, float distance) { return false; }
+		public static bool Raycast(Vector3 origin, Vector3 direction, float distance, int layerMask) { return false; }
+		public static RaycastHit[] RaycastAll(Ray ray) { return new RaycastHit[0]; }
+		public static RaycastHit[] RaycastAll(Ray ray, float distance) { return new RaycastHit[0]; }
+		public static RaycastHit[] RaycastAll(Ray ray, float distance, int layerMask) { return new RaycastHit[0]; }
+	}
+
+	public enum CameraClearFlags { Skybox = 1, Color = 2, SolidColor = 2, Depth = 3, Nothing = 4 }
+
+	public class Camera : Behaviour
+	{
+		public Color backgroundColor = new Color(0.192f, 0.302f, 0.475f, 0f);
+		public CameraClearFlags clearFlags = CameraClearFlags.Skybox;
+		public float depth;
+		public float nearClipPlane = 0.3f;
+		public float farClipPlane = 1000f;
+		public float fieldOfView = 60f;
+		public bool orthographic;
+		public float orthographicSize = 5f;
+		public int cullingMask = -1;
+		public Rect rect = new Rect(0f, 0f, 1f, 1f);
+		public RenderTexture targetTexture;
+		public float aspect = 1136f / 640f;
+
+		public static Camera main
+		{
+			get
+			{
+				foreach (Camera c in allCameras)
+					if (c.gameObject.tag == "MainCamera")
+						return c;
+				return null;
+			}
+		}
+
+		public static Camera[] allCameras
+		{
+			get
+			{
+				List<Camera> list = new List<Camera>();
+				foreach (Object o in FindObjectsOfType(typeof(Camera)))
+					if (((Camera)o).enabled)
+						list.Add((Camera)o);
+				return list.ToArray();
+			}
+		}
+
+		public static Camera current { get { return main; } }
+
+		public Rect pixelRect { get { return new Rect(rect.x * Screen.width, rect.y * Screen.height, rect.width * Screen.width, rect.height * Screen.height); } }
+		public float pixelWidth { get { return pixelRect.width; } }
+		public float pixelHeight { get { return pixelRect.height; } }
+
+		// orthographic mapping of the screen onto the camera's view (enough for UI placement)
+		public Vector3 ScreenToViewportPoint(Vector3 p) { Rect r = pixelRect; return new Vector3((p.x - r.x) / r.width, (p.y - r.y) / r.height, p.z); }
+		public Vector3 ViewportToScreenPoint(Vector3 p) { Rect r = pixelRect; return new Vector3(r.x + p.x * r.width, r.y + p.y * r.height, p.z); }
+
+		public Vector3 ViewportToWorldPoint(Vector3 p)
+		{
+			float h = orthographicSize, w = h * pixelWidth / pixelHeight;
+			return transform.TransformPoint(new Vector3((p.x * 2f - 1f) * w, (p.y * 2f - 1f) * h, p.z));
+		}
+
+		public Vector3 WorldToViewportPoint(Vector3 p)
+		{
+			Vector3 l = transform.InverseTransformPoint(p);
+			float h = orthographicSize, w = h * pixelWidth / pixelHeight;
+			return new Vector3((l.x / w + 1f) / 2f, (l.y / h + 1f) / 2f, l.z);
+		}
+
+		public Vector3 ScreenToWorldPoint(Vector3 p) { return ViewportToWorldPoint(ScreenToViewportPoint(p)); }
+		public Vector3 WorldToScreenPoint(Vector3 p) { return ViewportToScreenPoint(WorldToViewportPoint(p)); }
+		public Ray ScreenPointToRay(Vector3 p) { return new Ray(ScreenToWorldPoint(p), transform.forward); }
+		public Ray ViewportPointToRay(Vector3 p) { return new Ray(ViewportToWorldPoint(p), transform.forward); }
+		public void Render() { }
+	}
+
+	public class AudioListener : Behaviour
+	{
+		public static float volume = 1f;
+		public static bool pause;
+	}
+
+	public enum AudioRolloffMode { Logarithmic = 0, Linear = 1, Custom = 2 }
+
+	public class AudioSource : Behaviour
+	{
+		public AudioClip clip;
+		public float volume = 1f;
+		public float pitch = 1f;
+		public bool loop, mute, playOnAwake = true;
+		public float minDistance = 1f, maxDistance = 500f;
+		public AudioRolloffMode rolloffMode;
+		public bool isPlaying;
+		public float time;
+
+		public void Play() { isPlaying = clip != null; }
+		public void Stop() { isPlaying = false; }
+		public void Pause() { isPlaying = false; }
+		public void PlayOneShot(AudioClip c) { }
+		public void PlayOneShot(AudioClip c, float volumeScale) { }
+	}
+
+	public enum WrapMode { Default = 0, Once = 1, Clamp = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
+
+	public enum AnimationCullingType { AlwaysAnimate = 0, BasedOnRenderers = 1 }
+
+	public enum PlayMode { StopSameLayer = 0, StopAll = 4 }
+
+	public class AnimationClip : Object
+	{
+		public float length;
+		public WrapMode wrapMode;
+	}
+
+	public class AnimationState
+	{
+		public string name;
+		public AnimationClip clip;
+		public float speed = 1f, time, length, weight, normalizedTime;
+		public bool enabled;
+		public WrapMode wrapMode;
+		public int layer;
+	}
+
+	public class Animation : Behaviour, IEnumerable
+	{
+		readonly Dictionary<string, AnimationState> m_states = new Dictionary<string, AnimationState>();
+		public AnimationClip clip;
+		public WrapMode wrapMode;
+		public bool playAutomatically = true;
+		public AnimationCullingType cullingType;
+		string m_playing;
+
+		public AnimationState this[string name]
+		{
+			get
+			{
+				AnimationState s;
+				if (!m_states.TryGetValue(name, out s))
+					m_states[name] = s = new AnimationState { name = name };
+				return s;
+			}
+		}
+
+		public bool isPlaying { get { return m_playing != null; } }
+
+		public bool Play() { m_playing = clip != null ? clip.name : ""; return true; }
+		public bool Play(string animation) { m_playing = animation; return true; }
+		public bool Play(string animation, PlayMode mode) { m_playing = animation; return true; }
+		public void CrossFade(string animation) { m_playing = animation; }
+		public void CrossFade(string animation, float fadeLength) { m_playing = animation; }
+		public bool IsPlaying(string name) { return m_playing == name; }
+		public void Stop() { m_playing = null; }
+		public void Stop(string name) { if (m_playing == name) m_playing = null; }
+		public void Sample() { }
+		public void AddClip(AnimationClip c, string newName) { this[newName].clip = c; }
+		public AnimationClip GetClip(string name) { AnimationState s; return m_states.TryGetValue(name, out s) ? s.clip : null; }
+		public int GetClipCount() { return m_states.Count; }
+		public IEnumerator GetEnumerator() { return new List<AnimationState>(m_states.Values).GetEnumerator(); }
+	}
+
+	public enum AnimatorCullingMode { AlwaysAnimate = 0, BasedOnRenderers = 1 }
+
+	public struct AnimatorStateInfo
+	{
+		public int nameHash, tagHash;
+		public float normalizedTime, length;
+		public bool loop;
+		public bool IsName(string name) { return Animator.StringToHash(name) == nameHash; }
+		public bool IsTag(string tag) { return tagHash != 0 && Animator.StringToHash(tag) == tagHash; }
+	}
+
+	public class RuntimeAnimatorController : Object { }
+
+	public class Animator : Behaviour
+	{
+		readonly Dictionary<string, object> m_params = new Dictionary<string, object>();
+		int m_state;
+		public bool applyRootMotion;
+		public AnimatorCullingMode cullingMode;
+		public float speed = 1f;
+		public RuntimeAnimatorController runtimeAnimatorController;
+
+		public static int StringToHash(string name) { return name == null ? 0 : name.GetHashCode(); }
+
+		public void SetInteger(string name, int value) { m_params[name] = value; }
+		public int GetInteger(string name) { object v; return m_params.TryGetValue(name, out v) ? (int)v : 0; }
+		public void SetFloat(string name, float value) { m_params[name] = value; }
+		public float GetFloat(string name) { object v; return m_params.TryGetValue(name, out v) ? (float)v : 0f; }
+		public void SetBool(string name, bool value) { m_params[name] = value; }
+		public bool GetBool(string name) { object v; return m_params.TryGetValue(name, out v) && (bool)v; }
+		public void SetTrigger(string name) { m_params[name] = true; }
+		public void Play(string stateName) { m_state = StringToHash(stateName); }
+		public void Play(int stateNameHash) { m_state = stateNameHash; }
+		public void Play(string stateName, int layer) { m_state = StringToHash(stateName); }
+		public void Play(string stateName, int layer, float normalizedTime) { m_state = StringToHash(stateName); }
+		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) { return new AnimatorStateInfo { nameHash = m_state, length = 1f }; }
+	}
+
+	public class ParticleSystem : Component
+	{
+		public float startSize = 1f;
+		public float startSpeed = 5f;
+		public float startLifetime = 5f;
+		public Color startColor = Color.white;
+		public float playbackSpeed = 1f;
+		public bool loop = true;
+		public bool playOnAwake = true;
+		public float duration = 5f;
+		public float emissionRate = 10f;
+		public bool enableEmission = true;
+		public bool isPlaying;
+		public int particleCount { get { return 0; } }
+
+		public void Play() { isPlaying = true; }
+		public void Play(bool withChildren) { isPlaying = true; }
+		public void Stop() { isPlaying = false; }
+		public void Stop(bool withChildren) { isPlaying = false; }
+		public void Pause() { isPlaying = false; }
+		public void Clear() { }
+		public void Clear(bool withChildren) { }
+		public void Simulate(float t) { }
+	}
+
+	public enum AnisotropicFiltering { Disable = 0, Enable = 1, ForceEnable = 2 }
+
+	public enum BlendWeights { OneBone = 1, TwoBones = 2, FourBones = 4 }
+
+	public static class QualitySettings
+	{
+		public static AnisotropicFiltering anisotropicFiltering = AnisotropicFiltering.Enable;
+		public static BlendWeights blendWeights = BlendWeights.FourBones;
+		public static int vSyncCount;
+		public static int antiAliasing;
+	}
+
+	public static class SystemInfo
+	{
+		public static int systemMemorySize { get { return 2048; } }
+		public static string deviceUniqueIdentifier { get { return "stand-in-device"; } }
+		public static string deviceModel { get { return "stand-in"; } }
+		public static string deviceName { get { return "stand-in"; } }
+		public static string operatingSystem { get { return Environment.OSVersion.ToString(); } }
+		public static int processorCount { get { return Environment.ProcessorCount; } }
+		public static string graphicsDeviceName { get { return "none"; } }
+	}
+
+	public static class Profiler
+	{
+		public static uint usedHeapSize { get { return (uint)GC.GetTotalMemory(false); } }
+	}
+
+	public enum FontStyle { Normal = 0, Bold = 1, Italic = 2, BoldAndItalic = 3 }
+
+	public static class GUI
+	{
+		public static Color color = Color.white;
+		public static void Label(Rect position, string text) { }
+		public static bool Button(Rect position, string text) { return false; }
+		public static string TextField(Rect position, string text) { return text; }
+	}
+
+	public static class GUIUtility
+	{
+		public static string systemCopyBuffer = "";
+	}
+
+	public class GUIStyle { }
+}
