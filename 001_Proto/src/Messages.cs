@@ -39,14 +39,31 @@ namespace Proto
     {
         public int shop_type;
     }
-    public class Proto10100021 : ProtoMessage { }
-    public class Proto10100022 : ProtoMessage { }
-    public class Proto10100023 : ProtoMessage { }
+    public class Proto10100021 : ProtoMessage
+    {
+        public int shop_type;
+    }
+    public class Proto10100022 : ProtoMessage
+    {
+        public int buy_amount;
+        public int item_id;
+        public int shop_type;
+    }
+    public class Proto10100023 : ProtoMessage
+    {
+        public int buy_amount;
+        public int item_id;
+        public string role_name;
+        public int shop_type;
+    }
     public class Proto10100024 : ProtoMessage
     {
         public int item_id;
     }
-    public class Proto10100025 : ProtoMessage { }
+    public class Proto10100025 : ProtoMessage
+    {
+        public int item_id;
+    }
     public class Proto10100031 : ProtoMessage
     {
         public int beast_id;
@@ -331,10 +348,26 @@ namespace Proto
         public int opt;
     }
     public class Proto10100807 : ProtoMessage { }
-    public class Proto10100903 : ProtoMessage { }
-    public class Proto10100904 : ProtoMessage { }
-    public class Proto10100905 : ProtoMessage { }
-    public class Proto10100906 : ProtoMessage { }
+    public class Proto10100903 : ProtoMessage
+    {
+        public string content;
+        public int is_submit;
+        public string title;
+        public int type;
+    }
+    public class Proto10100904 : ProtoMessage
+    {
+        public long record_id;
+    }
+    public class Proto10100905 : ProtoMessage
+    {
+        public long record_id;
+    }
+    public class Proto10100906 : ProtoMessage
+    {
+        public long record_id;
+        public int score;
+    }
     public class Proto10101003 : ProtoMessage
     {
         public int rank;
@@ -479,7 +512,10 @@ namespace Proto
         public int index;
     }
     public class Proto10101801 : ProtoMessage { }
-    public class Proto10101802 : ProtoMessage { }
+    public class Proto10101802 : ProtoMessage
+    {
+        public int page;
+    }
     public class Proto10200001 : ProtoMessage
     {
         public string account;
@@ -544,7 +580,10 @@ namespace Proto
         public int toward;
     }
     public class Proto10400110 : ProtoMessage { }
-    public class Proto10400111 : ProtoMessage { }
+    public class Proto10400111 : ProtoMessage
+    {
+        public int scene_id;
+    }
     public class Proto10400112 : ProtoMessage
     {
         public int pixel_x;
@@ -560,7 +599,12 @@ namespace Proto
         public int pixel_x;
         public int pixel_y;
     }
-    public class Proto10400116 : ProtoMessage { }
+    public class Proto10400116 : ProtoMessage
+    {
+        public int pixel_x;
+        public int pixel_y;
+        public int scene_id;
+    }
     public class Proto10400117 : ProtoMessage
     {
         public long attack_id;
@@ -659,7 +703,10 @@ namespace Proto
     {
         public int skill_id;
     }
-    public class Proto10400803 : ProtoMessage { }
+    public class Proto10400803 : ProtoMessage
+    {
+        public int pk_state;
+    }
     public class Proto10400901 : ProtoMessage
     {
         public int chapter;
@@ -864,7 +911,12 @@ namespace Proto
     {
         public int pack_type;
     }
-    public class Proto11400105 : ProtoMessage { }
+    public class Proto11400105 : ProtoMessage
+    {
+        public int item_id;
+        public int pkg_index;
+        public int pkg_type;
+    }
     public class Proto11400106 : ProtoMessage
     {
         public int amount;
@@ -882,7 +934,12 @@ namespace Proto
         public int index;
         public int pack_type;
     }
-    public class Proto11400111 : ProtoMessage { }
+    public class Proto11400111 : ProtoMessage
+    {
+        public int item_id;
+        public int pkg_index;
+        public int pkg_type;
+    }
     public class Proto11400113 : ProtoMessage
     {
         public int index;
@@ -1121,8 +1178,21 @@ namespace Proto
     {
         public long beast;
     }
-    public class Proto11400600 : ProtoMessage { }
-    public class Proto11400601 : ProtoMessage { }
+    public class Proto11400600 : ProtoMessage
+    {
+        public int item_id;
+        public int pkg_index;
+        public int pkg_type;
+    }
+    public class Proto11400601 : ProtoMessage
+    {
+        public int is_force_buy;
+        public int is_onekey;
+        public int item_id;
+        public int pkg_index;
+        public int pkg_type;
+        public int use_perfect;
+    }
     public class Proto11400602 : ProtoMessage
     {
         public int is_force_buy;
@@ -1266,7 +1336,10 @@ namespace Proto
         public int item_index;
         public int opt;
     }
-    public class Proto11401004 : ProtoMessage { }
+    public class Proto11401004 : ProtoMessage
+    {
+        public ProtoSysSetting setting;
+    }
     public class Proto11401102 : ProtoMessage
     {
         public int sub_id;
@@ -1277,9 +1350,19 @@ namespace Proto
         public int script_sort;
     }
     public class Proto11401402 : ProtoMessage { }
-    public class Proto11401412 : ProtoMessage { }
-    public class Proto11401413 : ProtoMessage { }
-    public class Proto11401414 : ProtoMessage { }
+    public class Proto11401412 : ProtoMessage
+    {
+        public int activity_id;
+        public int restore_type;
+    }
+    public class Proto11401413 : ProtoMessage
+    {
+        public int restore_type;
+    }
+    public class Proto11401414 : ProtoMessage
+    {
+        public string code;
+    }
     public class Proto11401431 : ProtoMessage { }
     public class Proto11401452 : ProtoMessage
     {
@@ -1330,10 +1413,16 @@ namespace Proto
     public class Proto11401708 : ProtoMessage { }
     public class Proto11401709 : ProtoMessage { }
     public class Proto11401752 : ProtoMessage { }
-    public class Proto11401804 : ProtoMessage { }
+    public class Proto11401804 : ProtoMessage
+    {
+        public int index;
+    }
     public class Proto11401805 : ProtoMessage { }
     public class Proto11401820 : ProtoMessage { }
-    public class Proto11401821 : ProtoMessage { }
+    public class Proto11401821 : ProtoMessage
+    {
+        public int index;
+    }
     public class Proto11401823 : ProtoMessage { }
     public class Proto11401902 : ProtoMessage
     {
@@ -1350,13 +1439,37 @@ namespace Proto
         public int left_or_right;
         public int stake;
     }
-    public class Proto11402101 : ProtoMessage { }
-    public class Proto11402102 : ProtoMessage { }
-    public class Proto11402103 : ProtoMessage { }
-    public class Proto11402104 : ProtoMessage { }
-    public class Proto11402201 : ProtoMessage { }
-    public class Proto11402202 : ProtoMessage { }
-    public class Proto11402204 : ProtoMessage { }
+    public class Proto11402101 : ProtoMessage
+    {
+        public int activity_id;
+    }
+    public class Proto11402102 : ProtoMessage
+    {
+        public int activity_id;
+        public int type;
+    }
+    public class Proto11402103 : ProtoMessage
+    {
+        public int activity_id;
+        public int buy_type;
+    }
+    public class Proto11402104 : ProtoMessage
+    {
+        public int activity_id;
+        public int draw_times;
+    }
+    public class Proto11402201 : ProtoMessage
+    {
+        public int type;
+    }
+    public class Proto11402202 : ProtoMessage
+    {
+        public int type;
+    }
+    public class Proto11402204 : ProtoMessage
+    {
+        public int nimbus_num;
+    }
     public class Proto11402303 : ProtoMessage
     {
         public int amount;
@@ -1432,7 +1545,12 @@ namespace Proto
         public List<ProtoShopItem> shop_set;
         public int shop_type;
     }
-    public class Proto50100021 : ProtoMessage { }
+    public class Proto50100021 : ProtoMessage
+    {
+        public int activity_active;
+        public int activity_time;
+        public List<ProtoMallList> mall_list;
+    }
     public class Proto50100024 : ProtoMessage
     {
         public ProtoMallItem shop_item;
@@ -1705,8 +1823,16 @@ namespace Proto
         public int left_times;
     }
     public class Proto50100807 : ProtoMessage { }
-    public class Proto50100901 : ProtoMessage { }
-    public class Proto50100902 : ProtoMessage { }
+    public class Proto50100901 : ProtoMessage
+    {
+        public string content;
+        public string title;
+        public int type;
+    }
+    public class Proto50100902 : ProtoMessage
+    {
+        public List<int> record_list;
+    }
     public class Proto50100903 : ProtoMessage { }
     public class Proto50100906 : ProtoMessage { }
     public class Proto50101001 : ProtoMessage
@@ -1903,7 +2029,10 @@ namespace Proto
         public int score;
     }
     public class Proto50101801 : ProtoMessage { }
-    public class Proto50101802 : ProtoMessage { }
+    public class Proto50101802 : ProtoMessage
+    {
+        public List<ProtoLWarItem> rank_list;
+    }
     public class Proto50200004 : ProtoMessage
     {
         public List<ProtoChatInfo> content;
@@ -2032,8 +2161,14 @@ namespace Proto
         public int skill_id;
         public int skill_level;
     }
-    public class Proto50400801 : ProtoMessage { }
-    public class Proto50400804 : ProtoMessage { }
+    public class Proto50400801 : ProtoMessage
+    {
+        public int killing_value;
+    }
+    public class Proto50400804 : ProtoMessage
+    {
+        public string role_name;
+    }
     public class Proto50400901 : ProtoMessage { }
     public class Proto50400903 : ProtoMessage
     {
@@ -2209,7 +2344,13 @@ namespace Proto
     {
         public int msec;
     }
-    public class Proto51400003 : ProtoMessage { }
+    public class Proto51400003 : ProtoMessage
+    {
+        public string content;
+        public List<ProtoItem> goods;
+        public int has_reward;
+        public string title;
+    }
     public class Proto51400006 : ProtoMessage
     {
         public List<int> left_times_set;
@@ -2528,8 +2669,22 @@ namespace Proto
         public int force;
         public int total_value;
     }
-    public class Proto51400600 : ProtoMessage { }
-    public class Proto51400601 : ProtoMessage { }
+    public class Proto51400600 : ProtoMessage
+    {
+        public int all_gold;
+        public int copper_to_gold;
+        public int cost_copper;
+        public int cost_gold;
+        public List<ProtoPairObj> cost_item;
+        public int refine_value;
+    }
+    public class Proto51400601 : ProtoMessage
+    {
+        public int add_value;
+        public int is_upgrade;
+        public int pkg_index;
+        public int pkg_type;
+    }
     public class Proto51400602 : ProtoMessage
     {
         public int aim_item_id;
@@ -2598,7 +2753,7 @@ namespace Proto
     }
     public class Proto51400623 : ProtoMessage
     {
-        public int result_item_list;
+        public List<ProtoItem> result_item_list;
     }
     public class Proto51400651 : ProtoMessage
     {
@@ -2692,7 +2847,10 @@ namespace Proto
         public List<ProtoDivineRecord> record_list;
     }
     public class Proto51400909 : ProtoMessage { }
-    public class Proto51401001 : ProtoMessage { }
+    public class Proto51401001 : ProtoMessage
+    {
+        public ProtoSysSetting setting;
+    }
     public class Proto51401101 : ProtoMessage
     {
         public List<ProtoAchieveDetail> achieve_list;
@@ -2722,14 +2880,35 @@ namespace Proto
         public int script_info;
     }
     public class Proto51401302 : ProtoMessage { }
-    public class Proto51401401 : ProtoMessage { }
-    public class Proto51401402 : ProtoMessage { }
+    public class Proto51401401 : ProtoMessage
+    {
+        public List<string> item_list;
+        public int notice_num;
+    }
+    public class Proto51401402 : ProtoMessage
+    {
+        public int award;
+        public int cur_index;
+        public int cycle;
+        public int score;
+        public int show_link;
+    }
     public class Proto51401411 : ProtoMessage { }
     public class Proto51401414 : ProtoMessage { }
-    public class Proto51401421 : ProtoMessage { }
-    public class Proto51401431 : ProtoMessage { }
+    public class Proto51401421 : ProtoMessage
+    {
+        public List<ProtoExpRestore> restore_list;
+    }
+    public class Proto51401431 : ProtoMessage
+    {
+        public List<ProtoMediaGiftDef> gift_list;
+    }
     public class Proto51401432 : ProtoMessage { }
-    public class Proto51401441 : ProtoMessage { }
+    public class Proto51401441 : ProtoMessage
+    {
+        public int liveness;
+        public List<int> received_award_list;
+    }
     public class Proto51401451 : ProtoMessage
     {
         public List<ProtoLvlReward> rewards_info;
@@ -2846,8 +3025,16 @@ namespace Proto
         public int target_value;
         public List<TipsItem> tipsItem;
     }
-    public class Proto51401820 : ProtoMessage { }
-    public class Proto51401821 : ProtoMessage { }
+    public class Proto51401820 : ProtoMessage
+    {
+        public List<int> ingot_list;
+        public List<int> reward_states;
+        public int today_account;
+    }
+    public class Proto51401821 : ProtoMessage
+    {
+        public List<int> reward_states;
+    }
     public class Proto51401822 : ProtoMessage { }
     public class Proto51401901 : ProtoMessage
     {
@@ -2862,8 +3049,26 @@ namespace Proto
         public int wing_level;
         public int wing_process;
     }
-    public class Proto51402101 : ProtoMessage { }
-    public class Proto51402102 : ProtoMessage { }
+    public class Proto51402101 : ProtoMessage
+    {
+        public int attend_score;
+        public int begin_tick;
+        public int end_tick;
+        public int gold_times;
+        public List<ProtoItem> item_list;
+        public int left_activity_tick;
+        public int left_free_tick;
+        public int per_gold;
+        public int prize_pool;
+        public int rank;
+        public int score;
+        public int state;
+        public int used_gold;
+    }
+    public class Proto51402102 : ProtoMessage
+    {
+        public int award_index;
+    }
     public class Proto51402104 : ProtoMessage
     {
         public List<int> award_item_list;
@@ -3651,11 +3856,11 @@ namespace Proto
     public class Proto80400336 : ProtoMessage
     {
         public int fight_state;
-        public int lose_id;
-        public int lose_league;
+        public long lose_id;
+        public string lose_league;
         public string lose_name;
-        public int win_id;
-        public int win_league;
+        public long win_id;
+        public string win_league;
         public string win_name;
     }
     public class Proto80400337 : ProtoMessage
@@ -4184,7 +4389,12 @@ namespace Proto
     {
         public int is_start;
     }
-    public class Proto81401803 : ProtoMessage { }
+    public class Proto81401803 : ProtoMessage
+    {
+        public List<int> reward_states;
+        public int show_icon;
+        public int today_account;
+    }
     public class Proto81401804 : ProtoMessage
     {
         public List<int> reward_states;
@@ -4410,7 +4620,7 @@ namespace Proto
     }
     public class ProtoCopperBowlItem : ProtoMessage
     {
-        public float box_x;
+        public int box_x;
         public int goods_type;
         public int timeoffset;
     }
@@ -4692,7 +4902,11 @@ namespace Proto
         public int prime_price;
         public int vip_price;
     }
-    public class ProtoMallList : ProtoMessage { }
+    public class ProtoMallList : ProtoMessage
+    {
+        public List<ProtoMallItem> item_list;
+        public int shop_type;
+    }
     public class ProtoMarLeague : ProtoMessage
     {
         public string leader_name;
@@ -4712,7 +4926,17 @@ namespace Proto
         public int money_amount;
         public int money_type;
     }
-    public class ProtoMediaGiftDef : ProtoMessage { }
+    public class ProtoMediaGiftDef : ProtoMessage
+    {
+        public int count;
+        public string desc;
+        public int icon_id;
+        public int id;
+        public List<ProtoItem> items;
+        public int left_times;
+        public string name;
+        public int type;
+    }
     public class ProtoMilitaryExploits : ProtoMessage
     {
         public int loss_times;
@@ -4736,17 +4960,11 @@ namespace Proto
     public class ProtoMoverPos : ProtoMessage { }
     public class ProtoNearRole : ProtoMessage
     {
-        public long data_int64;
-        public string data_string;
-        public string league;
         public int level;
-        public ProtoLWarItem location;
+        public ProtoCoord location;
         public int name_color;
-        public int role_career;
         public long role_id;
-        public int role_level;
         public string role_name;
-        public int role_sex;
     }
     public class ProtoPackageItem : ProtoMessage
     {
@@ -4962,7 +5180,31 @@ namespace Proto
         public int upper_is_suit;
     }
     public class ProtoSyncLeague : ProtoMessage { }
-    public class ProtoSysSetting : ProtoMessage { }
+    public class ProtoSysSetting : ProtoMessage
+    {
+        public int auto_adjust_express;
+        public int effect_volume;
+        public int fluency;
+        public int game_express;
+        public int music;
+        public int shield_all_player;
+        public int shield_effect;
+        public int shield_intensify_ring;
+        public int shield_map;
+        public int shield_monster_name;
+        public int shield_pet;
+        public int shield_role_title;
+        public int shield_self_effect;
+        public int shield_talisman;
+        public int shield_tool_name;
+        public int shield_wing;
+        public int show_attack;
+        public int show_five_player;
+        public int show_ten_player;
+        public int show_twenty_player;
+        public int sound_effect;
+        public int volume;
+    }
     public class ProtoTaskCond : ProtoMessage
     {
         public int final_value;

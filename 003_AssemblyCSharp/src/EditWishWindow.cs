@@ -25,10 +25,10 @@ public class EditWishWindow : Window
 
 	private void onSend(GameObject go)
 	{
-		if (string.IsNullOrEmpty(wishInput.text)) return;
+		if (string.IsNullOrEmpty(wishInput.getText())) return;
 		Hashtable data = new Hashtable();
 		data["id"] = id;
-		data["wish"] = wishInput.text;
+		data["wish"] = wishInput.getText();
 		AppFacade.getInstance().SendNotification("sEditWish", data);
 	}
 }

@@ -1,15 +1,17 @@
 using System.Collections.Generic;
+using UnityEngine;
 
 namespace AssemblyCSharp
 {
 	/// <summary>
-	/// Named frame timers ("default", "audioManager", "chat" ...). Every scene's driver calls
-	/// frameHandle once a frame, which steps all timers. getInstance and getTimer give the same
-	/// timer for a name; without a name it is "default".
+	/// Named frame timers ("default", "audioManager", "chat" ...). Scene scripts call frameHandle
+	/// from their Update or FixedUpdate; all timers step once per frame however many scripts call
+	/// it. getInstance and getTimer give the same timer for a name; without a name it is "default".
 	/// </summary>
 	public class FrameTimerManager
 	{
 		private static Dictionary<string, FrameTimerManager> timers = new Dictionary<string, FrameTimerManager>();
+		private static int lastFrame = -1;
 		private List<FrameTimeItem> items = new List<FrameTimeItem>();
 
 		public static FrameTimerManager getInstance(string name = "default")
@@ -34,7 +36,7 @@ namespace AssemblyCSharp
 		/// twice a round. The last argument is accepted as the callers pass it (-1 nearly always)
 		/// and changes nothing.
 		/// </summary>
-		public void add(int frame, int count, FrameTimeItem.OnTick0 onTick, FrameTimeItem.OnTickEnd onEnd = null, int priority = -1)
+		public void add(int frame, int count, FrameTimeItem.OnTick0 onTick, FrameTimeItem.OnTickEnd onEnd = null, int reserved = -1)
 		{
 			if (onTick == null)
 				return;
@@ -91,6 +93,9 @@ namespace AssemblyCSharp
 
 		public static void frameHandle()
 		{
+			if (Time.frameCount == lastFrame)
+				return;
+			lastFrame = Time.frameCount;
 			FrameTimerManager[] all = new FrameTimerManager[timers.Count];
 			timers.Values.CopyTo(all, 0);
 			for (int i = 0; i < all.Length; i++)

@@ -145,8 +145,13 @@ public partial class MainWinUtil
 			iconPanels.Add(name);
 	}
 
+	/// <summary>
+	/// Called when a window has finished closing.
+	/// </summary>
 	public static void removeIcon(string name)
 	{
+		if (currentCloseingWindowName == name)
+			currentCloseingWindowName = "";
 		if (iconPanels.Remove(name) && iconPanels.Count == 0)
 			AppFacade.getInstance().SendNotification("hideAllMainPanel", 1);
 	}
@@ -175,8 +180,6 @@ public partial class MainWinUtil
 			return;
 		if (windowName == name)
 			windowName = expPanels.Count > 0 ? expPanels[expPanels.Count - 1] : "";
-		if (currentCloseingWindowName == name)
-			currentCloseingWindowName = "";
 	}
 
 	/// <summary>

@@ -24,11 +24,6 @@ namespace MiniJSON
 			}
 		}
 
-		public static string Serialize(object obj)
-		{
-			return JsonSerializer.Serialize(obj);
-		}
-
 		private static object ToObject(JsonElement e)
 		{
 			switch (e.ValueKind)

@@ -41,14 +41,10 @@ public class EventDelegate
 /// </summary>
 public class UICamera : MonoBehaviour
 {
-	/// <summary>The touch an event belongs to.</summary>
+	/// <summary>The touch an event belongs to: how far it moved since it was pressed.</summary>
 	public class MouseOrTouch
 	{
-		public Vector2 pos;
-		public Vector2 delta;
 		public Vector2 totalDelta;
-		public GameObject current;
-		public GameObject pressed;
 	}
 
 	static readonly List<UICamera> list = new List<UICamera>();
@@ -60,8 +56,8 @@ public class UICamera : MonoBehaviour
 	/// <summary>Where the last touch hit; nothing casts rays, so a host sets it when a receiver reads it.</summary>
 	public static RaycastHit lastHit;
 
-	/// <summary>Camera of the event being sent.</summary>
-	public static Camera currentCamera;
+	/// <summary>Camera the events come through: the UI camera.</summary>
+	public static Camera currentCamera { get { return mainCamera; } }
 
 	/// <summary>Camera of the first enabled UICamera.</summary>
 	public static Camera mainCamera
@@ -81,22 +77,10 @@ public class UICamera : MonoBehaviour
 	public static void Notify(GameObject go, string funcName, object obj)
 	{
 		if (go == null) return;
-		if (funcName == "OnPress" && obj is bool && (bool)obj)
-		{
-			mTouch.pressed = go;
-			mTouch.delta = Vector2.zero;
-			mTouch.totalDelta = Vector2.zero;
-		}
-		else if (funcName == "OnDrag" && obj is Vector2)
-		{
-			mTouch.delta = (Vector2)obj;
-			mTouch.totalDelta += mTouch.delta;
-		}
-		mTouch.current = go;
+		if (funcName == "OnPress" && obj is bool && (bool)obj) mTouch.totalDelta = Vector2.zero;
+		else if (funcName == "OnDrag" && obj is Vector2) mTouch.totalDelta += (Vector2)obj;
 		MouseOrTouch prevTouch = currentTouch;
-		Camera prevCam = currentCamera;
 		currentTouch = mTouch;
-		currentCamera = mainCamera;
 		try
 		{
 			go.SendMessage(funcName, obj, SendMessageOptions.DontRequireReceiver);
@@ -104,7 +88,6 @@ public class UICamera : MonoBehaviour
 		finally
 		{
 			currentTouch = prevTouch;
-			currentCamera = prevCam;
 		}
 	}
 }
@@ -114,20 +97,13 @@ public class UIEventListener : MonoBehaviour
 {
 	public delegate void VoidDelegate(GameObject go);
 	public delegate void BoolDelegate(GameObject go, bool state);
-	public delegate void FloatDelegate(GameObject go, float delta);
 	public delegate void VectorDelegate(GameObject go, Vector2 delta);
-	public delegate void ObjectDelegate(GameObject go, GameObject draggedObject);
 
 	public object parameter;
 
 	public VoidDelegate onClick;
-	public VoidDelegate onDoubleClick;
-	public BoolDelegate onHover;
 	public BoolDelegate onPress;
-	public BoolDelegate onSelect;
-	public FloatDelegate onScroll;
 	public VectorDelegate onDrag;
-	public ObjectDelegate onDrop;
 
 	/// <summary>A disabled collider takes no touches.</summary>
 	bool isColliderEnabled
@@ -140,13 +116,8 @@ public class UIEventListener : MonoBehaviour
 	}
 
 	void OnClick() { if (isColliderEnabled && onClick != null) onClick(gameObject); }
-	void OnDoubleClick() { if (isColliderEnabled && onDoubleClick != null) onDoubleClick(gameObject); }
-	void OnHover(bool isOver) { if (isColliderEnabled && onHover != null) onHover(gameObject, isOver); }
 	void OnPress(bool isPressed) { if (isColliderEnabled && onPress != null) onPress(gameObject, isPressed); }
-	void OnSelect(bool selected) { if (isColliderEnabled && onSelect != null) onSelect(gameObject, selected); }
-	void OnScroll(float delta) { if (isColliderEnabled && onScroll != null) onScroll(gameObject, delta); }
 	void OnDrag(Vector2 delta) { if (onDrag != null) onDrag(gameObject, delta); }
-	void OnDrop(GameObject go) { if (isColliderEnabled && onDrop != null) onDrop(gameObject, go); }
 
 	/// <summary>The listener of go, added if it has none.</summary>
 	public static UIEventListener Get(GameObject go)
@@ -233,11 +204,11 @@ public class UIButton : UIButtonColor
 /// <summary>Scales the target while the object is hovered or pressed.</summary>
 public class UIButtonScale : MonoBehaviour
 {
-	public Transform tweenTarget;
 	public Vector3 hover = new Vector3(1.1f, 1.1f, 1.1f);
 	public Vector3 pressed = new Vector3(1.05f, 1.05f, 1.05f);
-	public float duration = 0.2f;
 
+	const float duration = 0.2f;
+	Transform tweenTarget;
 	Vector3 mScale;
 	bool mInitDone;
 	bool mIsOver;
@@ -245,7 +216,7 @@ public class UIButtonScale : MonoBehaviour
 	void Init()
 	{
 		mInitDone = true;
-		if (tweenTarget == null) tweenTarget = transform;
+		tweenTarget = transform;
 		mScale = tweenTarget.localScale;
 	}
 
@@ -265,16 +236,17 @@ public class UIButtonScale : MonoBehaviour
 	}
 }
 
-/// <summary>Swaps the sprite of its object (or child) between normal, hover and pressed names.</summary>
+/// <summary>Shows the normal sprite name on its sprite, the hover one while hovered or pressed.</summary>
 public class UIImageButton : MonoBehaviour
 {
-	public UISprite target;
 	public string normalSprite;
 	public string hoverSprite;
 
+	UISprite target;
+
 	void Start()
 	{
-		if (target == null) target = GetComponentInChildren<UISprite>();
+		target = GetComponentInChildren<UISprite>();
 		SetSprite(normalSprite);
 	}
 
@@ -283,25 +255,22 @@ public class UIImageButton : MonoBehaviour
 
 	void SetSprite(string name)
 	{
-		if (target == null || string.IsNullOrEmpty(name)) return;
-		target.spriteName = name;
-		target.MakePixelPerfect();
+		if (target != null && !string.IsNullOrEmpty(name)) target.spriteName = name;
 	}
 }
 
 /// <summary>Moves the target by the drag delta.</summary>
 public class UIDragObject : MonoBehaviour
 {
-	public enum DragEffect { None, Momentum, MomentumAndSpring }
+	public enum DragEffect { None, MomentumAndSpring }
 
 	public Transform target;
 	public DragEffect dragEffect = DragEffect.MomentumAndSpring;
-	public Vector3 scale = Vector3.one;
 
 	void OnDrag(Vector2 delta)
 	{
 		if (!enabled || target == null) return;
-		target.localPosition += Vector3.Scale(new Vector3(delta.x, delta.y, 0f), scale);
+		target.localPosition += new Vector3(delta.x, delta.y, 0f);
 	}
 }
 
@@ -311,7 +280,7 @@ public class UIDragObject : MonoBehaviour
 /// </summary>
 public class UIInput : MonoBehaviour
 {
-	public enum InputType { Standard, AutoCorrect, Password }
+	public enum InputType { Standard, Password }
 
 	public delegate char OnValidate(string text, int charIndex, char addedChar);
 

@@ -9,7 +9,7 @@ public class UILabel : UIWidget
 	public enum Effect { None, Shadow, Outline, Outline8 }
 	public enum Overflow { ShrinkContent, ClampContent, ResizeFreely, ResizeHeight }
 	public enum Crispness { Never, OnDesktop, Always }
-	public enum Alignment { Automatic, Left, Center, Right, Justified }
+	public enum Alignment { Automatic, Left, Center, Right }
 
 	string mText = "";
 	int mFontSize = 16;
@@ -21,7 +21,6 @@ public class UILabel : UIWidget
 	Font mTTFont;
 	FontStyle mFontStyle = FontStyle.Normal;
 	bool mDirty = true;
-	string mProcessed = "";
 	Vector2 mPrinted;
 	int mPrintedSize;
 	List<string> mLines = new List<string>();
@@ -57,7 +56,6 @@ public class UILabel : UIWidget
 
 	public UIFont bitmapFont { get { return mFont; } set { mFont = value; MarkChanged(); } }
 	public UIFont font { get { return mFont; } set { bitmapFont = value; } }
-	public Font trueTypeFont { get { return mTTFont; } set { mTTFont = value; MarkChanged(); } }
 
 	/// <summary>Either font kind: a UIFont becomes the bitmap font, a Font the dynamic one.</summary>
 	public Object ambigiousFont
@@ -73,9 +71,6 @@ public class UILabel : UIWidget
 	}
 
 	public FontStyle fontStyle { get { return mFontStyle; } set { mFontStyle = value; } }
-
-	/// <summary>The text as printed: wrapped into lines and cut to the lines that fit.</summary>
-	public string processedText { get { Process(); return mProcessed; } }
 
 	/// <summary>Width and height of the printed text.</summary>
 	public Vector2 printedSize { get { Process(); return mPrinted; } }
@@ -185,7 +180,6 @@ public class UILabel : UIWidget
 		mLines = lines;
 		mPrintedSize = size;
 		mPrinted = new Vector2(w, NGUIText.TextHeight(lines.Count, size, mSpacingY));
-		mProcessed = string.Join("\n", lines);
 		if (mOverflow == Overflow.ResizeFreely)
 		{
 			mWidth = Mathf.Max(2, Mathf.CeilToInt(mPrinted.x));
@@ -203,7 +197,7 @@ public class UILabel : UIWidget
 /// <summary>Text helpers: the encoding tags and the font model the labels measure with.</summary>
 public static class NGUIText
 {
-	public enum Alignment { Automatic, Left, Center, Right, Justified }
+	public enum Alignment { Automatic, Left, Center, Right }
 
 	/// <summary>Steps index past an encoding tag ([ff0000], [-], [b], [url=..] ...) that starts there; false if none does.</summary>
 	public static bool ParseSymbol(string text, ref int index)

@@ -8,7 +8,7 @@ public class UIGrid : UIWidgetContainer
 	public delegate void OnReposition();
 
 	public enum Arrangement { Horizontal, Vertical }
-	public enum Sorting { None, Alphabetic, Horizontal, Vertical }
+	public enum Sorting { None, Alphabetic }
 
 	public Arrangement arrangement = Arrangement.Horizontal;
 	public Sorting sorting = Sorting.None;
@@ -61,8 +61,6 @@ public class UIGrid : UIWidgetContainer
 			if (!hideInactive || child.gameObject.activeSelf) children.Add(child);
 		}
 		if (sorting == Sorting.Alphabetic) children.Sort((a, b) => string.CompareOrdinal(a.name, b.name));
-		else if (sorting == Sorting.Horizontal) children.Sort((a, b) => a.localPosition.x.CompareTo(b.localPosition.x));
-		else if (sorting == Sorting.Vertical) children.Sort((a, b) => b.localPosition.y.CompareTo(a.localPosition.y));
 
 		int x = 0, y = 0, maxX = 0, maxY = 0;
 		Vector3[] pos = new Vector3[children.Count];
@@ -95,7 +93,7 @@ public class UIGrid : UIWidgetContainer
 /// </summary>
 public class UIScrollView : MonoBehaviour
 {
-	public enum Movement { Horizontal, Vertical, Unrestricted, Custom }
+	public enum Movement { Horizontal, Vertical, Custom }
 	public enum DragEffect { None, Momentum, MomentumAndSpring }
 	public enum ShowCondition { Always, OnlyIfNeeded, WhenDragging }
 
@@ -124,18 +122,16 @@ public class UIScrollView : MonoBehaviour
 		{
 			if (mScale.x == 1f && mScale.y == 0f) return Movement.Horizontal;
 			if (mScale.x == 0f && mScale.y == 1f) return Movement.Vertical;
-			if (mScale.x == 1f && mScale.y == 1f) return Movement.Unrestricted;
 			return Movement.Custom;
 		}
 		set
 		{
 			if (value == Movement.Horizontal) mScale = new Vector3(1f, 0f, 0f);
 			else if (value == Movement.Vertical) mScale = new Vector3(0f, 1f, 0f);
-			else if (value == Movement.Unrestricted) mScale = new Vector3(1f, 1f, 0f);
 		}
 	}
 
-	public UIPanel panel { get { return GetComponent<UIPanel>(); } }
+	internal UIPanel panel { get { return GetComponent<UIPanel>(); } }
 
 	/// <summary>Bounds of the content's widgets in the panel's space.</summary>
 	public Bounds bounds { get { return NGUIMath.CalculateRelativeWidgetBounds(transform, transform); } }
@@ -149,7 +145,7 @@ public class UIScrollView : MonoBehaviour
 	}
 
 	/// <summary>Whether the content is larger than the view along a moving axis.</summary>
-	public bool shouldMove
+	bool shouldMove
 	{
 		get
 		{
@@ -161,7 +157,7 @@ public class UIScrollView : MonoBehaviour
 	}
 
 	/// <summary>Moves the content by a panel-space offset.</summary>
-	public void MoveRelative(Vector3 relative)
+	void MoveRelative(Vector3 relative)
 	{
 		transform.localPosition += relative;
 		UIPanel p = panel;
@@ -193,14 +189,6 @@ public class UIScrollView : MonoBehaviour
 		if (!enabled || !mPressed) return;
 		MoveRelative(Vector3.Scale(new Vector3(delta.x, delta.y, 0f), mScale));
 		if (restrictWithinPanel && dragEffect != DragEffect.MomentumAndSpring) RestrictWithinBounds(true);
-	}
-
-	public void Scroll(float delta)
-	{
-		if (!enabled || !shouldMove) return;
-		MoveRelative(Vector3.Scale(new Vector3(delta, delta, 0f) * scrollWheelFactor * 40f, mScale));
-		if (restrictWithinPanel) RestrictWithinBounds(dragEffect == DragEffect.None);
-		if (onDragFinished != null) onDragFinished();
 	}
 
 	/// <summary>The offset that brings the content back inside the view (or the view inside a larger content).</summary>
@@ -285,7 +273,7 @@ public class UIDragScrollView : MonoBehaviour
 {
 	public UIScrollView scrollView;
 
-	protected UIScrollView target
+	UIScrollView target
 	{
 		get
 		{
@@ -296,7 +284,6 @@ public class UIDragScrollView : MonoBehaviour
 
 	void OnPress(bool pressed) { if (enabled && target != null) target.Press(pressed); }
 	void OnDrag(Vector2 delta) { if (enabled && target != null) target.Drag(delta); }
-	void OnScroll(float delta) { if (enabled && target != null) target.Scroll(delta); }
 }
 
 /// <summary>Older name: passes the touches on an object to a draggable panel.</summary>
@@ -315,7 +302,6 @@ public class UIDragPanelContents : MonoBehaviour
 
 	void OnPress(bool pressed) { if (enabled && target != null) target.Press(pressed); }
 	void OnDrag(Vector2 delta) { if (enabled && target != null) target.Drag(delta); }
-	void OnScroll(float delta) { if (enabled && target != null) target.Scroll(delta); }
 }
 
 /// <summary>Moves a panel toward a target position each frame, moving its clipOffset back, until it is there.</summary>
@@ -371,7 +357,7 @@ public class UICenterOnChild : MonoBehaviour
 		if (mScrollView != null) mScrollView.onDragFinished += Recenter;
 	}
 
-	public void Recenter()
+	void Recenter()
 	{
 		if (mScrollView == null || transform.childCount == 0) return;
 		Transform panelT = mScrollView.transform;

@@ -4,13 +4,13 @@ using UnityEngine;
 /// <summary>Only the clipping kinds of NGUI's draw calls; nothing is drawn.</summary>
 public class UIDrawCall : MonoBehaviour
 {
-	public enum Clipping { None, TextureMask, SoftClip, ConstrainButDontClip, AlphaClip, HardClip }
+	public enum Clipping { None, SoftClip }
 }
 
 /// <summary>A group of widgets with a depth, an alpha and an optional clip region.</summary>
 public class UIPanel : UIRect
 {
-	public enum RenderQueue { Automatic, StartAt, Explicit }
+	public enum RenderQueue { Automatic, StartAt }
 
 	public delegate void OnClippingMoved(UIPanel panel);
 
@@ -53,9 +53,6 @@ public class UIPanel : UIRect
 		get { return new Vector4(baseClipRegion.x + mClipOffset.x, baseClipRegion.y + mClipOffset.y, baseClipRegion.z, baseClipRegion.w); }
 		set { baseClipRegion = new Vector4(value.x - mClipOffset.x, value.y - mClipOffset.y, value.z, value.w); }
 	}
-
-	/// <summary>The clip region as it is now (center with clipOffset, size).</summary>
-	public Vector4 finalClipRegion { get { return clipRange; } }
 
 	/// <summary>Nothing is cached for drawing, so nothing needs rebuilding.</summary>
 	public void Refresh() { }

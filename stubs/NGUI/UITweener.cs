@@ -2,24 +2,19 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-/// <summary>A tween: after delay, its factor runs from 0 to 1 in duration seconds of Update calls.</summary>
+/// <summary>A tween: after delay, its factor runs from 0 to 1 in duration seconds of Update calls, then onFinished is called.</summary>
 public abstract class UITweener : MonoBehaviour
 {
-	public enum Method { Linear, EaseIn, EaseOut, EaseInOut, BounceIn, BounceOut }
-	public enum Style { Once, Loop, PingPong }
+	public enum Method { Linear, EaseIn, EaseOut, EaseInOut }
 
 	public Method method = Method.Linear;
-	public Style style = Style.Once;
 	public float delay;
 	public float duration = 1f;
 	public List<EventDelegate> onFinished = new List<EventDelegate>();
 
 	float mFactor;
-	float mDirection = 1f;
-	float mWait = -1f;
+	float mWait;
 	bool mStarted;
-
-	public float tweenFactor { get { return mFactor; } }
 
 	protected virtual void Start() { Sample(mFactor, false); }
 
@@ -37,28 +32,20 @@ public abstract class UITweener : MonoBehaviour
 			if (mWait > 0f) return;
 			dt = -mWait;
 		}
-		mFactor += (duration > 0f ? dt / duration : 1000f) * mDirection;
-		if (style == Style.Loop)
+		mFactor += duration > 0f ? dt / duration : 1f;
+		if (mFactor < 1f)
 		{
-			if (mFactor > 1f) mFactor -= Mathf.Floor(mFactor);
+			Sample(mFactor, false);
+			return;
 		}
-		else if (style == Style.PingPong)
-		{
-			if (mFactor > 1f) { mFactor = 1f - (mFactor - Mathf.Floor(mFactor)); mDirection = -mDirection; }
-			else if (mFactor < 0f) { mFactor = -mFactor; mFactor -= Mathf.Floor(mFactor); mDirection = -mDirection; }
-		}
-		if (style == Style.Once && (duration <= 0f || mFactor > 1f || mFactor < 0f))
-		{
-			mFactor = Mathf.Clamp01(mFactor);
-			Sample(mFactor, true);
-			enabled = false;
-			EventDelegate.Execute(onFinished);
-		}
-		else Sample(mFactor, false);
+		mFactor = 1f;
+		Sample(1f, true);
+		enabled = false;
+		EventDelegate.Execute(onFinished);
 	}
 
 	/// <summary>Applies the value at factor (0..1) shaped by method.</summary>
-	public void Sample(float factor, bool isFinished)
+	protected void Sample(float factor, bool isFinished)
 	{
 		float val = Mathf.Clamp01(factor);
 		switch (method)
@@ -66,40 +53,13 @@ public abstract class UITweener : MonoBehaviour
 			case Method.EaseIn: val = 1f - Mathf.Sin(0.5f * Mathf.PI * (1f - val)); break;
 			case Method.EaseOut: val = Mathf.Sin(0.5f * Mathf.PI * val); break;
 			case Method.EaseInOut: val = 0.5f - 0.5f * Mathf.Cos(Mathf.PI * val); break;
-			case Method.BounceIn: val = 1f - Bounce(1f - val); break;
-			case Method.BounceOut: val = Bounce(val); break;
 		}
 		OnUpdate(val, isFinished);
 	}
 
-	static float Bounce(float t)
-	{
-		if (t < 1f / 2.75f) return 7.5625f * t * t;
-		if (t < 2f / 2.75f) { t -= 1.5f / 2.75f; return 7.5625f * t * t + 0.75f; }
-		if (t < 2.5f / 2.75f) { t -= 2.25f / 2.75f; return 7.5625f * t * t + 0.9375f; }
-		t -= 2.625f / 2.75f;
-		return 7.5625f * t * t + 0.984375f;
-	}
-
 	protected abstract void OnUpdate(float factor, bool isFinished);
 
-	/// <summary>Plays forward from the current factor.</summary>
-	public void Play(bool forward)
-	{
-		mDirection = forward ? 1f : -1f;
-		enabled = true;
-	}
-
-	/// <summary>Back to the start, waiting for delay again.</summary>
-	public void ResetToBeginning()
-	{
-		mStarted = false;
-		mFactor = mDirection < 0f ? 1f : 0f;
-		Sample(mFactor, false);
-	}
-
 	public void AddOnFinished(EventDelegate.Callback del) { EventDelegate.Add(onFinished, del); }
-	public void AddOnFinished(EventDelegate del) { onFinished.Add(del); }
 
 	public void SetOnFinished(EventDelegate.Callback del)
 	{
@@ -114,9 +74,7 @@ public abstract class UITweener : MonoBehaviour
 		if (comp == null) comp = go.AddComponent<T>();
 		comp.mStarted = false;
 		comp.mFactor = 0f;
-		comp.mDirection = 1f;
 		comp.duration = duration;
-		comp.style = Style.Once;
 		comp.enabled = true;
 		return comp;
 	}

@@ -9,22 +9,18 @@ public abstract class UIRect : MonoBehaviour
 	public class AnchorPoint
 	{
 		public Transform target;
-		public float relative;
 		public int absolute;
 
 		/// <summary>Anchors this side to the parent's bottom edge plus localPos.</summary>
 		public void SetVertical(Transform parent, float localPos)
 		{
 			target = parent;
-			relative = 0f;
 			absolute = Mathf.RoundToInt(localPos);
 		}
 	}
 
 	public AnchorPoint leftAnchor = new AnchorPoint();
 	public AnchorPoint rightAnchor = new AnchorPoint();
-	public AnchorPoint bottomAnchor = new AnchorPoint();
-	public AnchorPoint topAnchor = new AnchorPoint();
 
 	bool mStarted;
 
@@ -107,7 +103,7 @@ public class UIWidget : UIRect
 	protected virtual void OnResize() { }
 
 	/// <summary>Fraction of the size that lies left of and below the pivot (0..1 each).</summary>
-	public Vector2 pivotOffset { get { return NGUIMath.GetPivotOffset(pivot); } }
+	protected Vector2 pivotOffset { get { return NGUIMath.GetPivotOffset(pivot); } }
 
 	public Vector2 localSize { get { return new Vector2(width, height); } }
 
@@ -210,7 +206,7 @@ public class UISprite : UIBasicSprite
 		UISpriteData sp = GetAtlasSprite();
 		if (sp == null) return;
 		if (type == Type.Simple || type == Type.Filled || !sp.hasBorder)
-			SetDimensions(sp.width + sp.paddingLeft + sp.paddingRight, sp.height + sp.paddingTop + sp.paddingBottom);
+			SetDimensions(sp.width, sp.height);
 	}
 }
 
@@ -226,12 +222,6 @@ public class UIFilledSprite : UISprite
 	public UIFilledSprite() { mType = Type.Filled; }
 }
 
-/// <summary>Older NGUI name of a tiled sprite.</summary>
-public class UITiledSprite : UISprite
-{
-	public UITiledSprite() { mType = Type.Tiled; }
-}
-
 /// <summary>A widget showing a whole texture.</summary>
 public class UITexture : UIBasicSprite
 {
@@ -244,13 +234,12 @@ public class UITexture : UIBasicSprite
 	}
 }
 
-/// <summary>One sprite of an atlas: its rectangle, borders and padding in pixels.</summary>
+/// <summary>One sprite of an atlas: its size and borders in pixels.</summary>
 public class UISpriteData
 {
 	public string name = "Sprite";
-	public int x, y, width, height;
+	public int width, height;
 	public int borderLeft, borderRight, borderTop, borderBottom;
-	public int paddingLeft, paddingRight, paddingTop, paddingBottom;
 
 	public bool hasBorder { get { return (borderLeft | borderRight | borderTop | borderBottom) != 0; } }
 }
@@ -262,13 +251,38 @@ public class UISpriteData
 public class UIAtlas : MonoBehaviour
 {
 	public List<UISpriteData> spriteList = new List<UISpriteData>();
-	public Texture texture;
+	Texture mTex;
+	bool mTexSet;
 	Material mMat;
 	readonly List<UISpriteData> mAsked = new List<UISpriteData>();
 
+	/// <summary>The atlas texture; an atlas that was given none has a blank one of its name.</summary>
+	public Texture texture
+	{
+		get
+		{
+			if (!mTexSet)
+			{
+				mTexSet = true;
+				mTex = new Texture2D(0, 0);
+				mTex.name = name;
+			}
+			return mTex;
+		}
+		set { mTexSet = true; mTex = value; }
+	}
+
 	public Material spriteMaterial
 	{
-		get { if (mMat == null) mMat = new Material(Shader.Find("Unlit/Transparent Colored")); return mMat; }
+		get
+		{
+			if (mMat == null)
+			{
+				mMat = new Material(Shader.Find("Unlit/Transparent Colored"));
+				mMat.mainTexture = texture;
+			}
+			return mMat;
+		}
 		set { mMat = value; }
 	}
 
@@ -295,10 +309,25 @@ public class UIAtlas : MonoBehaviour
 	}
 }
 
-/// <summary>A bitmap or dynamic font: only its material and dynamic font are kept.</summary>
+/// <summary>A font as state: its material and its dynamic font (a blank one of its name if it was given none).</summary>
 public class UIFont : MonoBehaviour
 {
 	public Material material;
-	public Font dynamicFont;
-	public int defaultSize = 16;
+	Font mFont;
+	bool mFontSet;
+
+	public Font dynamicFont
+	{
+		get
+		{
+			if (!mFontSet)
+			{
+				mFontSet = true;
+				mFont = new Font();
+				mFont.name = name;
+			}
+			return mFont;
+		}
+		set { mFontSet = true; mFont = value; }
+	}
 }

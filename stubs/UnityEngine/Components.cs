@@ -14,18 +14,6 @@ namespace UnityEngine
 	[AttributeUsage(AttributeTargets.Field)]
 	public sealed class HideInInspector : Attribute { }
 
-	[AttributeUsage(AttributeTargets.Field)]
-	public sealed class SerializeField : Attribute { }
-
-	[AttributeUsage(AttributeTargets.Class)]
-	public sealed class ExecuteInEditMode : Attribute { }
-
-	[AttributeUsage(AttributeTargets.Class)]
-	public sealed class AddComponentMenu : Attribute
-	{
-		public AddComponentMenu(string menuName) { }
-	}
-
 	public class Shader : Object
 	{
 		public static Shader Find(string name) { return new Shader { name = name }; }
@@ -33,13 +21,10 @@ namespace UnityEngine
 
 	public enum TextureWrapMode { Repeat = 0, Clamp = 1 }
 
-	public enum FilterMode { Point = 0, Bilinear = 1, Trilinear = 2 }
-
 	public class Texture : Object
 	{
 		public int width, height;
 		public TextureWrapMode wrapMode;
-		public FilterMode filterMode = FilterMode.Bilinear;
 	}
 
 	public class Texture2D : Texture
@@ -47,8 +32,6 @@ namespace UnityEngine
 		public Texture2D() { }
 		public Texture2D(int width, int height) { this.width = width; this.height = height; }
 		public void Compress(bool highQuality) { }
-		public void Apply() { }
-		public bool LoadImage(byte[] data) { return data != null && data.Length > 0; }
 	}
 
 	public class RenderTexture : Texture
@@ -57,7 +40,6 @@ namespace UnityEngine
 		internal RenderTexture() { }
 		public RenderTexture(int width, int height, int depth) { this.width = width; this.height = height; this.depth = depth; }
 		public bool Create() { return true; }
-		public void Release() { }
 	}
 
 	public class Material : Object
@@ -75,11 +57,8 @@ namespace UnityEngine
 		public void SetColor(string propertyName, Color c) { m_values[propertyName] = c; if (propertyName == "_Color") color = c; }
 		public Color GetColor(string propertyName) { object v; return m_values.TryGetValue(propertyName, out v) ? (Color)v : color; }
 		public void SetFloat(string propertyName, float value) { m_values[propertyName] = value; }
-		public float GetFloat(string propertyName) { object v; return m_values.TryGetValue(propertyName, out v) ? (float)v : 0f; }
-		public void SetTexture(string propertyName, Texture t) { m_values[propertyName] = t; if (propertyName == "_MainTex") mainTexture = t; }
 		public void SetTextureOffset(string propertyName, Vector2 offset) { m_values[propertyName + "_ST_offset"] = offset; }
 		public void SetTextureScale(string propertyName, Vector2 scale) { m_values[propertyName + "_ST_scale"] = scale; }
-		public bool HasProperty(string propertyName) { return m_values.ContainsKey(propertyName); }
 	}
 
 	public class Font : Object
@@ -99,32 +78,18 @@ namespace UnityEngine
 	{
 		public Vector3[] vertices = new Vector3[0];
 		public int[] triangles = new int[0];
-		public Vector2[] uv = new Vector2[0];
 		public Color[] colors = new Color[0];
-		public Vector3[] normals = new Vector3[0];
-		public Matrix4x4[] bindposes = new Matrix4x4[0];
-		public BoneWeight[] boneWeights = new BoneWeight[0];
 		public int subMeshCount = 1;
 
-		public void Clear() { vertices = new Vector3[0]; triangles = new int[0]; uv = new Vector2[0]; colors = new Color[0]; }
-		public void RecalculateBounds() { }
-		public void RecalculateNormals() { }
 		public void CombineMeshes(CombineInstance[] combine, bool mergeSubMeshes, bool useMatrices) { }
 		public void CombineMeshes(CombineInstance[] combine, bool mergeSubMeshes) { }
 		public void CombineMeshes(CombineInstance[] combine) { }
-	}
-
-	public struct BoneWeight
-	{
-		public int boneIndex0, boneIndex1, boneIndex2, boneIndex3;
-		public float weight0, weight1, weight2, weight3;
 	}
 
 	public struct CombineInstance
 	{
 		public Mesh mesh;
 		public int subMeshIndex;
-		public Matrix4x4 transform;
 	}
 
 	public class MeshFilter : Component
@@ -137,9 +102,8 @@ namespace UnityEngine
 	{
 		public bool enabled = true;
 		public Material sharedMaterial;
-		public Material[] sharedMaterials = new Material[0];
+		Material[] m_materials;
 		public bool castShadows, receiveShadows;
-		public int sortingOrder;
 
 		public Material material
 		{
@@ -149,12 +113,9 @@ namespace UnityEngine
 
 		public Material[] materials
 		{
-			get { return sharedMaterials.Length == 0 && sharedMaterial != null ? new Material[] { sharedMaterial } : sharedMaterials; }
-			set { sharedMaterials = value ?? new Material[0]; sharedMaterial = sharedMaterials.Length > 0 ? sharedMaterials[0] : null; }
+			get { return m_materials ?? new Material[] { material }; }
+			set { m_materials = value; sharedMaterial = value != null && value.Length > 0 ? value[0] : null; }
 		}
-
-		public Bounds bounds { get { return new Bounds(transform.position, Vector3.zero); } }
-		public bool isVisible { get { return enabled && gameObject.activeInHierarchy; } }
 	}
 
 	public class MeshRenderer : Renderer { }
@@ -163,22 +124,14 @@ namespace UnityEngine
 	{
 		public Transform[] bones = new Transform[0];
 		public Mesh sharedMesh;
-		public Transform rootBone;
 	}
 
-	public class LineRenderer : Renderer
-	{
-		public void SetVertexCount(int count) { }
-		public void SetPosition(int index, Vector3 position) { }
-		public void SetWidth(float start, float end) { }
-		public void SetColors(Color start, Color end) { }
-	}
+	public class LineRenderer : Renderer { }
 
 	public class Collider : Component
 	{
 		public bool enabled = true;
 		public bool isTrigger;
-		public Bounds bounds { get { return new Bounds(transform.position, Vector3.zero); } }
 	}
 
 	public class BoxCollider : Collider
@@ -187,11 +140,7 @@ namespace UnityEngine
 		public Vector3 size = Vector3.one;
 	}
 
-	public class SphereCollider : Collider
-	{
-		public Vector3 center;
-		public float radius = 0.5f;
-	}
+	public class SphereCollider : Collider { }
 
 	public class MeshCollider : Collider
 	{
@@ -202,14 +151,12 @@ namespace UnityEngine
 	{
 		public bool isKinematic;
 		public bool useGravity = true;
-		public Vector3 velocity;
 	}
 
 	public struct Ray
 	{
 		public Vector3 origin, direction;
 		public Ray(Vector3 origin, Vector3 direction) { this.origin = origin; this.direction = direction.normalized; }
-		public Vector3 GetPoint(float distance) { return origin + direction * distance; }
 	}
 
 	public struct RaycastHit
@@ -229,9 +176,6 @@ namespace UnityEngine
 		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float distance) { hitInfo = new RaycastHit(); return false; }
 		public static bool Raycast(Vector3 origin, Vector3 direction, float distance) { return false; }
 		public static bool Raycast(Vector3 origin, Vector3 direction, float distance, int layerMask) { return false; }
-		public static RaycastHit[] RaycastAll(Ray ray) { return new RaycastHit[0]; }
-		public static RaycastHit[] RaycastAll(Ray ray, float distance) { return new RaycastHit[0]; }
-		public static RaycastHit[] RaycastAll(Ray ray, float distance, int layerMask) { return new RaycastHit[0]; }
 	}
 
 	public enum CameraClearFlags { Skybox = 1, Color = 2, SolidColor = 2, Depth = 3, Nothing = 4 }
@@ -243,10 +187,8 @@ namespace UnityEngine
 		public float depth;
 		public float nearClipPlane = 0.3f;
 		public float farClipPlane = 1000f;
-		public float fieldOfView = 60f;
 		public bool orthographic;
 		public float orthographicSize = 5f;
-		public int cullingMask = -1;
 		public Rect rect = new Rect(0f, 0f, 1f, 1f);
 		public RenderTexture targetTexture;
 		public float aspect = 1136f / 640f;
@@ -274,34 +216,21 @@ namespace UnityEngine
 			}
 		}
 
-		public static Camera current { get { return main; } }
-
-		public Rect pixelRect { get { return new Rect(rect.x * Screen.width, rect.y * Screen.height, rect.width * Screen.width, rect.height * Screen.height); } }
-		public float pixelWidth { get { return pixelRect.width; } }
-		public float pixelHeight { get { return pixelRect.height; } }
-
-		// orthographic mapping of the screen onto the camera's view (enough for UI placement)
-		public Vector3 ScreenToViewportPoint(Vector3 p) { Rect r = pixelRect; return new Vector3((p.x - r.x) / r.width, (p.y - r.y) / r.height, p.z); }
-		public Vector3 ViewportToScreenPoint(Vector3 p) { Rect r = pixelRect; return new Vector3(r.x + p.x * r.width, r.y + p.y * r.height, p.z); }
-
-		public Vector3 ViewportToWorldPoint(Vector3 p)
+		// an orthographic view of the whole screen (enough for UI placement)
+		public Vector3 ScreenToWorldPoint(Vector3 p)
 		{
-			float h = orthographicSize, w = h * pixelWidth / pixelHeight;
-			return transform.TransformPoint(new Vector3((p.x * 2f - 1f) * w, (p.y * 2f - 1f) * h, p.z));
+			float h = orthographicSize, w = h * Screen.width / Screen.height;
+			return transform.TransformPoint(new Vector3((p.x / Screen.width * 2f - 1f) * w, (p.y / Screen.height * 2f - 1f) * h, p.z));
 		}
 
-		public Vector3 WorldToViewportPoint(Vector3 p)
+		public Vector3 WorldToScreenPoint(Vector3 p)
 		{
 			Vector3 l = transform.InverseTransformPoint(p);
-			float h = orthographicSize, w = h * pixelWidth / pixelHeight;
-			return new Vector3((l.x / w + 1f) / 2f, (l.y / h + 1f) / 2f, l.z);
+			float h = orthographicSize, w = h * Screen.width / Screen.height;
+			return new Vector3((l.x / w + 1f) / 2f * Screen.width, (l.y / h + 1f) / 2f * Screen.height, l.z);
 		}
 
-		public Vector3 ScreenToWorldPoint(Vector3 p) { return ViewportToWorldPoint(ScreenToViewportPoint(p)); }
-		public Vector3 WorldToScreenPoint(Vector3 p) { return ViewportToScreenPoint(WorldToViewportPoint(p)); }
 		public Ray ScreenPointToRay(Vector3 p) { return new Ray(ScreenToWorldPoint(p), transform.forward); }
-		public Ray ViewportPointToRay(Vector3 p) { return new Ray(ViewportToWorldPoint(p), transform.forward); }
-		public void Render() { }
 	}
 
 	public class AudioListener : Behaviour
@@ -312,29 +241,9 @@ namespace UnityEngine
 
 	public enum AudioRolloffMode { Logarithmic = 0, Linear = 1, Custom = 2 }
 
-	public class AudioSource : Behaviour
-	{
-		public AudioClip clip;
-		public float volume = 1f;
-		public float pitch = 1f;
-		public bool loop, mute, playOnAwake = true;
-		public float minDistance = 1f, maxDistance = 500f;
-		public AudioRolloffMode rolloffMode;
-		public bool isPlaying;
-		public float time;
-
-		public void Play() { isPlaying = clip != null; }
-		public void Stop() { isPlaying = false; }
-		public void Pause() { isPlaying = false; }
-		public void PlayOneShot(AudioClip c) { }
-		public void PlayOneShot(AudioClip c, float volumeScale) { }
-	}
-
 	public enum WrapMode { Default = 0, Once = 1, Clamp = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
 
 	public enum AnimationCullingType { AlwaysAnimate = 0, BasedOnRenderers = 1 }
-
-	public enum PlayMode { StopSameLayer = 0, StopAll = 4 }
 
 	public class AnimationClip : Object
 	{
@@ -376,16 +285,10 @@ namespace UnityEngine
 
 		public bool Play() { m_playing = clip != null ? clip.name : ""; return true; }
 		public bool Play(string animation) { m_playing = animation; return true; }
-		public bool Play(string animation, PlayMode mode) { m_playing = animation; return true; }
-		public void CrossFade(string animation) { m_playing = animation; }
-		public void CrossFade(string animation, float fadeLength) { m_playing = animation; }
 		public bool IsPlaying(string name) { return m_playing == name; }
 		public void Stop() { m_playing = null; }
 		public void Stop(string name) { if (m_playing == name) m_playing = null; }
 		public void Sample() { }
-		public void AddClip(AnimationClip c, string newName) { this[newName].clip = c; }
-		public AnimationClip GetClip(string name) { AnimationState s; return m_states.TryGetValue(name, out s) ? s.clip : null; }
-		public int GetClipCount() { return m_states.Count; }
 		public IEnumerator GetEnumerator() { return new List<AnimationState>(m_states.Values).GetEnumerator(); }
 	}
 
@@ -400,8 +303,6 @@ namespace UnityEngine
 		public bool IsTag(string tag) { return tagHash != 0 && Animator.StringToHash(tag) == tagHash; }
 	}
 
-	public class RuntimeAnimatorController : Object { }
-
 	public class Animator : Behaviour
 	{
 		readonly Dictionary<string, object> m_params = new Dictionary<string, object>();
@@ -409,17 +310,10 @@ namespace UnityEngine
 		public bool applyRootMotion;
 		public AnimatorCullingMode cullingMode;
 		public float speed = 1f;
-		public RuntimeAnimatorController runtimeAnimatorController;
 
 		public static int StringToHash(string name) { return name == null ? 0 : name.GetHashCode(); }
 
 		public void SetInteger(string name, int value) { m_params[name] = value; }
-		public int GetInteger(string name) { object v; return m_params.TryGetValue(name, out v) ? (int)v : 0; }
-		public void SetFloat(string name, float value) { m_params[name] = value; }
-		public float GetFloat(string name) { object v; return m_params.TryGetValue(name, out v) ? (float)v : 0f; }
-		public void SetBool(string name, bool value) { m_params[name] = value; }
-		public bool GetBool(string name) { object v; return m_params.TryGetValue(name, out v) && (bool)v; }
-		public void SetTrigger(string name) { m_params[name] = true; }
 		public void Play(string stateName) { m_state = StringToHash(stateName); }
 		public void Play(int stateNameHash) { m_state = stateNameHash; }
 		public void Play(string stateName, int layer) { m_state = StringToHash(stateName); }
@@ -430,17 +324,11 @@ namespace UnityEngine
 	public class ParticleSystem : Component
 	{
 		public float startSize = 1f;
-		public float startSpeed = 5f;
-		public float startLifetime = 5f;
-		public Color startColor = Color.white;
-		public float playbackSpeed = 1f;
 		public bool loop = true;
 		public bool playOnAwake = true;
 		public float duration = 5f;
 		public float emissionRate = 10f;
-		public bool enableEmission = true;
 		public bool isPlaying;
-		public int particleCount { get { return 0; } }
 
 		public void Play() { isPlaying = true; }
 		public void Play(bool withChildren) { isPlaying = true; }
@@ -449,7 +337,6 @@ namespace UnityEngine
 		public void Pause() { isPlaying = false; }
 		public void Clear() { }
 		public void Clear(bool withChildren) { }
-		public void Simulate(float t) { }
 	}
 
 	public enum AnisotropicFiltering { Disable = 0, Enable = 1, ForceEnable = 2 }
@@ -460,19 +347,11 @@ namespace UnityEngine
 	{
 		public static AnisotropicFiltering anisotropicFiltering = AnisotropicFiltering.Enable;
 		public static BlendWeights blendWeights = BlendWeights.FourBones;
-		public static int vSyncCount;
-		public static int antiAliasing;
 	}
 
 	public static class SystemInfo
 	{
 		public static int systemMemorySize { get { return 2048; } }
-		public static string deviceUniqueIdentifier { get { return "stand-in-device"; } }
-		public static string deviceModel { get { return "stand-in"; } }
-		public static string deviceName { get { return "stand-in"; } }
-		public static string operatingSystem { get { return Environment.OSVersion.ToString(); } }
-		public static int processorCount { get { return Environment.ProcessorCount; } }
-		public static string graphicsDeviceName { get { return "none"; } }
 	}
 
 	public static class Profiler
@@ -494,6 +373,4 @@ namespace UnityEngine
 	{
 		public static string systemCopyBuffer = "";
 	}
-
-	public class GUIStyle { }
 }

@@ -17,16 +17,13 @@ namespace UnityEngine
 	public static class Time
 	{
 		static readonly Stopwatch s_clock = Stopwatch.StartNew();
-		static float s_time, s_deltaTime, s_unscaledTime;
+		static float s_time, s_deltaTime;
 		static int s_frameCount;
 		public static float timeScale = 1f;
 		public static float fixedDeltaTime = 0.02f;
 
 		public static float time { get { return s_time; } }
 		public static float deltaTime { get { return s_deltaTime; } }
-		public static float unscaledTime { get { return s_unscaledTime; } }
-		public static float unscaledDeltaTime { get { return PlayerLoop.frameTime; } }
-		public static float timeSinceLevelLoad { get { return s_time; } }
 		public static int frameCount { get { return s_frameCount; } }
 		public static float realtimeSinceStartup { get { return (float)s_clock.Elapsed.TotalSeconds; } }
 
@@ -35,12 +32,11 @@ namespace UnityEngine
 			s_frameCount++;
 			s_deltaTime = PlayerLoop.frameTime * timeScale;
 			s_time += s_deltaTime;
-			s_unscaledTime += PlayerLoop.frameTime;
 		}
 
 		internal static void Reset()
 		{
-			s_time = s_deltaTime = s_unscaledTime = 0f;
+			s_time = s_deltaTime = 0f;
 			s_frameCount = 0;
 			timeScale = 1f;
 		}
@@ -48,8 +44,6 @@ namespace UnityEngine
 
 	public static class Debug
 	{
-		public static bool isDebugBuild { get { return true; } }
-
 		static void Write(string kind, object message)
 		{
 			Console.WriteLine(kind + (message == null ? "Null" : message.ToString()));
@@ -63,15 +57,11 @@ namespace UnityEngine
 		public static void LogError(object message, Object context) { Write("Error: ", message); }
 		public static void LogException(Exception exception) { Write("Exception: ", exception); }
 		public static void LogException(Exception exception, Object context) { Write("Exception: ", exception); }
-		public static void DrawLine(Vector3 start, Vector3 end) { }
-		public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
-		public static void Break() { }
 	}
 
 	public static class Application
 	{
 		internal static string s_loadedLevelName = "";
-		internal static int s_loadedLevel;
 		public static readonly List<string> openedURLs = new List<string>();
 		public static bool runInBackground;
 		public static int targetFrameRate = -1;
@@ -79,20 +69,10 @@ namespace UnityEngine
 		public static bool quitRequested;
 
 		public static RuntimePlatform platform { get { return PlayerLoop.platform; } }
-		public static bool isEditor { get { return platform == RuntimePlatform.WindowsEditor || platform == RuntimePlatform.OSXEditor; } }
-		public static bool isMobilePlatform { get { return platform == RuntimePlatform.Android || platform == RuntimePlatform.IPhonePlayer; } }
-		public static bool isPlaying { get { return true; } }
 		public static string dataPath { get { return PlayerLoop.dataPath; } }
 		public static string persistentDataPath { get { return Folder("persistent"); } }
-		public static string temporaryCachePath { get { return Folder("cache"); } }
 		public static string streamingAssetsPath { get { return Path.Combine(PlayerLoop.dataPath, "StreamingAssets"); } }
 		public static string loadedLevelName { get { return s_loadedLevelName; } }
-		public static int loadedLevel { get { return s_loadedLevel; } }
-		public static int levelCount { get { return PlayerLoop.scenes.Count; } }
-		public static bool isLoadingLevel { get { return false; } }
-		public static string unityVersion { get { return "4.6.0f3"; } }
-		public static SystemLanguage systemLanguage { get { return SystemLanguage.ChineseSimplified; } }
-		public static NetworkReachability internetReachability { get { return NetworkReachability.ReachableViaLocalAreaNetwork; } }
 
 		static string Folder(string name)
 		{
@@ -116,10 +96,6 @@ namespace UnityEngine
 			Debug.Log("Application.OpenURL " + url);
 		}
 	}
-
-	public enum SystemLanguage { Chinese = 6, English = 10, ChineseSimplified = 40, ChineseTraditional = 41, Unknown = 42 }
-
-	public enum NetworkReachability { NotReachable = 0, ReachableViaCarrierDataNetwork = 1, ReachableViaLocalAreaNetwork = 2 }
 
 	public static class PlayerPrefs
 	{
@@ -170,13 +146,8 @@ namespace UnityEngine
 		public static string GetString(string key, string defaultValue) { string v; return Values.TryGetValue(key, out v) ? v : defaultValue; }
 		public static int GetInt(string key) { return GetInt(key, 0); }
 		public static int GetInt(string key, int defaultValue) { int r; string v; return Values.TryGetValue(key, out v) && int.TryParse(v, out r) ? r : defaultValue; }
-		public static float GetFloat(string key) { return GetFloat(key, 0f); }
-		public static float GetFloat(string key, float defaultValue) { float r; string v; return Values.TryGetValue(key, out v) && float.TryParse(v, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out r) ? r : defaultValue; }
 		public static void SetString(string key, string value) { Values[key] = value ?? ""; Save(); }
 		public static void SetInt(string key, int value) { Values[key] = value.ToString(); Save(); }
-		public static void SetFloat(string key, float value) { Values[key] = value.ToString(System.Globalization.CultureInfo.InvariantCulture); Save(); }
-		public static void DeleteKey(string key) { Values.Remove(key); Save(); }
-		public static void DeleteAll() { Values.Clear(); Save(); }
 
 		public static void Save()
 		{
@@ -248,15 +219,9 @@ namespace UnityEngine
 	{
 		public static int width = 1136;
 		public static int height = 640;
-		public static float dpi = 326f;
 		public static int sleepTimeout = SleepTimeout.SystemSetting;
 		public static bool lockCursor;
-		public static bool fullScreen;
-		public static ScreenOrientation orientation = ScreenOrientation.LandscapeLeft;
-		public static void SetResolution(int w, int h, bool full) { width = w; height = h; fullScreen = full; }
 	}
-
-	public enum ScreenOrientation { Unknown = 0, Portrait = 1, PortraitUpsideDown = 2, LandscapeLeft = 3, LandscapeRight = 4, AutoRotation = 5 }
 
 	public static class SleepTimeout
 	{
@@ -300,14 +265,8 @@ namespace UnityEngine
 		public static readonly bool[] mouseButtonsDown = new bool[3];
 		public static readonly bool[] mouseButtonsUp = new bool[3];
 		public static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
-		public static bool multiTouchEnabled;
-		public static bool imeIsSelected;
-		public static string inputString = "";
-		public static Vector3 acceleration;
 
 		public static int touchCount { get { return touches.Length; } }
-		public static bool anyKey { get { return keys.Count > 0 || mouseButtons[0] || mouseButtons[1] || mouseButtons[2]; } }
-		public static bool anyKeyDown { get { return keysDown.Count > 0 || mouseButtonsDown[0] || mouseButtonsDown[1] || mouseButtonsDown[2]; } }
 
 		public static Touch GetTouch(int index) { return touches[index]; }
 		public static bool GetKey(KeyCode key) { return keys.Contains(key); }

@@ -89,7 +89,6 @@ namespace UnityEngine
 	{
 		internal bool m_awoken;
 		internal bool m_started;
-		public bool useGUILayout = true;
 
 		static readonly Dictionary<Type, Dictionary<string, MethodInfo[]>> s_methods = new Dictionary<Type, Dictionary<string, MethodInfo[]>>();
 
@@ -203,8 +202,6 @@ namespace UnityEngine
 		}
 
 		public Coroutine StartCoroutine(IEnumerator routine) { return StartCoroutine(routine, null); }
-
-		public Coroutine StartCoroutine_Auto(IEnumerator routine) { return StartCoroutine(routine, null); }
 
 		public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
 

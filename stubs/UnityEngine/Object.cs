@@ -5,19 +5,14 @@ using System.Reflection;
 
 namespace UnityEngine
 {
-	public enum HideFlags { None = 0, HideInHierarchy = 1, HideInInspector = 2, DontSave = 4, NotEditable = 8, HideAndDontSave = 13 }
-
 	public class Object
 	{
 		static int s_nextId;
 		internal bool m_destroyed;
 		string m_name = "";
 		int m_id = ++s_nextId;
-		public HideFlags hideFlags;
 
 		public virtual string name { get { return m_name; } set { m_name = value; } }
-
-		public int GetInstanceID() { return m_id; }
 
 		static bool IsNull(Object o) { return (object)o == null || o.m_destroyed; }
 
@@ -132,12 +127,6 @@ namespace UnityEngine
 
 		public static T Instantiate<T>(T original) where T : Object { return (T)Instantiate((Object)original); }
 
-		public static Object FindObjectOfType(Type type)
-		{
-			Object[] all = FindObjectsOfType(type);
-			return all.Length > 0 ? all[0] : null;
-		}
-
 		public static Object[] FindObjectsOfType(Type type)
 		{
 			List<Object> list = new List<Object>();
@@ -172,10 +161,7 @@ namespace UnityEngine
 		public Camera camera { get { return m_gameObject.camera; } }
 		public Animation animation { get { return m_gameObject.animation; } }
 		public ParticleSystem particleSystem { get { return m_gameObject.particleSystem; } }
-		public AudioSource audio { get { return m_gameObject.audio; } }
-		public Rigidbody rigidbody { get { return m_gameObject.rigidbody; } }
 
-		public bool CompareTag(string tag) { return m_gameObject.tag == tag; }
 		public T GetComponent<T>() { return m_gameObject.GetComponent<T>(); }
 		public Component GetComponent(Type type) { return m_gameObject.GetComponent(type); }
 		public Component GetComponent(string type) { return m_gameObject.GetComponent(type); }
@@ -233,6 +219,7 @@ namespace UnityEngine
 		internal Transform m_transform;
 		internal bool m_active = true;
 		internal bool m_isAsset;
+		internal bool m_placeholder;
 		internal bool m_keep;
 		public int layer;
 		public string tag = "Untagged";
@@ -291,17 +278,11 @@ namespace UnityEngine
 
 		public bool active { get { return activeInHierarchy; } set { SetActive(value); } }
 
-		public bool isStatic;
-
 		public Renderer renderer { get { return GetComponent<Renderer>(); } }
 		public Collider collider { get { return GetComponent<Collider>(); } }
 		public Camera camera { get { return GetComponent<Camera>(); } }
 		public Animation animation { get { return GetComponent<Animation>(); } }
 		public ParticleSystem particleSystem { get { return GetComponent<ParticleSystem>(); } }
-		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
-		public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
-
-		public bool CompareTag(string tag) { return this.tag == tag; }
 
 		public void SetActive(bool value)
 		{
@@ -362,22 +343,6 @@ namespace UnityEngine
 					return found;
 			}
 			return null;
-		}
-
-		public static GameObject FindWithTag(string tag)
-		{
-			GameObject[] all = FindGameObjectsWithTag(tag);
-			return all.Length > 0 ? all[0] : null;
-		}
-
-		public static GameObject FindGameObjectWithTag(string tag) { return FindWithTag(tag); }
-
-		public static GameObject[] FindGameObjectsWithTag(string tag)
-		{
-			List<Object> list = new List<Object>();
-			foreach (GameObject root in PlayerLoop.roots.ToArray())
-				root.CollectActive(typeof(GameObject), list);
-			return list.ConvertAll(o => (GameObject)o).FindAll(g => g.tag == tag).ToArray();
 		}
 
 		internal void CollectActive(Type type, List<Object> list)
@@ -459,7 +424,7 @@ namespace UnityEngine
 			foreach (Component c in m_components)
 				if (c is T && !c.m_destroyed)
 					return (T)(object)c;
-			return default(T);
+			return (T)(object)Blank(typeof(T));
 		}
 
 		public Component GetComponent(Type type)
@@ -467,7 +432,15 @@ namespace UnityEngine
 			foreach (Component c in m_components)
 				if (type.IsInstanceOfType(c) && !c.m_destroyed)
 					return c;
-			return null;
+			return Blank(type);
+		}
+
+		// a blank placeholder asset has whatever component is asked of it (a blank one)
+		Component Blank(Type type)
+		{
+			if (!m_placeholder || !typeof(Component).IsAssignableFrom(type) || type.IsAbstract)
+				return null;
+			return AddComponent(type);
 		}
 
 		public Component GetComponent(string type)
@@ -630,6 +603,7 @@ namespace UnityEngine
 			GameObject go = (GameObject)CloneBare();
 			map[this] = go;
 			go.m_isAsset = false;
+			go.m_placeholder = false;
 			go.m_keep = false;
 			go.m_components = new List<Component>();
 			foreach (Component c in m_components)
@@ -669,15 +643,27 @@ namespace UnityEngine
 				{
 					foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 					{
-						if (!typeof(Object).IsAssignableFrom(f.FieldType))
-							continue;
-						Object v = f.GetValue(o) as Object;
-						Object nv;
-						if ((object)v != null && map.TryGetValue(v, out nv))
-							f.SetValue(o, nv);
+						object v = f.GetValue(o);
+						if (v is Object)
+							f.SetValue(o, Remap((Object)v, map));
+						else if (v is Array || (v is System.Collections.IList && v.GetType().IsGenericType && v.GetType().GetGenericTypeDefinition() == typeof(List<>)))
+						{
+							// the clone gets its own array or list (of the same items), not the original's
+							System.Collections.IList copy = v is Array ? (System.Collections.IList)((Array)v).Clone() : (System.Collections.IList)Activator.CreateInstance(v.GetType(), v);
+							for (int i = 0; i < copy.Count; i++)
+								if (copy[i] is Object)
+									copy[i] = Remap((Object)copy[i], map);
+							f.SetValue(o, copy);
+						}
 					}
 				}
 			}
+		}
+
+		static Object Remap(Object v, Dictionary<Object, Object> map)
+		{
+			Object nv;
+			return map.TryGetValue(v, out nv) ? nv : v;
 		}
 
 		internal void DestroyTree()

@@ -84,7 +84,6 @@ namespace UnityEngine
 			s_pendingLevel = null;
 			s_inFrame = false;
 			Application.s_loadedLevelName = "";
-			Application.s_loadedLevel = 0;
 			Time.Reset();
 		}
 
@@ -189,13 +188,6 @@ namespace UnityEngine
 				if (!go.m_keep)
 					Object.DestroyNow(go);
 			Application.s_loadedLevelName = name;
-			int index = 0;
-			foreach (string key in scenes.Keys)
-			{
-				if (key == name)
-					Application.s_loadedLevel = index;
-				index++;
-			}
 			Action build;
 			if (scenes.TryGetValue(name, out build) && build != null)
 				build();
@@ -228,6 +220,7 @@ namespace UnityEngine
 				try
 				{
 					GameObject go = new GameObject(name);
+					go.m_placeholder = true;
 					if (type == typeof(GameObject))
 					{
 						// a blank model: the parts the code reaches for on a loaded prefab, as plain state

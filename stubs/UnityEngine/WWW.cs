@@ -42,8 +42,6 @@ namespace UnityEngine
 			m_task = Task.Run(() => Fetch(postData));
 		}
 
-		public WWW(string url, WWWForm form) : this(url, form == null ? null : form.data) { }
-
 		async Task Fetch(byte[] postData)
 		{
 			try
@@ -114,7 +112,6 @@ namespace UnityEngine
 		public int size { get { return isDone ? m_bytes.Length : 0; } }
 		public int bytesDownloaded { get { return (int)m_received; } }
 		public float progress { get { return isDone ? 1f : m_length > 0 ? (float)m_received / m_length : 0f; } }
-		public float uploadProgress { get { return isDone ? 1f : 0f; } }
 
 		public AssetBundle assetBundle
 		{
@@ -136,28 +133,7 @@ namespace UnityEngine
 			}
 		}
 
-		public AudioClip audioClip { get { return new AudioClip { name = Path.GetFileNameWithoutExtension(m_url) }; } }
-
-		public static string EscapeURL(string s) { return Uri.EscapeDataString(s); }
-		public static string UnEscapeURL(string s) { return Uri.UnescapeDataString(s); }
-
 		public void Dispose() { }
-	}
-
-	public sealed class WWWForm
-	{
-		readonly StringBuilder m_body = new StringBuilder();
-
-		public void AddField(string fieldName, string value)
-		{
-			if (m_body.Length > 0)
-				m_body.Append('&');
-			m_body.Append(Uri.EscapeDataString(fieldName)).Append('=').Append(Uri.EscapeDataString(value ?? ""));
-		}
-
-		public void AddField(string fieldName, int i) { AddField(fieldName, i.ToString()); }
-
-		public byte[] data { get { return Encoding.UTF8.GetBytes(m_body.ToString()); } }
 	}
 
 	// an asset bundle over downloaded bytes: a TextAsset gives those bytes, any other asset is a blank placeholder
@@ -171,13 +147,7 @@ namespace UnityEngine
 			this.name = name;
 		}
 
-		public static AssetBundle CreateFromMemoryImmediate(byte[] binary) { return new AssetBundle(binary, ""); }
-
-		public static AssetBundle CreateFromFile(string path) { return File.Exists(path) ? new AssetBundle(File.ReadAllBytes(path), Path.GetFileNameWithoutExtension(path)) : null; }
-
 		public Object mainAsset { get { return new TextAsset(m_bytes) { name = name }; } }
-
-		public bool Contains(string name) { return true; }
 
 		public Object Load(string name) { return Load(name, typeof(Object)); }
 
@@ -188,11 +158,12 @@ namespace UnityEngine
 			return PlayerLoop.Placeholder(name, type);
 		}
 
-		public T Load<T>(string name) where T : Object { return (T)Load(name, typeof(T)); }
-
-		public Object[] LoadAll() { return new Object[] { mainAsset }; }
-
-		public Object[] LoadAll(Type type) { return new Object[] { Load(name, type) }; }
+		// the bundle's bytes, a blank prefab (and its transform) and a blank sound
+		public Object[] LoadAll()
+		{
+			GameObject prefab = (GameObject)PlayerLoop.Placeholder(name, typeof(GameObject));
+			return new Object[] { mainAsset, prefab, prefab.transform, PlayerLoop.Placeholder(name, typeof(AudioClip)) };
+		}
 
 		public void Unload(bool unloadAllLoadedObjects) { }
 	}
@@ -223,20 +194,6 @@ namespace UnityEngine
 		{
 			Record(methodName, args);
 			return Default<T>(methodName);
-		}
-
-		public void CallStatic(string methodName, params object[] args) { Record(methodName, args); }
-
-		public T CallStatic<T>(string methodName, params object[] args)
-		{
-			Record(methodName, args);
-			return Default<T>(methodName);
-		}
-
-		public T Get<T>(string fieldName)
-		{
-			Record("get " + fieldName, null);
-			return Default<T>(fieldName);
 		}
 
 		public T GetStatic<T>(string fieldName)

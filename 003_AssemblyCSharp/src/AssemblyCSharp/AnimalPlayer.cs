@@ -9,6 +9,7 @@ namespace AssemblyCSharp
 	public class AnimalPlayer:ThingPlayer
 	{
 		private const float MAX_RIM_WIDTH = 5f;
+		public const int DEAD = EntityCfg.ENTITY_STATE_DIE;
 		//寻路路线数据
 		public ArrayList walkingPath;
 		//寻路关键列表

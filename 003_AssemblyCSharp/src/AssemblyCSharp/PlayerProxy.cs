@@ -101,7 +101,7 @@ namespace AssemblyCSharp
             for (int i = 0; i < count; i++)
             {
                 Proto.ProtoSkillTarget target = new Proto.ProtoSkillTarget();
-                target.target_id = data.targets[i];
+                target.target_id = (long)data.targets[i];
                 proto.target_list.Add(target);
             }
             proto.skill_step = data.attack_step;

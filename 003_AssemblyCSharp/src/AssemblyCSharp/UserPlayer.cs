@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using UnityEngine;
+using static UnityEngine.Object;
 using System.Collections.Generic;
 using System.IO;
 using Ionic.Zlib;

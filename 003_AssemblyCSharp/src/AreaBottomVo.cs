@@ -1,0 +1,13 @@
+// Written from its callers (AreaProxy fills AreaUtil.bottomData from the arena records, AreaWindow shows the three latest).
+/// <summary>
+/// One arena record: when, against whom, won or lost, and the rank (changed or not).
+/// </summary>
+public class AreaBottomVo
+{
+	public int passTime;
+	public int type;
+	public bool isWin;
+	public string name;
+	public int rank;
+	public bool rankChange;
+}
