@@ -50,7 +50,7 @@ public class DramaExePutEquipEffect
 			
 			GameObject g = UICreate.createGameObject(((Transform)GlobalVar.player.self.transform.Find("root/root_zhixing/name/Label")).gameObject,0,-30);
 			UICreate.createUISprite(g,k[0],-80,0);
-			UICreate.createUISprite(g,"n+",-30,0,MyUISettings.number);
+			UICreate.createUISprite(g,"n+",-30,0,null,MyUISettings.number);
 			
 			NumberImage numberImage = UICreate.create<NumberImage>(g);
 			numberImage.prefix = "n";
