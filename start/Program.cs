@@ -8,7 +8,7 @@ using UnityEngine;
 
 static class Program
 {
-    const float WAIT_SECONDS = 60;
+    const float WAIT_SECONDS = 120;
 
     static BlockingCollection<string> lines = new BlockingCollection<string>();
     static string scene;
@@ -53,6 +53,7 @@ static class Program
     {
         PlayerLoop.RunFrame();
         Thread.Sleep(TimeSpan.FromSeconds(PlayerLoop.frameTime));
+        if (Application.quitRequested) Environment.Exit(0);
         if (Application.loadedLevelName != scene)
         {
             scene = Application.loadedLevelName;

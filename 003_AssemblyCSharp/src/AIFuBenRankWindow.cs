@@ -197,7 +197,7 @@ public class AIFuBenRankWindow : Window
 
 		ToolVO vo = null;
 		List<object> rewardObj = obj [str] as List<object>;
-		int j;
+		int j, awardLen;
 		for (int i = 0, len = rewardObj.Count; i < len; i++) {
             // At most five reward tiers are laid out; each tier takes 106 units of height, so tier
             // 0 sits at y -16 and tier 4 at y -440.

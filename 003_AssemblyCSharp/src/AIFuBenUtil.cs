@@ -1,5 +1,4 @@
 using AssemblyCSharp;
-using C = ConstantUtil;
 using System.Collections.Generic;
 using PureMVC.Patterns;
 using System.Text;

@@ -88,7 +88,7 @@ public class AreaWindow:Window
 
 		this.StartCoroutine(initUI());
 
-		originEffect.enabled = false;
+		GameWorld.main_camera.enabled = false;
 
 		base.z = 16;
 	}
@@ -633,7 +633,7 @@ public class AreaWindow:Window
 	/// </summary>
 	public override void destroy(){
 		isWindowShow=false;
-		originEffect.enabled = true;
+		GameWorld.main_camera.enabled = true;
 		CancelInvoke("showDoubleKillInfo");
 
 		TimeManager.remove(new TimeVo.TimeFunc(onTime));

@@ -342,7 +342,7 @@ public class ChestOpenWindow : Window
                 GameObject itemGO = new GameObject("item" + i.ToString("D2"));
                 itemGO.transform.parent = content.transform;
                 ToolImage newImage = itemGO.AddComponent<ToolImage>();
-                newImage.cellType = Cell.Pack;
+                newImage.cellType = CellType.PACK;
                 newImage.showItemCount = false;
                 newImage.setSize(PackUtil.packImageWidth, PackUtil.packImageHeight);
                 newImage.setLocation(-162 + (i % 5) * 95, -15 - (i / 5) * 95, 0);

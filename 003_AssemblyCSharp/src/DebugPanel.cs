@@ -74,7 +74,7 @@ public class DebugPanel :  MonoBehaviour,ITabbed
 			Button btnTi8 = UICreate.createButton(newGo, "", 0, 0, 110, 50, 24);
             // The label reflects SceneData.assembly at creation time only. Clicking does not
             // change it.
-            btnTi8.setText(AssemblyCSharp.SceneData.assembly==null?"全部模块":"use DLL");
+            btnTi8.setText(SceneData.assembly==null?"全部模块":"use DLL");
             btnTi8.onClick = onTest8Click;
         }
         private void onBtnClick(GameObject gameObject)

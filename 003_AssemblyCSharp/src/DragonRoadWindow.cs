@@ -53,7 +53,7 @@ public class DragonRoadWindow : Window
         centerPanel.transform.localScale = new Vector3(1, 1, 1);
         centerPanel.gameObject.SetActive(false);
         centerPanel.setLocation(GlobalVar.fullScreenWidth / 2, -(GlobalVar.fullScreenHeight / 2) + 50, 0);
-        titleTextLabel.gameObject.SetActive(false);
+        titleL.gameObject.SetActive(false);
         btnClose.gameObject.SetActive(false);
         closeBtn= UICreate.createUISprite(gameObject, "close_up", GlobalVar.fullScreenWidth-(22+14) , -(35) , onCloseBtnClick);
         closeBtn.gameObject.transform.localScale = new Vector3(1, 1, 1);

@@ -133,7 +133,7 @@ public class EquipListCell : DragListCell
             signSprite.gameObject.SetActive(PlayerEquipPanel.IsCanUpgrade(listData.equipVo));
         else if (listData.type == HandleType.Inlay)
             signSprite.gameObject.SetActive(PlayerEquipPanel.isCanInlay(listData.equipVo));
-        else if (listData.type == HandleType.Resolve && NewBieUtil.IsGuiding(NewBieUtil.EquipResolve))
+        else if (listData.type == HandleType.Resolve && NewBieUtil.IsGuiding("EquipResolve"))
         {
             if (listData.equipVo.intensifyLevel == 0 && EquipResolveWindow.NonIntensifyCell == null)
             {

@@ -136,7 +136,7 @@ public class FactionWarehouseContainer : MonoBehaviour
 
         // The remaining-requests label only exists for this leader type, so refreshLeftTimes must
         // only be called when it was created.
-        if (FactionWarehouseUtil.leaderType == (int)leaderType.mass)
+        if (FactionWarehouseUtil.leaderType == (int)FactionWarehouseUtil.LEADER_OR_SUB_LEADER.NORMAL_MEMBER)
         {
             lblApplyTimes = UICreate.createLabel(gameObject, "", -49, -375, 100, 30, 20);
             lblApplyTimes.effectStyle = UILabel.Effect.None;
@@ -300,7 +300,7 @@ public class FactionWarehouseContainer : MonoBehaviour
         // Sorting is refused while any cell is locked.
         if (checkLock()) return;
 
-        if (FactionWarehouseUtil.leaderType == (int)leaderType.mass)
+        if (FactionWarehouseUtil.leaderType == (int)FactionWarehouseUtil.LEADER_OR_SUB_LEADER.NORMAL_MEMBER)
         {
             OperateAlert.getInstance().show(LanUtil.getValue(110039));
         }

@@ -95,7 +95,7 @@ public class FuBenListCell : DragListCell
         // panel's current scroll offset.
         int topHeight = (int)dragPanelCon.draggablePanel.gameObject.transform.localPosition.y;
         int bottomHeight = topHeight + 450;
-        int itemHeight = (int)(bgAdd.transform.localPosition.y+Math.Abs(bgAdd.transform.parent.transform.localPosition.y)); ;
+        int itemHeight = (int)(bgAdd.transform.localPosition.y+Mathf.Abs(bgAdd.transform.parent.transform.localPosition.y)); ;
         if (topHeight < itemHeight && itemHeight + bgAdd.height < bottomHeight)
             currentItemEffect.SetActive(true);
         else

@@ -4,8 +4,7 @@ using AssemblyCSharp;
 using Proto;
 
 /// <summary>
-/// Shows the last holy-flame push (80400369): its flame type and the seconds until it opens,
-/// counted down once a second.
+/// Shows the seconds until the holy flame opens (push 80400369), counted down once a second.
 /// </summary>
 public class HolyFlamePanel : MonoBehaviour
 {
@@ -57,7 +56,7 @@ public class HolyFlamePanel : MonoBehaviour
 			label.text = "";
 			return;
 		}
-		label.text = data.type + "  " + (leftTime > 0 ? string.Format("{0:D2}:{1:D2}", leftTime / 60, leftTime % 60) : "");
+		label.text = leftTime > 0 ? string.Format("{0:D2}:{1:D2}", leftTime / 60, leftTime % 60) : "";
 	}
 
 	void OnDestroy()

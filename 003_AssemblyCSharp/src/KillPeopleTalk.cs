@@ -110,7 +110,7 @@ public class KillPeopleTalk : MonoBehaviour
         btnGet = UICreate.createButton(boxObj, "领取奖励", 409, -253, 125, 60, 24);
         btnGet.onClick = (GameObject obj) =>
         {
-            Proto10401402 vo = new Proto10401402();
+            Proto.Proto10401402 vo = new Proto.Proto10401402();
             vo.sort = System.Convert.ToInt32(GetMaterialId());
             DramaControl.instance.canMove = true;
             AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("npcTalk", -1, 2, null));

@@ -18,6 +18,8 @@ public class MallWindow:Window
 	/// destroy relies on OnStart having run.
 	/// </summary>
 	private MallMediator mediator;
+	/// <summary>Depth the window asks for in OnStart; nothing reads it back.</summary>
+	private int depth;
 	private DragList dragList;
 
 	private UISprite moneyBg1;

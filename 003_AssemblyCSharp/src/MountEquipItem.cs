@@ -301,7 +301,7 @@ public class MountEquipItem: BasePanel
 				separatorSprite6.gameObject.SetActive(true);
 
 				for (int i = 0; i < tempVO.superInfo.Count; i++) {
-					WashVo proValue = tempVO.superInfo[i];
+					EquipWashGroupVO proValue = tempVO.superInfo[i];
 					itemSuperProText.text += HtmlUtil.Color(IntensifyUtil.switchProStringToName(proValue.attribute_type) + ":", "00ff00") 
 						+ proValue.currPro + "（" + proValue.minPro + "-" + proValue.maxPro+ "）";
 					if(i <tempVO.superInfo.Count -1)
@@ -323,7 +323,7 @@ public class MountEquipItem: BasePanel
 			
 			//---------洗练属性
 			for (int i = 0;i<tempVO.washInfo.currWashInfo.Count; i++) {
-				WashVo prov = tempVO.washInfo.currWashInfo[i];
+				EquipWashGroupVO prov = tempVO.washInfo.currWashInfo[i];
 
 				// Entries with no value are skipped, but the column parity below still uses the
 				// raw index, so a skipped entry shifts which items end a line.

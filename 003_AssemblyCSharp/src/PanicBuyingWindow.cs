@@ -222,7 +222,7 @@ public class PanicBuyingWindow : Window
     public void OnRechargeButtonClick(GameObject sender)
     {
         AssemblyCSharp.AudioUtil.playClickBtnSound();
-        if (AssemblyCSharp.MainWinUtil.isOpenCharge)
+        if (MainWinUtil.isOpenCharge)
         {
             AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("PayWindow",0,0,null));
             AppFacade.getInstance().SendNotification("DRLCloseWindow", null);

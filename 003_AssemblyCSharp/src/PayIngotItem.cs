@@ -60,7 +60,7 @@ public class PayIngotItem : MonoBehaviour {
     {
         // Only shows the description label; nothing here hides it again, and it stays hidden
         // outside the activity period or for negative status.
-        if (AssemblyCSharp.MainWinUtil.isInServingActivityPeriod && status >= 0)
+        if (MainWinUtil.isInServingActivityPeriod && status >= 0)
         {
             descLabel.gameObject.SetActive(true);
         }

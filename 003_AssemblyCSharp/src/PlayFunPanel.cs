@@ -23,7 +23,7 @@ public class PlayFunPanel : OtherIconPanel
         {
             if (iconList[i].gameObject.activeSelf)
             {
-                AssemblyCSharp.MainWinUtil.OpenFunction(module, true);
+                MainWinUtil.OpenFunction(module, true);
                 return;
             }
         }

@@ -7,6 +7,8 @@ using UnityEngine;
 /// </summary>
 public class ToolVO : ToolBaseVO
 {
+    /// <summary>ToolImage.cellType of item kinds shown apart from the bag: an opened box's rewards show the detail only.</summary>
+    public enum PropType { openBox = Constant.Pack_Cell_Type_12 }
     /// <summary>
     /// 名称
     /// </summary>

@@ -115,12 +115,12 @@ public class VipWindow:Window
 			// Map clicks stay off while the window is up; destroy must re-enable them, or the map
 			// stays dead.
 			GlobalVar.mapClickCollider.enabled = false;
-			closeCollider.gameObject.SetActive(false);
+			titleS.gameObject.SetActive(false);
 			z = -510;
 			initUI();
 			
-			if(onStartBg != null)
-				onStartBg.gameObject.SetActive(false);
+			if(eo != null)
+				eo.gameObject.SetActive(false);
 			// Registered last, after initUI, so mediator handlers can rely on the widgets
 			// existing.
 			AppFacade.getInstance().RegisterMediator(new VipMediator(this));

@@ -68,7 +68,7 @@ namespace AssemblyCSharp
 		protected override void OnStart()
 		{
 			base.OnStart ();
-			cancelBtn.gameObject.SetActive(false);
+			btnClose.gameObject.SetActive(false);
 			setSize(974,535);
 			initUI();
 			// The mediator must exist before the request goes out, or the reply notifications

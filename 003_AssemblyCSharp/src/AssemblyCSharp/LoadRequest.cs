@@ -10,6 +10,8 @@ namespace AssemblyCSharp
 		public delegate void ErrorDelegate(LoadRequest request);
 
 		public delegate void ProcessDelegate(float processValue,int fileTotalSize = 0);
+		/// <summary>Load priorities (LoadManager: 1 to 3, 3 highest); PRESENT is wanted at once.</summary>
+		public class DownCompleteType { public const int PRESENT = 3; }
 		private struct Requester
 		{			
 			public DownCompleteDelegate completeFun;

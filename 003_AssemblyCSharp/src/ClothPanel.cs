@@ -1,0 +1,18 @@
+// Written from its caller (FashionPanel's first tab, which applies the "sFashionInfo" lists of type 2): the clothes tab.
+using UnityEngine;
+using AssemblyCSharp;
+
+/**衣服展示*/
+public class ClothPanel : FashionBasePanel{
+	public override void init(){
+		AppFacade.getInstance().SendNotification("rFashionInfo",ToolUtil.PART_CLOTH);
+	}
+	
+	public override string getTitle () {
+		return LanUtil.getValue(101002);
+	}
+	
+	public override string getEnglishTitle () {
+		return "cloth";
+	}
+}

@@ -1,0 +1,12 @@
+// Written from its callers (UpdateReBgWindow, UpdateReBgMediaor): the notification names of the update-resource reward.
+/// <summary>
+/// Notification names of the resource-update reward (the same strings as in NotiConst and
+/// MainWinCommand).
+/// </summary>
+public class MsgType
+{
+	public const string sResourceRewardState = "sResourceRewardState";
+	public const string sResourceRewardGet = "sResourceRewardGet";
+	public const string rResourceRewardState = "rResourceRewardState";
+	public const string RupdateState = "RupdateState";
+}

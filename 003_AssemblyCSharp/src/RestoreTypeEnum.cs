@@ -1,0 +1,6 @@
+// Written from its caller (ExpCellItem): restore_type of the experience restore request, as ExpRestorePanel sends it (1 free, 2 gold).
+public enum RestoreTypeEnum
+{
+	RESTORE_TYPE_EXP = 1,
+	RESTORE_TYPE_GOLD = 2
+}

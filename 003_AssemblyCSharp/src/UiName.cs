@@ -1,0 +1,10 @@
+// Written from its callers (AchievementListBall, AchievementWindow): the first text of labels that are filled in later.
+/// <summary>
+/// Placeholder texts given to UICreate.createLabel; the achievement views set the real text
+/// when their data arrives, so both start empty.
+/// </summary>
+public class UiName
+{
+	public const string normal = "";
+	public const string play = "";
+}
