@@ -134,7 +134,7 @@ public class AllSkillPanel:Window
 		scontainer = UICreate.createScrollContainer(myContent);
 		scontainer.dragable = true;
 		scontainer.setLocation(0,118,0);
-		scontainer.setSize((float)w,(float)h);
+		scontainer.setSize(w,h);
 		scontainer.onComplete = addDetail;
 		scontainer.setDepth(getParentDepth() + 2);
 	}

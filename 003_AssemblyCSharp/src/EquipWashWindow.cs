@@ -125,7 +125,7 @@ public class EquipWashWindow : Window
 		this.currentEquip = gameObject.AddComponent<EquipImage>();
 		gameObject.name = "currentEquip";
 		gameObject.transform.parent = this.content.transform;
-		this.currentEquip.setSize((float)PackUtil.packImageWidth, (float)PackUtil.packImageHeight);
+		this.currentEquip.setSize(PackUtil.packImageWidth, PackUtil.packImageHeight);
 		this.currentEquip.setLocation(340f, -105f, 0f);
 		this.currentEquip.cellType = 12;
 		this.currentEquip.setPackImageDepth(3);

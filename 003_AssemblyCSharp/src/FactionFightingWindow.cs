@@ -163,7 +163,7 @@ public class FactionFightingWindow : Window
             beginingLeftTimeLbl.spacingY = 10;
             beginingLeftTimeLbl.transform.localPosition = new Vector3(200, -200);
             beginingLeftTime = ImageOperaAlert.instance._time-1;
-            FrameTimerManager.getTimer().add((uint)1, 0, beginingCountDown);
+            FrameTimerManager.getTimer().add(1, 0, beginingCountDown);
         }
 
         GameObject obj = UICreate.createGameObject(content,0,0,0);

@@ -491,7 +491,7 @@ public class FlauntEquip : BasePanel {
 		
 		string scoreStr = "";
 		if (IntensifyConfig.getConfig () != null) {
-			List<string> proList = IntensifyUtil.getProString ();
+			IntensifyUtil.getProString ();
 			Dictionary<string, object> dic = JsonUtil.getMiniObject(IntensifyConfig.getConfig(),"1") as Dictionary<string, object>;
 			
 			// Only the config entries whose equip_part matches this item are used. The level index

@@ -19,7 +19,7 @@ public class FubenFailTip : MonoBehaviour {
 		bg.depth = -1;
 		// The dim backdrop is 1.3 times the screen size so it covers the edges. Clicking it closes
 		// the tip.
-		bg.SetDimensions (GlobalVar.fullScreenWidth * 1.3f, GlobalVar.fullScreenHeight * 1.3f);
+		bg.SetDimensions ((int)(GlobalVar.fullScreenWidth * 1.3f), (int)(GlobalVar.fullScreenHeight * 1.3f));
 		UISprite utipBg=UICreate.createUISprite(this.gameObject,"defaultBaseboard7",0,0);
 		utipBg.SetDimensions(570,276);
 		bg = UICreate.createUISprite (this.gameObject, "defaultBaseboard2", 0, 0);
@@ -96,7 +96,7 @@ public class FubenFailTip : MonoBehaviour {
 	//equip计算
 	private double equipDetail(ToolVO tempVO)
 	{
-		List<string> pro =IntensifyUtil.getProString();
+		IntensifyUtil.getProString();
 		double fightEquip = 0;
 		EquipVO equip = tempVO as EquipVO;
 		Dictionary<string, object> dic = JsonUtil.getMiniObject(IntensifyConfig.getConfig() ,"1")as Dictionary<string,object>;

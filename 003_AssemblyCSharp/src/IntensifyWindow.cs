@@ -102,14 +102,14 @@ public class IntensifyWindow : Window
 				// The number of refine_process entries defines the maximum enhancement level.
 				IntensifyConfig.intensifyMax = (JsonUtil.getMiniObject(IntensifyConfig.getConfig(),"1.refine_process") as List<object>).Count;
 				
-	      bgSprite = UICreate.createUISprite(imageContain.gameObject,"defaultBaseboard1",350,-332,null,null,UIWidget.Pivot.TopLeft);
+	      bgSprite = UICreate.createUISprite(imageContain.gameObject,"defaultBaseboard1",350,-332,null,null,0);
 				bgSprite.SetDimensions(615, 460);
 				bgSprite.name = "bgSprite";
 				bgSprite.depth = 0;
-		        UISprite backSprite = UICreate.createUISprite(imageContain.gameObject,"defaultBaseboard2",350,-330,null,null,UIWidget.Pivot.TopLeft);
+		        UISprite backSprite = UICreate.createUISprite(imageContain.gameObject,"defaultBaseboard2",350,-330,null,null,0);
 				backSprite.SetDimensions(636, 480);
 		    backSprite.depth = -1;
-				rightArrow = UICreate.createUISprite(imageContain.gameObject,"rightArrow",360,-185,null,null,UIWidget.Pivot.TopLeft);
+				rightArrow = UICreate.createUISprite(imageContain.gameObject,"rightArrow",360,-185,null,null,0);
 				rightArrow.SetDimensions(105, 60);
 
 				rightArrow.name = "rightArrow";

@@ -533,7 +533,7 @@ public class MountEquipItem: BasePanel
 		string str = "";
 		if (IntensifyConfig.getConfig() != null) {
 			
-			List<string>  proArray = IntensifyUtil.getProString();
+			IntensifyUtil.getProString();
 			config = JsonUtil.getMiniObject(IntensifyConfig.getConfig(),"1") as Dictionary<string,object>;
 			
 			int keyCount = (JsonUtil.getMiniObject(config,"refine_result")as List<object>).Count;

@@ -95,7 +95,7 @@ using AssemblyCSharp;
 	public void ShowPetTipsWindow(string shape,int order){
 		show ();
 		config = MountEvolutionConfig.getConfig();
-		this.str_mountName = config.getString (shape + ".name");
+		this.str_mountName = JsonUtil.getString (config, shape + ".name");
 		str_Step=shape.Substring(shape.Length-4,2);
 		if(str_Step.Substring(0,1)=="0")
 			str_Step=str_Step.Substring(str_Step.Length-1,1);
@@ -130,14 +130,14 @@ using AssemblyCSharp;
 		MountModel.transform.localPosition = new Vector3(85,-180,-700);
 		else
 		MountModel.transform.localPosition = new Vector3(65,-155,-700);
-		MountModel.transform.localEulerAngles = new Vector3(config.getFloat(mountId + ".angleX"),config.getFloat(mountId + ".angleY"),config.getFloat(mountId + ".angleZ"));
-		MountModel.transform.localScale = new Vector3(config.getFloat(mountId + ".scaleX"),config.getFloat(mountId + ".scaleY"),config.getFloat(mountId + ".scaleZ"));
+		MountModel.transform.localEulerAngles = new Vector3(JsonUtil.getFloat(config,mountId + ".angleX"),JsonUtil.getFloat(config,mountId + ".angleY"),JsonUtil.getFloat(config,mountId + ".angleZ"));
+		MountModel.transform.localScale = new Vector3(JsonUtil.getFloat(config,mountId + ".scaleX"),JsonUtil.getFloat(config,mountId + ".scaleY"),JsonUtil.getFloat(config,mountId + ".scaleZ"));
 
 		loadMountEffect();
 	}
 	private void loadMountEffect(){
 		// Each entry is a pair [attach point, effect name]; an empty name skips that entry.
-		MountEffect = MountEvolutionConfig.getConfig().getMiniObject(mountId + ".mountPoint") as List<object>;
+		MountEffect = JsonUtil.getMiniObject(MountEvolutionConfig.getConfig(), mountId + ".mountPoint") as List<object>;
 		if(MountEffect != null){
 
 			int len = MountEffect.Count;

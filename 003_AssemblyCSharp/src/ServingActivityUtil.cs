@@ -36,7 +36,7 @@ public class ServingActivityUtil
 	{
 		if (canRepeatActIdList == null)
 		{
-			string ss = ServingActivityConfig.getConfig();
+			object ss = ServingActivityConfig.getConfig();
 			canRepeatActIdList = JsonUtil.getMiniObject(ss , "repeatAward") as List<object>;
 		}
 		return canRepeatActIdList.Contains((long)currActivityData.first_type);

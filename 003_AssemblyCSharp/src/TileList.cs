@@ -90,12 +90,12 @@ public class TileList : UIGrid
                     if (_selectedIndex != value)
                     {
                         if (_selectedIndex != -1 && _selectedIndex < this.transform.childCount) 
-                        ((this.transform.GetChild(_selectedIndex).GetComponent(Cell) as ListCell).selected(false));
+                        (this.transform.GetChild(_selectedIndex).GetComponent(Cell) as ListCell).selected(false);
 
                         _selectedIndex = value;
                         if (_selectedIndex == -1 || _selectedIndex >= this.transform.childCount) return;
 
-                        ((this.transform.GetChild(_selectedIndex).GetComponent(Cell) as ListCell).selected(true));
+                        (this.transform.GetChild(_selectedIndex).GetComponent(Cell) as ListCell).selected(true);
 
                         if (selectBg != null)
                         {

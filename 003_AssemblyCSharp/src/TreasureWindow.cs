@@ -95,7 +95,7 @@ public class TreasureWindow : Window
                     NewBieUtil.callBack = CheckNewbie;
                     break;
                 case 1:
-                    NewBieUtil.ShowGuiding(tempWareh, null, 1, 0.01f);
+                    NewBieUtil.ShowGuiding((INewBieButton)tempWareh, null, 1, 0.01f);
                     break;
             }
         }

@@ -11,7 +11,7 @@ public class BaseUpdateVO
 public class UpdateConfig
 {
 
-    public static readonly string ADD = "add";
+    public const string ADD = "add";
     public static readonly string DEL = "del";
 }
 public class UpdateVO : BaseUpdateVO

@@ -40,7 +40,7 @@ public class WriteMailPane : Window
 
     protected override void OnStart()
     {
-        z = -300f;
+        z = -300;
         setBGStyle("defaultBaseboard7");
 
         setSize(445, 450);

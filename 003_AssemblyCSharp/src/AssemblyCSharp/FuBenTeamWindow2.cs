@@ -58,7 +58,7 @@ namespace AssemblyCSharp
 			lstRecruit = UICreate.createTileList (container.content.gameObject);
 			lstRecruit.setCell<RecruitAvatarCell> ();
 			lstRecruit.maxPerLine = 1;
-			lstRecruit.selectedRule = TileList.SelectedRule.Multi;		
+			lstRecruit.selectedRule = 1;		
 			lstRecruit.maxSelectCount = FuBenTeamWindow.canRecruitNum;
 			lstRecruit.cellWidth = 480;
 			lstRecruit.cellHeight = 50;
