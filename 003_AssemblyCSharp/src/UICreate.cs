@@ -284,14 +284,6 @@ public class UICreate
 			
 		}
 		//x y 默认锚点
-        /// <summary>As createUISprite, with the sprite's pivot in place of its depth (IntensifyWindow).</summary>
-        public static UISprite createUISprite(GameObject p, string spriteName, float x, float y, UIEventListener.VoidDelegate onClick, UIAtlas atlas, UIWidget.Pivot pivot)
-        {
-            UISprite sprite = createUISprite(p, spriteName, x, y, onClick, atlas);
-            sprite.pivot = pivot;
-            return sprite;
-        }
-
         public static UISprite createUISprite(GameObject p,string spriteName,float x = 0,float y = 0,UIEventListener.VoidDelegate onClick = null,UIAtlas atlas = null,int depth = 0)
         {
             // With no atlas given, the atlases are searched in order: atlas, then atlas2, then
