@@ -1831,7 +1831,7 @@ namespace Proto
     }
     public class Proto50100902 : ProtoMessage
     {
-        public List<int> record_list;
+        public List<ProtoCustomerSVCRecord> record_list;
     }
     public class Proto50100903 : ProtoMessage { }
     public class Proto50100906 : ProtoMessage { }

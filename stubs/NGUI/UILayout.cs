@@ -91,6 +91,7 @@ public class UIGrid : UIWidgetContainer
 /// Moves the content of a clipped panel when dragged: the panel's transform moves by the drag and
 /// its clipOffset back, so the clip region stays put. Released, it springs back within bounds.
 /// </summary>
+[RequireComponent(typeof(UIPanel))]
 public class UIScrollView : MonoBehaviour
 {
 	public enum Movement { Horizontal, Vertical, Custom }

@@ -377,6 +377,10 @@ namespace UnityEngine
 
 		public Component AddComponent(Type componentType)
 		{
+			// the components a class requires come first (NGUI's scroll view needs its panel)
+			foreach (RequireComponent r in componentType.GetCustomAttributes(typeof(RequireComponent), true))
+				if (GetComponent(r.m_Type0) == null)
+					AddComponent(r.m_Type0);
 			Component c = Construct(componentType);
 			m_components.Add(c);
 			MonoBehaviour mb = c as MonoBehaviour;

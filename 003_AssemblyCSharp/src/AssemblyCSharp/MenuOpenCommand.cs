@@ -32,7 +32,7 @@ public class MenuOpenCommand : SimpleCommand
             LoadManager.getInstance().LoadModuleResource(UrlManager.ModelPath("faction", "uiatlas"), onLoadComplete);
         }
         // Lookup without creating, so a close request never builds a window just to destroy it.
-        Popup popup = ModuleConfig.getInstance().getModule(data.type);
+        Popup popup = ModuleConfig.getInstance().getModule(data.type, false);
 		if(data.index == -1 || data.action == ModuleParam.ACTION_CLOSE){
             if(popup!=null && popup.isShow)
 				popup.destroy();
