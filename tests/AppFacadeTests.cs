@@ -99,4 +99,23 @@ public class AppFacadeTests
 			Assert.False(second.btnFast.enable);
 		}
 	}
+
+	// No game mediator has work to do on removal; this one counts it.
+	class Probe : PureMVC.Patterns.Mediator
+	{
+		public int removed;
+		public Probe() : base("probe", null) { }
+		public override void OnRemove() { removed++; }
+	}
+
+	[Fact]
+	public void AReplacedMediatorGetsItsOnRemove()
+	{
+		AppFacade.reset();
+		Probe first = new Probe(), second = new Probe();
+		AppFacade.getInstance().RegisterMediator(first);
+		AppFacade.getInstance().RegisterMediator(second);
+		Assert.Equal(1, first.removed);
+		Assert.Equal(0, second.removed);
+	}
 }
