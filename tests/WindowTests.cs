@@ -19,7 +19,7 @@ public class WindowTests
 	/// </summary>
 	public static void worldScene()
 	{
-		if (GameLoader.Instance != null && GlobalVar.gameWorld.isInitialize)
+		if (GameLoader.Instance != null && GlobalVar.gameWorld != null && GlobalVar.gameWorld.isInitialize)
 			return;
 		PlayerLoop.Reset();
 		if (server != null)
@@ -53,7 +53,7 @@ public class WindowTests
 		}
 	}
 
-	public static void menuOpen(string name, int action = ModuleParam.ACTION_AUTO)
+	static void menuOpen(string name, int action = ModuleParam.ACTION_AUTO)
 	{
 		AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam(name, 0, action));
 		PlayerLoop.RunFrames(3);

@@ -33,6 +33,8 @@ namespace UnityEngine
 
 		public static void RunFrame()
 		{
+			// what the host destroyed between frames (a click) goes, as at the end of the frame its input belongs to
+			RunDestroys();
 			s_inFrame = true;
 			try
 			{
