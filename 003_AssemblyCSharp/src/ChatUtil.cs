@@ -95,7 +95,7 @@ public class ChatUtil
 		GameObject go = UICreate.createGameObject(parent.gameObject, 0, 0, 0);
 		go.name = "GoTemplate2";
 		UICreate.createLabel(go, "", 0, 0, 400, 30, 20).name = "chatLabel";
-		UICreate.createUISprite(go, "", 0, 0).name = "chatSprite";
+		UICreate.createUISprite(go, "chatSprite", 0, 0).name = "chatSprite";
 		UICreate.createUISprite(go, "chatPop", 0, 0).name = "chatPop";
 		go.SetActive(false);
 		return go;
