@@ -76,6 +76,10 @@ namespace UnityEngine
 				else
 				{
 					string path = m_url;
+					// On Android the StreamingAssets live inside the package: jar:file://<apk>!/assets/<file>.
+					int assets = path.IndexOf("!/assets/", StringComparison.Ordinal);
+					if (path.StartsWith("jar:file://", StringComparison.OrdinalIgnoreCase) && assets > 0)
+						path = Path.Combine(Application.streamingAssetsPath, path.Substring(assets + 9));
 					if (path.StartsWith("file://", StringComparison.OrdinalIgnoreCase))
 					{
 						path = path.Substring(7);

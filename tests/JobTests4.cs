@@ -1,0 +1,95 @@
+using System.Collections.Generic;
+using AssemblyCSharp;
+using Proto;
+using UnityEngine;
+using Xunit;
+
+// Jobs driven as the player does, against a loopback socket of the test standing for the game server.
+public class JobTests4
+{
+	static ConnectionTests.Link Start()
+	{
+		AppFacade.reset();
+		ConnectionTests.Link link = new ConnectionTests.Link();
+		link.Read(); // the login request
+		PlayerData.getInstance().data = null; // no chat scene for ChatProxy to look up
+		AppFacade.getInstance().startUp();
+		Proto80400101 role = new Proto80400101();
+		role.role_id = 7;
+		role.name = "hero";
+		role.level = 30;
+		PlayerData.getInstance().parsePlayerData(ProtobufNet.Serialize(role));
+		MyUISettings.atlas = new GameObject("iconantlas1").AddComponent<UIAtlas>();
+		MyUISettings.atlas2 = new GameObject("iconantlas2").AddComponent<UIAtlas>();
+		MyUISettings.atlas3 = new GameObject("iconantlas3").AddComponent<UIAtlas>();
+		return link;
+	}
+
+	static void menuOpen(string name)
+	{
+		AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam(name));
+		PlayerLoop.RunFrames(3);
+	}
+
+	// One frame as GameLoader.Update runs it: the frame timers, then the scripts.
+	static bool Frame()
+	{
+		FrameTimerManager.frameHandle();
+		PlayerLoop.RunFrame();
+		return true;
+	}
+
+	// Reads the game's requests until one of the given type.
+	static byte[] ReadUntil(ConnectionTests.Link link, int type)
+	{
+		while (true)
+		{
+			var (_, t, body) = link.Read();
+			if (t == type)
+				return body;
+		}
+	}
+
+	static bool Shows(Component root, string text)
+	{
+		foreach (UILabel l in root.GetComponentsInChildren<UILabel>(true))
+			if (l.text == text)
+				return true;
+		return false;
+	}
+
+	// J28: the friends tab asks for the friend list and shows the names the server sends.
+	[Fact]
+	public void TheFriendWindowShowsTheFriendListReply()
+	{
+		// ButtonList keys its tab groups by their texts, so they must differ.
+		string keys = "100000 100200 100351 100380 100501 100502 100520 100547 100901 100903 100904 100913 100918 100931 101207 102802 102805 105003 105004 105005 105478 105605 106500 106700 106706"
+			+ " 106709 106770 107400 107501 107550 107650 107670 107700 107903 108400 108401 110200 110201 110202 110203 110204 110205 110206 110207 110208 110209 110210 110700 110750 110900";
+		LanUtil.setData(string.Join("\n", System.Array.ConvertAll(keys.Split(' '), k => k + "=" + k)));
+		using (ConnectionTests.Link link = Start())
+		{
+			FriendWindow.friendIndex = 0;
+			TipsIconVo.tipsStatue = new Dictionary<int, int>(); // the world's tip push: none lit
+			TipsIconVo.moduleIdDic = new Dictionary<int, string>(); // as read from an empty sysTips config
+			menuOpen("friend");
+			PlayerLoop.RunFrames(3);
+			Proto10100150 ask = MsgUtil.unSerialize(ReadUntil(link, 10100150), typeof(Proto10100150)) as Proto10100150;
+			Assert.Equal(FriendUtil.TYPE_GOODFRIEND, ask.friend_type);
+
+			Proto50100150 reply = new Proto50100150();
+			reply.friend_type = FriendUtil.TYPE_GOODFRIEND;
+			reply.friend_list = new List<ProtoFriendInfo>();
+			ProtoFriendInfo f = new ProtoFriendInfo();
+			f.role_id = 42;
+			f.name = "Lily";
+			f.level = 40;
+			f.career = 1;
+			f.is_online = 1;
+			f.intimacy = 12;
+			reply.friend_list.Add(f);
+			link.Write(50100150, 0, reply);
+			Popup w = ModuleConfig.getInstance().getModule("friend", false);
+			link.PollUntil(() => Frame() && Shows(w, "Lily") && Shows(w, "12"));
+		}
+	}
+}
