@@ -42,6 +42,17 @@ public class ConnectionTests
 			return (BitConverter.ToInt32(rest, 0), BitConverter.ToInt32(rest, 4), rest[12..]);
 		}
 
+		// The next frame of the given type, past requests that other windows' timers send meanwhile.
+		public (int seq, int type, byte[] body) Read(int type)
+		{
+			for (;;)
+			{
+				var frame = Read();
+				if (frame.type == type)
+					return frame;
+			}
+		}
+
 		byte[] ReadBytes(int n)
 		{
 			byte[] b = new byte[n];

@@ -39,17 +39,6 @@ public class JobTests4
 		return true;
 	}
 
-	// Reads the game's requests until one of the given type.
-	static byte[] ReadUntil(ConnectionTests.Link link, int type)
-	{
-		while (true)
-		{
-			var (_, t, body) = link.Read();
-			if (t == type)
-				return body;
-		}
-	}
-
 	static bool Shows(Component root, string text)
 	{
 		foreach (UILabel l in root.GetComponentsInChildren<UILabel>(true))
@@ -73,7 +62,7 @@ public class JobTests4
 			TipsIconVo.moduleIdDic = new Dictionary<int, string>(); // as read from an empty sysTips config
 			menuOpen("friend");
 			PlayerLoop.RunFrames(3);
-			Proto10100150 ask = MsgUtil.unSerialize(ReadUntil(link, 10100150), typeof(Proto10100150)) as Proto10100150;
+			Proto10100150 ask = MsgUtil.unSerialize(link.Read(10100150).body, typeof(Proto10100150)) as Proto10100150;
 			Assert.Equal(FriendUtil.TYPE_GOODFRIEND, ask.friend_type);
 
 			Proto50100150 reply = new Proto50100150();

@@ -22,10 +22,11 @@ public class WindowTests
 		if (GameLoader.Instance != null && GlobalVar.gameWorld != null && GlobalVar.gameWorld.isInitialize)
 			return;
 		PlayerLoop.Reset();
-		if (server != null)
-			server.Stop();
-		server = new StandInServer(StandInServer.DefaultDataDir);
-		server.Start();
+		if (server == null)
+		{
+			server = new StandInServer(StandInServer.DefaultDataDir);
+			server.Start();
+		}
 		ServerConfig.cdn_server = "127.0.0.1:" + server.WebPort;
 		UrlManager.serverRes = true;
 

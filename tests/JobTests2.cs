@@ -1,0 +1,271 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using AssemblyCSharp;
+using GameServer;
+using Proto;
+using UnityEngine;
+using Xunit;
+
+// Player jobs driven as the player does: the window opened through "menuOpen", the request its
+// proxy sends answered on the loopback link, and what the window then shows or sends.
+public class JobTests2
+{
+	// A Button acts on the press.
+	static void Press(Component root, System.Func<Button, bool> which)
+	{
+		Button b = root.GetComponentsInChildren<Button>(true).First(which);
+		UICamera.Notify(b.gameObject, "OnPress", true);
+		UICamera.Notify(b.gameObject, "OnPress", false);
+	}
+
+	// As AppFacadeTests.Start: the game's link to the test socket, the proxies and the icon atlases.
+	static ConnectionTests.Link Start()
+	{
+		AppFacade.reset();
+		ConnectionTests.Link link = new ConnectionTests.Link();
+		link.Read(); // the login request
+		PlayerData.getInstance().data = null;
+		AppFacade.getInstance().startUp();
+		Proto80400101 role = new Proto80400101();
+		role.role_id = 7;
+		role.name = "hero";
+		role.level = 30;
+		PlayerData.getInstance().parsePlayerData(ProtobufNet.Serialize(role));
+		MyUISettings.atlas = new GameObject("iconantlas1").AddComponent<UIAtlas>();
+		MyUISettings.atlas2 = new GameObject("iconantlas2").AddComponent<UIAtlas>();
+		MyUISettings.atlas3 = new GameObject("iconantlas3").AddComponent<UIAtlas>();
+		// The tip table as MainWinProxy reads it on entering the world, with no tip configured.
+		if (TipsConfig.getConfig() == null)
+			Config("sysTips", "singleTip", new Dictionary<string, object>());
+		TipsIconVo.InitStatues();
+		ToolIconUtil.setData(""); // the icon table as loaded, every item on the default icon
+		PackListUtil.getInstance().setDataProvides(20, new List<PackUpdateVO>()); // an empty bag, as PackCommand stores it
+		FrameTimerManager.clear(); // timers another test's windows left
+		return link;
+	}
+
+	static void Open(string module)
+	{
+		AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam(module));
+		PlayerLoop.RunFrames(3);
+	}
+
+	// A frame with the rest of GameLoader.Update: its frame timers (the lists build their cells on
+	// them) and the loads of LoadManager.
+	static void Frame()
+	{
+		PlayerLoop.RunFrame();
+		FrameTimerManager.frameHandle();
+		LoadManager.getInstance().OnFrame();
+	}
+
+	// Also runs a frame, as the game does between polls of the link.
+	static bool Shows(Component w, string text)
+	{
+		Frame();
+		return w.GetComponentsInChildren<UILabel>(true).Any(l => l.text == text);
+	}
+
+	// A config table as ConfigManager holds it once loaded (name -> parsed JSON); an entry is added
+	// to the table already there, which the configs' static caches may hold.
+	static void Config(string name, string key, object value)
+	{
+		Dictionary<string, object> all = typeof(ConfigManager).GetField("objDic", BindingFlags.NonPublic | BindingFlags.Instance)
+			.GetValue(ConfigManager.getInstance()) as Dictionary<string, object>;
+		Dictionary<string, object> table = ConfigManager.getInstance().getMiniJson(name) as Dictionary<string, object>;
+		if (table == null)
+			all[name] = table = new Dictionary<string, object>();
+		table[key] = value;
+	}
+
+	[Fact]
+	public void TheShopShowsItsGoodsReply()
+	{
+		LanUtil.setData("106700=Drugs\n100307=Total:"); // a loaded table: keys with no text stand for themselves, as ButtonList needs
+		Config("npc_shop", "101", new Dictionary<string, object>());
+		Config("item", "2010001", new Dictionary<string, object> { { "name", "Red potion" }, { "color", 1L } });
+		using (ConnectionTests.Link link = Start())
+		{
+			Open("shop");
+			var (_, type, body) = link.Read(11401601);
+			Assert.Equal(101, (MsgUtil.unSerialize(body, typeof(Proto11401601)) as Proto11401601).shop_type);
+			Proto51401601 r = new Proto51401601();
+			r.shop_type = 101;
+			r.item_list = new List<ProtoShopItem>();
+			ProtoShopItem i = new ProtoShopItem();
+			i.item_id = 2010001;
+			i.money_type = 3;
+			i.cur_money = 50;
+			i.need_item = new List<ProtoPairObj>();
+			r.item_list.Add(i);
+			link.Write(51401601, 0, r);
+			ShopWindow w = ModuleConfig.getInstance().getModule("shop", false) as ShopWindow;
+			link.PollUntil(() => Shows(w, "Red potion"));
+			Assert.True(Shows(w, "50"));
+
+			// Buying it: the goods open their detail, its buy button the amount dialog, whose button asks
+			// to confirm.
+			ShopListItem goods = w.GetComponentsInChildren<ShopListItem>(true)[0];
+			UIEventListener.Get(goods.gameObject).onClick(goods.gameObject);
+			PlayerLoop.RunFrames(5);
+			Press(ModuleConfig.getInstance().getModule("itemDetail", false), b => b.name == "onShopBuyBtn");
+			ShopBuyWindow dialog = ShopBuyWindow.getInstance();
+			link.PollUntil(() => Shows(dialog, "Total:50"));
+			Press(dialog, b => b.label != null && b.label.text == LanUtil.getValue("100310"));
+			PlayerLoop.RunFrames(5);
+			Press(MyAlert.getInstance(), b => b.label != null && b.label.text == MyAlert.OK_STR);
+			(_, type, body) = link.Read(11401602);
+			Proto11401602 buy = MsgUtil.unSerialize(body, typeof(Proto11401602)) as Proto11401602;
+			Assert.Equal(101, buy.shop_type);
+			Assert.Equal(2010001, buy.item_id);
+			Assert.Equal(1, buy.buy_amount);
+		}
+	}
+
+	[Fact]
+	public void TheMallShowsItsGoodsReply()
+	{
+		LanUtil.setData("100911=Now\n100222=[{0}]{1}[-]");
+		Config("item", "2010002", new Dictionary<string, object> { { "name", "Blue potion" }, { "color", 1L } });
+		using (ConnectionTests.Link link = Start())
+		{
+			Open("Mall");
+			var (_, type, body) = link.Read(10100021);
+			Assert.Equal(1, (MsgUtil.unSerialize(body, typeof(Proto10100021)) as Proto10100021).shop_type); // the first tab, mallLimit
+			Proto50100021 r = new Proto50100021();
+			r.mall_list = new List<ProtoMallList>();
+			ProtoMallList tab = new ProtoMallList();
+			tab.shop_type = 1;
+			tab.item_list = new List<ProtoMallItem>();
+			ProtoMallItem i = new ProtoMallItem();
+			i.item_id = 2010002;
+			i.money_type = 3;
+			i.cur_price = 88;
+			i.item_type_list = new List<int>();
+			tab.item_list.Add(i);
+			r.mall_list.Add(tab);
+			link.Write(50100021, 0, r);
+			MallWindow w = ModuleConfig.getInstance().getModule("Mall", false) as MallWindow;
+			link.PollUntil(() => Shows(w, "Now    88"));
+			Assert.Contains(w.GetComponentsInChildren<UILabel>(true), l => l.text.Contains("Blue potion"));
+		}
+	}
+
+	[Fact]
+	public void TheFactionListShowsItsReplyAndAsksToJoin()
+	{
+		using (ConnectionTests.Link link = Start())
+		{
+			Open("factionListWindow");
+			var (_, type, body) = link.Read(10100601);
+			Assert.Equal(1, (MsgUtil.unSerialize(body, typeof(Proto10100601)) as Proto10100601).page_index);
+			Proto50100601 r = new Proto50100601();
+			r.page_index = 1;
+			r.total_page = 1;
+			r.league_set = new List<ProtoLeagueItem>();
+			ProtoLeagueItem f = new ProtoLeagueItem();
+			f.league_index = 4242;
+			f.league_name = "Wolves";
+			f.league_leader = "Ann";
+			f.league_lvl = 1;
+			f.rank_index = 1;
+			r.league_set.Add(f);
+			link.Write(50100601, 0, r);
+			FactionListWindow w = ModuleConfig.getInstance().getModule("factionListWindow", false) as FactionListWindow;
+			link.PollUntil(() => Shows(w, "Wolves"));
+			Assert.True(Shows(w, "Ann"));
+
+			Button join = w.GetComponentsInChildren<Button>(true).First(b => b.name == "inBtn");
+			UICamera.Notify(join.gameObject, "OnPress", true); // a Button acts on the press
+			UICamera.Notify(join.gameObject, "OnPress", false);
+			UICamera.Notify(join.gameObject, "OnClick", null);
+			(_, type, body) = link.Read(10100604);
+			Assert.Equal(new List<long> { 4242 }, (MsgUtil.unSerialize(body, typeof(Proto10100604)) as Proto10100604).apply_set);
+		}
+	}
+
+	static StandInServer web;
+
+	[Fact]
+	public void TheDungeonListShowsItsReply()
+	{
+		// The window draws from its own atlas, fetched from the CDN: the server stand-in's web part gives it.
+		if (web == null)
+		{
+			web = new StandInServer(StandInServer.DefaultDataDir);
+			web.Start();
+		}
+		ServerConfig.cdn_server = "127.0.0.1:" + web.WebPort;
+		UrlManager.serverRes = true;
+		LanUtil.setData("102312=Left:");
+		Dictionary<string, object> stage = new Dictionary<string, object>();
+		stage["lvl1"] = 1L;
+		stage["type"] = LanUtil.getValue("110539"); // the single-player tab
+		stage["left"] = 0L;
+		stage["power"] = new List<object> { 500L };
+		stage["award"] = new List<object> { new List<object>() };
+		Config("fuben", "20100", stage);
+		using (ConnectionTests.Link link = Start())
+		{
+			Open("fuBenList");
+			FuBenListWindow w = ModuleConfig.getInstance().getModule("fuBenList", false) as FuBenListWindow;
+			// The list is asked for once the atlas has come in.
+			bool asked = false;
+			link.PollUntil(() => { Frame(); return asked = asked || link.server.Available > 0 && link.Read().type == 10400918; });
+			Proto50400918 r = new Proto50400918();
+			r.script_list = new List<ProtoScriptInfo>();
+			ProtoScriptInfo i = new ProtoScriptInfo();
+			i.script_sort = 20100;
+			i.is_open = 1;
+			i.left_times = 2;
+			r.script_list.Add(i);
+			link.Write(50400918, 0, r);
+			link.PollUntil(() => Shows(w, "Left:2"));
+		}
+	}
+
+	// The HUD's part in the team job: MainWinMediaor hands "sShowIcon" to MainPanel.showIcon, which
+	// puts it on the IconPanel.
+	class Hud : PureMVC.Patterns.Mediator
+	{
+		public GameObject root = new GameObject("hud");
+		IconPanel icons;
+		public Hud() : base("hud", null) { icons = new IconPanel(root); }
+		public override IList<string> ListNotificationInterests() { return new List<string> { "sShowIcon" }; }
+		public override void HandleNotification(PureMVC.Interfaces.INotification n) { icons.setData(n.Body as IconVo); }
+	}
+
+	[Fact]
+	public void ATeamInviteShowsAndItsAnswerIsSent()
+	{
+		TeamUtil.iconList.Clear();
+		using (ConnectionTests.Link link = Start())
+		{
+			Hud hud = new Hud();
+			AppFacade.getInstance().RegisterMediator(hud);
+			Proto80400309 invite = new Proto80400309();
+			invite.oper_type = 0; // an invitation
+			invite.role_id = 99;
+			invite.role_name = "Bob";
+			invite.role_level = 40;
+			link.Write(80400309, 0, invite);
+			link.PollUntil(() => hud.root.GetComponentsInChildren<CustomInlayButton>(true).Length == 1);
+
+			GameObject icon = hud.root.GetComponentsInChildren<CustomInlayButton>(true)[0].gameObject;
+			UICamera.Notify(icon, "OnPress", true);
+			UICamera.Notify(icon, "OnPress", false);
+			UICamera.Notify(icon, "OnClick", null);
+			PlayerLoop.RunFrames(3);
+			TeamAlert alert = TeamAlert.getInstance();
+			Assert.True(Shows(alert, "Bob"));
+
+			Button answer = alert.GetComponentsInChildren<Button>(true).First(b => b.name == "1");
+			UICamera.Notify(answer.gameObject, "OnPress", true);
+			var (_, type, body) = link.Read(10100309);
+			Proto10100309 sent = MsgUtil.unSerialize(body, typeof(Proto10100309)) as Proto10100309;
+			Assert.Equal(1, sent.respone_type);
+			Assert.Equal(new List<long> { 99 }, sent.role_id);
+		}
+	}
+}
