@@ -4,39 +4,12 @@ using AssemblyCSharp;
 using Proto;
 using UnityEngine;
 using Xunit;
+using static Jobs;
 
 // Player jobs driven as the player does: the window opened through "menuOpen", the request its
 // proxy sends answered on the loopback link, and what the window then shows.
 public class JobTests1
 {
-	// As AppFacadeTests.Start: the game's link to the test socket, the proxies and the icon atlases.
-	static ConnectionTests.Link Start()
-	{
-		AppFacade.reset();
-		ConnectionTests.Link link = new ConnectionTests.Link();
-		link.Read(); // the login request
-		PlayerData.getInstance().data = null;
-		AppFacade.getInstance().startUp();
-		// The window layer of the scene, which the windows and their item pools hang under.
-		if (GameObject.Find("window") == null)
-			new GameObject("window").AddComponent<UIPanel>();
-		MyUISettings.atlas = new GameObject("iconantlas1").AddComponent<UIAtlas>();
-		MyUISettings.atlas2 = new GameObject("iconantlas2").AddComponent<UIAtlas>();
-		MyUISettings.atlas3 = new GameObject("iconantlas3").AddComponent<UIAtlas>();
-		return link;
-	}
-
-	static void Open(string module)
-	{
-		AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam(module));
-		PlayerLoop.RunFrames(3);
-	}
-
-	static bool Shows(Component w, string text)
-	{
-		return w.GetComponentsInChildren<UILabel>(true).Any(l => l.text == text);
-	}
-
 	[Fact]
 	public void TheMailWindowShowsTheMailListReply()
 	{

@@ -3,50 +3,11 @@ using AssemblyCSharp;
 using Proto;
 using UnityEngine;
 using Xunit;
+using static Jobs;
 
 // Jobs driven as the player does, against a loopback socket of the test standing for the game server.
 public class JobTests4
 {
-	static ConnectionTests.Link Start()
-	{
-		AppFacade.reset();
-		ConnectionTests.Link link = new ConnectionTests.Link();
-		link.Read(); // the login request
-		PlayerData.getInstance().data = null; // no chat scene for ChatProxy to look up
-		AppFacade.getInstance().startUp();
-		Proto80400101 role = new Proto80400101();
-		role.role_id = 7;
-		role.name = "hero";
-		role.level = 30;
-		PlayerData.getInstance().parsePlayerData(ProtobufNet.Serialize(role));
-		MyUISettings.atlas = new GameObject("iconantlas1").AddComponent<UIAtlas>();
-		MyUISettings.atlas2 = new GameObject("iconantlas2").AddComponent<UIAtlas>();
-		MyUISettings.atlas3 = new GameObject("iconantlas3").AddComponent<UIAtlas>();
-		return link;
-	}
-
-	static void menuOpen(string name)
-	{
-		AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam(name));
-		PlayerLoop.RunFrames(3);
-	}
-
-	// One frame as GameLoader.Update runs it: the frame timers, then the scripts.
-	static bool Frame()
-	{
-		FrameTimerManager.frameHandle();
-		PlayerLoop.RunFrame();
-		return true;
-	}
-
-	static bool Shows(Component root, string text)
-	{
-		foreach (UILabel l in root.GetComponentsInChildren<UILabel>(true))
-			if (l.text == text)
-				return true;
-		return false;
-	}
-
 	// J28: the friends tab asks for the friend list and shows the names the server sends.
 	[Fact]
 	public void TheFriendWindowShowsTheFriendListReply()
@@ -60,7 +21,7 @@ public class JobTests4
 			FriendWindow.friendIndex = 0;
 			TipsIconVo.tipsStatue = new Dictionary<int, int>(); // the world's tip push: none lit
 			TipsIconVo.moduleIdDic = new Dictionary<int, string>(); // as read from an empty sysTips config
-			menuOpen("friend");
+			Open("friend");
 			PlayerLoop.RunFrames(3);
 			Proto10100150 ask = MsgUtil.unSerialize(link.Read(10100150).body, typeof(Proto10100150)) as Proto10100150;
 			Assert.Equal(FriendUtil.TYPE_GOODFRIEND, ask.friend_type);
@@ -78,7 +39,7 @@ public class JobTests4
 			reply.friend_list.Add(f);
 			link.Write(50100150, 0, reply);
 			Popup w = ModuleConfig.getInstance().getModule("friend", false);
-			link.PollUntil(() => Frame() && Shows(w, "Lily") && Shows(w, "12"));
+			link.PollUntil(() => Shows(w, "Lily") && Shows(w, "12"));
 		}
 	}
 }
