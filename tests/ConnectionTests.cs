@@ -20,17 +20,28 @@ public class ConnectionTests
 		public Socket server;
 		public Net net;
 
-		public Link()
+		public Link() : this(fresh())
 		{
-			PlayerLoop.Reset(); // takes down a world scene of another test
-			MsgUtil.removeAllEventListener();
+		}
+
+		// A link for a Net already set up (the world scene's), its main connection moved to the test socket.
+		public Link(Net net)
+		{
 			listener = new TcpListener(IPAddress.Loopback, 0);
 			listener.Start();
-			net = new Net();
-			ConnectionManager.setManager(net);
+			this.net = net;
 			net.connect("127.0.0.1", ((IPEndPoint)listener.LocalEndpoint).Port);
 			server = listener.AcceptSocket();
 			server.ReceiveTimeout = 5000;
+		}
+
+		static Net fresh()
+		{
+			PlayerLoop.Reset(); // takes down a world scene of another test
+			MsgUtil.removeAllEventListener();
+			Net net = new Net();
+			ConnectionManager.setManager(net);
+			return net;
 		}
 
 		// One client frame: returns sequence, type id and body.

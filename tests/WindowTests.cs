@@ -6,7 +6,7 @@ using UnityEngine;
 using Xunit;
 
 // Windows opened from the world scene through "menuOpen", the way the main window opens every job.
-public class WindowTests
+public partial class WindowTests
 {
 	const string MODULE = "SettingWindow";
 
@@ -15,7 +15,9 @@ public class WindowTests
 	/// <summary>
 	/// The world scene as the program reaches it: the main connection logged in to the server stand-in and the role
 	/// pushed (80400101), the login scene's atlases loaded, then the "test" scene's GameLoader loading the configs,
-	/// starting the facade and the world. Built again only when another test's PlayerLoop.Reset took it down.
+	/// starting the facade and the world. Built again only when another test's link took it down; the world's tests
+	/// are this one class so that they share the first world (RolePlayer, a singleton, keeps its state, and a second
+	/// world does not draw the role again).
 	/// </summary>
 	public static void worldScene()
 	{
