@@ -21,6 +21,8 @@ public static class Jobs
 	internal static ConnectionTests.Link Start()
 	{
 		AppFacade.reset();
+		ModuleConfig.getInstance().reset(); // windows another test built, open or not
+		PopupUtil.openWinNameList.Clear();
 		ConnectionTests.Link link = new ConnectionTests.Link();
 		link.Read(); // the login request
 		PlayerData.getInstance().data = null;

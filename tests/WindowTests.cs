@@ -24,6 +24,8 @@ public partial class WindowTests
 		if (GameLoader.Instance != null && GlobalVar.gameWorld != null && GlobalVar.gameWorld.isInitialize)
 			return;
 		PlayerLoop.Reset();
+		ModuleConfig.getInstance().reset(); // windows another test built, open or not
+		PopupUtil.openWinNameList.Clear();
 		if (server == null)
 		{
 			server = new StandInServer(StandInServer.DefaultDataDir);

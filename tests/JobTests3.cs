@@ -1,0 +1,206 @@
+using System.Collections.Generic;
+using System.Linq;
+using AssemblyCSharp;
+using Proto;
+using UnityEngine;
+using Xunit;
+using static Jobs;
+
+// Player jobs driven as the player does, against a loopback socket of the test standing for the game server.
+public class JobTests3
+{
+	// J5: the skill window asks for the skill list, shows the learned level and asks to upgrade the skill.
+	[Fact]
+	public void TheSkillWindowShowsTheLearnedLevelAndAsksToUpgrade()
+	{
+		LanUtil.setData("101703=Lv.{0}");
+		Config("player_skill", "skillList", new Dictionary<string, object> { { "0", new Dictionary<string, object> { { "skill", new List<object> { 1001L } } } } });
+		Config("player_skill", "1001", new Dictionary<string, object> { { "name", "Fireball" }, { "magic", new List<object> { 10L, 12L, 14L } }, { "useLvl", new List<object> { 1L, 1L, 1L } }, { "reMark", "{0} {1}" } });
+		using (ConnectionTests.Link link = Start())
+		{
+			Open("skill");
+			link.Read(10400701);
+			Proto50400701 r = new Proto50400701();
+			r.scheme_skill_list = new List<int> { 0, 1001, 0, 0, 0 };
+			r.skill_list = new List<ProtoSkill> { new ProtoSkill { skill_id = 1001, skill_level = 2 } };
+			link.Write(50400701, 0, r);
+			Popup w = ModuleConfig.getInstance().getModule("skill", false);
+			link.PollUntil(() => Shows(w, "Lv.2"));
+			Press(w, b => b.name == "skillUpgrade");
+			Assert.Equal(1001, (MsgUtil.unSerialize(link.Read(10400711).body, typeof(Proto10400711)) as Proto10400711).skill_id);
+		}
+	}
+
+	// J6: the VIP window asks for the VIP state and shows how much gold the next level still needs.
+	[Fact]
+	public void TheVipWindowShowsTheGoldLeftToTheNextLevel()
+	{
+		LanUtil.setData("110362=Top up {0} for VIP{1}");
+		Config("vip", "vipList", new List<object> { 100L });
+		Config("vip", "100", new Dictionary<string, object> { { "id", 1L }, { "name", "VIP1" }, { "reMark", "Free revives" } });
+		using (ConnectionTests.Link link = Start())
+		{
+			GlobalVar.mapClickCollider = new GameObject("map").AddComponent<BoxCollider>(); // the world's map collider, which the window turns off
+			Open("vip");
+			link.Read(11400804);
+			Proto51400804 r = new Proto51400804();
+			r.gold = 40;
+			r.need_gold = 100;
+			r.vip_gift = new List<ProtoVipGift>();
+			link.Write(51400804, 0, r);
+			Popup w = ModuleConfig.getInstance().getModule("vip", false);
+			link.PollUntil(() => Shows(w, "Top up 60 for VIP1") && Shows(w, "Free revives"));
+		}
+	}
+
+	// J7: the pet window asks for the player's pets and lists them by name.
+	[Fact]
+	public void ThePetWindowListsThePlayersPets()
+	{
+		Config("pet", "petNumberLimit", new Dictionary<string, object> { { "lvlArr", new List<object> { 1L } }, { "numberArr", new List<object> { 3L } }, { "maxNumber", 6L } });
+		using (ConnectionTests.Link link = Start())
+		{
+			Open("cutePet");
+			link.Read(11400502);
+			Proto51400502 r = new Proto51400502();
+			r.beast_set = new List<ProtoBaseBeastInfo> { new ProtoBaseBeastInfo { beast_id = 5, beast_name = "Fluffy", beast_sort = 1001, beast_force = 300 } };
+			link.Write(51400502, 0, r);
+			Popup w = ModuleConfig.getInstance().getModule("cutePet", false);
+			link.PollUntil(() => ShowsPart(w, "Fluffy")); // in the colour of its aptitude
+		}
+	}
+
+	// J9: the mount window asks for the mount and shows its grade's name.
+	[Fact]
+	public void TheMountWindowShowsTheMountsGrade()
+	{
+		List<object> eight = new List<object> { 1L, 2L, 3L, 4L, 5L, 6L, 7L, 8L };
+		Config("mountEvolution", "mount", new Dictionary<string, object> { { "mountShapeLvl", new List<object> { 1L } }, { "mountStartShape", new List<object> { 600001001L } } });
+		Config("mountEvolution", "3", new Dictionary<string, object> { { "name", "Swift Horse" }, { "needDanMedicineID", 2010003L }, { "needDanMedicine", 2L }, { "currentProperty", eight }, { "addProperty", eight } });
+		Config("item", "2010003", new Dictionary<string, object> { { "name", "Mount pill" }, { "color", 1L } });
+		using (ConnectionTests.Link link = Start())
+		{
+			Open("mount");
+			link.Read(11400401);
+			Proto51400401 r = new Proto51400401();
+			r.mount_grade = 3;
+			r.mount_shape = 600001001;
+			link.Write(51400401, 0, r);
+			Popup w = ModuleConfig.getInstance().getModule("mount", false);
+			link.PollUntil(() => Shows(w, "Swift Horse"));
+		}
+	}
+
+	// J10: the mount equipment window asks for the panel and shows the mount's totals.
+	[Fact]
+	public void TheMountEquipmentWindowShowsTheMountsTotals()
+	{
+		LanUtil.setData("104902=Attack:");
+		using (ConnectionTests.Link link = Start())
+		{
+			Open("MountEquip");
+			link.Read(11400414);
+			Proto51400414 r = new Proto51400414();
+			r.attr = new List<int> { 120, 2, 3, 4, 5, 6, 7 };
+			r.mount_id = 600001001;
+			link.Write(51400414, 0, r);
+			Popup w = ModuleConfig.getInstance().getModule("MountEquip", false);
+			link.PollUntil(() => ShowsPart(w, "Attack:120\n"));
+		}
+	}
+
+	// J2: talking to an NPC asks for its tasks, the NPC speaks the task's words and clicking on accepts it.
+	[Fact]
+	public void TheNpcSpeaksItsTaskAndAClickAcceptsIt()
+	{
+		Config("truck", "30001", new Dictionary<string, object> { { "task_name", "Wolves" }, { "words", new Dictionary<string, object> { { "accept", "Bring me ten pelts" } } } });
+		Config("robot", "1001", new Dictionary<string, object> { { "name", "Elder" } });
+		using (ConnectionTests.Link link = Start())
+		{
+			NpcTalkConfig.selectNpcId = 1001;
+			Open("npcTalk");
+			Assert.Equal(1001, (MsgUtil.unSerialize(link.Read(11400329).body, typeof(Proto11400329)) as Proto11400329).npc_id);
+			Proto51400329 r = new Proto51400329();
+			r.task_list = new List<ProtoTaskInfo> { new ProtoTaskInfo { task_id = 30001, status = TaskState.COMPLETE } };
+			link.Write(51400329, 0, r);
+			Popup w = ModuleConfig.getInstance().getModule("npcTalk", false);
+			link.PollUntil(() => Shows(w, "Elder") && Shows(w, "Bring me ten pelts")); // typed out in full
+			UICamera.Notify(w.getParent().gameObject, "OnClick", null); // past the last line: the task is accepted
+			Assert.Equal(30001, (MsgUtil.unSerialize(link.Read(11400326).body, typeof(Proto11400326)) as Proto11400326).task_id);
+		}
+	}
+
+	// J11: the enhancement window asks for the worn weapon's enhancement and shows the stones it costs.
+	[Fact]
+	public void TheEnhancementWindowShowsTheStonesTheWornWeaponCosts()
+	{
+		LanUtil.setData("100222=[{0}]{1}[-]");
+		Config("equipProperty", "1", new Dictionary<string, object> { { "refine_process", new List<object> { 10L, 20L } }, { "refine_result", new List<object>() },
+			{ "refine_attr_type", 1L }, { "cost_perfect_item", new List<object> { new List<object>(), new List<object>() } } });
+		Config("item", "1040001", new Dictionary<string, object> { { "name", "Iron sword" }, { "part", 4L }, { "color", 1L } });
+		Config("item", "2010009", new Dictionary<string, object> { { "name", "Forge stone" }, { "color", 1L } });
+		using (ConnectionTests.Link link = Start())
+		{
+			EquipVO sword = new EquipVO();
+			sword.getInstanceEquipVo(sword, "1040001");
+			sword.index = 4;
+			PlayerInfoUtil.equipList[4] = sword; // worn, as the body list puts it
+			PlayerEquipBase.selectIndex = -1;
+			Open("equipintensify");
+			Assert.Equal(1040001, (MsgUtil.unSerialize(link.Read(11400600).body, typeof(Proto11400600)) as Proto11400600).item_id);
+			Proto51400600 r = new Proto51400600();
+			r.refine_value = 40;
+			r.cost_item = new List<ProtoPairObj> { new ProtoPairObj { obj_id = 2010009, obj_value = 3 } };
+			link.Write(51400600, 0, r);
+			Popup w = ModuleConfig.getInstance().getModule("equipintensify", false);
+			link.PollUntil(() => ShowsPart(w, "Forge stone"));
+			PlayerInfoUtil.equipList.Clear();
+		}
+	}
+
+	// J8: the character window asks for the kill value and shows it with the role's level.
+	[Fact]
+	public void TheCharacterWindowShowsTheKillValue()
+	{
+		LanUtil.setData("110327=Kills: {0}\n110325=Level {0}");
+		Config("player_skill", SkillConst.BASIC_SKILL[0].ToString(), new Dictionary<string, object>()); // the base skill the role player is made with
+		using (ConnectionTests.Link link = Start())
+		{
+			RolePlayer.getInstance().initThingData(PlayerData.getInstance().data); // the world's role, as GameWorld makes it
+			Open("playerInfo");
+			link.Read(10400801);
+			link.Write(50400801, 0, new Proto50400801 { killing_value = 12 });
+			Popup w = ModuleConfig.getInstance().getModule("playerInfo", false);
+			link.PollUntil(() => Shows(w, "Kills: 12") && Shows(w, "Level 30"));
+		}
+	}
+
+	// J1: using a horn opens the horn window, and the shout typed there is sent on pressing send.
+	[Fact]
+	public void TheShoutTypedInTheHornWindowIsSent()
+	{
+		LanUtil.setData("110243=Send\n110246=Horns: {0}");
+		using (ConnectionTests.Link link = Start())
+		{
+			ToolVO horn = new ToolVO();
+			horn.id = "2010100";
+			horn.counts = 2;
+			SendHornWindow w = SendHornWindow.getInstance();
+			w.showWindow(horn); // as the bag does on using a horn
+			PlayerLoop.RunFrames(3);
+			Assert.True(Shows(w, "Horns: 2"));
+			UIInput input = w.GetComponentsInChildren<UIInput>(true)[0];
+			input.value = "";
+			input.Type("Selling swords");
+			Press(w, b => b.label != null && b.label.text == "Send");
+			Assert.Equal("Selling swords", (MsgUtil.unSerialize(link.Read(11400001).body, typeof(Proto11400001)) as Proto11400001).content);
+		}
+	}
+
+	// A label holding the text within its colour codes.
+	static bool ShowsPart(Component w, string text)
+	{
+		Frame();
+		return w.GetComponentsInChildren<UILabel>(true).Any(l => l.text != null && l.text.Contains(text));
+	}
+}

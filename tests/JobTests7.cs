@@ -1,0 +1,267 @@
+using System.Collections.Generic;
+using System.Linq;
+using AssemblyCSharp;
+using Proto;
+using UnityEngine;
+using Xunit;
+using static Jobs;
+
+// Jobs driven as the player does, against a loopback socket of the test standing for the game server.
+public class JobTests7
+{
+	// Waits for a request of that type, running frames meanwhile.
+	static void Request(ConnectionTests.Link link, int type)
+	{
+		bool sent = false;
+		link.PollUntil(() => { Frame(); while (!sent && link.server.Available > 0) sent = link.Read().type == type; return sent; });
+	}
+
+	// Windows are kept between tests: each test starts with fresh ones and closes them at its end, as the player does.
+	static void Fresh(params string[] modules)
+	{
+		foreach (string m in modules)
+			ModuleConfig.getInstance().removeModule(m);
+	}
+
+	static void Close(params string[] modules)
+	{
+		foreach (string m in modules)
+			AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam(m, -1));
+	}
+
+	static GameServer.StandInServer web;
+
+	// The windows' own atlases come from the CDN: the server stand-in's web part gives blank ones.
+	static void Art()
+	{
+		if (web == null)
+		{
+			web = new GameServer.StandInServer(GameServer.StandInServer.DefaultDataDir);
+			web.Start();
+		}
+		ServerConfig.cdn_server = "127.0.0.1:" + web.WebPort;
+		UrlManager.serverRes = true;
+	}
+
+	// J37: the ranking window asks for the first board and lists the players the server ranks.
+	[Fact]
+	public void TheRankingWindowListsTheRankedPlayers()
+	{
+		Config("rankHang", "type", new List<object> { 1L });
+		Config("rankHang", "1", new Dictionary<string, object> { { "name", "power" }, { "proName", "Power" } });
+		using (ConnectionTests.Link link = Start())
+		{
+			Fresh("ranking");
+			Open("ranking");
+			Proto10100701 ask = MsgUtil.unSerialize(link.Read(10100701).body, typeof(Proto10100701)) as Proto10100701;
+			Assert.Equal(1, ask.rank_type);
+			Proto50100701 r = new Proto50100701();
+			r.rank_type = 1;
+			r.rank_record_list = new List<ProtoRankRecord>();
+			ProtoRankRecord p = new ProtoRankRecord();
+			p.cur_rank = 1;
+			p.display_content = "Ann";
+			p.rank_value = 9876;
+			r.rank_record_list.Add(p);
+			r.my_rank_record = new ProtoRankRecord();
+			link.Write(50100701, 0, r);
+			RankingWindow w = ModuleConfig.getInstance().getModule("ranking", false) as RankingWindow;
+			link.PollUntil(() => Shows(w, "Ann") && Shows(w, "9876"));
+			Close("ranking");
+		}
+	}
+
+	// J42: entering the dragon road (as the dungeon list does) opens the pet choice, whose start button asks to begin.
+	[Fact]
+	public void TheDragonRoadOpensThePetChoiceAndItsStartButtonBegins()
+	{
+		LanUtil.setData("102722=Pick a pet\n102723=Start");
+		Art();
+		using (ConnectionTests.Link link = Start())
+		{
+			Fresh("fubenDragonRoad");
+			AppFacade.getInstance().SendNotification("sEnterDragonRoad"); // FuBenListWindow's dragon road entry
+			link.Read(11401511);
+			Proto51401511 r = new Proto51401511();
+			r.game_status = 1; // not begun: the pets to choose from
+			link.Write(51401511, 0, r);
+			Popup w = null;
+			link.PollUntil(() => (w = ModuleConfig.getInstance().getModule("fubenDragonRoad", false)) != null && Shows(w, "Pick a pet"));
+			CustomInlayButton start = w.GetComponentsInChildren<CustomInlayButton>(true).First(b => b.name == "beginBtn");
+			link.PollUntil(() => Shows(w, "Start") && start.GetComponent<UIEventListener>() != null); // takes clicks once its art is in
+			UICamera.Notify(start.gameObject, "OnClick", null);
+			Proto11401514 begin = MsgUtil.unSerialize(link.Read(11401514).body, typeof(Proto11401514)) as Proto11401514;
+			Assert.Equal(1, begin.request_type);
+			Close("fubenDragonRoad");
+		}
+	}
+
+	// J41: entering the cornucopia (as the dungeon list does) offers the bowls the server prices; OK takes the chosen one.
+	[Fact]
+	public void TheCornucopiaOffersItsBowlsAndOkTakesTheChosenOne()
+	{
+		LanUtil.setData("101508=Silver bowl\n101506=Durability {0}");
+		Art();
+		using (ConnectionTests.Link link = Start())
+		{
+			Fresh("fubenCornucopia");
+			AppFacade.getInstance().SendNotification("sEnterGameCor"); // FuBenListWindow's cornucopia entry
+			link.Read(11401504);
+			Proto51401504 r = new Proto51401504();
+			r.bowl_hp_list = new List<int> { 10, 20, 30 };
+			r.bowl_cost_list = new List<int> { 0, 50, 100 };
+			link.Write(51401504, 0, r); // no bowl yet, not over
+			Popup w = null;
+			link.PollUntil(() => (w = ModuleConfig.getInstance().getModule("fubenCornucopia", false)) != null
+				&& Shows(w, "Silver bowl") && Shows(w, "Durability 20"));
+			CustomInlayButton ok = w.GetComponentsInChildren<CustomInlayButton>(true).First(b => b.name == "enter");
+			link.PollUntil(() => { Frame(); return ok.GetComponent<UIEventListener>() != null; }); // takes clicks once its art is in
+			UICamera.Notify(ok.gameObject, "OnClick", null);
+			Assert.Equal(1, (MsgUtil.unSerialize(link.Read(11401501).body, typeof(Proto11401501)) as Proto11401501).bowl_type); // the copper bowl, chosen first
+			Close("fubenCornucopia");
+		}
+	}
+
+	// J39: the welfare window lists the server's entries; its gift-code entry shows the gift packs on offer.
+	[Fact]
+	public void TheWelfareWindowShowsTheGiftPacksOnOffer()
+	{
+		Config("welfare", "activity_code", new Dictionary<string, object> { { "name", "Gift code" } });
+		using (ConnectionTests.Link link = Start())
+		{
+			Fresh("welfare");
+			Open("welfare");
+			link.Read(11401401);
+			Proto51401401 r = new Proto51401401();
+			r.item_list = new List<string> { "activity_code" };
+			link.Write(51401401, 0, r);
+			Popup w = ModuleConfig.getInstance().getModule("welfare", false);
+			link.PollUntil(() => Shows(w, "Gift code"));
+			link.Read(11401431); // the entry's panel, opened as the first, asks for its packs
+			Proto51401431 packs = new Proto51401431();
+			packs.gift_list = new List<ProtoMediaGiftDef>();
+			ProtoMediaGiftDef p = new ProtoMediaGiftDef();
+			p.id = 5;
+			p.name = "Starter pack";
+			p.items = new List<ProtoItem>();
+			packs.gift_list.Add(p);
+			link.Write(51401431, 0, packs);
+			link.PollUntil(() => Shows(w, "Starter pack"));
+			Close("welfare");
+		}
+	}
+
+	// J47: the settings window's announcement tab shows the announcement the server sends.
+	[Fact]
+	public void TheSettingsAnnouncementTabShowsTheAnnouncement()
+	{
+		Art();
+		using (ConnectionTests.Link link = Start())
+		{
+			Fresh("SettingWindow");
+			Open("SettingWindow");
+			Popup w = ModuleConfig.getInstance().getModule("SettingWindow", false);
+			CustomInlayButton tab = null;
+			link.PollUntil(() => { Frame(); tab = w.GetComponentsInChildren<CustomInlayButton>(true).FirstOrDefault(b => b.name == "2"); return tab != null && tab.GetComponent<UIEventListener>() != null; });
+			UICamera.Notify(tab.gameObject, "OnClick", null);
+			Frame(); // the tab's panel starts
+			link.Read(11400003);
+			Proto51400003 r = new Proto51400003();
+			r.title = "Maintenance";
+			r.content = "Tonight at ten";
+			link.Write(51400003, 0, r);
+			link.PollUntil(() => Shows(w, "Maintenance"));
+			Close("SettingWindow");
+		}
+	}
+
+	// J36: on the world map, a city's transfer button asks to be moved to the city's revive point.
+	[Fact]
+	public void TheWorldMapTransfersToTheChosenCity()
+	{
+		Config("scene", "10200", new Dictionary<string, object> { { "name", "Forest" }, { "relive", new Dictionary<string, object> { { "posX", 1200L }, { "posY", 800L } } } });
+		WorldMapUtil.config = ConfigManager.getInstance().getMiniJson("scene") as Dictionary<string, object>; // the scene table as loaded
+		NoMoreTipsWindow.tipsDic2["worldMiniMap"] = true; // the player ticked "don't ask again"
+		Art();
+		using (ConnectionTests.Link link = Start())
+		{
+			Fresh("mapWorld");
+			Open("mapWorld");
+			Popup w = ModuleConfig.getInstance().getModule("mapWorld", false);
+			UICamera.Notify(w.GetComponentsInChildren<TabButton>(true).First(t => t.name == "tab1").gameObject, "OnPress", true); // the world map tab
+			CustomInlayButton city = null, transfer = null;
+			link.PollUntil(() => { Frame(); city = w.GetComponentsInChildren<CustomInlayButton>(true).FirstOrDefault(b => b.name == "0_mapIcon"); return city != null && city.GetComponent<UIEventListener>() != null; });
+			UICamera.Notify(city.gameObject, "OnClick", null); // scene 10200
+			link.PollUntil(() => { Frame(); transfer = w.GetComponentsInChildren<CustomInlayButton>(true).FirstOrDefault(b => b.name == "transferBtn"); return transfer != null && transfer.GetComponent<UIEventListener>() != null; });
+			UICamera.Notify(transfer.gameObject, "OnClick", null);
+			Proto10400118 go = MsgUtil.unSerialize(link.Read(10400118).body, typeof(Proto10400118)) as Proto10400118;
+			Assert.Equal(10200, go.scene_id);
+			Assert.Equal(1200, go.pixel_x);
+			Assert.Equal(800, go.pixel_y);
+			Close("mapWorld");
+		}
+		NoMoreTipsWindow.tipsDic2.Remove("worldMiniMap");
+	}
+
+	// J44: the server's answer to joining the world boss activity (as the activity window's join asks) sends the role into the world boss.
+	[Fact]
+	public void JoiningTheWorldBossActivityEntersTheWorldBoss()
+	{
+		using (ConnectionTests.Link link = Start())
+		{
+			Proto50100203 joined = new Proto50100203();
+			joined.activity_id = 100000001;
+			link.Write(50100203, 0, joined);
+			Request(link, 10401010);
+		}
+	}
+
+	// J45: the faction war's ranking button in the activity window, once the war is over, opens its ranking, which asks for the factions' ranks.
+	[Fact]
+	public void TheFactionWarRankingButtonAsksForTheRanking()
+	{
+		LanUtil.setData("101123=Ranking");
+		Config("activity", "100000002", new Dictionary<string, object> { { "activity_id", 100000002L }, { "display_lvl_low", 1L },
+			{ "display_lvl_top", 100L }, { "activityType", 3L }, { "openDayText", "Sundays" }, { "finish_times", 1L }, { "infoType", 0L },
+			{ "infoDesc", "Seize the relic" }, { "actDesc", "" }, { "condition", new List<object> { new Dictionary<string, object> { { "type", "level" } } } } });
+		using (ConnectionTests.Link link = Start())
+		{
+			Fresh("activity", "factionWarWindow");
+			Open("activity");
+			link.Read(10100201);
+			Proto50100201 r = new Proto50100201();
+			r.activity_info_list = new List<ProtoActivityInfo> { new ProtoActivityInfo { activity_id = 100000002, activity_state = 3 } }; // over
+			link.Write(50100201, 0, r);
+			ActivityWindow w = ActivityWindow.instance;
+			link.PollUntil(() => Shows(w, "Sundays"));
+			UICamera.Notify(w.GetComponentsInChildren<ActivityListCell>(true).First(c => c.index == 100000002).gameObject, "OnClick", null);
+			Assert.True(Shows(w, "Seize the relic"));
+			Press(w, b => b.label != null && b.label.text == "Ranking");
+			Request(link, 10403003);
+			Assert.NotNull(ModuleConfig.getInstance().getModule("factionWarWindow", false));
+			Close("activity", "factionWarWindow");
+		}
+	}
+
+	// J43: in the hegemony dungeon the task bar's dungeon panel asks for the first rank page and lists the players ranked.
+	[Fact]
+	public void TheHegemonyDungeonPanelListsTheRanking()
+	{
+		using (ConnectionTests.Link link = Start())
+		{
+			FubenPanel panel = new FubenPanel(new GameObject("taskContainer")); // as TaskAndTeamPanel makes it
+			FubenTypeVo scene = new FubenTypeVo();
+			scene.sceneId = 30201; // the hegemony dungeon
+			panel.showTypePanel(scene);
+			Assert.Equal(1, (MsgUtil.unSerialize(link.Read(10101802).body, typeof(Proto10101802)) as Proto10101802).page);
+			Proto50101802 r = new Proto50101802();
+			ProtoLWarItem first = new ProtoLWarItem();
+			first.item_rank = 1;
+			first.item_name = "Ann";
+			first.item_resource = 420;
+			r.rank_list = new List<ProtoLWarItem> { first };
+			link.Write(50101802, 0, r);
+			link.PollUntil(() => Shows(FubenRankPanel.instance, "Ann") && Shows(FubenRankPanel.instance, "420"));
+		}
+	}
+}
