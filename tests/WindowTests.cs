@@ -16,8 +16,8 @@ public partial class WindowTests
 	/// The world scene as the program reaches it: the main connection logged in to the server stand-in and the role
 	/// pushed (80400101), the login scene's atlases loaded, then the "test" scene's GameLoader loading the configs,
 	/// starting the facade and the world. Built again only when another test's link took it down; the world's tests
-	/// are this one class so that they share the first world (RolePlayer, a singleton, keeps its state, and a second
-	/// world does not draw the role again).
+	/// are this one class, run first (Order), so that they share the first world (RolePlayer, a singleton, keeps its
+	/// state, and a second world does not draw the role again).
 	/// </summary>
 	public static void worldScene()
 	{

@@ -1,0 +1,303 @@
+using System.Collections.Generic;
+using System.Linq;
+using AssemblyCSharp;
+using GameServer;
+using Proto;
+using UnityEngine;
+using Xunit;
+using static Jobs;
+
+// Jobs driven as the player does, against a loopback socket of the test standing for the game server.
+public class JobTests10
+{
+	// J74: the siege store asks for its gift-shop goods and shows the goods the server sends.
+	[Fact]
+	public void TheSiegeStoreShowsItsGoodsReply()
+	{
+		Config("item", "2010003", new Dictionary<string, object> { { "name", "Siege banner" }, { "color", 1L } });
+		using (ConnectionTests.Link link = Start())
+		{
+			Open("factionsiegestore");
+			Proto10101606 ask = MsgUtil.unSerialize(link.Read(10101606).body, typeof(Proto10101606)) as Proto10101606;
+			Assert.Equal(1, ask.type);
+			Proto50101606 r = new Proto50101606();
+			r.type = 1;
+			r.item_list = new List<ProtoShopItem>();
+			ProtoShopItem i = new ProtoShopItem();
+			i.item_id = 2010003;
+			i.money_type = 3;
+			i.cur_money = 120;
+			i.need_item = new List<ProtoPairObj>();
+			r.item_list.Add(i);
+			link.Write(50101606, 0, r);
+			Popup w = ModuleConfig.getInstance().getModule("factionsiegestore", false);
+			link.PollUntil(() => Shows(w, "Siege banner"));
+			Assert.True(Shows(w, "120"));
+		}
+	}
+
+	// J77: the other player's yes opens the trade window on their name; locking and closing it go to the server.
+	[Fact]
+	public void AnAcceptedTradeOpensTheTradeWindowAndLocks()
+	{
+		LanUtil.setData("110100=Trading with {0}\n110103=Lock");
+		using (ConnectionTests.Link link = Start())
+		{
+			Proto80400242 yes = new Proto80400242();
+			yes.respone_type = 1;
+			yes.role_id = 99;
+			yes.role_name = "Bob";
+			link.Write(80400242, 0, yes);
+			link.PollUntil(() => ModuleConfig.getInstance().getModule("Trade", false) != null);
+			Popup w = ModuleConfig.getInstance().getModule("Trade", false);
+			link.PollUntil(() => Shows(w, "Trading with Bob"));
+			Press(w, b => b.label != null && b.label.text == "Lock");
+			link.Read(11402405);
+			w.destroy(); // closing it calls the trade off
+			link.Read(11402407);
+		}
+	}
+
+	// J78: the sworn window asks for the bond and shows the oath and the bond's level the server sends.
+	[Fact]
+	public void TheSwornWindowShowsTheBondReply()
+	{
+		LanUtil.setData("101411=Name");
+		Config("brother", "need", new List<object> { 100L, 200L });
+		using (ConnectionTests.Link link = Start())
+		{
+			SwornUtil.isSworned = true;
+			SwornUtil.openIndex = 0;
+			TipsIconVo.tipsStatue = new Dictionary<int, int> { { 1045, 0 } }; // the world's tip push: the sworn tip unlit
+			Open("Sworn");
+			link.Read(10101702);
+			Proto50101702 r = new Proto50101702();
+			r.level = 1;
+			r.promise = "Together forever";
+			r.total_emotion = 30;
+			r.brother_list = new List<ProtoBrotherInfo>();
+			ProtoBrotherInfo b = new ProtoBrotherInfo();
+			b.role_id = 42;
+			b.role_name = "Lily";
+			b.role_level = 35;
+			b.role_career = 1;
+			b.emotion = 12;
+			r.brother_list.Add(b);
+			link.Write(50101702, 0, r);
+			Popup w = ModuleConfig.getInstance().getModule("Sworn", false);
+			link.PollUntil(() => Shows(w, "Together forever"));
+			Assert.True(Shows(w, "1\n30\n100"));
+		}
+	}
+
+	static StandInServer web;
+
+	// Windows that draw from their own atlases or images fetch them from the CDN: the server stand-in's web part gives them.
+	static void UseWebStandIn()
+	{
+		if (web == null)
+		{
+			web = new StandInServer(StandInServer.DefaultDataDir);
+			web.Start();
+		}
+		ServerConfig.cdn_server = "127.0.0.1:" + web.WebPort;
+		UrlManager.serverRes = true;
+	}
+
+	// The next request of that type, running frames until the window's loads let it out.
+	static void AwaitRequest(ConnectionTests.Link link, int type)
+	{
+		bool asked = false;
+		link.PollUntil(() => { Frame(); return asked = asked || link.server.Available > 0 && link.Read().type == type; });
+	}
+
+	// J71: the keepsake tab asks for the marriage and shows the partner; a confirmed divorce goes to the server and its reply closes the window.
+	[Fact]
+	public void TheKeepsakeTabShowsThePartnerAndSendsTheDivorce()
+	{
+		UseWebStandIn();
+		LanUtil.setData("107905={0} wed {1}\n110386=Divorce");
+		Config("marryconsumetool", "titles", new List<object>());
+		Config("marryconsumetool", "2", new Dictionary<string, object> { { "id", "2010006" }, { "num", 1L }, { "copper", 100L } });
+		Config("item", "2010005", new Dictionary<string, object> { { "name", "Jade ring" }, { "color", 1L } });
+		using (ConnectionTests.Link link = Start())
+		{
+			MarryUtil.isMarried = true;
+			Open("marriage");
+			Popup w = ModuleConfig.getInstance().getModule("marriage", false);
+			AwaitRequest(link, 10101407);
+			Proto50101407 r = new Proto50101407();
+			r.partner_name = "Lily";
+			r.keepsake_id = 2010005;
+			r.keepsake_level = 1;
+			r.intimacy = 520;
+			link.Write(50101407, 0, r);
+			link.PollUntil(() => Shows(w, "Jade ring") && w.GetComponentsInChildren<UILabel>(true).Any(l => l.text.EndsWith(" wed Lily")));
+			Press(w, b => b.label != null && b.label.text == "Divorce");
+			PlayerLoop.RunFrames(5);
+			Press(MyAlert.getInstance(), b => b.label != null && b.label.text == MyAlert.OK_STR);
+			link.Read(10101404);
+			link.Write(50101404, 0, null);
+			link.PollUntil(() => ModuleConfig.getInstance().getModule("marriage", false) == null);
+			Assert.False(MarryUtil.isMarried);
+		}
+	}
+
+	// J72: the server's welcome push opens the welcome window with the time the player was away.
+	[Fact]
+	public void TheWelcomePushShowsTheTimeAway()
+	{
+		using (ConnectionTests.Link link = Start())
+		{
+			Proto80400109 away = new Proto80400109();
+			away.last = 90061;
+			link.Write(80400109, 0, away);
+			link.PollUntil(() => ModuleConfig.getInstance().getModule("WelcomeWindow", false) != null);
+			Popup w = ModuleConfig.getInstance().getModule("WelcomeWindow", false);
+			link.PollUntil(() => Shows(w, "1d 1h 1m"));
+		}
+	}
+
+	// J73: the training window asks for its state and shows the spirit the server sends.
+	[Fact]
+	public void TheTrainingWindowShowsTheSpiritReply()
+	{
+		LanUtil.setData("108010=Spirit {0}\n108011=Immortal {0}");
+		using (ConnectionTests.Link link = Start())
+		{
+			Open("Training");
+			link.Read(11402205);
+			Proto51402205 r = new Proto51402205();
+			r.nimbus_num = 77;
+			r.god_num = 5;
+			r.cloud_type_vc = new List<int>();
+			r.cloud_vc = new List<int>();
+			link.Write(51402205, 0, r);
+			Popup w = ModuleConfig.getInstance().getModule("Training", false);
+			link.PollUntil(() => Shows(w, "Spirit 77"));
+			Assert.True(Shows(w, "Immortal 5"));
+		}
+	}
+
+	// J76: the faction warehouse opens and asks for its goods; a take-out reply shows the requests left.
+	[Fact]
+	public void TheFactionWarehouseShowsTheRequestsLeft()
+	{
+		LanUtil.setData("110047={0} requests left");
+		using (ConnectionTests.Link link = Start())
+		{
+			Open("FactionWarehouse");
+			link.Read(10100808);
+			link.Read(10100801);
+			Proto50100805 r = new Proto50100805();
+			r.left_times = 3;
+			link.Write(50100805, 0, r);
+			Popup w = ModuleConfig.getInstance().getModule("FactionWarehouse", false);
+			link.PollUntil(() => Shows(w, "3 requests left"));
+		}
+	}
+
+	// J82: the peak tournament opens on the player's team and shows the team the server sends.
+	[Fact]
+	public void ThePeakTournamentShowsMyTeamReply()
+	{
+		UseWebStandIn();
+		using (ConnectionTests.Link link = Start())
+		{
+			Open("peakVS");
+			Popup w = ModuleConfig.getInstance().getModule("peakVS", false);
+			AwaitRequest(link, 10101501);
+			Proto50101501 r = new Proto50101501();
+			r.is_create = 1;
+			r.team_name = "Tigers";
+			r.team_force = 4321;
+			r.left_signup_tick = -1;
+			r.teamer_info = new List<ProtoRoleInfo>();
+			link.Write(50101501, 0, r);
+			link.PollUntil(() => Shows(w, "Tigers"));
+			Assert.True(Shows(w, "4321"));
+		}
+	}
+
+	// The talisman table as loaded: talisman 1, its model, one stat by rank and quality (costing nothing), and the item that activates it.
+	static void TalismanConfig()
+	{
+		Dictionary<string, object> info = new Dictionary<string, object> { { "pro", new Dictionary<string, object> { { "attack", new List<object> { 10L, 20L } } } },
+			{ "material", new List<object> { new List<object> { 2010007L, 0L } } }, { "copper", new List<object> { 0L } } };
+		Config("talisman", "1", new Dictionary<string, object> {
+			{ "skillId", 101L }, { "scale", 1L }, { "srcId", new Dictionary<string, object> { { "0", "fabao1" } } },
+			{ "location", new Dictionary<string, object> { { "0", new List<object> { 0L, 0L, 0L } } } },
+			{ "rankInfo", info }, { "qualityInfo", info },
+			{ "activityNeed", new List<object> { new List<object> { "2010007", 1L } } } });
+		Config("player_skill", "101", new Dictionary<string, object> { { "reMark", "Strikes {0} {1}" } });
+		Config("item", "2010007", new Dictionary<string, object> { { "name", "Spirit jade" }, { "color", 1L } });
+	}
+
+	// J80: the talisman upgrade window shows the talismans the server sends; activating one asks the server.
+	[Fact]
+	public void TheTalismanUpgradeWindowShowsTheTalismansAndActivatesOne()
+	{
+		LanUtil.setData("108428=Rank {0}\n108431=one\n108409=Activate\n100222=[{0}]{1}[-]");
+		TalismanConfig();
+		using (ConnectionTests.Link link = Start())
+		{
+			Open("TalismanUpgrade");
+			link.Read(11402501);
+			Proto51402501 r = new Proto51402501();
+			r.mw_list = new List<ProtoMagicWeapon>();
+			ProtoMagicWeapon t = new ProtoMagicWeapon();
+			t.magicweapon_id = 1;
+			r.mw_list.Add(t);
+			link.Write(51402501, 0, r);
+			Popup w = ModuleConfig.getInstance().getModule("TalismanUpgrade", false);
+			link.PollUntil(() => Shows(w, "Rank one") && w.GetComponentsInChildren<UILabel>(true).Any(l => l.text.Contains("Spirit jade")));
+			Press(w, b => b.name == "activityBtn");
+			Proto11402502 ask = MsgUtil.unSerialize(link.Read(11402502).body, typeof(Proto11402502)) as Proto11402502;
+			Assert.Equal(1, ask.magicweapon_id);
+		}
+	}
+
+	// J81: the talisman soul window shows an active talisman's soul level; infusing it asks the server.
+	[Fact]
+	public void TheTalismanSoulWindowShowsTheSoulLevelAndInfuses()
+	{
+		LanUtil.setData("108421=Soul one\n100222=[{0}]{1}[-]");
+		TalismanConfig();
+		using (ConnectionTests.Link link = Start())
+		{
+			Open("TalismanSoul");
+			link.Read(11402501);
+			Proto51402501 r = new Proto51402501();
+			r.mw_list = new List<ProtoMagicWeapon>();
+			ProtoMagicWeapon t = new ProtoMagicWeapon();
+			t.magicweapon_id = 1;
+			t.activate_state = 1;
+			t.rank_star_grade = 10;
+			r.mw_list.Add(t);
+			link.Write(51402501, 0, r);
+			Popup w = ModuleConfig.getInstance().getModule("TalismanSoul", false);
+			link.PollUntil(() => Shows(w, "Soul one"));
+			Press(w, b => b.name == "promoteBtn");
+			Press(w, b => b.name == "handleBtn");
+			Proto11402504 ask = MsgUtil.unSerialize(link.Read(11402504).body, typeof(Proto11402504)) as Proto11402504;
+			Assert.Equal(1, ask.mw_id);
+		}
+	}
+
+	// J79: the magic tower opens on floor 1 with the power and level the tower table asks; going up shows floor 2.
+	[Fact]
+	public void TheMagicTowerShowsEachFloorsNeeds()
+	{
+		Dictionary<string, object> floors(long one, long two) => new Dictionary<string, object> { { "1", new List<object> { one } }, { "2", new List<object> { two } } };
+		Config("fuben", "28100", new Dictionary<string, object> { { "power", floors(5000, 9000) }, { "level", floors(40, 55) } });
+		MagicInfoControl.Instance.Clean(); // the tower table is read once
+		using (ConnectionTests.Link link = Start())
+		{
+			Open("MagicTower");
+			Popup w = ModuleConfig.getInstance().getModule("MagicTower", false);
+			link.PollUntil(() => Shows(w, "5000") && Shows(w, "40级"));
+			Press(w, b => b.name == "btnUp");
+			link.PollUntil(() => Shows(w, "9000") && Shows(w, "55级"));
+		}
+	}
+}
