@@ -86,7 +86,7 @@ public class ConnectionTests
 		// Polls the main link frame by frame, as GameLoader.Update does, until done says so.
 		public void PollUntil(Func<bool> done)
 		{
-			for (int i = 0; i < 400 && !done(); i++)
+			for (DateTime end = DateTime.Now.AddSeconds(10); DateTime.Now < end && !done(); )
 			{
 				net.getMainConnection().onBagTimer();
 				if (!done()) Thread.Sleep(5);

@@ -1894,7 +1894,7 @@ namespace Proto
     public class Proto50101301 : ProtoMessage
     {
         public int left_activity_tick;
-        public List<int> shop_list;
+        public List<ProtoPanicItem> shop_list;
     }
     public class Proto50101401 : ProtoMessage
     {
@@ -2369,7 +2369,7 @@ namespace Proto
     }
     public class Proto51400009 : ProtoMessage
     {
-        public List<PActTypeItem> act_list;
+        public List<PActPanelInfo> act_list;
     }
     public class Proto51400101 : ProtoMessage
     {
@@ -4416,6 +4416,7 @@ namespace Proto
     public class PActPanelInfo : ProtoMessage
     {
         public int act_index;
+        public int priority;
         public int reward_count;
         public string title;
     }

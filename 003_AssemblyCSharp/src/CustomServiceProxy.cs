@@ -40,6 +40,7 @@ public class CustomServiceProxy : Proxy
 			data["type"] = msg.type;
 			data["title"] = msg.title ?? "";
 			data["content"] = msg.content ?? "";
+			data["contact"] = ""; // setData reads it; none in the message, so the sdkContact config's text shows
 			(panels[0] as FeedBackPanel).setData(data);
 		}
 	}

@@ -227,6 +227,10 @@ namespace GameServer
 				case 10600101:
 					if (reply != null) FillGateAddress(reply);
 					break;
+				case 11400101:
+					// Bag contents: the reply is for the pack the request names.
+					if (reply != null) Messages.Set(reply, "pack_type", ToInt(Messages.Decode(typeId, body), "pack_type"));
+					break;
 				case 10600105:
 					if (reply != null) Messages.Set(reply, "name", RandomName(ToInt(Messages.Decode(typeId, body), "sex")));
 					break;
