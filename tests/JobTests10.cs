@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using AssemblyCSharp;
-using GameServer;
 using Proto;
 using UnityEngine;
 using Xunit;
@@ -90,32 +89,12 @@ public class JobTests10
 		}
 	}
 
-	static StandInServer web;
-
-	// Windows that draw from their own atlases or images fetch them from the CDN: the server stand-in's web part gives them.
-	static void UseWebStandIn()
-	{
-		if (web == null)
-		{
-			web = new StandInServer(StandInServer.DefaultDataDir);
-			web.Start();
-		}
-		ServerConfig.cdn_server = "127.0.0.1:" + web.WebPort;
-		UrlManager.serverRes = true;
-	}
-
-	// The next request of that type, running frames until the window's loads let it out.
-	static void AwaitRequest(ConnectionTests.Link link, int type)
-	{
-		bool asked = false;
-		link.PollUntil(() => { Frame(); return asked = asked || link.server.Available > 0 && link.Read().type == type; });
-	}
 
 	// J71: the keepsake tab asks for the marriage and shows the partner; a confirmed divorce goes to the server and its reply closes the window.
 	[Fact]
 	public void TheKeepsakeTabShowsThePartnerAndSendsTheDivorce()
 	{
-		UseWebStandIn();
+		Cdn();
 		LanUtil.setData("107905={0} wed {1}\n110386=Divorce");
 		Config("marryconsumetool", "titles", new List<object>());
 		Config("marryconsumetool", "2", new Dictionary<string, object> { { "id", "2010006" }, { "num", 1L }, { "copper", 100L } });
@@ -125,7 +104,7 @@ public class JobTests10
 			MarryUtil.isMarried = true;
 			Open("marriage");
 			Popup w = ModuleConfig.getInstance().getModule("marriage", false);
-			AwaitRequest(link, 10101407);
+			Sent(link, 10101407);
 			Proto50101407 r = new Proto50101407();
 			r.partner_name = "Lily";
 			r.keepsake_id = 2010005;
@@ -201,12 +180,12 @@ public class JobTests10
 	[Fact]
 	public void ThePeakTournamentShowsMyTeamReply()
 	{
-		UseWebStandIn();
+		Cdn();
 		using (ConnectionTests.Link link = Start())
 		{
 			Open("peakVS");
 			Popup w = ModuleConfig.getInstance().getModule("peakVS", false);
-			AwaitRequest(link, 10101501);
+			Sent(link, 10101501);
 			Proto50101501 r = new Proto50101501();
 			r.is_create = 1;
 			r.team_name = "Tigers";

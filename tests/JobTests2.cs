@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using AssemblyCSharp;
-using GameServer;
 using Proto;
 using UnityEngine;
 using Xunit;
@@ -118,19 +117,10 @@ public class JobTests2
 		}
 	}
 
-	static StandInServer web;
-
 	[Fact]
 	public void TheDungeonListShowsItsReply()
 	{
-		// The window draws from its own atlas, fetched from the CDN: the server stand-in's web part gives it.
-		if (web == null)
-		{
-			web = new StandInServer(StandInServer.DefaultDataDir);
-			web.Start();
-		}
-		ServerConfig.cdn_server = "127.0.0.1:" + web.WebPort;
-		UrlManager.serverRes = true;
+		Cdn(); // the window draws from its own atlas
 		LanUtil.setData("102312=Left:");
 		Dictionary<string, object> stage = new Dictionary<string, object>();
 		stage["lvl1"] = 1L;
@@ -144,8 +134,7 @@ public class JobTests2
 			Open("fuBenList");
 			FuBenListWindow w = ModuleConfig.getInstance().getModule("fuBenList", false) as FuBenListWindow;
 			// The list is asked for once the atlas has come in.
-			bool asked = false;
-			link.PollUntil(() => { Frame(); return asked = asked || link.server.Available > 0 && link.Read().type == 10400918; });
+			Sent(link, 10400918);
 			Proto50400918 r = new Proto50400918();
 			r.script_list = new List<ProtoScriptInfo>();
 			ProtoScriptInfo i = new ProtoScriptInfo();

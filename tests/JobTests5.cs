@@ -155,7 +155,7 @@ public class JobTests5
 		Items();
 		List<object> hole = new List<object> { 0L, 0L, 0L };
 		Config("equipProperty", "10", new Dictionary<string, object> { { "insert_hole_num", Enumerable.Repeat<object>(hole, 8).ToList() }, { "attr_type", new List<object>() } });
-		Web(); // the holes' plus buttons answer once their atlas is in
+		Cdn(); // the holes' plus buttons answer once their atlas is in
 		using (ConnectionTests.Link link = Start())
 		{
 			EquipVO sword = Wear(1, "1010101");
@@ -240,19 +240,6 @@ public class JobTests5
 		return w.GetComponentsInChildren<EquipListCell>(true).FirstOrDefault(c => c.GetComponentsInChildren<UILabel>(true).Any(l => l.text.Contains(name)));
 	}
 
-	static GameServer.StandInServer web;
-
-	// The art of the windows, from the CDN of the server stand-in's web part.
-	static void Web()
-	{
-		if (web == null)
-		{
-			web = new GameServer.StandInServer(GameServer.StandInServer.DefaultDataDir);
-			web.Start();
-		}
-		ServerConfig.cdn_server = "127.0.0.1:" + web.WebPort;
-		UrlManager.serverRes = true;
-	}
 
 	// A text on any window or popup on screen, after a frame.
 	static bool Seen(string text)

@@ -9,12 +9,6 @@ using static Jobs;
 // Jobs driven as the player does, against a loopback socket of the test standing for the game server.
 public class JobTests6
 {
-	// Waits for a request of that type, running frames meanwhile (for requests sent from timers and loads).
-	static void Request(ConnectionTests.Link link, int type)
-	{
-		bool sent = false;
-		link.PollUntil(() => { Frame(); while (!sent && link.server.Available > 0) sent = link.Read().type == type; return sent; });
-	}
 
 	// The world's cooldown and lock managers, which the bag's windows register with (GameWorld makes them).
 	static void EnterWorld()
@@ -31,31 +25,11 @@ public class JobTests6
 		LanUtil.setData(string.Join("\n", System.Array.ConvertAll(keys.Split(' '), k => k + "=" + k)));
 	}
 
-	static GameServer.StandInServer web;
-
-	// Art from the CDN (the server stand-in's web part gives blank atlases): a CustomInlayButton takes clicks once its atlas is in.
-	static void Cdn()
-	{
-		if (web == null)
-		{
-			web = new GameServer.StandInServer(GameServer.StandInServer.DefaultDataDir);
-			web.Start();
-		}
-		ServerConfig.cdn_server = "127.0.0.1:" + web.WebPort;
-		UrlManager.serverRes = true;
-	}
 
 	static Popup Opened(string module)
 	{
 		Open(module);
 		return ModuleConfig.getInstance().getModule(module, false);
-	}
-
-	static void Click(GameObject go)
-	{
-		UICamera.Notify(go, "OnPress", true);
-		UICamera.Notify(go, "OnPress", false);
-		UICamera.Notify(go, "OnClick", null);
 	}
 
 	// J23: the activity calendar lists the server's activities; choosing one and pressing join asks to join it.
@@ -92,12 +66,12 @@ public class JobTests6
 			Proto50100203 joined = new Proto50100203();
 			joined.activity_id = 100000004;
 			link.Write(50100203, 0, joined);
-			Request(link, 10400308);
+			Sent(link, 10400308);
 			Proto50400308 r = new Proto50400308();
 			r.left_time = 65;
 			link.Write(50400308, 0, r);
 			link.PollUntil(() => Shows(FactionFightingWindow.instance, "00:01:05"));
-			Request(link, 10400306); // then the fighters' ranking
+			Sent(link, 10400306); // then the fighters' ranking
 		}
 	}
 
@@ -137,7 +111,7 @@ public class JobTests6
 		{
 			EnterWorld();
 			Popup w = Opened("pack");
-			Request(link, 11400102);
+			Sent(link, 11400102);
 			Proto51400101 r = new Proto51400101();
 			r.pack_type = 2;
 			r.pack_size = 20;
@@ -248,7 +222,7 @@ public class JobTests6
 			have.draw_flag = 1;
 			have.reward_flag = 1;
 			link.Write(51400119, 0, have);
-			Request(link, 11400117);
+			Sent(link, 11400117);
 			Proto51400117 gifts = new Proto51400117();
 			gifts.login_days = 1;
 			gifts.login_reward = Enumerable.Range(0, 5).Select(i => new TipsItem { id = 1, amount = 10 + i, vip_type = 100 }).ToList();

@@ -9,12 +9,6 @@ using static Jobs;
 // Jobs driven as the player does, against a loopback socket of the test standing for the game server.
 public class JobTests7
 {
-	// Waits for a request of that type, running frames meanwhile.
-	static void Request(ConnectionTests.Link link, int type)
-	{
-		bool sent = false;
-		link.PollUntil(() => { Frame(); while (!sent && link.server.Available > 0) sent = link.Read().type == type; return sent; });
-	}
 
 	// Windows are kept between tests: each test starts with fresh ones and closes them at its end, as the player does.
 	static void Fresh(params string[] modules)
@@ -29,19 +23,6 @@ public class JobTests7
 			AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam(m, -1));
 	}
 
-	static GameServer.StandInServer web;
-
-	// The windows' own atlases come from the CDN: the server stand-in's web part gives blank ones.
-	static void Art()
-	{
-		if (web == null)
-		{
-			web = new GameServer.StandInServer(GameServer.StandInServer.DefaultDataDir);
-			web.Start();
-		}
-		ServerConfig.cdn_server = "127.0.0.1:" + web.WebPort;
-		UrlManager.serverRes = true;
-	}
 
 	// J37: the ranking window asks for the first board and lists the players the server ranks.
 	[Fact]
@@ -76,7 +57,7 @@ public class JobTests7
 	public void TheDragonRoadOpensThePetChoiceAndItsStartButtonBegins()
 	{
 		LanUtil.setData("102722=Pick a pet\n102723=Start");
-		Art();
+		Cdn();
 		using (ConnectionTests.Link link = Start())
 		{
 			Fresh("fubenDragonRoad");
@@ -101,7 +82,7 @@ public class JobTests7
 	public void TheCornucopiaOffersItsBowlsAndOkTakesTheChosenOne()
 	{
 		LanUtil.setData("101508=Silver bowl\n101506=Durability {0}");
-		Art();
+		Cdn();
 		using (ConnectionTests.Link link = Start())
 		{
 			Fresh("fubenCornucopia");
@@ -155,7 +136,7 @@ public class JobTests7
 	[Fact]
 	public void TheSettingsAnnouncementTabShowsTheAnnouncement()
 	{
-		Art();
+		Cdn();
 		using (ConnectionTests.Link link = Start())
 		{
 			Fresh("SettingWindow");
@@ -182,7 +163,7 @@ public class JobTests7
 		Config("scene", "10200", new Dictionary<string, object> { { "name", "Forest" }, { "relive", new Dictionary<string, object> { { "posX", 1200L }, { "posY", 800L } } } });
 		WorldMapUtil.config = ConfigManager.getInstance().getMiniJson("scene") as Dictionary<string, object>; // the scene table as loaded
 		NoMoreTipsWindow.tipsDic2["worldMiniMap"] = true; // the player ticked "don't ask again"
-		Art();
+		Cdn();
 		using (ConnectionTests.Link link = Start())
 		{
 			Fresh("mapWorld");
@@ -212,7 +193,7 @@ public class JobTests7
 			Proto50100203 joined = new Proto50100203();
 			joined.activity_id = 100000001;
 			link.Write(50100203, 0, joined);
-			Request(link, 10401010);
+			Sent(link, 10401010);
 		}
 	}
 
@@ -237,7 +218,7 @@ public class JobTests7
 			UICamera.Notify(w.GetComponentsInChildren<ActivityListCell>(true).First(c => c.index == 100000002).gameObject, "OnClick", null);
 			Assert.True(Shows(w, "Seize the relic"));
 			Press(w, b => b.label != null && b.label.text == "Ranking");
-			Request(link, 10403003);
+			Sent(link, 10403003);
 			Assert.NotNull(ModuleConfig.getInstance().getModule("factionWarWindow", false));
 			Close("activity", "factionWarWindow");
 		}

@@ -10,31 +10,6 @@ using static Jobs;
 // Jobs driven as the player does, against a loopback socket of the test standing for the game server.
 public class JobTests8
 {
-	// The windows' own atlases (their buttons answer once loaded) from the server stand-in's CDN.
-	static void Cdn()
-	{
-		ServerConfig.cdn_server = "127.0.0.1:" + StandInWeb.Server.WebPort;
-		UrlManager.serverRes = true;
-	}
-
-	// The body of the next request of that type, running frames until the game sends it.
-	static byte[] Sent(ConnectionTests.Link link, int type)
-	{
-		byte[] body = null;
-		link.PollUntil(() =>
-		{
-			Frame();
-			while (body == null && link.server.Available > 0)
-			{
-				var (_, t, b) = link.Read();
-				if (t == type)
-					body = b;
-			}
-			return body != null;
-		});
-		return body;
-	}
-
 	// A CustomInlayButton takes clicks once its atlas has come in.
 	static void Click(ConnectionTests.Link link, CustomInlayButton b)
 	{

@@ -10,13 +10,6 @@ using static Jobs;
 // Jobs driven as the player does, against a loopback socket of the test standing for the game server.
 public class JobTests9
 {
-	// Windows that draw from their own atlas fetch it from the CDN: the server stand-in's web part gives it.
-	static void Cdn()
-	{
-		ServerConfig.cdn_server = "127.0.0.1:" + StandInWeb.Server.WebPort;
-		UrlManager.serverRes = true;
-	}
-
 	// J58: the faction escort window shows the runs left the server sends and asks for the chosen car.
 	[Fact]
 	public void TheFactionEscortWindowShowsTheRunsLeftAndChoosesACar()
@@ -247,8 +240,7 @@ public class JobTests9
 		{
 			Open("flyUpWindow");
 			Popup w = ModuleConfig.getInstance().getModule("flyUpWindow", false);
-			bool asked = false;
-			link.PollUntil(() => { Frame(); return asked = asked || link.server.Available > 0 && link.Read().type == 11402301; });
+			Sent(link, 11402301);
 			Proto51402301 r = new Proto51402301();
 			r.cur_realm = 1;
 			r.cur_step = 3;

@@ -81,4 +81,38 @@ public static class Jobs
 			all[name] = table = new Dictionary<string, object>();
 		table[key] = value;
 	}
+
+	// The body of the next request of that type, running frames until the game sends it (from a timer or a load).
+	internal static byte[] Sent(ConnectionTests.Link link, int type)
+	{
+		byte[] body = null;
+		link.PollUntil(() =>
+		{
+			Frame();
+			while (body == null && link.server.Available > 0)
+			{
+				var (_, t, b) = link.Read();
+				if (t == type)
+					body = b;
+			}
+			return body != null;
+		});
+		return body;
+	}
+
+	// The windows' own art (atlases, images) from the CDN of the server stand-in's web part; a button drawn from an
+	// atlas takes clicks once it has come in.
+	public static void Cdn()
+	{
+		ServerConfig.cdn_server = "127.0.0.1:" + StandInWeb.Server.WebPort;
+		UrlManager.serverRes = true;
+	}
+
+	// Pressed, released and clicked, as NGUI's camera does.
+	public static void Click(GameObject go)
+	{
+		UICamera.Notify(go, "OnPress", true);
+		UICamera.Notify(go, "OnPress", false);
+		UICamera.Notify(go, "OnClick", null);
+	}
 }

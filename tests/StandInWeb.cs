@@ -42,7 +42,16 @@ static class StandInWeb
 				{
 					int pid;
 					if (int.TryParse(Path.GetFileName(old).Substring(13), out pid) && !running(pid))
-						Directory.Delete(old, true);
+					{
+						try
+						{
+							Directory.Delete(old, true);
+						}
+						catch (IOException)
+						{
+							// another test process is deleting it
+						}
+					}
 				}
 				copy(StandInServer.DefaultDataDir, Path.Combine(temp, "server"));
 				server = new StandInServer(Path.Combine(temp, "server"), port);
