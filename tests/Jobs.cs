@@ -38,6 +38,7 @@ public static class Jobs
 		MyUISettings.atlas = new GameObject("iconantlas1").AddComponent<UIAtlas>();
 		MyUISettings.atlas2 = new GameObject("iconantlas2").AddComponent<UIAtlas>();
 		MyUISettings.atlas3 = new GameObject("iconantlas3").AddComponent<UIAtlas>();
+		MyUISettings.HeitiFont = new GameObject("heiti_font").AddComponent<UIFont>(); // the font LoadResource loads
 		// The tip table as MainWinProxy reads it on entering the world, with no tip configured.
 		if (TipsConfig.getConfig() == null)
 			Config("sysTips", "singleTip", new Dictionary<string, object>());

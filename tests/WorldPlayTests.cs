@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using AssemblyCSharp;
 using Proto;
 using UnityEngine;
@@ -75,7 +76,6 @@ public partial class WindowTests
 		}
 	}
 
-	// Picking it up is left out: DropItemThing.onPickup stops at PackListUtil.canPutInto, false with no pack data.
 	[Fact]
 	public void ADropPushedAtTheRolesFeetLiesOnTheGround()
 	{
@@ -141,6 +141,99 @@ public partial class WindowTests
 		finally
 		{
 			SDKPlatform.CUR_PLATFORM = platform;
+		}
+	}
+
+	// J84: tapping a monster in reach attacks it with the base skill; the server's hit brings its hp to 0 and it dies.
+	[Fact]
+	public void AMonsterTheRoleAttacksDiesOfTheServersHit()
+	{
+		using (Push push = new Push())
+		{
+			RolePlayer me = RolePlayer.getInstance();
+			Proto80400111 m = new Proto80400111();
+			m.ai_id = 900002;
+			m.ai_sort = 101;
+			m.pixel_x = (int)me.currentPoint.x + 30;
+			m.pixel_y = (int)me.currentPoint.y;
+			m.ai_blood = m.max_blood = 100;
+			push.link.Write(80400111, 0, m);
+			until(() => ThingUtil.getThingById(900002) != null);
+			AnimalPlayer a = ThingUtil.getThingById(900002) as AnimalPlayer;
+			me.clickThing(a); // what a tap on its collider comes to (ThingUtil.onMouseDown)
+			Proto10400201 attack = MsgUtil.unSerialize(push.link.Read(10400201).body, typeof(Proto10400201)) as Proto10400201;
+			Assert.Equal(900002, attack.target_id);
+			Assert.Equal(PlayerData.getInstance().baseSkill, attack.skill_id);
+
+			Proto80400202 hit = new Proto80400202();
+			hit.fighter_id = 900002;
+			hit.fight_info = new ProtoFightInfo { type = 1, tips1 = 0, value = -100, attackor_id = me.data.roleId, skill_id = attack.skill_id, tips2 = 1 };
+			push.link.Write(80400202, 0, hit);
+			until(() => a.isDead);
+			Assert.Equal(0, a.anData.hp);
+			Assert.Equal(0, FightConfig.selectedId);
+		}
+	}
+
+	// J84: a money drop at the role's feet is picked up at once (the bag has room); the server's yes flies it to the role.
+	[Fact]
+	public void ADropAtTheRolesFeetIsPickedUp()
+	{
+		using (Push push = new Push())
+		{
+			Proto80400112 d = new Proto80400112();
+			d.drop_id = 7002;
+			d.drop_type = 3;
+			d.money_type = 1;
+			d.amount = 20;
+			d.pixel_x = (int)RolePlayer.getInstance().currentPoint.x;
+			d.pixel_y = (int)RolePlayer.getInstance().currentPoint.y;
+			push.link.Write(80400112, 0, d);
+			Proto10400002 pick;
+			do
+				pick = MsgUtil.unSerialize(sent(push.link, 10400002), typeof(Proto10400002)) as Proto10400002;
+			while (pick.drop_id != 7002); // past the pick-up of another test's drop
+			push.link.Write(50400002, 0, new Proto50400002 { drop_id = 7002 });
+			until(() => ThingUtil.getThingById(7002) == null);
+		}
+	}
+
+	// J84: the server's hit that leaves the role at 0 hp shows the death window; its button asks to revive at the
+	// safe point, and the server's revive brings the role back and closes the window.
+	[Fact]
+	public void TheDeathWindowsButtonRevivesTheRole()
+	{
+		using (Push push = new Push())
+		{
+			RolePlayer me = RolePlayer.getInstance();
+			Proto80400202 hit = new Proto80400202();
+			hit.fighter_id = me.data.roleId;
+			hit.fight_info = new ProtoFightInfo { type = 1, tips1 = 0, value = -1000 };
+			push.link.Write(80400202, 0, hit);
+			until(() => me.isDead && PlayerDeadWindow3.instance != null && PlayerDeadWindow3.instance.isShow);
+			PlayerLoop.RunFrames(2);
+			Jobs.Press(PlayerDeadWindow3.instance, b => b.name == "safeBtn" && b.gameObject.activeInHierarchy);
+			Proto10400203 revive = MsgUtil.unSerialize(sent(push.link, 10400203), typeof(Proto10400203)) as Proto10400203;
+			Assert.Equal(1, revive.relive);
+
+			push.link.Write(50400203, 0, new Proto50400203 { pixel_x = (int)me.currentPoint.x, pixel_y = (int)me.currentPoint.y, space_id = 1 });
+			hit.fight_info = new ProtoFightInfo { type = 1, tips1 = 1000, tips2 = 7 };
+			push.link.Write(80400202, 0, hit);
+			until(() => !me.isDead);
+			Assert.Equal(1000, me.anData.hp);
+			Assert.Null(PlayerDeadWindow3.instance);
+		}
+	}
+
+	// The body of the next request of that type, running frames until the game sends it.
+	static byte[] sent(ConnectionTests.Link link, int type)
+	{
+		for (;;)
+		{
+			until(() => link.server.Available > 0);
+			var frame = link.Read();
+			if (frame.type == type)
+				return frame.body;
 		}
 	}
 

@@ -36,7 +36,7 @@ public class DivineWindow : Window
 		btnAll.name = "btnAll";
 		btnAll.onClick = onAll;
 		AppFacade.getInstance().RegisterMediator(new DivineMediator(this));
-		InitUIByMode();
+		Invoke("InitUIByMode", 0f); // once the panels' Start has made their lists
 	}
 
 	public void InitUIByMode()

@@ -48,6 +48,7 @@ public class PetTabPanel : MonoBehaviour {
                                                     1200104, 
                                                     MountAndPetWindow.pet_growing_level, 
                                                     MountAndPetWindow.pet_equip_up_level, 
+                                                    0, // PetSkillPanel, the sixth tab, had no entry: no gate
                                                 };
 
 

@@ -40,13 +40,19 @@ namespace UnityEngine
 			{
 				Time.Advance();
 				behaviours.RemoveAll(b => b.m_destroyed);
-				MonoBehaviour[] list = behaviours.ToArray();
-				foreach (MonoBehaviour b in list)
-					if (!b.m_started && b.m_awoken && b.Runnable)
-					{
-						b.m_started = true;
-						b.CallLife("Start");
-					}
+				MonoBehaviour[] list;
+				bool started;
+				do // what a Start adds starts in the same frame, before any Update
+				{
+					started = false;
+					list = behaviours.ToArray();
+					foreach (MonoBehaviour b in list)
+						if (!b.m_started && b.m_awoken && b.Runnable)
+						{
+							b.m_started = started = true;
+							b.CallLife("Start");
+						}
+				} while (started);
 				Phase(list, "FixedUpdate");
 				Phase(list, "Update");
 				RunCoroutines(false);
