@@ -19,14 +19,14 @@ public class ChatUtil
 	private static Color[] channelColors = new Color[] { new Color(1f, 0.85f, 0.2f), Color.white, new Color(0.4f, 0.8f, 1f), new Color(0.4f, 1f, 0.4f), new Color(1f, 0.6f, 0.2f), new Color(1f, 0.5f, 0.9f), new Color(1f, 0.6f, 0.2f) };
 
 	/// <summary>
-	/// Text of a message. The chat window shows the sender beside it, so there it is the content
-	/// alone; the one-line views ("mini") put the channel name (text 110239: horn, world, team,
-	/// faction) and the sender first.
+	/// Text of a message. The chat window's lists (UnifChatContainer) show the sender on a label
+	/// of its own, cut off before the "♈" mark; the one-line views ("mini") put the channel name
+	/// (text 110239: horn, world, team, faction) and the sender first.
 	/// </summary>
 	public static string getMsgTitlel(ProtoChatInfo info, string type)
 	{
 		if (type != "mini")
-			return info.content;
+			return info.name + "♈" + info.content;
 		string title = "";
 		string[] names = LanUtil.getValue(110239).Split(',');
 		if (info.channel > 0 && info.channel < names.Length)
@@ -63,8 +63,9 @@ public class ChatUtil
 	}
 
 	/// <summary>
-	/// The main view's chat: "chatwindow2" (the window, shut) beside the MiniChat line, whose
-	/// "miniPanel" holds the "shadowBG" background and the "NewChat" button.
+	/// The main view's chat: "chatwindow2" (the window, shut, holding the private chat) beside
+	/// the MiniChat line, whose "miniPanel" holds the "shadowBG" background and the "NewChat"
+	/// button, and the horn banner; ChatMediator hands them the chat notifications.
 	/// </summary>
 	public static GameObject initChatPrefab(Transform parent)
 	{
@@ -73,6 +74,12 @@ public class ChatUtil
 		GameObject window = UICreate.createGameObject(root, 0, 0, 0);
 		window.name = "chatwindow2";
 		window.SetActive(false);
+		GameObject priv = UICreate.createGameObject(window, 0, 0, 0);
+		priv.name = "privateChat";
+		UICreate.createGameObject(priv, 0, 0, 0).name = "ContantPanel";
+		UICreate.createGameObject(priv, 0, 0, 0).name = "ImagePanel";
+		UICreate.createLabel(priv, "", -210, -200, 400, 30, 20).name = "noticeMsg";
+		window.AddComponent<ChatWindow>().privateChat = priv.AddComponent<PrivateChatHandler>();
 		GameObject mini = UICreate.createGameObject(root, 0, 0, 0);
 		mini.name = "miniChat";
 		GameObject panel = UICreate.createGameObject(mini, 0, 0, 0);
@@ -86,17 +93,19 @@ public class ChatUtil
 		UIEventListener.Get(chat.gameObject);
 		mini.AddComponent<BoxCollider>();
 		mini.AddComponent<MiniChat>();
+		UICreate.createGameObject(root, 0, 0, 0).AddComponent<ShowHorn>();
+		AppFacade.getInstance().RegisterMediator(new ChatMediator(root));
 		return root;
 	}
 
-	/// <summary>Hidden templates the chat views copy: "chatLabel", "chatSprite" (emoticon) and "chatPop" (bubble).</summary>
+	/// <summary>Hidden templates the chat views copy: "chatLabel", "chatSprite" (emoticon) and "chatPop" (the bubble, sliced as UnifChatContainer sizes it).</summary>
 	public static GameObject initGoTemplate(Transform parent)
 	{
 		GameObject go = UICreate.createGameObject(parent.gameObject, 0, 0, 0);
 		go.name = "GoTemplate2";
 		UICreate.createLabel(go, "", 0, 0, 400, 30, 20).name = "chatLabel";
 		UICreate.createUISprite(go, "chatSprite", 0, 0).name = "chatSprite";
-		UICreate.createUISprite(go, "chatPop", 0, 0).name = "chatPop";
+		UICreate.createSlicedSprite(go, "chatPop", MyUISettings.atlas, 0, 0, 0).name = "chatPop";
 		go.SetActive(false);
 		return go;
 	}
