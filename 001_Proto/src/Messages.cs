@@ -1408,7 +1408,10 @@ namespace Proto
         public int shop_type;
     }
     public class Proto11401703 : ProtoMessage { }
-    public class Proto11401705 : ProtoMessage { }
+    public class Proto11401705 : ProtoMessage
+    {
+        public int type;
+    }
     public class Proto11401706 : ProtoMessage { }
     public class Proto11401708 : ProtoMessage { }
     public class Proto11401709 : ProtoMessage { }
@@ -3006,13 +3009,32 @@ namespace Proto
         public int item_id;
         public int shop_type;
     }
-    public class Proto51401701 : ProtoMessage { }
+    public class Proto51401701 : ProtoMessage
+    {
+        public ProtoPairObj all_cost;
+        public List<ProtoItem> item_list;
+        public int left_times;
+        public int max_times;
+        public ProtoPairObj once_cost;
+        public List<ProtoItem> own_list;
+    }
     public class Proto51401702 : ProtoMessage { }
-    public class Proto51401705 : ProtoMessage { }
+    public class Proto51401705 : ProtoMessage
+    {
+        public List<ProtoItem> item_list;
+        public int left_times;
+    }
     public class Proto51401706 : ProtoMessage { }
     public class Proto51401707 : ProtoMessage { }
-    public class Proto51401708 : ProtoMessage { }
-    public class Proto51401709 : ProtoMessage { }
+    public class Proto51401708 : ProtoMessage
+    {
+        public List<ProtoDivineRecord> record_list;
+    }
+    public class Proto51401709 : ProtoMessage
+    {
+        public List<ProtoItem> item_list;
+        public List<ProtoItem> own_list;
+    }
     public class Proto51401801 : ProtoMessage
     {
         public List<ProtoItem> awards_item;

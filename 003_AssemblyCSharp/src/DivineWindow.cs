@@ -37,6 +37,7 @@ public class DivineWindow : Window
 		btnAll.onClick = onAll;
 		AppFacade.getInstance().RegisterMediator(new DivineMediator(this));
 		Invoke("InitUIByMode", 0f); // once the panels' Start has made their lists
+		AppFacade.getInstance().SendNotification("sDivineOpenPanel");
 	}
 
 	public void InitUIByMode()

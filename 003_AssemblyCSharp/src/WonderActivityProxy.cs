@@ -23,6 +23,9 @@ public class WonderActivityProxy : Proxy
     public void sGetWonderActivityInfo(int index)
     {
         Proto11400007 p = new Proto11400007();
+        p.act_index = index;
+        WonderActivityUtil.lastIndex = index;
+        connection.sendMsg(p);
     }
 
     private void rGetWonderActivityInfo(Object data)
@@ -32,6 +35,10 @@ public class WonderActivityProxy : Proxy
         if (byteCode.getErrorCode() == 0)
         {
             Proto51400007 p = MsgUtil.unSerialize(byteCode.getBody(), typeof(Proto51400007)) as Proto51400007;
+            WonderActivityUtil.startTick = p.act_detail.start_tick;
+            WonderActivityUtil.stopTick = p.act_detail.stop_tick;
+            WonderActivityUtil.themeVO = WAThemeVO.ConvertPActTypeItem(p.act_detail);
+            SendNotification("L_RefleshWonderActivityPanel");
         }
     }
 
@@ -40,6 +47,9 @@ public class WonderActivityProxy : Proxy
     {
         Hashtable hash = data as Hashtable;
         Proto11400008 p = new Proto11400008();
+        p.act_index = (int)hash["first"];
+        p.reward_index = (int)hash["second"];
+        connection.sendMsg(p);
     }
 
     private void rGetWonderActivityAward(Object data)
@@ -47,6 +57,7 @@ public class WonderActivityProxy : Proxy
         ByteCode byteCode = (ByteCode)data;
         if (byteCode.getErrorCode() == 0)
         {
+            sGetWonderActivityInfo(WonderActivityUtil.lastIndex);
         }
     }
 

@@ -1,0 +1,88 @@
+using System.Collections.Generic;
+using AssemblyCSharp;
+using Proto;
+using UnityEngine;
+using Xunit;
+using static Jobs;
+
+// Jobs driven as the player does, against a loopback socket of the test standing for the game server.
+public class JobTests11
+{
+	// J50: the panic buying window asks for the goods on sale and shows their prices.
+	[Fact]
+	public void ThePanicBuyingWindowShowsTheGoodsOnSale()
+	{
+		LanUtil.setData("101918=Was:\n101919=Now:");
+		Config("item", "2010003", new Dictionary<string, object> { { "name", "Elixir" }, { "color", 1L } });
+		using (ConnectionTests.Link link = Start())
+		{
+			Open("panicBuying");
+			link.Read(10101301);
+			Proto50101301 r = new Proto50101301();
+			r.left_activity_tick = 600;
+			r.shop_list = new List<ProtoPanicItem>();
+			ProtoPanicItem i = new ProtoPanicItem();
+			i.item_id = 2010003;
+			i.org_price = 100;
+			i.price = 60;
+			i.left_amount = 5;
+			i.left_buy_times = 2;
+			r.shop_list.Add(i);
+			link.Write(50101301, 0, r);
+			Popup w = ModuleConfig.getInstance().getModule("panicBuying", false);
+			link.PollUntil(() => Shows(w, "Now:60"));
+			Assert.True(Shows(w, "Was:100"));
+		}
+	}
+
+	// J62: the wonder activity window asks for its first theme and redraws its themes on the reply.
+	[Fact]
+	public void TheWonderActivityWindowRedrawsItsThemesOnTheReply()
+	{
+		using (ConnectionTests.Link link = Start())
+		{
+			WonderActivityUtil.awardIndex = -1;
+			WonderActivityUtil.titleList = new List<object> { "Lantern" }; // the theme titles (no reply of this code base fills them)
+			Open("WonderActivityWindow");
+			Popup w = ModuleConfig.getInstance().getModule("WonderActivityWindow", false);
+			Assert.False(Shows(w, "Lantern"));
+			Proto11400007 ask = MsgUtil.unSerialize(link.Read(11400007).body, typeof(Proto11400007)) as Proto11400007;
+			Assert.Equal(0, ask.act_index);
+			Proto51400007 r = new Proto51400007();
+			r.act_detail = new PActTypeItem();
+			r.act_detail.start_tick = 1000;
+			r.act_detail.stop_tick = 2000;
+			link.Write(51400007, 0, r);
+			link.PollUntil(() => Shows(w, "Lantern"));
+		}
+	}
+	// J35: the divination window shows its times and costs, and a draw takes one time off.
+	[Fact]
+	public void TheDivineWindowShowsItsTimesAndADrawTakesOneOff()
+	{
+		Config("item", "2010004", new Dictionary<string, object> { { "name", "Jade" }, { "color", 1L } });
+		using (ConnectionTests.Link link = Start())
+		{
+			Open("divine");
+			link.Read(11401701);
+			Proto51401701 r = new Proto51401701();
+			r.item_list = new List<ProtoItem> { new ProtoItem { id = 2010004, index = 3, amount = 1 } };
+			r.own_list = new List<ProtoItem>();
+			r.left_times = 5;
+			r.max_times = 5;
+			r.once_cost = new ProtoPairObj { obj_id = 3, obj_value = 20 };
+			r.all_cost = new ProtoPairObj { obj_id = 3, obj_value = 80 };
+			link.Write(51401701, 0, r);
+			Popup w = ModuleConfig.getInstance().getModule("divine", false);
+			link.PollUntil(() => Shows(w, "5/5") && Shows(w, "20  80"));
+
+			Press(w, b => b.name == "btnOnce");
+			Assert.Equal(1, (MsgUtil.unSerialize(link.Read(11401705).body, typeof(Proto11401705)) as Proto11401705).type);
+			Proto51401705 won = new Proto51401705();
+			won.item_list = new List<ProtoItem> { new ProtoItem { id = 2010004, index = 3, amount = 1 } };
+			won.left_times = 4;
+			link.Write(51401705, 0, won);
+			link.PollUntil(() => Shows(w, "4/5"));
+		}
+	}
+}
