@@ -10,6 +10,7 @@ using static Jobs;
 // proxy sends answered on the loopback link, and what the window then shows.
 public class JobTests1
 {
+	// J4: the mail window asks for the mail list and shows the mails the server lists.
 	[Fact]
 	public void TheMailWindowShowsTheMailListReply()
 	{
@@ -33,6 +34,7 @@ public class JobTests1
 		}
 	}
 
+	// J3: the daily task window asks for the day's tasks.
 	[Fact]
 	public void TheDailyTaskWindowAsksForTheDailyTasks()
 	{

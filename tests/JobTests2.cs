@@ -11,6 +11,7 @@ using static Jobs;
 // proxy sends answered on the loopback link, and what the window then shows or sends.
 public class JobTests2
 {
+	// J19: the shop asks for its goods and shows them.
 	[Fact]
 	public void TheShopShowsItsGoodsReply()
 	{
@@ -55,6 +56,7 @@ public class JobTests2
 		}
 	}
 
+	// J20: the mall asks for its goods and shows them.
 	[Fact]
 	public void TheMallShowsItsGoodsReply()
 	{
@@ -84,6 +86,7 @@ public class JobTests2
 		}
 	}
 
+	// J34: the faction list shows the factions the server lists, and its button asks to join one.
 	[Fact]
 	public void TheFactionListShowsItsReplyAndAsksToJoin()
 	{
@@ -117,6 +120,7 @@ public class JobTests2
 		}
 	}
 
+	// J40: the dungeon list shows the dungeons left to enter.
 	[Fact]
 	public void TheDungeonListShowsItsReply()
 	{
@@ -158,6 +162,7 @@ public class JobTests2
 		public override void HandleNotification(PureMVC.Interfaces.INotification n) { icons.setData(n.Body as IconVo); }
 	}
 
+	// J38: a team invitation is shown and the player's answer goes to the server.
 	[Fact]
 	public void ATeamInviteShowsAndItsAnswerIsSent()
 	{

@@ -64,6 +64,7 @@ public partial class WindowTests
 		PlayerLoop.RunFrames(3);
 	}
 
+	// J46: the main window's menu opens a registered window, and a second open closes it.
 	[Fact]
 	public void ASecondMenuOpenClosesTheWindowTheFirstOpened()
 	{
