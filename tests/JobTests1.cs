@@ -34,14 +34,27 @@ public class JobTests1
 		}
 	}
 
-	// J3: the daily task window asks for the day's tasks.
+	// J3: the daily task window asks for the day's tasks and lists the task states the server pushes.
 	[Fact]
-	public void TheDailyTaskWindowAsksForTheDailyTasks()
+	public void TheDailyTaskWindowListsThePushedTasks()
 	{
+		// The task table as the server stand-in ships it (the world, built first, reads it once).
+		Dictionary<string, object> task = new Dictionary<string, object> { { "id", 1L }, { "type", 1L }, { "src", "task1" }, { "title", "task 1" }, { "des", "task 1" },
+			{ "rewards", new Dictionary<string, object>() } };
+		Config("dailyTask", "tasks", new List<object> { task });
+		LanUtil.setData("110205=110205\n110206=110206\n110207=110207\n110208=110208"); // the four tabs, keyed by their texts
 		using (ConnectionTests.Link link = Start())
 		{
 			Open("DailyTaskWindow");
-			Assert.Equal(11401460, link.Read().type);
+			link.Read(11401460);
+			Proto81401407 push = new Proto81401407();
+			ProtoDailyRecord r = new ProtoDailyRecord();
+			r.id = 1;
+			r.value = 3;
+			push.record_list.Add(r);
+			link.Write(81401407, 0, push);
+			Popup w = ModuleConfig.getInstance().getModule("DailyTaskWindow", false);
+			link.PollUntil(() => Shows(w, "task 1"));
 		}
 	}
 }

@@ -4395,7 +4395,10 @@ namespace Proto
         public int enable;
         public bool pop_up;
     }
-    public class Proto81401407 : ProtoMessage { }
+    public class Proto81401407 : ProtoMessage
+    {
+        public List<ProtoDailyRecord> record_list;
+    }
     public class Proto81401408 : ProtoMessage { }
     public class Proto81401501 : ProtoMessage
     {

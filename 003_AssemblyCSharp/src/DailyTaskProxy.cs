@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using PureMVC.Patterns;
 using AssemblyCSharp;
 
@@ -14,8 +15,8 @@ public class DailyTaskProxy : Proxy
     {
         connection = ConnectionManager.getConnection("default");
 
-        // Any reply on this message with error code 0 asks the view to rebuild the list from the
-        // data already stored.
+        // The task states the server pushes; with error code 0 they replace the stored list and the
+        // view rebuilds from it.
         MsgUtil.addEventListener("81401407", rDailyTaskInfo);
     }
 
@@ -23,6 +24,10 @@ public class DailyTaskProxy : Proxy
     {
         if (((ByteCode)data).getErrorCode() == 0)
         {
+            Proto81401407 msg = MsgUtil.unSerialize(((ByteCode)data).getBody(), typeof(Proto81401407)) as Proto81401407;
+            List<DailyTaskVO> list = msg.record_list.ConvertAll(DailyTaskUtil.CreateObjectWithProtoDailyRecord);
+            DailyTaskUtil.SortList(list);
+            DailyTaskUtil.GetInstance().voList = list.ConvertAll(vo => (object)vo);
             AppFacade.getInstance().SendNotification("LRefreshDailyTaskInfo");
         }
     }
