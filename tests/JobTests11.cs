@@ -35,10 +35,11 @@ public class JobTests11
 		}
 	}
 
-	// J62: the wonder activity window asks for its first theme and redraws its themes on the reply.
+	// J62: the wonder activity window asks for its first theme, redraws its themes on the reply and shows the theme's text.
 	[Fact]
 	public void TheWonderActivityWindowRedrawsItsThemesOnTheReply()
 	{
+		LanUtil.setData("107201={0}");
 		using (ConnectionTests.Link link = Start())
 		{
 			WonderActivityUtil.awardIndex = -1;
@@ -52,8 +53,10 @@ public class JobTests11
 			r.act_detail = new PActTypeItem();
 			r.act_detail.start_tick = 1000;
 			r.act_detail.stop_tick = 2000;
+			r.act_detail.first_type = 1002; // a theme the first panel shows
+			r.act_detail.content = "Lanterns at night";
 			link.Write(51400007, 0, r);
-			link.PollUntil(() => Shows(w, "Lantern"));
+			link.PollUntil(() => Shows(w, "Lantern") && Shows(w, "Lanterns at night"));
 		}
 	}
 	// J35: the divination window shows its times and costs, and a draw takes one time off.

@@ -26,6 +26,12 @@ public class WAThemeVO
     public static WAThemeVO ConvertPActTypeItem(PActTypeItem item)
     {
         WAThemeVO vo = new WAThemeVO();
+        vo.index = item.act_index;
+        vo.actType = item.first_type;
+        vo.secondType = item.second_type;
+        vo.startTick = item.start_tick;
+        vo.stopTick = item.stop_tick;
+        vo.actContent = item.content;
         return vo;
     }
 
