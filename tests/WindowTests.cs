@@ -1,4 +1,6 @@
 using System;
+using System.IO;
+using System.Text.Json;
 using System.Threading;
 using AssemblyCSharp;
 using GameServer;
@@ -62,6 +64,17 @@ public partial class WindowTests
 	{
 		AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam(name, 0, action));
 		PlayerLoop.RunFrames(3);
+	}
+
+	// J46: the main window's head shows the level and name of the role the server pushed at login.
+	[Fact]
+	public void TheMainWindowShowsTheRolesLevelAndName()
+	{
+		worldScene();
+		JsonElement file = JsonDocument.Parse(File.ReadAllText(Path.Combine(StandInServer.DefaultDataDir, "msg", "80400101.json"))).RootElement;
+		UILabel[] head = GameObject.Find("playerPanel").GetComponentsInChildren<UILabel>();
+		Assert.Contains(head, l => l.text == "[" + file.GetProperty("name").GetString() + "]");
+		Assert.Contains(head, l => l.text == file.GetProperty("level").GetInt32() + LanUtil.getValue("100363"));
 	}
 
 	// J46: the main window's menu opens a registered window, and a second open closes it.
