@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using AssemblyCSharp;
 using Proto;
 using UnityEngine;
@@ -262,8 +261,6 @@ public class JobTests9
 			Press(w.GetComponentsInChildren<GiveFlowerCell>(true)[1], b => true); // the 99 gold flower
 			Proto10101406 give = MsgUtil.unSerialize(link.Read(10101406).body, typeof(Proto10101406)) as Proto10101406;
 			Assert.Equal((42L, 200001005, 1), (give.receiver_id, give.item_id, give.item_num));
-			// A fresh alert stack: another test's messages may still wait on timers Start() cleared.
-			typeof(OperateAlert).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
 			link.Write(50101406, 0, null);
 			link.PollUntil(() => Alerted("Flowers sent"));
 		}

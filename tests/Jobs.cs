@@ -46,6 +46,8 @@ public static class Jobs
 		ToolIconUtil.setData(""); // the icon table as loaded, every item on the default icon
 		PackListUtil.getInstance().setDataProvides(20, new List<PackUpdateVO>()); // an empty bag, as PackCommand stores it
 		FrameTimerManager.clear(); // timers another test's windows left
+		// A fresh alert stack: another test's messages would wait for ever on the timers just cleared.
+		typeof(OperateAlert).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
 		return link;
 	}
 
