@@ -1,4 +1,3 @@
-// Written from its callers (AreaProxy fills AreaUtil.bottomData from the arena records, AreaWindow shows the three latest).
 /// <summary>
 /// One arena record: when, against whom, won or lost, and the rank (changed or not).
 /// </summary>

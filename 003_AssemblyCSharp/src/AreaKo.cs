@@ -1,4 +1,3 @@
-// Written from its callers (AreaProxy and FactionFightingProxy show it at the end of a duel in the fight scene).
 using AssemblyCSharp;
 using UnityEngine;
 

@@ -1,4 +1,3 @@
-// Written from its callers (FactionWarehouseContainer's take-out button calls getInstance().showWindow(); FactionWarehouseProxy hands it the apply list and the records).
 using UnityEngine;
 using AssemblyCSharp;
 

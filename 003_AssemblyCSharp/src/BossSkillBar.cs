@@ -1,4 +1,3 @@
-// Written from its callers (BossHeadPanel.showSkillBar and ThingProxy.onShowBossSkillBar start it when a boss casts, BossHeadPanel stops it when the cast is broken): the boss's cast bar.
 using UnityEngine;
 using AssemblyCSharp;
 

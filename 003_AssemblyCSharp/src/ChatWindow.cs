@@ -1,4 +1,3 @@
-// Written from its callers (ChannelChange, inside the chat window, switches the channel shown; ChatMediator opens and shuts it and hands it private chat); the window's other parts are not used by the code here.
 using AssemblyCSharp;
 using UnityEngine;
 

@@ -1,4 +1,3 @@
-// Written from its caller (FashionPanel's first tab, which applies the "sFashionInfo" lists of type 2): the clothes tab.
 using UnityEngine;
 using AssemblyCSharp;
 

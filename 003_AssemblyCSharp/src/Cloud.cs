@@ -1,4 +1,3 @@
-// Written from its callers (missing from the first commit): one of TrainingWindow's ten cloud slots.
 using UnityEngine;
 using AssemblyCSharp;
 

@@ -1,4 +1,3 @@
-// Written from its callers (EquipImage, DivineUtil): item quality values as ToolVO.color holds them.
 /// <summary>
 /// Item quality, the index of ToolUtil.QuasInt: 2 green, 3 blue, 4 violet, 5 orange, 6 red;
 /// Platinum is the one above red.

@@ -1,4 +1,3 @@
-// Written from its callers (AppFacade routes the customer-service notifications here; FeedBackPanel and ReplyPanel send them): calls CustomServiceProxy.
 using System.Collections;
 using PureMVC.Interfaces;
 using PureMVC.Patterns;

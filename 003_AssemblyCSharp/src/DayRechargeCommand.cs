@@ -1,4 +1,3 @@
-// Written from its callers (AppFacade routes the daily and accrual recharge notifications here; DayRechargeWindow and AccrualRechargeCell send them): calls DayRechargeProxy.
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
 

@@ -1,4 +1,3 @@
-// Written from its callers (MainPanel.UpdateDayRechargeIcon, DR_IngotCell, DayRechargeWindow): the daily top-up state.
 using System.Collections.Generic;
 
 /// <summary>

@@ -1,4 +1,3 @@
-// Written from its callers (module "DayRechargeWindow" from TopRightPanel) and the files beside it (DR_IngotCell, DR_BottomBar, DayRechargeUtil).
 using UnityEngine;
 using AssemblyCSharp;
 

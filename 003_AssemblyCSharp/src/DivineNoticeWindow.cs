@@ -1,4 +1,3 @@
-// Written from its callers (module "divinenotice"; beside DivineWindow): the list of the latest divination records kept by DivineUtil.
 using AssemblyCSharp;
 
 /// <summary>

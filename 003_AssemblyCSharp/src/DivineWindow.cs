@@ -1,4 +1,3 @@
-// Written from its callers (module "divine"; DivineMediator) and the panels beside it (ProductPanel, UnusualPanel): the divination window, showing what DivineUtil holds.
 using UnityEngine;
 using AssemblyCSharp;
 

@@ -1,4 +1,3 @@
-// Written from its callers (MemoryItem opens "EditWishWindow" and sets id; MarryProxy closes it after "sEditWish" succeeds): writes a wish for a wedding.
 using System.Collections;
 using UnityEngine;
 using AssemblyCSharp;

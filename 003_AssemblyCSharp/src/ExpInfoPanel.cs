@@ -1,4 +1,3 @@
-// Written from its callers (FubenPanel creates it in the experience dungeon; FuBenProxy hands it the dungeon info, the kill-streak buff and the monster count).
 using UnityEngine;
 using Proto;
 using AssemblyCSharp;

@@ -1,4 +1,3 @@
-// Written from its callers (ActivityProxy stores qq from push 81401202, AwardPanel shows the icon unless qq is -1; module "ExtremeVIP"): the extreme-VIP window.
 using AssemblyCSharp;
 
 /// <summary>

@@ -1,4 +1,3 @@
-// Written from its caller (FactionProxy: the faction fight pushes 80400331-80400334 and the exit reply) and FactionCommand's "sAddFightFactionHit" / "sExitFactionFight".
 using System.Collections.Generic;
 using System.Text;
 using UnityEngine;

@@ -1,4 +1,3 @@
-// Written from its callers (missing from the first commit): a row of FactionFightingWindow's result feed.
 using System.Collections;
 using UnityEngine;
 using AssemblyCSharp;

@@ -1,4 +1,3 @@
-// Written from its callers (missing from the first commit): the labels of one faction fighting ranking row, used for the player's own row and inside each list row.
 using UnityEngine;
 using AssemblyCSharp;
 

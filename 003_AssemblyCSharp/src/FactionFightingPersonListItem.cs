@@ -1,4 +1,3 @@
-// Written from its callers (missing from the first commit): a row of FactionFightingWindow's player ranking list.
 using AssemblyCSharp;
 
 /// <summary>

@@ -1,4 +1,3 @@
-// Written from its callers (TopRightPanel, FactionWar and ActivityWindow call getInstance().show()): the faction hegemony ranking window.
 using UnityEngine;
 using AssemblyCSharp;
 

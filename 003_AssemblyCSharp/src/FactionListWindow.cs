@@ -1,4 +1,3 @@
-// Written from its callers (module "factionListWindow", FactionListMediaor, FactionProxy): the paged list of factions to apply to.
 using System.Collections.Generic;
 using AssemblyCSharp;
 

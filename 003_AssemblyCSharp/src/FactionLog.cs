@@ -1,4 +1,3 @@
-// Written from its callers (FactionMainPanel: the third faction tab; rLog hands it FactionProxy's page {pageNow, totalPages, list of {content, time}}; clean on close).
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;

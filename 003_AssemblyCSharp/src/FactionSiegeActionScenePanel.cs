@@ -1,4 +1,3 @@
-// Written from its callers (FubenPanel creates it in the faction siege scene; FuBenProxy hands it push 80401401).
 using UnityEngine;
 using Proto;
 using AssemblyCSharp;

@@ -1,4 +1,3 @@
-// Written from its callers (module "factionsiegeaction" from TopRightPanel, FactionIconItem, ActivityWindow, PackUtil; FactionListBase and FactionSiegeStoreWindow call Instance.SetPlayerActive(true) when they close over it).
 using UnityEngine;
 using AssemblyCSharp;
 

@@ -1,4 +1,3 @@
-// Written from its callers (missing from the first commit): a goods cell of FactionSiegeStoreWindow (310 x 206, three to a row).
 using AssemblyCSharp;
 using UnityEngine;
 

@@ -1,4 +1,3 @@
-// Written from its callers (FubenRankUtil.showFactionWarPanel shows and hides it in the faction war dungeon).
 using UnityEngine;
 using AssemblyCSharp;
 

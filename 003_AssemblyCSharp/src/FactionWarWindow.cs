@@ -1,4 +1,3 @@
-// Written from its callers (module "factionWarWindow", opened by ActivityWindow's ranking button of the faction war activity): asks for the faction war ranking.
 using AssemblyCSharp;
 
 /// <summary>

@@ -1,4 +1,3 @@
-// Written from its callers (module "FactionWarehouse" from FactionIconItem, FactionWarehouseMediator) after its sibling WarehouseWindow: the faction warehouse beside the backpack.
 using UnityEngine;
 using AssemblyCSharp;
 

@@ -1,4 +1,3 @@
-// Written from its callers (AppFacade routes the faction warehouse notifications here): calls FactionWarehouseProxy.
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
 

@@ -1,4 +1,3 @@
-// Written from its callers (FashionPanel's clothes and weapon tabs, WeaponPanel derives from it): the shared outfit tab.
 using System.Collections.Generic;
 using UnityEngine;
 using AssemblyCSharp;

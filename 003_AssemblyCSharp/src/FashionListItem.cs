@@ -1,4 +1,3 @@
-// Written from its callers (FashionBasePanel's grid, FashionProxy's list entries, FashionUtil's highlight and worn mark, TipsWindow, ItemDetailWindow's fashion types): one outfit cell.
 using System.Collections.Generic;
 using UnityEngine;
 using AssemblyCSharp;

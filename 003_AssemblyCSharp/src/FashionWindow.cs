@@ -1,4 +1,3 @@
-// Written from its callers (module "fashion" from PackUtil; FashionMediator): the fashion and title window, a frame around FashionPanel.
 using System.Collections;
 using AssemblyCSharp;
 

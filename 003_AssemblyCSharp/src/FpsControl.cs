@@ -1,4 +1,3 @@
-// Written from its callers (GameWorld.initClickLayer adds it to "mapClick"; DramaExeFuben0/3 switch isAutoCheckScene): counts the frame rate of the world scene.
 using UnityEngine;
 
 /// <summary>

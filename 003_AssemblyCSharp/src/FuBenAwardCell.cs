@@ -1,4 +1,3 @@
-// Written from its caller (FuBenListCell lists a dungeon's awards with it, 85x70; each entry is the config's [item id, count]).
 using AssemblyCSharp;
 using UnityEngine;
 

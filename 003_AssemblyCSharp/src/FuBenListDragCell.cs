@@ -1,4 +1,3 @@
-// Written from its caller (FuBenTeamWindow pages through the team dungeons with it, one 280x250 page each; an entry is the dungeon's "fuben" config with its "id").
 using AssemblyCSharp;
 using UnityEngine;
 

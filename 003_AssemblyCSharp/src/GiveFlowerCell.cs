@@ -1,4 +1,3 @@
-// Written from its caller (ChooseFlowerWindow: three cells, each with a flower item id and a price) and MarryCommand's "sGiveFlower" (receiver id, item id, count).
 using System.Collections.Generic;
 using AssemblyCSharp;
 using UnityEngine;

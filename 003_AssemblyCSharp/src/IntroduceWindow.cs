@@ -1,4 +1,3 @@
-// Written from its callers (help buttons of many windows, BuffPanel): a popup showing one help text, optionally with a countdown.
 using UnityEngine;
 using AssemblyCSharp;
 

@@ -1,4 +1,3 @@
-// Written from its callers: names some views give the last argument (priority, 1 to LoadManager.MAX_PRIORITY_LEVEL) of LoadManager's load calls.
 /// <summary>Priority of effects kept for the whole session (MixSuccess, PetSkillPanel).</summary>
 public class LoadCacheType
 {

@@ -1,4 +1,3 @@
-// Written from its callers (MagicTowerWindow.magicLeftPanel; ShopWindow turns its effect off while the shop lies over the tower): the floor chooser of the magic tower.
 using UnityEngine;
 using AssemblyCSharp;
 

@@ -1,4 +1,3 @@
-// Written from its callers (module "MagicTower" from TopRightPanel, OtherIconPanel, FuBenUtil; MagicTowerMediator hands it TowerVO; ShopWindow reaches Instance.magicLeftPanel).
 using System.Collections.Generic;
 using UnityEngine;
 using AssemblyCSharp;

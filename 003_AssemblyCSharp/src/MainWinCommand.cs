@@ -1,4 +1,3 @@
-// Written from its callers (AppFacade routes sTipIconinfo, sClickTipIcon, ignoreTipsItem, sResourceRewardState, sResourceRewardGet, s_buff, DRLIconHandle, sGetOpenedModules here).
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
 using AssemblyCSharp;

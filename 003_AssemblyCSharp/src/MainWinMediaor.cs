@@ -1,4 +1,3 @@
-// Written from its callers (MainPanel registers it with itself as view): hands the main-HUD notifications to MainPanel.
 using System.Collections.Generic;
 using PureMVC.Interfaces;
 using PureMVC.Patterns;

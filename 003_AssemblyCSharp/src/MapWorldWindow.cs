@@ -1,4 +1,3 @@
-// Written from its callers (module "mapWorld" from TopRightPanel and MiniMapPanel): the map window with the current scene's map (CurrentMapPanel) and the world map (MapWorldPanel).
 using UnityEngine;
 using AssemblyCSharp;
 

@@ -1,4 +1,3 @@
-// Written from its only caller (RolePlayer: a married player who reaches the marriage NPC gets this panel on the main UI).
 using UnityEngine;
 using AssemblyCSharp;
 

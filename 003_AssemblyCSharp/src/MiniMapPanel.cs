@@ -1,4 +1,3 @@
-// Written from its callers (MainPanel creates it at the top right of the main UI and shows/hides it, FubenStarPanel hides it in dungeons): the small map of the current scene.
 using UnityEngine;
 using AssemblyCSharp;
 

@@ -1,4 +1,3 @@
-// Written from its callers (UpdateReBgWindow, UpdateReBgMediaor): the notification names of the update-resource reward.
 /// <summary>
 /// Notification names of the resource-update reward (the same strings as in NotiConst and
 /// MainWinCommand).

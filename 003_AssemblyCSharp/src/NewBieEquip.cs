@@ -1,4 +1,3 @@
-// Written from its callers (missing from the first commit): the small pop-up that offers a new item for use or to wear.
 using System.Collections.Generic;
 using AssemblyCSharp;
 using UnityEngine;

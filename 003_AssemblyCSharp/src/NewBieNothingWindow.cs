@@ -1,4 +1,3 @@
-// Written from its callers (NewBieEffect shows it while a guide effect plays and hides it after; AreaUtil and NewBieWindow hide it): a blank layer that swallows taps.
 using UnityEngine;
 using AssemblyCSharp;
 

@@ -1,4 +1,3 @@
-// Written from its callers (NewBieUtil shows it when a guided function opens; MenuOpenCommand, LevelAwardProxy and FirstChargeProxy read isShow; NewBieUtil.destory clears it).
 using System.Collections.Generic;
 using UnityEngine;
 using AssemblyCSharp;

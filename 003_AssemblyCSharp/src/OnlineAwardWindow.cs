@@ -1,4 +1,3 @@
-// Written from its callers (module "OnlineAwardWindow" from RewardPanel and OtherIconPanel; OnlineAwardCommand takes "sGetOnlineAwardInfo" and "sGetOnlineAward").
 using UnityEngine;
 using AssemblyCSharp;
 

@@ -1,4 +1,3 @@
-// Written from its callers (RankingProxy fills one per row of the box rankings 10001/10002; OpenBoxCellList shows it).
 /// <summary>
 /// One row of the lucky-chest ranking: rank and score as the texts to show, index the row's place
 /// in its page (from 1).

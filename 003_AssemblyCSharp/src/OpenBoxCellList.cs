@@ -1,4 +1,3 @@
-// Written from its callers (missing from the first commit): a row of OpenBoxWindow's ranking list (220 x 27).
 using UnityEngine;
 using AssemblyCSharp;
 

@@ -1,4 +1,3 @@
-// Written from its callers (AppFacade routes the open-box notifications here; OpenBoxWindow sends them): calls OpenBoxProxy.
 using System.Collections;
 using PureMVC.Interfaces;
 using PureMVC.Patterns;

@@ -1,4 +1,3 @@
-// Written from its callers (OpenBoxWindow reads it, OpenBoxProxy fills it): the lucky-chest activity's state.
 using System.Collections.Generic;
 using Proto;
 

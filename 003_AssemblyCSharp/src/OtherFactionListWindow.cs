@@ -1,4 +1,3 @@
-// Written from its callers (FactionMainPanel's other-factions button calls getInstance().callShow(); FactionUtil hands the faction list to a member through setData), beside FactionListWindow.
 using System.Collections.Generic;
 using UnityEngine;
 using AssemblyCSharp;

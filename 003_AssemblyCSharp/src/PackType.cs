@@ -1,4 +1,3 @@
-// Written from its callers: pack types of the server's pack messages and the detail-view types of ToolImage.cellType.
 /// <summary>
 /// The server's pack types (ProtoItem pack_type / pkg_type): 1 worn equipment, 2 bag, 3 fashion,
 /// 5 warehouse, 6 treasure stock, 7 mount equipment, as PackProxy, FashionProxy, WarehouseItem

@@ -1,4 +1,3 @@
-// Written from its callers (TopRightPanel creates and places it and shows it in dungeons; FuBenProxy sets its state, its exit action and its newbie guide): the dungeon pause and exit buttons.
 using System;
 using UnityEngine;
 using AssemblyCSharp;

@@ -1,4 +1,3 @@
-// Written from its caller (FuBenOverPopup's card round: four cards, one picked by click or at random; all turn over; the reply fills their items).
 using System;
 using UnityEngine;
 

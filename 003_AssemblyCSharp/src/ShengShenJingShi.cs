@@ -1,4 +1,3 @@
-// Written from its callers (FubenPanel.ShenSheng puts it in place of the task panel in the holy-crystal dungeon; FuBenProxy hands it push 80401501).
 using UnityEngine;
 using Proto;
 using AssemblyCSharp;

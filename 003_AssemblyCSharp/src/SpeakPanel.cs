@@ -1,4 +1,3 @@
-// Written from its only caller (ThingProxy.onSpeakLabel on push 80400234: a thing in the scene says something), after SpiritBeastInfoPanel.speak.
 using UnityEngine;
 using AssemblyCSharp;
 

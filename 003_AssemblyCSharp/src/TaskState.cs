@@ -1,4 +1,3 @@
-// Written from its caller (NpcTalkPopup.EndTalking): the task states on which an NPC talk ends in an action.
 /// <summary>
 /// Task states as NpcTalkPopup reads them (TaskConfig's values): COMPLETE, an acceptable task,
 /// is accepted at the end of the talk; COMPLETE_MAIN, an accepted talk task, is reported done;

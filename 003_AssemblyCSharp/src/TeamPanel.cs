@@ -1,4 +1,3 @@
-// Written from its callers (TaskAndTeamPanel builds it as the team tab of the HUD task panel; BossInfoPanel borrows its content): the player's team members.
 using System.Collections.Generic;
 using UnityEngine;
 using AssemblyCSharp;

@@ -1,4 +1,3 @@
-// Written from its callers (AppFacade routes the training notifications here; TrainingWindow sends them): calls TrainingProxy.
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
 

@@ -1,4 +1,3 @@
-// Written from its callers (TrialsControl, TrialsConfirmPanel and TrialsDicePanel open it for the tracked trial task; DragonPanel's preview finds it as "trialsInfo" and shows its UIPanel again).
 using UnityEngine;
 using AssemblyCSharp;
 

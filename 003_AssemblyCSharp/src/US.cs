@@ -1,4 +1,3 @@
-// Written from its caller (FactionSiegeStoreProxy: the title of an alert). The texts are not in the code; these are chosen.
 /// <summary>Short texts shared by alerts: ok, cancel, close, back, buy, tip.</summary>
 public class US
 {

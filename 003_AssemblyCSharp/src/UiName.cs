@@ -1,4 +1,3 @@
-// Written from its callers (AchievementListBall, AchievementWindow): the first text of labels that are filled in later.
 /// <summary>
 /// Placeholder texts given to UICreate.createLabel; the achievement views set the real text
 /// when their data arrives, so both start empty.

@@ -1,4 +1,3 @@
-// Written from its callers (WelcomeProxy opens "WelcomeWindow" on push 80400109 and calls instance.SetTime(last) at once; WelcomeMediator holds it): the welcome-back window.
 using UnityEngine;
 using AssemblyCSharp;
 

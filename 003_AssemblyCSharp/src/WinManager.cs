@@ -1,4 +1,3 @@
-// Written from its caller (PetTabPanel: a locked tab opens an alert whose OK button leads elsewhere).
 using AssemblyCSharp;
 
 /// <summary>Opens the alert an OperateAlertVO describes.</summary>

@@ -1,4 +1,3 @@
-// Written from its only caller (ThingProxy on push 80401103, a player was killed: it is created on the window layer beside the kill notice).
 using UnityEngine;
 using AssemblyCSharp;
 

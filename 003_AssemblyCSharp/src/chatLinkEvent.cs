@@ -1,4 +1,3 @@
-// Written from its callers (UnifChatContainer puts it on chat names and voice bubbles, TreasureWindow on its record label) and the links ChatProxy and TreasureUtil write: "nameClick,id/name", "getItemDetail,i", "getItemDetailById,id".
 using System;
 using AssemblyCSharp;
 using UnityEngine;

@@ -1,4 +1,3 @@
-// Written from its callers (AppFacade routes the arena notifications here): calls AreaProxy.
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
 

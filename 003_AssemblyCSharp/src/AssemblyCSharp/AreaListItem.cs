@@ -1,4 +1,3 @@
-// Written from its callers (missing from the first commit): an opponent card of AreaWindow's list (228 x 417).
 using UnityEngine;
 
 namespace AssemblyCSharp

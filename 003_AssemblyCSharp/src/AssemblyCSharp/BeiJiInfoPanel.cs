@@ -1,4 +1,3 @@
-// Written from its callers (FubenPanel creates it in the BeiJi dungeon; FuBenProxy hands it the dungeon info, the waves, the monsters and the revives).
 using UnityEngine;
 using Proto;
 

@@ -1,4 +1,3 @@
-// Written from its caller (MapData reads the map's navigation triangles into it; NavMeshAgent2D walks them).
 using UnityEngine;
 
 namespace AssemblyCSharp

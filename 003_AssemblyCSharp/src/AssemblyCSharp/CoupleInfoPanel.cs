@@ -1,4 +1,3 @@
-// Written from its callers (FubenPanel creates it in the couple dungeon; FuBenProxy hands it the dungeon info).
 using UnityEngine;
 using Proto;
 

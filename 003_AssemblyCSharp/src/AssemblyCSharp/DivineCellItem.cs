@@ -1,4 +1,3 @@
-// Written from its callers (ProductPanel and UnusualPanel of the divination window): one prize cell.
 using UnityEngine;
 
 namespace AssemblyCSharp

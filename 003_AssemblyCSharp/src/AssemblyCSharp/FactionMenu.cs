@@ -1,4 +1,3 @@
-// Written from its caller (FactionMainPanel.showMenu: the menu a leader or assistant gets on a member row) and FactionCommand's member requests.
 using UnityEngine;
 
 namespace AssemblyCSharp

@@ -1,4 +1,3 @@
-// Written from its callers (FactionProtectRank pages the guild-defence ranking with it).
 namespace AssemblyCSharp
 {
 	/// <summary>

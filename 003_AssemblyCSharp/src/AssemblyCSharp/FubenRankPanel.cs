@@ -1,4 +1,3 @@
-// Written from its callers (FubenPanel creates it, FubenRankUtil shows and hides it, FactionProxy fills it with the faction protect ranking).
 using System.Collections.Generic;
 using UnityEngine;
 

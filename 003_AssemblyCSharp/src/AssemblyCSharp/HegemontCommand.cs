@@ -1,4 +1,3 @@
-// Written from its callers (AppFacade routes the hegemony notifications here; HegemontUtil, FubenPanel, FuBenUtil and FactionHegemontRankWindow send them): calls HegemontProxy.
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
 

@@ -1,4 +1,3 @@
-// Written from its callers (GameWorld, MapMove, AreaUtil, TopRightPanel, PerformancePanel, ZhuXianInfoPanel): the map of the current scene, kept as state only (nothing is drawn).
 using System;
 using System.Collections.Generic;
 using UnityEngine;

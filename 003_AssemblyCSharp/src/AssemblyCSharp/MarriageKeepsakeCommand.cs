@@ -1,4 +1,3 @@
-// Written from its callers (AppFacade routes the keepsake notifications here): calls MarriageKeepsakeProxy.
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
 

@@ -1,4 +1,3 @@
-// Written from its caller (MemberManagerPanel lists MemberItemVO rows with it, 619x56) and FactionMediator's "showFactionMenu", which nothing else sends.
 using UnityEngine;
 
 namespace AssemblyCSharp

@@ -1,4 +1,3 @@
-// Written from its caller (MoveUtil builds it from the map's triangles, MapConfig.width/height and a 100 x 100 lookup bucket, and asks it for paths).
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;

@@ -1,4 +1,3 @@
-// Written from its only caller (FuBenUtil starts it when a dungeon's dramaEffect is "zhuxian"), beside TaiXuFubenEffect.
 namespace AssemblyCSharp
 {
 	/// <summary>
