@@ -1,5 +1,7 @@
-// Written from its only caller (ThingProxy: the collecting animation of a thing and its return to idle). Collecting is 7:
-// FightControl plays action 7 for the same gather (SkillPrepare bar, then PlayerConnect.sCollectAction).
+/// <summary>
+/// Actions of a thing's animator as ThingProxy plays them: the collecting animation and the return
+/// to idle. Collecting is 7, the action FightControl plays for the same gather.
+/// </summary>
 public enum ActionId
 {
 	Idle_00 = 0,

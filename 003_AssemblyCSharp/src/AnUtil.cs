@@ -1,4 +1,6 @@
-// Written from its callers (missing from the first commit): ids of things and of the player models.
+/// <summary>
+/// Ids of things and of the player models.
+/// </summary>
 public class AnUtil
 {
 	/// <summary>Model id of a player of the given career and gender, e.g. career 2, gender 1: "100000021".</summary>

@@ -1,4 +1,3 @@
-// Written from its callers (missing from the first commit): the mediator of the main view's chat (ChatUtil.initChatPrefab), handing the chat notifications of ChatProxy, MiniChat, SkillIconPanel, PrivateChatHandler and the players' menus to the chat views.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -7,6 +6,10 @@ using PureMVC.Patterns;
 using Proto;
 using UnityEngine;
 
+/// <summary>
+/// Mediator of the chat views of the main view (ChatUtil.initChatPrefab): hands the chat
+/// notifications to the mini chat line, the horn banner and the chat window.
+/// </summary>
 public class ChatMediator : Mediator
 {
 	public const string NAME = "ChatMediator";

@@ -1,10 +1,12 @@
-// Written from its callers (missing from the first commit): chat text helpers and the chat views' object trees.
 using System.Collections.Generic;
 using System.Text.RegularExpressions;
 using AssemblyCSharp;
 using Proto;
 using UnityEngine;
 
+/// <summary>
+/// Chat text helpers and the chat views' object trees.
+/// </summary>
 public class ChatUtil
 {
 	/// <summary>Emoticons drawn per message; later ones stay as text.</summary>

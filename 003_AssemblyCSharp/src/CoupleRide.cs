@@ -1,7 +1,11 @@
-// Written from its callers (MarryProxy: 80101401 starts one's own wedding ride, 80101402 stops it) and MarryUtil/FashionProxy: while the ride lasts its data stays in MarryUtil.selfData (FashionProxy holds its window back 525 frames then, the ride's length); the float itself is a thing of the scene (FlowerCarPlayer).
 using AssemblyCSharp;
 using Proto;
 
+/// <summary>
+/// One's own wedding ride, from push 80101401 (MarryProxy) until push 80101402 or 525 frames, the
+/// ride's length; meanwhile its data stays in MarryUtil.selfData. The float itself is a thing of
+/// the scene (FlowerCarPlayer).
+/// </summary>
 public class CoupleRide
 {
 	public static CoupleRide instance;

@@ -1,4 +1,3 @@
-// Written from its callers (InitProxyCommand registers it; FeedBackPanel.setData and ReplyPanel's setData/rDelReply/rAssess take its replies): customer-service feedback, ids 101009xx.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -6,6 +5,10 @@ using PureMVC.Patterns;
 using Proto;
 
 using AssemblyCSharp;
+/// <summary>
+/// Proxy for the customer-service feedback, ids 101009xx; FeedBackPanel and ReplyPanel take its
+/// replies.
+/// </summary>
 public class CustomServiceProxy : Proxy
 {
 	public static string NAME = "CustomServiceProxy";

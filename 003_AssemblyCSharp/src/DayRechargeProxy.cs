@@ -1,9 +1,12 @@
-// Written from its callers (InitProxyCommand registers it; DayRechargeWindow/MainPanel read DayRechargeUtil, AccrualRechargeWindow reads AccrualRechargeUtil.data = Proto81401804): daily top-up rewards (ids 1140182x) and accrual top-up rewards (114018xx).
 using System.Collections.Generic;
 using PureMVC.Patterns;
 using Proto;
 
 using AssemblyCSharp;
+/// <summary>
+/// Proxy for the daily top-up rewards (ids 1140182x, kept in DayRechargeUtil) and the accrual
+/// top-up rewards (ids 114018xx, kept in AccrualRechargeUtil.data).
+/// </summary>
 public class DayRechargeProxy : Proxy
 {
 	public static string NAME = "DayRechargeProxy";

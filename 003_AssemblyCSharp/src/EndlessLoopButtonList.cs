@@ -1,4 +1,6 @@
-// Written from its caller (TalismanSoulWindow): the ButtonList group of the talisman windows.
+/// <summary>
+/// The ButtonList group of the talisman windows.
+/// </summary>
 public class EndlessLoopButtonList
 {
 	public class BUTTON_TYPE

@@ -1,4 +1,6 @@
-// Written from its callers (missing from the first commit): one row of the faction fighting faction ranking.
+/// <summary>
+/// One row of the faction fighting faction ranking.
+/// </summary>
 public class FactionFightingFactionListItemVO
 {
 	public int rank;

@@ -1,4 +1,6 @@
-// Written from its callers (missing from the first commit): one row of the faction fighting player ranking.
+/// <summary>
+/// One row of the faction fighting player ranking.
+/// </summary>
 public class FactionFightingPersonListItemVO
 {
 	public int rank;

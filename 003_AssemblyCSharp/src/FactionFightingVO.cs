@@ -1,4 +1,6 @@
-// Written from its callers (missing from the first commit): the two fighters (a, b) of a faction duel and its clock.
+/// <summary>
+/// The two fighters (a, b) of a faction duel and its clock.
+/// </summary>
 public class FactionFightingVO
 {
 	public int currState;

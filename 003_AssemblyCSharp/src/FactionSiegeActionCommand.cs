@@ -1,8 +1,10 @@
-// Written from its callers (AppFacade routes the faction siege notifications here; FactionSiegeActionWindow and StatueRespectPopup send them): calls FactionSiegeActionProxy.
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
 
 using AssemblyCSharp;
+/// <summary>
+/// Routes the faction siege requests to FactionSiegeActionProxy.
+/// </summary>
 public class FactionSiegeActionCommand : SimpleCommand
 {
 	public override void Execute(INotification notification)

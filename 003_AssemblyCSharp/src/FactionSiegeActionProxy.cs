@@ -1,7 +1,10 @@
-// Written from its callers (InitProxyCommand registers it; FactionSiegeActionCommand sends): the faction siege, ids 1010160x (the store beside it uses 10101606/07).
 using PureMVC.Patterns;
 
 using AssemblyCSharp;
+/// <summary>
+/// Proxy for the faction siege, ids 1010160x (the siege store beside it uses 10101606 and
+/// 10101607).
+/// </summary>
 public class FactionSiegeActionProxy : Proxy
 {
 	public static string NAME = "FactionSiegeActionProxy";

@@ -1,4 +1,6 @@
-// Written from its callers (missing from the first commit): one faction (guild), as a list row or as the player's own.
+/// <summary>
+/// One faction (guild), as a list row or as the player's own.
+/// </summary>
 public class FactionVo
 {
 	/// <summary>The faction's id; 0 when the player has none.</summary>

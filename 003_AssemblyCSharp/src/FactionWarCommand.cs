@@ -1,8 +1,10 @@
-// Written from its callers (AppFacade routes the faction war notifications here; ActivityUtil and FactionWarWindow send them): calls FactionWarProxy.
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
 
 using AssemblyCSharp;
+/// <summary>
+/// Routes the faction war requests to FactionWarProxy.
+/// </summary>
 public class FactionWarCommand : SimpleCommand
 {
 	public override void Execute(INotification notification)

@@ -1,8 +1,10 @@
-// Written from its callers (InitProxyCommand registers it; FactionWarCommand sends): the faction war (玄器争夺), ids 104030xx.
 using PureMVC.Patterns;
 using Proto;
 
 using AssemblyCSharp;
+/// <summary>
+/// Proxy for the faction war (玄器争夺), ids 104030xx.
+/// </summary>
 public class FactionWarProxy : Proxy
 {
 	public static string NAME = "FactionWarProxy";

@@ -1,7 +1,10 @@
-// Written from its only caller (FubenPanel.rankFuben destroys it when the dungeon ranking is hidden): the dungeon countdown beside the ranking.
 using UnityEngine;
 using AssemblyCSharp;
 
+/// <summary>
+/// The dungeon countdown beside the dungeon ranking; FubenPanel.rankFuben destroys it with the
+/// ranking.
+/// </summary>
 public class FubenCountDownPanel : MonoBehaviour
 {
 	private static FubenCountDownPanel instance;

@@ -1,4 +1,6 @@
-// Written from its caller (ItemDetailWindow): the flaunt types an item is shown in chat with (FlauntUtil's values).
+/// <summary>
+/// The flaunt types an item is shown in chat with (FlauntUtil's values).
+/// </summary>
 public class GameCommonData
 {
 	public enum FlaunType

@@ -1,4 +1,6 @@
-// Written from its only caller (module "GiftBagDial" in ModuleConfig; nothing sends it data): an empty plain window.
+/// <summary>
+/// Window of the module "GiftBagDial"; nothing sends it data, so it stays an empty plain window.
+/// </summary>
 public class GiftBagDialWindow : Window
 {
 	protected override void OnStart()

@@ -1,7 +1,9 @@
-// Written from its only caller (FubenPanel.rankFuben destroys it when the dungeon ranking is hidden): the player's own hegemony rank line.
 using UnityEngine;
 using AssemblyCSharp;
 
+/// <summary>
+/// The player's own hegemony rank line; FubenPanel.rankFuben destroys it with the dungeon ranking.
+/// </summary>
 public class HegemontMyRankPanel : MonoBehaviour
 {
 	private static HegemontMyRankPanel instance;

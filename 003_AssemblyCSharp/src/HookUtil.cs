@@ -1,6 +1,8 @@
-// Written from its callers (missing from the first commit): the auto-play (hook) settings that HookPanel edits.
 using AssemblyCSharp;
 
+/// <summary>
+/// The auto-play (hook) settings that HookPanel edits.
+/// </summary>
 public class HookUtil
 {
 	/// <summary>Lowest and highest value of the percentage sliders.</summary>

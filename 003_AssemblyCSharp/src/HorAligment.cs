@@ -1,4 +1,6 @@
-// Written from its caller (PetGrowUp): ToolUtil.makeMaterialString5 layouts; 2 is "name cost/owned", as PetForgeSoul beside it uses.
+/// <summary>
+/// Layouts of ToolUtil.makeMaterialString5; 2 is "name cost/owned".
+/// </summary>
 public class HorAligment
 {
 	public const int Right = 2;

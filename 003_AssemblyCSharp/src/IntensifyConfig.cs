@@ -1,7 +1,9 @@
-// Written from its callers (missing from the first commit): the equipment config ("equipProperty"), keyed by function id.
 using System.Collections.Generic;
 using AssemblyCSharp;
 
+/// <summary>
+/// The equipment config ("equipProperty"), keyed by function id.
+/// </summary>
 public class IntensifyConfig
 {
 	/// <summary>Highest intensify level; IntensifyWindow sets it from the length of "1.refine_process".</summary>

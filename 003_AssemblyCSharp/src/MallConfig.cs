@@ -1,6 +1,8 @@
-// Written from its callers (missing from the first commit): the mall's tab names and the shop type each tab asks for.
 using System.Collections.Generic;
 
+/// <summary>
+/// The mall's tab names and the shop type each tab asks for.
+/// </summary>
 public class MallConfig
 {
 	public const string LIMIT = "mallLimit";

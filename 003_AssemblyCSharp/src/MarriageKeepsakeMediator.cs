@@ -1,10 +1,13 @@
-// Written from its callers (MarriageKeepsakeWindow registers it): hands the keepsake and memorial-day replies, and the couple menu clicks, to the window.
 using System.Collections;
 using System.Collections.Generic;
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
 
 using AssemblyCSharp;
+/// <summary>
+/// Routes the keepsake and memorial-day replies, and the couple menu clicks, to
+/// MarriageKeepsakeWindow.
+/// </summary>
 public class MarriageKeepsakeMediator : Mediator
 {
 	public new const string NAME = "MarriageKeepsakeMediator";

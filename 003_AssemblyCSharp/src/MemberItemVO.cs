@@ -1,4 +1,6 @@
-// Written from its callers (missing from the first commit): one faction member row.
+/// <summary>
+/// One faction member row.
+/// </summary>
 public class MemberItemVO
 {
 	public long id;

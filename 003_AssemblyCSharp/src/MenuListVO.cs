@@ -1,4 +1,6 @@
-// Written from its callers (missing from the first commit): the player a pop-up menu acts on.
+/// <summary>
+/// The player a pop-up menu acts on.
+/// </summary>
 public class MenuListVO
 {
 	public long roleID;

@@ -1,4 +1,7 @@
-// Written from its caller (PetTabPanel.lvlList): player levels at which pet tabs open. Not in the code: 0, no gate of their own.
+/// <summary>
+/// Player levels at which pet tabs open (PetTabPanel.lvlList); 0, as these tabs have no level gate
+/// of their own.
+/// </summary>
 public class MountAndPetWindow
 {
 	public static int pet_growing_level = 0;

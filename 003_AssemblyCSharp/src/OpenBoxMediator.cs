@@ -1,10 +1,12 @@
-// Written from its callers (OpenBoxWindow registers it and removes it as "OpenBoxMediator"): hands the open-box replies to the window.
 using System.Collections.Generic;
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
 using Proto;
 
 using AssemblyCSharp;
+/// <summary>
+/// Routes the open-box replies to OpenBoxWindow.
+/// </summary>
 public class OpenBoxMediator : Mediator
 {
 	public new const string NAME = "OpenBoxMediator";

@@ -1,8 +1,11 @@
-// Written from its callers (InitProxyCommand registers it; OpenBoxWindow reads OpenBoxData and Proto51402104): the lucky-chest requests, ids 114021xx.
 using PureMVC.Patterns;
 using Proto;
 
 using AssemblyCSharp;
+/// <summary>
+/// Proxy for the lucky-chest (open-box) activity, ids 114021xx; the activity's state goes into
+/// OpenBoxData.
+/// </summary>
 public class OpenBoxProxy : Proxy
 {
 	public static string NAME = "OpenBoxProxy";

@@ -1,7 +1,9 @@
-// Written from its callers (missing from the first commit): the item config ("item", keyed by item id) and the bag's limits.
 using System.Collections.Generic;
 using AssemblyCSharp;
 
+/// <summary>
+/// The item config ("item", keyed by item id) and the bag's limits.
+/// </summary>
 public class PackConfig
 {
 	/// <summary>Cool-down id of the countdown to the next bag cell that opens.</summary>

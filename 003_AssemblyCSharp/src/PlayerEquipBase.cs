@@ -1,6 +1,8 @@
-// Written from its callers (missing from the first commit): the selection shared by the equipment lists.
 using UnityEngine;
 
+/// <summary>
+/// The selection shared by the equipment lists.
+/// </summary>
 public class PlayerEquipBase : MonoBehaviour
 {
 	/// <summary>The chosen row of the equipment list.</summary>

@@ -1,8 +1,11 @@
-// Written from its callers (missing from the first commit): the player's own twelve equipment slots, model and fighting force (the counterpart of OtherPlayerInfoPanel).
 using System.Collections.Generic;
 using AssemblyCSharp;
 using UnityEngine;
 
+/// <summary>
+/// The player's own twelve equipment slots, model and fighting force (the counterpart of
+/// OtherPlayerInfoPanel).
+/// </summary>
 public class PlayerInfoPanel : MonoBehaviour
 {
 	/// <summary>The open panel, or null.</summary>

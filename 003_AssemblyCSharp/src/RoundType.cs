@@ -1,4 +1,7 @@
-// Written from its caller (DragonCenter): the round a dragon-road cell is drawn for (DragonBoatCellItem.changTo: 1 current, other next).
+/// <summary>
+/// The round a dragon-road cell is drawn for (DragonBoatCellItem.changTo: 1 current, any other
+/// next).
+/// </summary>
 public class RoundType
 {
 	public const int current = 1;

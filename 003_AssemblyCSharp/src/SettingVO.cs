@@ -1,4 +1,6 @@
-// Written from its callers (missing from the first commit): the player's system settings, held by SettingData.
+/// <summary>
+/// The player's system settings, held by SettingData.
+/// </summary>
 public class SettingVO
 {
 	public bool IsMusic = true;

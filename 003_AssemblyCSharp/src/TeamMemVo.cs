@@ -1,4 +1,6 @@
-// Written from its callers (missing from the first commit): one team member or team applicant.
+/// <summary>
+/// One team member or team applicant.
+/// </summary>
 public class TeamMemVo
 {
 	public long id;

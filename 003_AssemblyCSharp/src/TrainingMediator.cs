@@ -1,10 +1,12 @@
-// Written from its callers (TrainingWindow registers it and removes it as "TrainingMediator"): hands TrainingProxy's replies to the window.
 using System.Collections.Generic;
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
 using Proto;
 
 using AssemblyCSharp;
+/// <summary>
+/// Routes TrainingProxy's replies to TrainingWindow.
+/// </summary>
 public class TrainingMediator : Mediator
 {
 	public new const string NAME = "TrainingMediator";

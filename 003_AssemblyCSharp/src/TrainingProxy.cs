@@ -1,8 +1,10 @@
-// Written from its callers (InitProxyCommand registers it; TrainingWindow reads Proto51402201/03/04/05): the training (cultivation) requests, ids 114022xx.
 using PureMVC.Patterns;
 using Proto;
 
 using AssemblyCSharp;
+/// <summary>
+/// Proxy for the training (cultivation) requests, ids 114022xx.
+/// </summary>
 public class TrainingProxy : Proxy
 {
 	public static string NAME = "TrainingProxy";

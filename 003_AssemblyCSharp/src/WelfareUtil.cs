@@ -1,10 +1,12 @@
-// Written from its callers (missing from the first commit): the welfare window's shared state, its configs and its highlights.
 using System.Collections;
 using System.Collections.Generic;
 using AssemblyCSharp;
 using Proto;
 using UnityEngine;
 
+/// <summary>
+/// The welfare window's shared state, its configs and its highlights.
+/// </summary>
 public class WelfareUtil
 {
 	/// <summary>Depth of the welfare window; its lists and panels go above it.</summary>

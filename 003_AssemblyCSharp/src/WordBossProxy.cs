@@ -1,7 +1,9 @@
-// Written from its callers (InitProxyCommand registers it under this spelling; WorldBossCommand enters the world boss scene): the world boss, ids 104010xx.
 using PureMVC.Patterns;
 
 using AssemblyCSharp;
+/// <summary>
+/// Proxy for the world boss, ids 104010xx. InitProxyCommand registers it under this spelling.
+/// </summary>
 public class WordBossProxy : Proxy
 {
 	public static string NAME = "WordBossProxy";

@@ -1,8 +1,10 @@
-// Written from its callers (AppFacade routes "sEnterWorldBoss" here; ActivityUtil sends it for activity 100000001): calls WordBossProxy.
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
 
 using AssemblyCSharp;
+/// <summary>
+/// Routes "sEnterWorldBoss" (sent by ActivityUtil for activity 100000001) to WordBossProxy.
+/// </summary>
 public class WorldBossCommand : SimpleCommand
 {
 	public override void Execute(INotification notification)

@@ -1,7 +1,9 @@
-// Written from its callers (missing from the first commit): the world boss scene's jump across to the boss.
 using UnityEngine;
 using AssemblyCSharp;
 
+/// <summary>
+/// The world boss scene's jump across to the boss.
+/// </summary>
 public class WorldBossUtil
 {
 	/// <summary>Where the jump to the boss side lands; until the first jump every point is short of it.</summary>

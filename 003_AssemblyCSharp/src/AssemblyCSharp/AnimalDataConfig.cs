@@ -1,6 +1,8 @@
-// Written from its callers (AnimationListener, ExitEffect): animator actions, the same numbers as ConstClass.
 namespace AssemblyCSharp
 {
+	/// <summary>
+	/// Animator actions, the same numbers as ConstClass.
+	/// </summary>
 	public class AnimalDataConfig
 	{
 		public const int ACTION_WAIT = ConstClass.ACTION_WAIT;

@@ -1,4 +1,3 @@
-// Written from its callers (AreaWindow registers it; AreaProxy sends the r* notifications): hands the arena replies to AreaWindow.
 using System.Collections.Generic;
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
@@ -6,6 +5,9 @@ using Proto;
 
 namespace AssemblyCSharp
 {
+	/// <summary>
+	/// Routes the arena replies to AreaWindow.
+	/// </summary>
 	public class AreaMediator : Mediator
 	{
 		public new const string NAME = "AreaMediator";

@@ -1,6 +1,9 @@
-// Written from its caller (UserPlayer): actions and steps of forceUpdate(action, step), the same numbers as EntityCfg: wait 0, move 1, rush 6 (ThingProxy rushes with action 6); steps walk 1, mount 2 (AnimatorControl), run = fighting 3, swim = no weapon 4.
 namespace AssemblyCSharp
 {
+	/// <summary>
+	/// Actions and steps of UserPlayer.forceUpdate(action, step), the same numbers as EntityCfg:
+	/// run is the fighting step, swim the no-weapon step.
+	/// </summary>
 	public class ConstClass
 	{
 		public const int ACTION_WAIT = 0;

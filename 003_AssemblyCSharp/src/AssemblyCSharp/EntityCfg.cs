@@ -1,6 +1,11 @@
-// Written from its callers (AnimalPlayer): the animator's "action" numbers (AnimatorControl plays step*1000+action) as the code sets them by number elsewhere: 0 stand, 1 walk, 3 hurt (PlayerProxy on a hit), 4 die, 5 jump (jumpTo, DramaExeJump); the second-jump fall is not numbered anywhere and takes a free value. Weapon states are steps: 1 plain (the default step), 2 is the mount's step (AnimatorControl), so fighting and no-weapon (swimming) take 3 and 4.
 namespace AssemblyCSharp
 {
+	/// <summary>
+	/// Animator numbers: AnimatorControl plays step * 1000 + action. ENTITY_STATE_* are actions;
+	/// the second jump's fall has no number of its own elsewhere and takes the free value 8.
+	/// WEAPON_STATE_* are steps: 1 is plain and 2 the mount's, so fighting and no weapon (swimming)
+	/// take 3 and 4.
+	/// </summary>
 	public class EntityCfg
 	{
 		public const int ENTITY_STATE_STAND = 0;

@@ -1,9 +1,12 @@
-// Written from its callers (AppFacade routes "sGetFactionSiegeStoreInfo" here; FactionSiegeStoreWindow sends the shop type): calls FactionSiegeStoreProxy.
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
 
 namespace AssemblyCSharp
 {
+	/// <summary>
+	/// Routes the siege store request to FactionSiegeStoreProxy; "sGetFactionSiegeStoreInfo"
+	/// carries the shop type as an int.
+	/// </summary>
 	public class FactionSiegeStoreCommand : SimpleCommand
 	{
 		public override void Execute(INotification notification)

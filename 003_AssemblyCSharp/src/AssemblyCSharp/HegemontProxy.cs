@@ -1,4 +1,3 @@
-// Written from its callers (InitProxyCommand registers it; FubenPanel shows FubenRankPanel in scene 30201 and asks for "sHegemontAllRank"): the faction hegemony battle, ids 101018xx.
 using System.Collections.Generic;
 using PureMVC.Patterns;
 using Proto;
@@ -6,6 +5,10 @@ using UnityEngine;
 
 namespace AssemblyCSharp
 {
+	/// <summary>
+	/// Proxy for the faction hegemony battle (scene 30201), ids 101018xx: entering it, the player's
+	/// rank and the whole ranking.
+	/// </summary>
 	public class HegemontProxy : Proxy
 	{
 		public static string NAME = "HegemontProxy";

@@ -1,8 +1,10 @@
-// Written from its callers (missing from the first commit): the faction hegemony battle (scene 30201).
 using UnityEngine;
 
 namespace AssemblyCSharp
 {
+	/// <summary>
+	/// Helpers of the faction hegemony battle (scene 30201).
+	/// </summary>
 	public class HegemontUtil
 	{
 		private static int rankPage = 1;

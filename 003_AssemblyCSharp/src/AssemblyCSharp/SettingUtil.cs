@@ -1,8 +1,10 @@
-// Written from its callers (missing from the first commit): applies the system settings and reads the "setting" config.
 using System.Collections.Generic;
 
 namespace AssemblyCSharp
 {
+	/// <summary>
+	/// Applies the system settings and reads the "setting" config.
+	/// </summary>
 	public class SettingUtil
 	{
 		private static Dictionary<string, object> config = null;
