@@ -1,10 +1,10 @@
-// Written from its callers (missing from the first commit): the view of one falling cornucopia item, pooled by CornucopiaUtil.
 using UnityEngine;
 
 namespace AssemblyCSharp
 {
 	/// <summary>
-	/// Shows the module atlas picture of its item's type; the game panel moves it and judges it.
+	/// The view of one falling cornucopia item, pooled by CornucopiaUtil. Shows the module atlas
+	/// picture of its item's type; the game panel moves it and judges it.
 	/// </summary>
 	public class CorGood : MonoBehaviour
 	{

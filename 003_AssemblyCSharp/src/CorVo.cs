@@ -1,9 +1,9 @@
-// Written from its callers (missing from the first commit): one falling item of a cornucopia round.
 namespace AssemblyCSharp
 {
 	/// <summary>
-	/// Filled by CornucopiaProxy from the round reply; the game panel sets result and bowl_x when
-	/// the item is caught or lost, and CornucopiaProxy.sCorResult sends both.
+	/// One falling item of a cornucopia round. Filled by CornucopiaProxy from the round reply; the
+	/// game panel sets result and bowl_x when the item is caught or lost, and
+	/// CornucopiaProxy.sCorResult sends both.
 	/// </summary>
 	public class CorVo
 	{

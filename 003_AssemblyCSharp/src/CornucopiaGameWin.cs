@@ -1,13 +1,13 @@
-// Written from its callers (missing from the first commit): the play panel of CornucopiaWindow, where the items of a round fall and the bowl catches them.
 using System.Collections.Generic;
 using AssemblyCSharp;
 using UnityEngine;
 
 /// <summary>
-/// Asks for a round, lets its items fall from their columns after their time offsets and judges
-/// each one at the bowl's rim: a catch or a loss goes to the server ("sCorResult"), a caught bomb
-/// or ice block goes out as "hit_boom" / "hit_ice", which CornucopiaWindow hands back here.
-/// Dragging over the play area moves the bowl, except while it is frozen.
+/// The play panel of CornucopiaWindow. Asks for a round, lets its items fall from their columns
+/// after their time offsets and judges each one at the bowl's rim: a catch or a loss goes to the
+/// server ("sCorResult"), a caught bomb or ice block goes out as "hit_boom" / "hit_ice", which
+/// CornucopiaWindow hands back here. Dragging over the play area moves the bowl, except while it is
+/// frozen.
 /// </summary>
 public class CornucopiaGameWin : BasePanel
 {

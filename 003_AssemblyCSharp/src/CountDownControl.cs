@@ -1,8 +1,8 @@
-// Written from its callers (FuBenProxy: the petrify countdown over a player, pushes 80400925 and its clearing), keeping one ImageCountDownPanel per player.
 using System.Collections.Generic;
 
 /// <summary>
-/// One ImageCountDownPanel (number over the player's head) per player id.
+/// The petrify countdowns of FuBenProxy (push 80400925): one ImageCountDownPanel (number over the
+/// player's head) per player id.
 /// </summary>
 public class CountDownControl
 {

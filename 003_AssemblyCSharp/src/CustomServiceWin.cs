@@ -1,9 +1,8 @@
-// Written from its callers (SettingWindow adds it as its customer-service tab, a BasePanel; module "customService"): hosts the feedback and reply panels.
 using AssemblyCSharp;
 
 /// <summary>
-/// Customer service tab: a TabbedPane with the feedback form (FeedBackPanel) and the list of
-/// replies (ReplyPanel); each panel sends its own requests when its tab opens.
+/// Customer service tab of SettingWindow: a TabbedPane with the feedback form (FeedBackPanel) and
+/// the list of replies (ReplyPanel); each panel sends its own requests when its tab opens.
 /// </summary>
 public class CustomServiceWin : BasePanel
 {

@@ -1,10 +1,10 @@
-// Written from its callers (missing from the first commit): TrainingWindow's lingqi-to-xianqi exchange dialog.
 using UnityEngine;
 using AssemblyCSharp;
 
 /// <summary>
-/// Shows the current lingqi and xianqi and sends "sXianqiExchange" with the amount of lingqi to
-/// exchange (1 up to all of it); the new totals reach TrainingWindow through TrainingMediator.
+/// TrainingWindow's lingqi-to-xianqi exchange dialog. Shows the current lingqi and xianqi and sends
+/// "sXianqiExchange" with the amount of lingqi to exchange (1 up to all of it); the new totals
+/// reach TrainingWindow through TrainingMediator.
 /// </summary>
 public class ExchangeWindow : Window
 {

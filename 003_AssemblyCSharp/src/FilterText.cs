@@ -1,10 +1,10 @@
-// Written from its callers (missing from the first commit): the check of names and texts against the words that may not be used.
 using System.Collections.Generic;
 using AssemblyCSharp;
 
 /// <summary>
-/// The words come from the "filter" config (a list of words, or an object whose values are the
-/// words); without it no word is filtered.
+/// Checks names and texts against the words that may not be used. The words come from the "filter"
+/// config (a list of words, or an object whose values are the words); without it no word is
+/// filtered.
 /// </summary>
 public class FilterText
 {

@@ -1,9 +1,9 @@
-// Written from its callers (module "corFubenRank" from FuBenListWindow's cornucopia rank button): the cornucopia dungeon ranking.
 using System.Collections.Generic;
 using AssemblyCSharp;
 
 /// <summary>
-/// Asks for the ranking ("sCorRank", at most ten CorRankVo) and lists rank, name and score.
+/// The cornucopia dungeon ranking. Asks for the ranking ("sCorRank", at most ten CorRankVo) and
+/// lists rank, name and score.
 /// </summary>
 public class FubenCorRankWindow : Window
 {

@@ -1,10 +1,10 @@
-// Written from its callers (FubenPanel.FirePanel creates it, FactionProxy.rFactionHolyFlame calls Show, GameWorld.sceneChange calls Destroy): the holy-flame info of the faction activity.
 using UnityEngine;
 using AssemblyCSharp;
 using Proto;
 
 /// <summary>
-/// Shows the seconds until the holy flame opens (push 80400369), counted down once a second.
+/// Holy-flame info of the faction activity. Shows the seconds until the holy flame opens (push
+/// 80400369), counted down once a second.
 /// </summary>
 public class HolyFlamePanel : MonoBehaviour
 {

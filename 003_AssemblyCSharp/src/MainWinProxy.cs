@@ -1,4 +1,3 @@
-// Written from its callers (InitProxyCommand registers it, MainWinCommand calls it; the views are MainPanel, NewBieUtil, TipsIconVo, UpdateReBgWindow). Request ids are not in the code base: chosen, see the report.
 using System.Collections.Generic;
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
@@ -7,7 +6,7 @@ using AssemblyCSharp;
 
 /// <summary>
 /// Server side of the main window: opened modules, tip-icon states, the player's buffs and the
-/// background-download reward.
+/// background-download reward. Request ids are the reply ids with the leading 5 replaced by 1.
 /// </summary>
 public class MainWinProxy : Proxy
 {

@@ -1,10 +1,10 @@
-// Written from its callers (NewBieUtil offers the next demon dungeon when the player's power is ahead of it; FuBenUtil closes it), after NewBieEquip.
 using UnityEngine;
 using AssemblyCSharp;
 
 /// <summary>
-/// Small pop-up on the window layer with a text and a button that opens the dungeon list
-/// ("fuBenList"); mustGo hides the close button.
+/// Small pop-up on the window layer, offered by NewBieUtil when the player's power is ahead of the
+/// next demon dungeon: a text and a button that opens the dungeon list ("fuBenList"); mustGo hides
+/// the close button.
 /// </summary>
 public class NewBieFuben : MonoBehaviour
 {

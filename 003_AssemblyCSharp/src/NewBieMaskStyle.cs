@@ -1,5 +1,7 @@
-// Written from its callers: shape types NewBieUtil.ShowGuiding passes to NewBieWindow (0 circle, 1 rectangle; any other leaves no mask).
-/// <summary>Guide masks drawn as a ring around the target.</summary>
+/// <summary>
+/// Mask shape 0 of NewBieUtil.ShowGuiding (0 circle, 1 rectangle, any other no mask): guide masks
+/// drawn as a ring around the target.
+/// </summary>
 public class NewBieMaskStyle
 {
 	public const int RingWhite = 0;

@@ -1,13 +1,12 @@
-// Written from its callers (missing from the first commit): OpenBoxWindow's reward popup after a 10 or 50 draw.
 using System.Collections.Generic;
 using UnityEngine;
 using AssemblyCSharp;
 using Proto;
 
 /// <summary>
-/// Lists what a multi-draw gave. Proto51402104.award_item_list holds, like the single draw's
-/// award_index, one slot of OpenBoxData.item_list per draw; equal slots are added up into one icon
-/// each (at most the 12 ring slots, six to a row).
+/// OpenBoxWindow's reward popup: lists what a 10 or 50 draw gave. Proto51402104.award_item_list
+/// holds, like the single draw's award_index, one slot of OpenBoxData.item_list per draw; equal
+/// slots are added up into one icon each (at most the 12 ring slots, six to a row).
 /// </summary>
 public class OpenAwardPanel : Window
 {

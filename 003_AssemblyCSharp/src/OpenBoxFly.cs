@@ -1,9 +1,8 @@
-// Written from its callers (missing from the first commit): on OpenBoxWindow's flying draw effect, the end of its iTween flight.
 using UnityEngine;
 
 /// <summary>
-/// The flight's iTween "oncomplete" names SwithOutEnd: the flying effect is switched off where it
-/// lands, and the window's burst effect takes its place.
+/// Sits on OpenBoxWindow's flying draw effect. The flight's iTween "oncomplete" names SwithOutEnd:
+/// the flying effect is switched off where it lands, and the window's burst effect takes its place.
 /// </summary>
 public class OpenBoxFly : MonoBehaviour
 {

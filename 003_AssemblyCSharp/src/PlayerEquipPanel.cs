@@ -1,13 +1,12 @@
-// Written from its callers (missing from the first commit): the equipment list on the right of the forge windows.
 using System.Collections.Generic;
 using AssemblyCSharp;
 using UnityEngine;
 
 /// <summary>
-/// Lists worn equipment (tab 0) or bag equipment (tab 1) as EquipListCell rows; showType 1 shows
-/// the worn tab only, 2 the bag tab only, 3 both. A window may send its own list
-/// ("GET_EQUIP_ON_BODY" / "GET_EQUIP_ON_PACK"); while isRefreshData is false the panel does not
-/// replace such a list on its own.
+/// The equipment list on the right of the forge windows. Lists worn equipment (tab 0) or bag
+/// equipment (tab 1) as EquipListCell rows; showType 1 shows the worn tab only, 2 the bag tab only,
+/// 3 both. A window may send its own list ("GET_EQUIP_ON_BODY" / "GET_EQUIP_ON_PACK"); while
+/// isRefreshData is false the panel does not replace such a list on its own.
 /// </summary>
 public class PlayerEquipPanel : PlayerEquipBase
 {

@@ -1,10 +1,10 @@
-// Written from its callers (module "VipAndFashionOutDateWindow"; ShopProxy hands every item price reply to GetInstance().rPrice): the notice that a VIP card or fashion ran out, with its renewal price.
 using UnityEngine;
 using AssemblyCSharp;
 
 /// <summary>
-/// A Popup (not a Window) so that the instance ShopProxy reaches may exist before it is shown:
-/// the content is built on show(), and rPrice keeps the last price for it.
+/// The notice that a VIP card or fashion ran out, with its renewal price. A Popup (not a Window) so
+/// that the instance ShopProxy reaches may exist before it is shown: the content is built on
+/// show(), and rPrice keeps the last price for it.
 /// </summary>
 public class VipAndFashionOutDateWindow : Popup
 {

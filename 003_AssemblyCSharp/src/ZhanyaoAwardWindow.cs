@@ -1,12 +1,11 @@
-// Written from its callers (module "zhanYaoAward"; ZhanyaoAwarMediator): the star chests of a demon-slaying chapter.
 using System.Collections.Generic;
 using UnityEngine;
 using AssemblyCSharp;
 
 /// <summary>
-/// Three star chests per chapter, for 8, 12 and 16 stars (type * 4 + 8, as in ChestAwardDetail).
-/// showChapter asks for the chapter's stars ("sZhayaoAwardInfo"); a chest that is reached and not
-/// yet drawn can be taken ("sGetZhanyaoAward" [chapter, stars]).
+/// Star chests of a demon-slaying chapter, three per chapter, for 8, 12 and 16 stars (type * 4 + 8,
+/// as in ChestAwardDetail). showChapter asks for the chapter's stars ("sZhayaoAwardInfo"); a chest
+/// that is reached and not yet drawn can be taken ("sGetZhanyaoAward" [chapter, stars]).
 /// </summary>
 public class ZhanyaoAwardWindow : Window
 {

@@ -1,13 +1,13 @@
-// Written from its callers (missing from the first commit): the auto-play (hook) controller.
 using System.Collections.Generic;
 using UnityEngine;
 
 namespace AssemblyCSharp
 {
 	/// <summary>
-	/// While GlobalVar.hooking is on and not paused, it checks every 10 frames: the role, when idle,
-	/// attacks the selected target or else the nearest attackable monster with its basic skill.
-	/// autoProduce walks the role to the nearest gatherable instead.
+	/// The auto-play (hook) controller. While GlobalVar.hooking is on and not paused, it checks
+	/// every 10 frames: the role, when idle, attacks the selected target or else the nearest
+	/// attackable monster with its basic skill. autoProduce walks the role to the nearest
+	/// gatherable instead.
 	/// </summary>
 	public class HookControl
 	{

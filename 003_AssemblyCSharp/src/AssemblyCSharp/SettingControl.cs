@@ -1,13 +1,13 @@
-// Written from its callers (missing from the first commit): how many other players are drawn.
 using System.Collections.Generic;
 using UnityEngine;
 
 namespace AssemblyCSharp
 {
 	/// <summary>
-	/// A player whose performancePriority is ZERO_PRIORITY is not drawn; a new one is drawn until
-	/// then. setUserVisible (run every 75 frames and after a settings change) shows the allowed number
-	/// of other players, those who fought the role first, then those shown already, then the nearest.
+	/// Decides which other players are drawn. A player whose performancePriority is ZERO_PRIORITY
+	/// is not drawn; a new one is drawn until then. setUserVisible (run every 75 frames and after a
+	/// settings change) shows the allowed number of other players, those who fought the role first,
+	/// then those shown already, then the nearest.
 	/// </summary>
 	public class SettingControl
 	{
