@@ -1,0 +1,26 @@
+using System.Collections.Generic;
+using System.Linq;
+using Proto;
+using Xunit;
+using static Jobs;
+
+// The main window's task tracking (J2), in the world scene of WindowTests.
+public partial class WindowTests
+{
+	// J2: a task under way, as the task list reply gives it, is tracked on the main window with its progress.
+	[Fact]
+	public void TheMainWindowTracksATaskUnderWayWithItsProgress()
+	{
+		Config("truck", "30002", new Dictionary<string, object> { { "task_name", "Wolves" }, { "task_type", 1L },
+			{ "after_accept", new Dictionary<string, object> { { "desc", "Kill wolves " } } }, { "exec", new Dictionary<string, object> {
+				{ "condition", new List<object> { new Dictionary<string, object> { { "type", "kill" }, { "value", 10L } } } } } } });
+		using (Push push = new Push())
+		{
+			Proto51400325 r = new Proto51400325();
+			r.task_list = new List<ProtoTaskInfo> { new ProtoTaskInfo { task_id = 30002, status = TaskConfig.ACCEPTED,
+				cond_list = new List<ProtoTaskCond> { new ProtoTaskCond { index = 0, value = 2, final_value = 10 } } } };
+			push.link.Write(51400325, 0, r);
+			until(() => TaskPanel.instance.GetComponentsInChildren<UILabel>(true).Any(l => l.text == "Kill wolves [ff0000]2/10[-]"));
+		}
+	}
+}
