@@ -15,8 +15,9 @@ namespace AssemblyCSharp
 		public ShuShanProxy() : base(NAME)
 		{
 			con = ConnectionManager.getConnection("default");
-			// Only the revenge reply is registered here. OnShuShanInfoNoti has no registration in
-			// this class.
+			// The floors' bosses come in the push 80401101 (the reply 50401102 to the same request is
+			// the boss window's list, whose floors 0 to 5 are not ShuShan's 1 to 3).
+			MsgUtil.addEventListener("80401101",OnShuShanInfoNoti);
 			MsgUtil.addEventListener("50401103",rVendettaRecordInfo);
 		}
 
