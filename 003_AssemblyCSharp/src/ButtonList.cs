@@ -69,6 +69,7 @@ public class ButtonList : MonoBehaviour
 		dictionary.Add(LanUtil.getValue("100547"), "equipwash");
         dictionary.Add(LanUtil.getValue("107650"), "EquipInlay");
         dictionary.Add(LanUtil.getValue("107670"), "EquipInherit");
+        dictionary.Add(LanUtil.getValue("107550"), "EquipQuenching"); // named as its window's button, as the resolve tab is
 		dicList.Add(dictionary);
 		
 		dictionary = new Dictionary<String, String>();

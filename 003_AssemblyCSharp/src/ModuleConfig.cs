@@ -125,6 +125,7 @@ public class ModuleConfig
         moduleDic.Add("Training",typeof(TrainingWindow));
         moduleDic.Add("FECarInfoWindow", typeof(FECarInfoWindow));
         moduleDic.Add("EquipResolve", typeof(EquipResolveWindow));
+        moduleDic.Add("EquipQuenching", typeof(QuenchingWindow));
         moduleDic.Add("LevelAward", typeof(LevelAwardWindow));
         moduleDic.Add("corFubenRank", typeof(FubenCorRankWindow));
         moduleDic.Add("friendPopUp", typeof(FriendPopup));

@@ -195,6 +195,8 @@ namespace AssemblyCSharp
             registerMultiCommand(new ToOrangeCommand(), "s_ToOrange");
             //EquipResolveCommand
             registerMultiCommand(new EquipResolveCommand(), "s_ResolveEquip");
+            //QuenchingCommand
+            registerMultiCommand(new QuenchingCommand(), "sQuenchingItem");
             //InlayCommand
             registerMultiCommand(new InlayCommand(), "sAddJewel", "sReplaceJewel", "sRemoveJewel");
             //EquipWashCommand

@@ -24,6 +24,7 @@ internal class InitProxyCommand : SimpleCommand
 		AppFacade.getInstance().RegisterProxy(new UpgradeEquipProxy());
 		AppFacade.getInstance().RegisterProxy(new ToOrangeProxy());
 		AppFacade.getInstance().RegisterProxy(new EquipResolveProxy());
+		AppFacade.getInstance().RegisterProxy(new QuenchingProxy());
 		AppFacade.getInstance().RegisterProxy(new IntensifyProxy());
 		AppFacade.getInstance().RegisterProxy(new EquipWashProxy());
 		AppFacade.getInstance().RegisterProxy(new InlayProxy());
