@@ -5,7 +5,8 @@ using AssemblyCSharp;
 /// <summary>
 /// Divination window: the prize board with the prizes won (ProductPanel), the rare prizes
 /// (UnusualPanel), the latest records and the times and costs, all read from DivineUtil when
-/// DivineMediator says they changed.
+/// DivineMediator says they changed. It asks for the board and the records on opening; its PK
+/// button opens the PK, whose board the prize board then shows.
 /// </summary>
 public class DivineWindow : Window
 {
@@ -16,6 +17,7 @@ public class DivineWindow : Window
 	private UILabel messageLabel;
 	private Button btnOnce;
 	private Button btnAll;
+	private Button btnPk;
 
 	protected override void OnStart()
 	{
@@ -35,9 +37,13 @@ public class DivineWindow : Window
 		btnAll = UICreate.createButton(content, LanUtil.getValue(101207), 780, -420, 125, 60, 24);
 		btnAll.name = "btnAll";
 		btnAll.onClick = onAll;
+		btnPk = UICreate.createButton(content, "PK", 460, -420, 125, 60, 24);
+		btnPk.name = "btnPk";
+		btnPk.onClick = onPk;
 		AppFacade.getInstance().RegisterMediator(new DivineMediator(this));
 		Invoke("InitUIByMode", 0f); // once the panels' Start has made their lists
 		AppFacade.getInstance().SendNotification("sDivineOpenPanel");
+		AppFacade.getInstance().SendNotification("sGetAwardRecord");
 	}
 
 	public void InitUIByMode()
@@ -111,6 +117,11 @@ public class DivineWindow : Window
 	private void onAll(GameObject go)
 	{
 		AppFacade.getInstance().SendNotification("sDivineAll");
+	}
+
+	private void onPk(GameObject go)
+	{
+		AppFacade.getInstance().SendNotification("sOpenPk");
 	}
 
 	public override void destroy()

@@ -97,6 +97,8 @@ namespace AssemblyCSharp
             if ((bc as ByteCode).getErrorCode() != 0)
                 return;
             Proto51401708 p = MsgUtil.unSerialize((bc as ByteCode).getBody(), typeof(Proto51401708)) as Proto51401708;
+            // The window asks on each opening: the latest records replace those kept.
+            DivineUtil.messageListDic.Clear();
             for (int i = 0; i < p.record_list.Count; i++)
                 DivineUtil.InsertMessage(p.record_list[i]);
             SendNotification("refreshMessageList");
