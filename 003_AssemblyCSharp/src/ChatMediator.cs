@@ -52,6 +52,7 @@ public class ChatMediator : Mediator
 		{
 			case "chatMsgNormal":
 				mini.appendMessage(nBody as ProtoChatInfo);
+				window.unifChat.appendMessage(nBody as ProtoChatInfo);
 				break;
 			case "chatMsgBroadcast":
 				// ChatProxy's system lines come as a table of id, channel and content.
@@ -65,7 +66,13 @@ public class ChatMediator : Mediator
 				find<ShowHorn>().AddMsg(nBody as ProtoChatInfo);
 				break;
 			case "chatMsgPrivate":
-				window.privateChat.addChatMsg(nBody as ProtoChatInfo);
+				// Another's line is unread (newMessageGuys, by sender) until its conversation shows.
+				ProtoChatInfo msg = nBody as ProtoChatInfo;
+				string guy = msg.role_id.ToString();
+				if (msg.role_id != AssemblyCSharp.PlayerData.getInstance().data.roleId)
+					chatMsgData.newMessageGuys[guy] = (chatMsgData.newMessageGuys.ContainsKey(guy) ? chatMsgData.newMessageGuys[guy] : 0) + 1;
+				window.privateChat.addChatMsg(msg);
+				noticeChange(mini);
 				break;
 			case "chatOpenPrivtae":
 				window.OpenOtherChatWindow(5);
@@ -73,17 +80,26 @@ public class ChatMediator : Mediator
 				break;
 			case "chatSelectMenu":
 				window.OpenOtherChatWindow(Convert.ToInt32(nBody));
+				noticeChange(mini);
 				break;
 			case "chatOpenClose":
 				window.show(Convert.ToInt32(nBody) == 1);
 				break;
 			case "chatNoticeChange":
-				mini.checkNewPrivateMsg();
+				noticeChange(mini);
 				break;
 			case "hideMiniChat":
 				// SkillIconPanel: 1 when the main view shows again, 2 when it hides.
 				mini.gameObject.SetActive(Convert.ToInt32(nBody) == 1);
 				break;
 		}
+	}
+
+	/// <summary>The conversation shown in the open window is read; the mini chat then shows what is left unread.</summary>
+	private void noticeChange(MiniChat mini)
+	{
+		if (chatMsgData.isOpenChatWindow && chatMsgData.currentChannel == 5)
+			chatMsgData.newMessageGuys.Remove(chatMsgData.currentChatPerson.ToString());
+		mini.checkNewPrivateMsg();
 	}
 }

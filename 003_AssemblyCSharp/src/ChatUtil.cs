@@ -63,9 +63,11 @@ public class ChatUtil
 	}
 
 	/// <summary>
-	/// The main view's chat: "chatwindow2" (the window, shut, holding the private chat) beside
-	/// the MiniChat line, whose "miniPanel" holds the "shadowBG" background and the "NewChat"
-	/// button, and the horn banner; ChatMediator hands them the chat notifications.
+	/// The main view's chat: "chatwindow2" (the window, shut, holding the private chat, the
+	/// other channels' lines, and at its foot the channel list, five levels down as ChannelChange
+	/// finds the window, the typed line and the send button) beside the MiniChat line, whose
+	/// "miniPanel" holds the "shadowBG" background and the "NewChat" button, and the horn banner;
+	/// ChatMediator hands them the chat notifications.
 	/// </summary>
 	public static GameObject initChatPrefab(Transform parent)
 	{
@@ -79,7 +81,29 @@ public class ChatUtil
 		UICreate.createGameObject(priv, 0, 0, 0).name = "ContantPanel";
 		UICreate.createGameObject(priv, 0, 0, 0).name = "ImagePanel";
 		UICreate.createLabel(priv, "", -210, -200, 400, 30, 20).name = "noticeMsg";
-		window.AddComponent<ChatWindow>().privateChat = priv.AddComponent<PrivateChatHandler>();
+		ChatWindow chatWindow = window.AddComponent<ChatWindow>();
+		chatWindow.privateChat = priv.AddComponent<PrivateChatHandler>();
+		GameObject unif = initPrivateContainer(window.transform);
+		unif.name = "unifChat";
+		unif.transform.FindChild("closeBtn").gameObject.SetActive(false);
+		chatWindow.unifChat = unif.GetComponent<UnifChatContainer>();
+		GameObject bottom = UICreate.createGameObject(window, 0, -230, 0);
+		bottom.name = "bottomPanel";
+		GameObject bar = UICreate.createGameObject(bottom, 0, 0, 0);
+		bar.name = "inputPanel";
+		GameObject channels = UICreate.createGameObject(bar, -480, 0, 0);
+		channels.name = "channelPanel";
+		GameObject channelBg = UICreate.createGameObject(channels, 0, 0, 0);
+		channelBg.name = "channelBg";
+		UISlicedSprite channel = UICreate.createSlicedSprite(channelBg, "buttonListNormal", MyUISettings.atlas, 0, 0, 0, 0);
+		channel.name = "channel";
+		channel.SetDimensions(80, 50);
+		channel.gameObject.AddComponent<ChannelChange>();
+		chatWindow.input = UICreate.createInput(bar, -380, 20, 600, 40);
+		chatWindow.input.name = "chatInput";
+		Button send = UICreate.createButton(bar, LanUtil.getValue(110243), 300, 0, 125, 60, 24);
+		send.name = "sendBtn";
+		send.onClick = chatWindow.send;
 		GameObject mini = UICreate.createGameObject(root, 0, 0, 0);
 		mini.name = "miniChat";
 		GameObject panel = UICreate.createGameObject(mini, 0, 0, 0);
