@@ -9,11 +9,14 @@ using static Jobs;
 // Jobs driven as the player does, against a loopback socket of the test standing for the game server.
 public class JobTests10
 {
-	// J74: the siege store asks for its gift-shop goods and shows the goods the server sends.
+	// J74: the siege store asks for its gift-shop goods and shows the goods the server sends; buying one goes
+	// to the siege store (10101607), not to the NPC shop.
 	[Fact]
-	public void TheSiegeStoreShowsItsGoodsReply()
+	public void TheSiegeStoreShowsItsGoodsReplyAndBuysThere()
 	{
+		LanUtil.setData("100307=Total:");
 		Config("item", "2010003", new Dictionary<string, object> { { "name", "Siege banner" }, { "color", 1L } });
+		Config("item", "2010004", new Dictionary<string, object> { { "name", "Siege drum" }, { "color", 1L } });
 		using (ConnectionTests.Link link = Start())
 		{
 			Open("factionsiegestore");
@@ -22,16 +25,33 @@ public class JobTests10
 			Proto50101606 r = new Proto50101606();
 			r.type = 1;
 			r.item_list = new List<ProtoShopItem>();
-			ProtoShopItem i = new ProtoShopItem();
-			i.item_id = 2010003;
-			i.money_type = 3;
-			i.cur_money = 120;
-			i.need_item = new List<ProtoPairObj>();
-			r.item_list.Add(i);
+			foreach (int id in new[] { 2010003, 2010004 })
+			{
+				ProtoShopItem i = new ProtoShopItem();
+				i.item_id = id;
+				i.money_type = 3;
+				i.cur_money = id == 2010003 ? 120 : 80;
+				i.total_amount = 1;
+				i.need_item = new List<ProtoPairObj>();
+				r.item_list.Add(i);
+			}
 			link.Write(50101606, 0, r);
 			Popup w = ModuleConfig.getInstance().getModule("factionsiegestore", false);
-			link.PollUntil(() => Shows(w, "Siege banner"));
+			link.PollUntil(() => Shows(w, "Siege banner") && Shows(w, "Siege drum"));
 			Assert.True(Shows(w, "120"));
+
+			// The drum's buy button opens the amount dialog, whose button asks to confirm.
+			FactionSiegeStoreListCell drum = w.GetComponentsInChildren<FactionSiegeStoreListCell>(true).First(c => c.itemcell.id == "2010004");
+			Press(drum, b => b.name == "buyBtn");
+			ShopBuyWindow dialog = ShopBuyWindow.getInstance();
+			link.PollUntil(() => Shows(dialog, "Total:80"));
+			Press(dialog, b => b.label != null && b.label.text == LanUtil.getValue("100310"));
+			PlayerLoop.RunFrames(5);
+			Press(MyAlert.getInstance(), b => b.label != null && b.label.text == MyAlert.OK_STR);
+			Proto10101607 buy = MsgUtil.unSerialize(Sent(link, 10101607), typeof(Proto10101607)) as Proto10101607;
+			Assert.Equal(1, buy.type);
+			Assert.Equal(2010004, buy.item_id);
+			Assert.Equal(1, buy.item_amount);
 		}
 	}
 

@@ -3,7 +3,8 @@ using UnityEngine;
 
 /// <summary>
 /// Shows one siege-store ShopItemVO: icon, name, unit price and materials, and a buy button that
-/// opens ShopBuyWindow, as ShopListItem does for the NPC shop. itemcell is the entry shown, so the
+/// opens ShopBuyWindow on the siege route (setIsShopBuy(false), as ItemDetailWindow's siege-shop
+/// button does), so the purchase goes out as "sFactionSiegeBuy". itemcell is the entry shown, so the
 /// window can find the cell of an item a purchase reply updates and hand it setMyData.
 /// </summary>
 public class FactionSiegeStoreListCell : DragListCell
@@ -98,7 +99,10 @@ public class FactionSiegeStoreListCell : DragListCell
 	private void onBuyClick(GameObject go)
 	{
 		if (toolData != null)
+		{
 			ShopBuyWindow.getInstance().showWindow(toolData);
+			ShopBuyWindow.getInstance().setIsShopBuy(false);
+		}
 	}
 
 	private void onAllClick(GameObject go)
