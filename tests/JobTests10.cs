@@ -196,9 +196,10 @@ public class JobTests10
 		}
 	}
 
-	// J82: the peak tournament opens on the player's team and shows the team the server sends.
+	// J82: the peak tournament opens on the player's team and shows the team the server sends; its other-teams
+	// tab lists the teams of the division.
 	[Fact]
-	public void ThePeakTournamentShowsMyTeamReply()
+	public void ThePeakTournamentShowsMyTeamAndTheOtherTeams()
 	{
 		Cdn();
 		using (ConnectionTests.Link link = Start())
@@ -215,6 +216,16 @@ public class JobTests10
 			link.Write(50101501, 0, r);
 			link.PollUntil(() => Shows(w, "Tigers"));
 			Assert.True(Shows(w, "4321"));
+
+			Click(w.GetComponentsInChildren<AtlasButton>(true).First(b => b.name == "OtherTeam").gameObject);
+			Assert.Equal(0, (MsgUtil.unSerialize(Sent(link, 10101509), typeof(Proto10101509)) as Proto10101509).data_type);
+			Proto50101509 teams = new Proto50101509();
+			teams.team_list = new List<ProtoTravelTeam> {
+				new ProtoTravelTeam { team_id = 11, team_name = "Lions", leader_name = "Ann", server_name = "S1", team_force = 900, teamer_amount = 3 },
+				new ProtoTravelTeam { team_id = 12, team_name = "Bears", leader_name = "Bob", server_name = "S2", team_force = 800, teamer_amount = 2 } };
+			link.Write(50101509, 0, teams);
+			link.PollUntil(() => Shows(w, "Lions") && Shows(w, "Bears"));
+			Assert.True(Shows(w, "Ann") && Shows(w, "S2"));
 		}
 	}
 

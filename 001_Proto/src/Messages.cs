@@ -1957,7 +1957,7 @@ namespace Proto
     }
     public class Proto50101509 : ProtoMessage
     {
-        public List<int> team_list;
+        public List<ProtoTravelTeam> team_list;
     }
     public class Proto50101510 : ProtoMessage
     {
