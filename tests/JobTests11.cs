@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using AssemblyCSharp;
 using Proto;
 using UnityEngine;
@@ -35,11 +36,13 @@ public class JobTests11
 		}
 	}
 
-	// J62: the wonder activity window asks for its first theme, redraws its themes on the reply and shows the theme's text.
+	// J62: the wonder activity window asks for its first theme, redraws its themes on the reply and shows the theme's
+	// text and awards; claiming the second award asks the server for that row.
 	[Fact]
-	public void TheWonderActivityWindowRedrawsItsThemesOnTheReply()
+	public void TheWonderActivityWindowShowsTheThemesAwardsAndClaimsOne()
 	{
 		LanUtil.setData("107201={0}");
+		Config("item", "2010005", new Dictionary<string, object> { { "name", "Lantern oil" }, { "color", 1L } });
 		using (ConnectionTests.Link link = Start())
 		{
 			WonderActivityUtil.awardIndex = -1;
@@ -55,8 +58,17 @@ public class JobTests11
 			r.act_detail.stop_tick = 2000;
 			r.act_detail.first_type = 1002; // a theme the first panel shows
 			r.act_detail.content = "Lanterns at night";
+			r.act_detail.reward_info = new List<ProtoActRoleReward> {
+				new ProtoActRoleReward { index = 1, content = "Light 3", reward_set = new List<ProtoItem> { new ProtoItem { id = 2010005, amount = 1 } } },
+				new ProtoActRoleReward { index = 2, content = "Light 9", reward_set = new List<ProtoItem> { new ProtoItem { id = 2010005, amount = 3 } } } };
 			link.Write(51400007, 0, r);
-			link.PollUntil(() => Shows(w, "Lantern") && Shows(w, "Lanterns at night"));
+			link.PollUntil(() => Shows(w, "Lantern") && Shows(w, "Lanterns at night") && Shows(w, "Light 3") && Shows(w, "Light 9"));
+
+			WAAwardCell second = w.GetComponentsInChildren<WAAwardCell>(true).First(c => c.cellIndex == 1);
+			Press(second, b => b == second.button);
+			Proto11400008 claim = MsgUtil.unSerialize(Sent(link, 11400008), typeof(Proto11400008)) as Proto11400008;
+			Assert.Equal(0, claim.act_index);
+			Assert.Equal(1, claim.reward_index);
 		}
 	}
 	// J35: the divination window shows its times and costs, and a draw takes one time off.

@@ -12,7 +12,7 @@ public class WAThemeVO
     public long startTick;
     public long stopTick;
     /// <summary>
-    /// Entries are parsed JSON objects that are passed unchanged to award cells.
+    /// Entries are WAAwardVO, passed unchanged to award cells (WAAwardCell).
     /// </summary>
     public List<object> awardList = new List<object>(); //放奖励json
     /// <summary>
@@ -32,6 +32,22 @@ public class WAThemeVO
         vo.startTick = item.start_tick;
         vo.stopTick = item.stop_tick;
         vo.actContent = item.content;
+        // One WAAwardVO a reward row, built as WAAwardVO.ConvertPRewardItem builds one, in the server's
+        // order: the claim sends the row's index.
+        foreach (ProtoActRoleReward reward in item.reward_info)
+        {
+            WAAwardVO award = new WAAwardVO();
+            award.content = reward.content;
+            award.drawFlag = reward.draw_flag;
+            foreach (ProtoItem p in reward.reward_set)
+            {
+                ToolVO tool = MoreUtil.PackVo(p.id.ToString());
+                tool.counts = p.amount;
+                tool.bind = p.bind;
+                award.rewardList.Add(tool);
+            }
+            vo.awardList.Add(award);
+        }
         return vo;
     }
 
