@@ -178,21 +178,60 @@ public class JobTests10
 		}
 	}
 
-	// J76: the faction warehouse opens and asks for its goods; a take-out reply shows the requests left.
+	// J76: the faction warehouse opens, asks for its goods and shows them with the requests left; asking for one
+	// takes it out (10100805) and the reply shows one request less; the take-out button lists the requests and
+	// the records.
 	[Fact]
-	public void TheFactionWarehouseShowsTheRequestsLeft()
+	public void TheFactionWarehouseShowsItsGoodsAndAsksForOne()
 	{
 		LanUtil.setData("110047={0} requests left");
+		Config("item", "2010006", new Dictionary<string, object> { { "name", "Iron ore" }, { "color", 1L } });
+		Config("item", "2010007", new Dictionary<string, object> { { "name", "Jade" }, { "color", 1L } });
 		using (ConnectionTests.Link link = Start())
 		{
 			Open("FactionWarehouse");
 			link.Read(10100808);
 			link.Read(10100801);
+			Proto50100801 goods = new Proto50100801();
+			goods.item_list = new List<ProtoItem> { new ProtoItem { id = 2010006, index = 0, amount = 1 }, new ProtoItem { id = 2010007, index = 1, amount = 5 } };
+			goods.left_times = 4;
+			goods.total_times = 5;
+			goods.pack_size = 20;
+			link.Write(50100801, 0, goods);
+			Popup w = ModuleConfig.getInstance().getModule("FactionWarehouse", false);
+			FactionWarehouseContainer store = w.GetComponentsInChildren<FactionWarehouseContainer>(true)[0];
+			link.PollUntil(() => Shows(w, "4 requests left") && store.getCellValueByID("2010006") != null && store.getCellValueByID("2010007") != null);
+
+			// The ore's cell opens its detail, whose button asks for it.
+			Click(store.getCellValueByID("2010006").gameObject);
+			link.PollUntil(() => { Frame(); return ModuleConfig.getInstance().getModule("itemDetail", false) != null; });
+			PlayerLoop.RunFrames(5);
+			Press(ModuleConfig.getInstance().getModule("itemDetail", false), b => b.name == "onTakeOut");
+			Proto10100805 ask = MsgUtil.unSerialize(Sent(link, 10100805), typeof(Proto10100805)) as Proto10100805;
+			Assert.Equal(2010006, ask.item_id);
+			Assert.Equal(0, ask.item_index);
+			Assert.Equal(1, ask.item_num);
 			Proto50100805 r = new Proto50100805();
 			r.left_times = 3;
 			link.Write(50100805, 0, r);
-			Popup w = ModuleConfig.getInstance().getModule("FactionWarehouse", false);
 			link.PollUntil(() => Shows(w, "3 requests left"));
+
+			Press(store, b => b.name == "takeOutBtn");
+			PlayerLoop.RunFrames(3);
+			Assert.Equal(1, (MsgUtil.unSerialize(Sent(link, 10100802), typeof(Proto10100802)) as Proto10100802).page_index);
+			Sent(link, 10100807);
+			Proto50100802 asked = new Proto50100802();
+			asked.apply_list = new List<ProtoLeagueStoreApply> {
+				new ProtoLeagueStoreApply { apply_id = 1L << 40, role_name = "hero", item_id = 2010006, item_num = 1 },
+				new ProtoLeagueStoreApply { apply_id = (1L << 40) + 1, role_name = "Ann", item_id = 2010007, item_num = 2 } };
+			link.Write(50100802, 0, asked);
+			Proto50100807 records = new Proto50100807();
+			records.record_list = new List<ProtoLeagueStoreApplyHis> {
+				new ProtoLeagueStoreApplyHis { role_name = "Bob", item_id = 2010007, item_num = 3 },
+				new ProtoLeagueStoreApplyHis { role_name = "Cid", item_id = 2010006, item_num = 1 } };
+			link.Write(50100807, 0, records);
+			AskForGoodsWindow list = AskForGoodsWindow.getInstance();
+			link.PollUntil(() => Shows(list, "hero  Iron orex1") && Shows(list, "Ann  Jadex2") && Shows(list, "Bob  Jadex3") && Shows(list, "Cid  Iron orex1"));
 		}
 	}
 

@@ -1819,13 +1819,26 @@ namespace Proto
         public int weapon;
         public int weapon_refine_lvl;
     }
-    public class Proto50100801 : ProtoMessage { }
-    public class Proto50100802 : ProtoMessage { }
+    public class Proto50100801 : ProtoMessage
+    {
+        public List<ProtoItem> item_list;
+        public int leader_type;
+        public int left_times;
+        public int pack_size;
+        public int total_times;
+    }
+    public class Proto50100802 : ProtoMessage
+    {
+        public List<ProtoLeagueStoreApply> apply_list;
+    }
     public class Proto50100805 : ProtoMessage
     {
         public int left_times;
     }
-    public class Proto50100807 : ProtoMessage { }
+    public class Proto50100807 : ProtoMessage
+    {
+        public List<ProtoLeagueStoreApplyHis> record_list;
+    }
     public class Proto50100901 : ProtoMessage
     {
         public string content;
@@ -4878,8 +4891,19 @@ namespace Proto
         public int buy_num;
         public int item_id;
     }
-    public class ProtoLeagueStoreApply : ProtoMessage { }
-    public class ProtoLeagueStoreApplyHis : ProtoMessage { }
+    public class ProtoLeagueStoreApply : ProtoMessage
+    {
+        public long apply_id;
+        public int item_id;
+        public int item_num;
+        public string role_name;
+    }
+    public class ProtoLeagueStoreApplyHis : ProtoMessage
+    {
+        public int item_id;
+        public int item_num;
+        public string role_name;
+    }
     public class ProtoLimitTimeLabel : ProtoMessage
     {
         public int label_id;

@@ -1,3 +1,4 @@
+using System.Collections;
 using UnityEngine;
 using AssemblyCSharp;
 
@@ -9,9 +10,11 @@ using AssemblyCSharp;
 public class FactionWarehouse : Window
 {
 	/// <summary>
-	/// Data types passed to setPackItemsData to choose which item list a container shows.
+	/// Data types passed to setPackItemsData to choose which item list a container shows; they are the
+	/// cells' detail types: 27 asks for the item out of the faction warehouse, 28 puts it in
+	/// (ItemDetailWindow; 22 and 23 are the role's own warehouse).
 	/// </summary>
-	int WAREHOUSE = 22, PACK = 23;
+	int WAREHOUSE = 27, PACK = 28;
 
 	FactionWarehouseContainer warehouse;
 	PackListContainer packContainer;
@@ -47,12 +50,33 @@ public class FactionWarehouse : Window
 	}
 
 	/// <summary>
-	/// The reply's items are kept in FactionWarehouseUtil; the warehouse page is redrawn from there.
+	/// The reply's items are kept in FactionWarehouseUtil, one entry a cell (null for an empty one, as
+	/// PackProxy keeps the role's warehouse); the warehouse page is redrawn from there. The requests
+	/// left show only where the container made their label (an ordinary member).
 	/// </summary>
 	public void rGetFactionWarehouseInfo(Proto.Proto50100801 vo)
 	{
+		Hashtable items = new Hashtable();
+		for (int i = 0; i < vo.pack_size; i++)
+		{
+			Proto.ProtoItem item = vo.item_list.Find(j => j.index == i);
+			ToolVO tool = item == null ? null : MoreUtil.PackVo(item.id.ToString());
+			if (tool != null)
+			{
+				tool.index = item.index;
+				tool.counts = item.amount;
+				tool.bind = item.bind;
+			}
+			items.Add(i, tool);
+		}
+		FactionWarehouseUtil.itemHash = items;
+		FactionWarehouseUtil.leaderType = vo.leader_type;
+		FactionWarehouseUtil.leftTimes = vo.left_times;
+		FactionWarehouseUtil.totleTimes = vo.total_times;
+		FactionWarehouseUtil.packSize = vo.pack_size;
 		warehouse.setPackItemsData(WAREHOUSE, warehouse.currPage, 0);
-		warehouse.refreshLeftTimes();
+		if (warehouse.lblApplyTimes != null)
+			warehouse.refreshLeftTimes();
 	}
 
 	public void FactionWarehouseInitFinish()
