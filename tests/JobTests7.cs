@@ -197,9 +197,10 @@ public class JobTests7
 		}
 	}
 
-	// J45: the faction war's ranking button in the activity window, once the war is over, opens its ranking, which asks for the factions' ranks.
+	// J45: the faction war's ranking button in the activity window, once the war is over, opens its ranking, which asks for the factions' ranks
+	// and lists the factions the server sends.
 	[Fact]
-	public void TheFactionWarRankingButtonAsksForTheRanking()
+	public void TheFactionWarRankingButtonListsTheRanking()
 	{
 		LanUtil.setData("101123=Ranking");
 		Config("activity", "100000002", new Dictionary<string, object> { { "activity_id", 100000002L }, { "display_lvl_low", 1L },
@@ -219,7 +220,14 @@ public class JobTests7
 			Assert.True(Shows(w, "Seize the relic"));
 			Press(w, b => b.label != null && b.label.text == "Ranking");
 			Sent(link, 10403003);
-			Assert.NotNull(ModuleConfig.getInstance().getModule("factionWarWindow", false));
+			Popup ranking = ModuleConfig.getInstance().getModule("factionWarWindow", false);
+			Proto50403003 ranks = new Proto50403003();
+			ranks.rank_list = new List<ProtoLWarItem> {
+				new ProtoLWarItem { item_rank = 1, item_name = "Azure Clan", item_resource = 720 },
+				new ProtoLWarItem { item_rank = 2, item_name = "Red Clan", item_resource = 510 } };
+			link.Write(50403003, 0, ranks);
+			link.PollUntil(() => Shows(ranking, "Azure Clan") && Shows(ranking, "Red Clan"));
+			Assert.True(Shows(ranking, "720") && Shows(ranking, "510"));
 			Close("activity", "factionWarWindow");
 		}
 	}

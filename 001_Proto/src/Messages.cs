@@ -2336,9 +2336,18 @@ namespace Proto
     {
         public int left_times;
     }
-    public class Proto50403003 : ProtoMessage { }
-    public class Proto50403004 : ProtoMessage { }
-    public class Proto50403005 : ProtoMessage { }
+    public class Proto50403003 : ProtoMessage
+    {
+        public List<ProtoLWarItem> rank_list;
+    }
+    public class Proto50403004 : ProtoMessage
+    {
+        public List<ProtoLWarItem> rank_list;
+    }
+    public class Proto50403005 : ProtoMessage
+    {
+        public List<ProtoLWarItem> rank_list;
+    }
     public class Proto50600101 : ProtoMessage
     {
         public int left_ban_sec;
