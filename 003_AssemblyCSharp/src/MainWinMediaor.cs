@@ -33,8 +33,10 @@ public class MainWinMediaor : Mediator
 			"hideAllMainPanel", "hideOrShowBottom", "Get_bloodPoolInfo", "r_buff", "lRefreshAreaMainIcon",
 			"rSacrificeIconEffect", "L_FundShowIconEffect", "OnWingSkill", "OpenLvAwardIcon", "ShowTWInfoPanel",
 			"TWTimeNotices", "TowardsWelkinWatchingStatue", "aShowLoveGiftIcon", "CantOpenActivity",
-			"EndingDelivery", "contractUpdate", "rVipUpgrade", "changeVipType", "refreshRoleData",
-			"updateLoginGift", "updateActivityList"
+			"EndingDelivery", "contractUpdate", "rVipUpgrade", "updateVipType", "refreshRoleData",
+			"updateLoginGift", "updateActivityList", "fubenEnter", "fubenButton", "fubenFactionWarEnter",
+			"ChargeStatue", "HasChargeAward", "updateRechargeState", "onlineAwardNoti", "updateNpcHp",
+			"updatePlayerHp", "updatePlayerMp", "lvlUp", "ShowIcon"
 		};
 	}
 
@@ -176,7 +178,7 @@ public class MainWinMediaor : Mediator
 			case "rVipUpgrade":
 				view.upgradeVipType();
 				break;
-			case "changeVipType":
+			case "updateVipType":
 				view.changeVipType(System.Convert.ToInt32(body));
 				break;
 			case "refreshRoleData":
@@ -187,6 +189,43 @@ public class MainWinMediaor : Mediator
 				break;
 			case "updateActivityList":
 				view.updateActListIcon(body);
+				break;
+			case "fubenEnter":
+				view.showFubenInfo(body as FubenTypeVo);
+				break;
+			case "fubenButton":
+				view.fubenExitState(body as FubenTypeVo);
+				break;
+			case "fubenFactionWarEnter":
+				view.showFactionWarInfo(body as FubenTypeVo);
+				break;
+			case "ChargeStatue":
+				view.UpdateFirstCharge(System.Convert.ToInt32(body));
+				break;
+			case "HasChargeAward":
+				view.ShowFirstChargeEffect();
+				break;
+			case "updateRechargeState":
+				// The accrual icon's number: the tiers waiting to be claimed (state 1).
+				view.UpdateRechargeState(AccrualRechargeUtil.data.reward_states.FindAll(s => s == 1).Count);
+				break;
+			case "onlineAwardNoti":
+				view.onlineAwardNoti(body);
+				break;
+			case "updateNpcHp":
+				view.updateNpcHp(body as AnData);
+				break;
+			case "updatePlayerHp":
+				view.updatePlayerHp();
+				break;
+			case "updatePlayerMp":
+				view.updatePlayerMp(System.Convert.ToInt32(body));
+				break;
+			case "lvlUp":
+				view.lvlUp();
+				break;
+			case "ShowIcon":
+				view.UpdateSAIcon(body);
 				break;
 		}
 	}

@@ -41,9 +41,14 @@ namespace AssemblyCSharp
 			}
 		}
 
+		/// <summary>
+		/// Shown, it asks for the first page of its dungeon's ranking (FuBenUtil.sFubenRankData).
+		/// </summary>
 		public void show(bool isShow)
 		{
 			gameObject.SetActive(isShow);
+			if (isShow)
+				AppFacade.getInstance().SendNotification("sFubenRankData", 0);
 		}
 
 		public void setRankType(string type)
