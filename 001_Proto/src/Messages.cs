@@ -2882,7 +2882,11 @@ namespace Proto
     {
         public int script_info;
     }
-    public class Proto51401302 : ProtoMessage { }
+    public class Proto51401302 : ProtoMessage
+    {
+        public int award_num;
+        public int left_time;
+    }
     public class Proto51401401 : ProtoMessage
     {
         public List<string> item_list;
@@ -4386,7 +4390,11 @@ namespace Proto
     {
         public long qq;
     }
-    public class Proto81401301 : ProtoMessage { }
+    public class Proto81401301 : ProtoMessage
+    {
+        public int award_num;
+        public int left_time;
+    }
     public class Proto81401401 : ProtoMessage { }
     public class Proto81401405 : ProtoMessage { }
     public class Proto81401406 : ProtoMessage
