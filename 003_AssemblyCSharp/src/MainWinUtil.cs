@@ -158,12 +158,21 @@ public partial class MainWinUtil
 
 	/// <summary>
 	/// The tabbed main windows (ButtonList groups) replace each other: opening one closes the
-	/// previous one.
+	/// previous one. The first of them shows before its ButtonList has started (ButtonList.Start
+	/// builds the groups), so the windows of the groups are listed here too.
 	/// </summary>
 	public static bool isContainExpPanel(string name)
 	{
-		return ButtonList.isContain(name);
+		return tabWindows.Contains(name) || ButtonList.isContain(name);
 	}
+
+	private static List<string> tabWindows = new List<string>
+	{
+		"pack", "CompoundWindow", "EquipResolve", "Warehouse", "equipintensify", "equipupgrade", "EquipToOrange",
+		"equipwash", "EquipInlay", "EquipInherit", "playerInfo", "skill", "fashion", "wingWindow", "flyUpWindow",
+		"ChangeLifeWindow", "friend", "marriage", "Sworn", "mapWorld", "prop", "divine", "ranking", "achievement",
+		"cutePet", "mount", "MountEquip", "MountIllusion", "TalismanUpgrade", "TalismanSoul"
+	};
 
 	public static void AddPanel(string name)
 	{
