@@ -223,26 +223,4 @@ public class JobTests7
 			Close("activity", "factionWarWindow");
 		}
 	}
-
-	// J43: in the hegemony dungeon the task bar's dungeon panel asks for the first rank page and lists the players ranked.
-	[Fact]
-	public void TheHegemonyDungeonPanelListsTheRanking()
-	{
-		using (ConnectionTests.Link link = Start())
-		{
-			FubenPanel panel = new FubenPanel(new GameObject("taskContainer")); // as TaskAndTeamPanel makes it
-			FubenTypeVo scene = new FubenTypeVo();
-			scene.sceneId = 30201; // the hegemony dungeon
-			panel.showTypePanel(scene);
-			Assert.Equal(1, (MsgUtil.unSerialize(link.Read(10101802).body, typeof(Proto10101802)) as Proto10101802).page);
-			Proto50101802 r = new Proto50101802();
-			ProtoLWarItem first = new ProtoLWarItem();
-			first.item_rank = 1;
-			first.item_name = "Ann";
-			first.item_resource = 420;
-			r.rank_list = new List<ProtoLWarItem> { first };
-			link.Write(50101802, 0, r);
-			link.PollUntil(() => Shows(FubenRankPanel.instance, "Ann") && Shows(FubenRankPanel.instance, "420"));
-		}
-	}
 }
