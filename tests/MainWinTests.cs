@@ -46,6 +46,7 @@ public partial class WindowTests
 		using (Push push = new Push())
 		{
 			int scene = PlayerData.getInstance().data.sceneId;
+			PlayerLoop.RunFrames(31); // past the world's own call for the village (GameWorld.switchUI, 30 frames after the map)
 			try
 			{
 				PlayerData.getInstance().data.sceneId = FuBenUtil.XIAN_YU_ZHENG_BA;
