@@ -160,7 +160,12 @@ public class PlayerEquipPanel : PlayerEquipBase
 		for (int i = 0; i < list.Count; i++)
 		{
 			if (JsonUtil.getInt(list, i + ".equip_lvl") == vo.use_lvl)
-				return JsonUtil.getMiniObject(list, i + ".item." + (vo.color - 4) + "." + (vo.part - 1)) != null;
+			{
+				// One row of costs a colour from violet (4) up, one cell a part: a piece past them (an orange piece for to-orange) has none.
+				List<object> colours = JsonUtil.getMiniObject(list, i + ".item") as List<object>;
+				List<object> parts = colours != null && vo.color - 4 < colours.Count ? colours[vo.color - 4] as List<object> : null;
+				return parts != null && vo.part - 1 < parts.Count && parts[vo.part - 1] != null;
+			}
 		}
 		return false;
 	}
