@@ -34,6 +34,7 @@ public class MainWinProxy : Proxy
 	{
 		if ((bc as ByteCode).getErrorCode() != 0) return;
 		Proto50400110 pro = MsgUtil.unSerialize((bc as ByteCode).getBody(), typeof(Proto50400110)) as Proto50400110;
+		NewBieUtil.InitNewBie();
 		NewBieUtil.InitFunction(pro.module_list);
 		sTipIconinfo();
 	}
