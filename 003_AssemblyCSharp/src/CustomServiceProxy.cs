@@ -1,4 +1,4 @@
-// Written from its callers (InitProxyCommand registers it; FeedBackPanel.setData and ReplyPanel's setData/rDelReply/rAssess take its replies): customer-service feedback, ids 101009xx.
+// Written from its callers (InitProxyCommand registers it; FeedBackPanel's setData/rSubmit and ReplyPanel's setData/rDelReply/rAssess take its replies): customer-service feedback, ids 101009xx.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -12,12 +12,15 @@ public class CustomServiceProxy : Proxy
 	private IConnection con;
 	// The rating waiting for its reply; ReplyPanel.rAssess records it.
 	private Hashtable assess;
+	// is_submit of the ticket waiting for its reply; FeedBackPanel.rSubmit takes it (1: submitted).
+	private int submit;
 
 	public CustomServiceProxy() : base(NAME)
 	{
 		con = ConnectionManager.getConnection("default");
 		MsgUtil.addEventListener("50100901", rOpenFeedBack);
 		MsgUtil.addEventListener("50100902", rOpenReply);
+		MsgUtil.addEventListener("50100903", rSubmitFb);
 		MsgUtil.addEventListener("50100905", rDelReply);
 		MsgUtil.addEventListener("50100906", rAssess);
 	}
@@ -73,7 +76,15 @@ public class CustomServiceProxy : Proxy
 		msg.title = data["title"] as string;
 		msg.content = data["content"] as string;
 		msg.is_submit = Convert.ToInt32(data["isSubmit"]);
+		submit = msg.is_submit;
 		con.sendMsg(msg);
+	}
+
+	private void rSubmitFb(object bc)
+	{
+		UnityEngine.Object[] panels = UnityEngine.Object.FindObjectsOfType(typeof(FeedBackPanel));
+		if ((bc as ByteCode).getErrorCode() == 0 && panels.Length > 0)
+			(panels[0] as FeedBackPanel).rSubmit(submit);
 	}
 
 	public void sReadReply(long id)

@@ -127,6 +127,7 @@ public class TextInput : MonoBehaviour
     public string Value {
         set
         {
+            text = value;
             label.text = value;
             uiInput.value = value; 
         }
