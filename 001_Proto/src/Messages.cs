@@ -2844,7 +2844,10 @@ namespace Proto
     {
         public List<ProtoItem> item_list;
     }
-    public class Proto51400905 : ProtoMessage { }
+    public class Proto51400905 : ProtoMessage
+    {
+        public List<ProtoItem> item_list;
+    }
     public class Proto51400908 : ProtoMessage
     {
         public List<ProtoDivineRecord> record_list;
