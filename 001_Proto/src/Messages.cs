@@ -1336,6 +1336,10 @@ namespace Proto
         public int item_index;
         public int opt;
     }
+    public class Proto11401002 : ProtoMessage
+    {
+        public ProtoHookDetail hook;
+    }
     public class Proto11401004 : ProtoMessage
     {
         public ProtoSysSetting setting;
@@ -2856,6 +2860,10 @@ namespace Proto
     public class Proto51401001 : ProtoMessage
     {
         public ProtoSysSetting setting;
+    }
+    public class Proto51401003 : ProtoMessage
+    {
+        public ProtoHookDetail hook;
     }
     public class Proto51401101 : ProtoMessage
     {
@@ -4785,7 +4793,17 @@ namespace Proto
         public int vip_status;
     }
     public class ProtoGateRole : ProtoMessage { }
-    public class ProtoHookDetail : ProtoMessage { }
+    public class ProtoHookDetail : ProtoMessage
+    {
+        public int auto_avoid_boss;
+        public int auto_buy_drug;
+        public int auto_pick_up;
+        public int auto_revive;
+        public int auto_use_drug;
+        public List<int> auto_use_scroll;
+        public List<int> life_and_magic;
+        public List<int> transfer_hp;
+    }
     public class ProtoHookSkill : ProtoMessage { }
     public class ProtoItem : ProtoMessage
     {

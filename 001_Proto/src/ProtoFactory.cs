@@ -706,6 +706,7 @@ namespace Proto
 				    dict.Add("Proto10400705", new ObjectPool<Proto10400705>());
 				    dict.Add("Proto10400704", new ObjectPool<Proto10400704>());
 				    dict.Add("Proto11401004", new ObjectPool<Proto11401004>());
+				    dict.Add("Proto11401002", new ObjectPool<Proto11401002>());
 				    dict.Add("Proto10400708", new ObjectPool<Proto10400708>());
 				    dict.Add("Proto51401202", new ObjectPool<Proto51401202>());
 				    dict.Add("Proto80400925", new ObjectPool<Proto80400925>());
@@ -956,6 +957,7 @@ namespace Proto
 				    dict.Add("Proto10400934", new ObjectPool<Proto10400934>());
 				    dict.Add("Proto51402204", new ObjectPool<Proto51402204>());
 				    dict.Add("Proto51401001", new ObjectPool<Proto51401001>());
+				    dict.Add("Proto51401003", new ObjectPool<Proto51401003>());
 				    dict.Add("Proto10400930", new ObjectPool<Proto10400930>());
 				    dict.Add("Proto10400931", new ObjectPool<Proto10400931>());
 				    dict.Add("Proto10400932", new ObjectPool<Proto10400932>());

@@ -18,7 +18,7 @@ public class HookUtil
 	/// <summary>Drops of this colour or lower are left on the ground while hooking.</summary>
 	public static int autoPickUp = 0;
 
-	/// <summary>Sends the stored choices; the setting command reads them from here.</summary>
+	/// <summary>Sends the stored choices; SettingProxy reads them from here and fills them from the server's.</summary>
 	public static void SendHookingData()
 	{
 		AppFacade.getInstance().SendNotification(NotiConst.S_EDIT_HOOKING_INFO);

@@ -27,6 +27,15 @@ public class SettingCommand : SimpleCommand
 			case "sHookingInfo":
 				proxy.sHookingInfo();
 				break;
+			case "sEditHookingInfo":
+				proxy.sEditHookingInfo();
+				break;
+			case "sStartHooking":
+				proxy.sStartHooking();
+				break;
+			case "sStopHooking":
+				proxy.sStopHooking();
+				break;
 		}
 	}
 }

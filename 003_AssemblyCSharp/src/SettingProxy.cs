@@ -6,7 +6,8 @@ using Proto;
 using AssemblyCSharp;
 /// <summary>
 /// The system settings kept by the server (11401001 read, 11401004 save) into SettingData, the
-/// announcement with its reward (11400003, 11400011) and the hook settings request (11401003).
+/// announcement with its reward (11400003, 11400011) and the hook settings into HookUtil (11401003 read, 11401002
+/// save, 11401005 start, 11401006 stop).
 /// </summary>
 public class SettingProxy : Proxy
 {
@@ -19,6 +20,7 @@ public class SettingProxy : Proxy
 		MsgUtil.addEventListener("51401001", rSettingInfo);
 		MsgUtil.addEventListener("51400003", rGetAnnouncement);
 		MsgUtil.addEventListener("51400011", rGetAnnounceReward);
+		MsgUtil.addEventListener("51401003", rHookingInfo);
 	}
 
 	//请求设置
@@ -133,5 +135,52 @@ public class SettingProxy : Proxy
 	public void sHookingInfo()
 	{
 		con.sendMsg(new BaseCmd(11401003));
+	}
+
+	private void rHookingInfo(object bc)
+	{
+		if ((bc as ByteCode).getErrorCode() != 0) return;
+		Proto51401003 msg = MsgUtil.unSerialize((bc as ByteCode).getBody(), typeof(Proto51401003)) as Proto51401003;
+		ProtoHookDetail h = msg.hook;
+		if (h != null)
+		{
+			HookUtil.lifeAndMagic = h.life_and_magic.ToArray();
+			HookUtil.transferHp = h.transfer_hp.ToArray();
+			HookUtil.autoUseScroll = h.auto_use_scroll.ConvertAll(v => v == 1).ToArray();
+			HookUtil.autoUseDrug = h.auto_use_drug;
+			HookUtil.autoBuyDrug = h.auto_buy_drug == 1;
+			HookUtil.autoRevive = h.auto_revive == 1;
+			HookUtil.autoAvoidBoss = h.auto_avoid_boss == 1;
+			HookUtil.autoPickUp = h.auto_pick_up;
+		}
+	}
+
+	//保存挂机设置: HookUtil's choices
+	public void sEditHookingInfo()
+	{
+		ProtoHookDetail h = new ProtoHookDetail();
+		h.life_and_magic.AddRange(HookUtil.lifeAndMagic);
+		h.transfer_hp.AddRange(HookUtil.transferHp);
+		h.auto_use_scroll.AddRange(System.Array.ConvertAll(HookUtil.autoUseScroll, flag));
+		h.auto_use_drug = HookUtil.autoUseDrug;
+		h.auto_buy_drug = flag(HookUtil.autoBuyDrug);
+		h.auto_revive = flag(HookUtil.autoRevive);
+		h.auto_avoid_boss = flag(HookUtil.autoAvoidBoss);
+		h.auto_pick_up = HookUtil.autoPickUp;
+		Proto11401002 msg = new Proto11401002();
+		msg.hook = h;
+		con.sendMsg(msg);
+	}
+
+	//开始挂机
+	public void sStartHooking()
+	{
+		con.sendMsg(new BaseCmd(11401005));
+	}
+
+	//停止挂机
+	public void sStopHooking()
+	{
+		con.sendMsg(new BaseCmd(11401006));
 	}
 }
