@@ -138,8 +138,9 @@ public class UrlManager
 
         
 
-        // In server mode the local-versus-bundled choice is computed but not used for the root.
-        if (serverRes == true)
+        // In server mode the local-versus-bundled choice is computed but not used for the root; a
+        // file neither downloaded nor bundled is read from the server too.
+        if (serverRes == true || (fileName != "" && !isLoadInlay && !AutoUpdateUtil.allFilesDic.ContainsKey(fileName)))
         {
             temp = getUrl();
         }

@@ -220,9 +220,9 @@ namespace GameServer
 					// First line: the order of the background download types; none.
 					return GZip("\n");
 				}
-				// Art the data folder does not hold (atlases, images, models, effects) is a blank placeholder.
+				// Art the data folder does not hold (atlases, images, models, effects, sounds) is a blank placeholder.
 				string ext = Path.GetExtension(name);
-				if (ext == ".ab" || ext == ".jpg" || ext == ".png")
+				if (ext == ".ab" || ext == ".os" || ext == ".jpg" || ext == ".png")
 				{
 					return Encoding.ASCII.GetBytes("blank " + name);
 				}

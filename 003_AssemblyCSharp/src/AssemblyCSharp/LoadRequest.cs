@@ -134,7 +134,9 @@ namespace AssemblyCSharp
 		
 		private void ErrorCallBack ()
 		{
-			foreach(Requester requester in requestersList)
+			// A requester that asks again for this url joins this request while its errors are handed
+			// out; it is dropped with the failed request.
+			foreach(Requester requester in requestersList.ToArray())
 			{
 				if (requester.errorFun != null)
 				{
