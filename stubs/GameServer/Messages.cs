@@ -29,8 +29,11 @@ namespace GameServer
 			return typeof(ProtoMessage).Assembly.GetType("Proto.Proto" + id);
 		}
 
-		/// <summary>A message of that id filled from data/msg/&lt;id&gt;.json when the file exists; null when no such type.</summary>
-		public ProtoMessage Build(int id)
+		/// <summary>
+		/// A message of that id filled from data/msg/&lt;name&gt;.json when a name is given and that file exists, else
+		/// from data/msg/&lt;id&gt;.json when the file exists; null when no such type.
+		/// </summary>
+		public ProtoMessage Build(int id, string name = null)
 		{
 			Type t = TypeOf(id);
 			if (t == null)
@@ -38,7 +41,8 @@ namespace GameServer
 				return null;
 			}
 			ProtoMessage msg = (ProtoMessage)Activator.CreateInstance(t);
-			string file = Path.Combine(msgDir, id + ".json");
+			string file = Path.Combine(msgDir, name + ".json");
+			if (name == null || !File.Exists(file)) file = Path.Combine(msgDir, id + ".json");
 			if (File.Exists(file))
 			{
 				using (JsonDocument doc = JsonDocument.Parse(File.ReadAllText(file)))

@@ -228,8 +228,11 @@ namespace GameServer
 					if (reply != null) FillGateAddress(reply);
 					break;
 				case 11400101:
-					// Bag contents: the reply is for the pack the request names.
-					if (reply != null) Messages.Set(reply, "pack_type", ToInt(Messages.Decode(typeId, body), "pack_type"));
+					// Bag contents: the reply is for the pack the request names, from msg/51400101_<pack type>.json
+					// when there is one.
+					int pack = ToInt(Messages.Decode(typeId, body), "pack_type");
+					reply = messages.Build(replyId, replyId + "_" + pack);
+					if (reply != null) Messages.Set(reply, "pack_type", pack);
 					break;
 				case 10600105:
 					if (reply != null) Messages.Set(reply, "name", RandomName(ToInt(Messages.Decode(typeId, body), "sex")));
