@@ -11,11 +11,11 @@ public partial class WindowTests
 	[Fact]
 	public void TheMainWindowTracksATaskUnderWayWithItsProgress()
 	{
-		Config("truck", "30002", new Dictionary<string, object> { { "task_name", "Wolves" }, { "task_type", 1L },
-			{ "after_accept", new Dictionary<string, object> { { "desc", "Kill wolves " } } }, { "exec", new Dictionary<string, object> {
-				{ "condition", new List<object> { new Dictionary<string, object> { { "type", "kill" }, { "value", 10L } } } } } } });
 		using (Push push = new Push())
 		{
+			Config("truck", "30002", new Dictionary<string, object> { { "task_name", "Wolves" }, { "task_type", 1L },
+				{ "after_accept", new Dictionary<string, object> { { "desc", "Kill wolves " } } }, { "exec", new Dictionary<string, object> {
+					{ "condition", new List<object> { new Dictionary<string, object> { { "type", "kill" }, { "value", 10L } } } } } } });
 			Proto51400325 r = new Proto51400325();
 			r.task_list = new List<ProtoTaskInfo> { new ProtoTaskInfo { task_id = 30002, status = TaskConfig.ACCEPTED,
 				cond_list = new List<ProtoTaskCond> { new ProtoTaskCond { index = 0, value = 2, final_value = 10 } } } };
