@@ -218,6 +218,26 @@ namespace UnityEngine
 			return o;
 		}
 
+		// a blank prefab of a bundle, with the bones a model's name label hangs on (root/name, a role's root/root_zhixing/name)
+		internal static GameObject BundlePrefab(string name)
+		{
+			GameObject go = (GameObject)Placeholder(name, typeof(GameObject));
+			s_creatingAsset = true;
+			try
+			{
+				GameObject bone = new GameObject("root"), roleBone = new GameObject("root_zhixing");
+				bone.transform.parent = go.transform;
+				roleBone.transform.parent = bone.transform;
+				new GameObject("name").transform.parent = bone.transform;
+				new GameObject("name").transform.parent = roleBone.transform;
+			}
+			finally
+			{
+				s_creatingAsset = false;
+			}
+			return go;
+		}
+
 		static Object MakePlaceholder(string name, Type type)
 		{
 			if (type == null || type == typeof(Object))

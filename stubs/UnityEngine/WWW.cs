@@ -159,6 +159,8 @@ namespace UnityEngine
 		{
 			if (type == typeof(TextAsset))
 				return new TextAsset(m_bytes) { name = name };
+			if (type == typeof(GameObject) || type == typeof(Object))
+				return PlayerLoop.BundlePrefab(name);
 			return PlayerLoop.Placeholder(name, type);
 		}
 
