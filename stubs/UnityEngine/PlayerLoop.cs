@@ -22,6 +22,7 @@ namespace UnityEngine
 		static List<KeyValuePair<Object, float>> s_destroys = new List<KeyValuePair<Object, float>>();
 		static bool s_inFrame;
 		static string s_pendingLevel;
+		static System.Threading.Thread s_loopThread;
 
 		class Invoke
 		{
@@ -35,6 +36,7 @@ namespace UnityEngine
 		{
 			// what the host destroyed between frames (a click) goes, as at the end of the frame its input belongs to
 			RunDestroys();
+			s_loopThread = System.Threading.Thread.CurrentThread;
 			s_inFrame = true;
 			try
 			{
@@ -91,6 +93,7 @@ namespace UnityEngine
 			s_destroys.Clear();
 			s_pendingLevel = null;
 			s_inFrame = false;
+			s_loopThread = null;
 			Application.s_loadedLevelName = "";
 			Time.Reset();
 		}
@@ -184,7 +187,8 @@ namespace UnityEngine
 
 		internal static void LoadLevel(string name)
 		{
-			if (s_inFrame)
+			// in a frame, or from another thread than the frames' (a download's callback), at the end of the frame
+			if (s_inFrame || (s_loopThread != null && s_loopThread != System.Threading.Thread.CurrentThread))
 				s_pendingLevel = name;
 			else
 				ApplyLevel(name);
