@@ -144,7 +144,8 @@ public partial class WindowTests
 		}
 	}
 
-	// J84: tapping a monster in reach attacks it with the base skill; the server's hit brings its hp to 0 and it dies.
+	// J84: a finger on a monster (on the map's tap layer, where the main camera shows it) walks the role to it and
+	// attacks it with the base skill; the server's hit brings its hp to 0 and it dies.
 	[Fact]
 	public void AMonsterTheRoleAttacksDiesOfTheServersHit()
 	{
@@ -154,14 +155,18 @@ public partial class WindowTests
 			Proto80400111 m = new Proto80400111();
 			m.ai_id = 900002;
 			m.ai_sort = 101;
-			m.pixel_x = (int)me.currentPoint.x + 30;
+			m.scene_id = PlayerData.getInstance().data.sceneId;
+			m.space_id = PlayerData.getInstance().data.space_id;
+			m.pixel_x = (int)me.currentPoint.x - 200; // clear of the stand-in's monster on the role's right
 			m.pixel_y = (int)me.currentPoint.y;
 			m.ai_blood = m.max_blood = 100;
 			push.link.Write(80400111, 0, m);
-			until(() => ThingUtil.getThingById(900002) != null);
+			until(() => ThingUtil.getThingById(900002) != null && ThingUtil.getThingById(900002).isInitComplete);
 			AnimalPlayer a = ThingUtil.getThingById(900002) as AnimalPlayer;
-			me.clickThing(a); // what a tap on its collider comes to (ThingUtil.onMouseDown)
-			Proto10400201 attack = MsgUtil.unSerialize(push.link.Read(10400201).body, typeof(Proto10400201)) as Proto10400201;
+			Vector3 at = Camera.main.WorldToScreenPoint(GameObject.Find("Thing/900002").collider.bounds.center);
+			Input.mousePosition = new Vector3(at.x, at.y, 0);
+			Jobs.Click(GameObject.Find("mapClick"));
+			Proto10400201 attack = MsgUtil.unSerialize(sent(push.link, 10400201), typeof(Proto10400201)) as Proto10400201;
 			Assert.Equal(900002, attack.target_id);
 			Assert.Equal(PlayerData.getInstance().baseSkill, attack.skill_id);
 
@@ -171,7 +176,7 @@ public partial class WindowTests
 			push.link.Write(80400202, 0, hit);
 			until(() => a.isDead);
 			Assert.Equal(0, a.anData.hp);
-			Assert.Equal(0, FightConfig.selectedId);
+			Assert.NotEqual(900002, FightConfig.selectedId);
 		}
 	}
 
@@ -225,15 +230,18 @@ public partial class WindowTests
 		}
 	}
 
-	// The body of the next request of that type, running frames until the game sends it.
+	// The body of the next request of that type, running frames until the game sends it (past the heartbeats,
+	// for 20 s at most).
 	static byte[] sent(ConnectionTests.Link link, int type)
 	{
+		DateTime end = DateTime.Now.AddSeconds(20);
 		for (;;)
 		{
 			until(() => link.server.Available > 0);
 			var frame = link.Read();
 			if (frame.type == type)
 				return frame.body;
+			Assert.True(DateTime.Now < end, "no request " + type);
 		}
 	}
 

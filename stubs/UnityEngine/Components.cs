@@ -133,12 +133,26 @@ namespace UnityEngine
 	{
 		public bool enabled = true;
 		public bool isTrigger;
+
+		// the world box around the collider; one without a shape of its own is the point of its object
+		public virtual Bounds bounds { get { return new Bounds(transform.position, Vector3.zero); } }
 	}
 
 	public class BoxCollider : Collider
 	{
 		public Vector3 center;
 		public Vector3 size = Vector3.one;
+
+		public override Bounds bounds
+		{
+			get
+			{
+				Bounds b = new Bounds(transform.TransformPoint(center), Vector3.zero);
+				for (int i = 0; i < 8; i++)
+					b.Encapsulate(transform.TransformPoint(center + Vector3.Scale(size * 0.5f, new Vector3((i & 1) == 0 ? -1 : 1, (i & 2) == 0 ? -1 : 1, (i & 4) == 0 ? -1 : 1))));
+				return b;
+			}
+		}
 	}
 
 	public class SphereCollider : Collider { }
@@ -168,15 +182,50 @@ namespace UnityEngine
 		public Transform transform { get { return collider == null ? null : collider.transform; } }
 	}
 
-	// physics: no ray ever hits anything
+	// physics: a ray meets the world box (bounds) of each enabled collider on an active object; the nearest is hit
 	public static class Physics
 	{
-		public static bool Raycast(Ray ray, out RaycastHit hitInfo) { hitInfo = new RaycastHit(); return false; }
-		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float distance) { hitInfo = new RaycastHit(); return false; }
-		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float distance, int layerMask) { hitInfo = new RaycastHit(); return false; }
-		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float distance) { hitInfo = new RaycastHit(); return false; }
-		public static bool Raycast(Vector3 origin, Vector3 direction, float distance) { return false; }
-		public static bool Raycast(Vector3 origin, Vector3 direction, float distance, int layerMask) { return false; }
+		public static bool Raycast(Ray ray, out RaycastHit hitInfo) { return Raycast(ray.origin, ray.direction, out hitInfo, float.PositiveInfinity, -1); }
+		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float distance) { return Raycast(ray.origin, ray.direction, out hitInfo, distance, -1); }
+		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float distance, int layerMask) { return Raycast(ray.origin, ray.direction, out hitInfo, distance, layerMask); }
+		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float distance) { return Raycast(origin, direction, out hitInfo, distance, -1); }
+		public static bool Raycast(Vector3 origin, Vector3 direction, float distance) { RaycastHit hit; return Raycast(origin, direction, out hit, distance, -1); }
+		public static bool Raycast(Vector3 origin, Vector3 direction, float distance, int layerMask) { RaycastHit hit; return Raycast(origin, direction, out hit, distance, layerMask); }
+
+		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float distance, int layerMask)
+		{
+			hitInfo = new RaycastHit();
+			direction = direction.normalized;
+			float[] o = { origin.x, origin.y, origin.z }, d = { direction.x, direction.y, direction.z };
+			foreach (Object found in Object.FindObjectsOfType(typeof(Collider)))
+			{
+				Collider c = (Collider)found;
+				if (!c.enabled || (layerMask & (1 << c.gameObject.layer)) == 0)
+					continue;
+				Bounds b = c.bounds;
+				float[] min = { b.min.x, b.min.y, b.min.z }, max = { b.max.x, b.max.y, b.max.z };
+				// the part of the ray inside each pair of faces, [near, far]; a ray starting inside hits at 0
+				float near = 0f, far = distance;
+				for (int i = 0; i < 3 && near <= far; i++)
+				{
+					if (d[i] == 0f)
+					{
+						if (o[i] < min[i] || o[i] > max[i])
+							near = float.PositiveInfinity;
+						continue;
+					}
+					float t1 = (min[i] - o[i]) / d[i], t2 = (max[i] - o[i]) / d[i];
+					near = Mathf.Max(near, Mathf.Min(t1, t2));
+					far = Mathf.Min(far, Mathf.Max(t1, t2));
+				}
+				if (near > far || (hitInfo.collider != null && near >= hitInfo.distance))
+					continue;
+				hitInfo.collider = c;
+				hitInfo.distance = near;
+				hitInfo.point = origin + direction * near;
+			}
+			return hitInfo.collider != null;
+		}
 	}
 
 	public enum CameraClearFlags { Skybox = 1, Color = 2, SolidColor = 2, Depth = 3, Nothing = 4 }
