@@ -230,6 +230,33 @@ public partial class WindowTests
 		}
 	}
 
+	// J84, J36: a transfer the player asks for goes to the server (10400118), which moves the role with its scene push
+	// (80400101): the world loads that map, places the role at the point sent and tells the server it has entered
+	// (10400108). A second push brings the role back.
+	[Fact]
+	public void ATransferMovesTheRoleToTheMapTheServerSends()
+	{
+		using (Push push = new Push())
+		{
+			RolePlayer me = RolePlayer.getInstance();
+			RoleData role = PlayerData.getInstance().data;
+			Proto80400101 back = new Proto80400101 { scene_id = role.sceneId, pixel_x = (int)me.currentPoint.x, pixel_y = (int)me.currentPoint.y, space_id = role.space_id };
+			AppFacade.getInstance().SendNotification("sTransferToSpecialPosition", new BaseVo { sceneId = 10200, posX = 300, posY = 400 });
+			Proto10400118 ask = MsgUtil.unSerialize(sent(push.link, 10400118), typeof(Proto10400118)) as Proto10400118;
+			Assert.Equal(10200, ask.scene_id);
+
+			push.link.Write(80400101, 0, new Proto80400101 { scene_id = 10200, pixel_x = 300, pixel_y = 400, space_id = role.space_id });
+			sent(push.link, 10400108);
+			Assert.Equal("10200", MapConfig.currSceneId);
+			Assert.Equal(10200, role.sceneId);
+			Assert.Equal(new Vector2(300, 400), me.currentPoint);
+
+			push.link.Write(80400101, 0, back);
+			sent(push.link, 10400108);
+			Assert.Equal(back.scene_id.ToString(), MapConfig.currSceneId);
+		}
+	}
+
 	// The body of the next request of that type, running frames until the game sends it (past the heartbeats,
 	// for 20 s at most).
 	static byte[] sent(ConnectionTests.Link link, int type)

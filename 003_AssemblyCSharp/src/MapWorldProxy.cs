@@ -4,7 +4,7 @@ using Proto;
 using AssemblyCSharp;
 /// <summary>
 /// Scene change and transfer requests. The server answers by moving the role: the new scene
-/// arrives with the 80400101 push that Net handles.
+/// arrives with the role's 80400101 push, and the world loads it.
 /// </summary>
 public class MapWorldProxy : Proxy
 {
@@ -14,6 +14,20 @@ public class MapWorldProxy : Proxy
 	public MapWorldProxy() : base(NAME)
 	{
 		con = ConnectionManager.getConnection("default");
+		MsgUtil.addEventListener("80400101", rSceneChange);
+	}
+
+	// The role entering a scene (after an exit or a transfer): its scene, point and space as the server
+	// placed it; the world loads that scene
+	private void rSceneChange(object bc)
+	{
+		Proto80400101 msg = MsgUtil.unSerialize((bc as ByteCode).getBody(), typeof(Proto80400101)) as Proto80400101;
+		PlayerData.getInstance().data.sceneId = msg.scene_id;
+		PlayerData.getInstance().data.px = msg.pixel_x;
+		PlayerData.getInstance().data.py = msg.pixel_y;
+		PlayerData.getInstance().data.space_id = msg.space_id;
+		GlobalVar.gameWorld.sceneChange(msg.scene_id);
+		SendNotification("rSceneChanged");
 	}
 
 	//切换场景 (through an exit)
