@@ -203,8 +203,8 @@ public partial class WindowTests
 		}
 	}
 
-	// J84: the server's hit that leaves the role at 0 hp shows the death window; its button asks to revive at the
-	// safe point, and the server's revive brings the role back and closes the window.
+	// J84: the server's hit that leaves the role at 0 hp shows the death window and the main window's 0 hp; its button
+	// asks to revive at the safe point, and the server's revive brings the role back and closes the window.
 	[Fact]
 	public void TheDeathWindowsButtonRevivesTheRole()
 	{
@@ -216,6 +216,7 @@ public partial class WindowTests
 			hit.fight_info = new ProtoFightInfo { type = 1, tips1 = 0, value = -1000 };
 			push.link.Write(80400202, 0, hit);
 			until(() => me.isDead && PlayerDeadWindow3.instance != null && PlayerDeadWindow3.instance.isShow);
+			Assert.Contains(GameObject.Find("playerPanel").GetComponentsInChildren<UILabel>(), l => l.text == "0/" + me.anData.maxHp);
 			PlayerLoop.RunFrames(2);
 			Jobs.Press(PlayerDeadWindow3.instance, b => b.name == "safeBtn" && b.gameObject.activeInHierarchy);
 			Proto10400203 revive = MsgUtil.unSerialize(sent(push.link, 10400203), typeof(Proto10400203)) as Proto10400203;

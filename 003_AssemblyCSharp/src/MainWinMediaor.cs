@@ -34,7 +34,7 @@ public class MainWinMediaor : Mediator
 			"rSacrificeIconEffect", "L_FundShowIconEffect", "OnWingSkill", "OpenLvAwardIcon", "ShowTWInfoPanel",
 			"TWTimeNotices", "TowardsWelkinWatchingStatue", "aShowLoveGiftIcon", "CantOpenActivity",
 			"EndingDelivery", "contractUpdate", "rVipUpgrade", "changeVipType", "refreshRoleData",
-			"updateLoginGift", "updateActivityList"
+			"updateLoginGift", "updateActivityList", "updatePlayerHp", "updatePlayerMp"
 		};
 	}
 
@@ -187,6 +187,12 @@ public class MainWinMediaor : Mediator
 				break;
 			case "updateActivityList":
 				view.updateActListIcon(body);
+				break;
+			case "updatePlayerHp":
+				view.updatePlayerHp();
+				break;
+			case "updatePlayerMp":
+				view.updatePlayerMp(System.Convert.ToInt32(body));
 				break;
 		}
 	}
