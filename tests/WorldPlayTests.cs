@@ -1,7 +1,10 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using System.Text.Json;
 using AssemblyCSharp;
+using GameServer;
 using Proto;
 using UnityEngine;
 using Xunit;
@@ -105,10 +108,12 @@ public partial class WindowTests
 		LanUtil.setData("102514=ingots {0}");
 		// The world scene gives the role player the SDK call reads, and its server stand-in answers the flag request.
 		worldScene();
+		// The gold the stand-in pushes after each bag request of the world's start (81400103), in before the window opens.
+		int gold = JsonDocument.Parse(File.ReadAllText(Path.Combine(StandInServer.DefaultDataDir, "msg", "81400103.json"))).RootElement.GetProperty("gold").GetInt32();
+		until(() => PlayerData.getInstance().data.moneyData.gold == gold);
 		SDKPlatformType platform = SDKPlatform.CUR_PLATFORM;
 		try
 		{
-			PlayerData.getInstance().data.moneyData.gold = 100;
 			SDKInterface.Create();
 			SDKPlatform.CUR_PLATFORM = SDKPlatformType.syg; // a channel whose Pay call is made at once
 			Dictionary<string, object> price = new Dictionary<string, object>();
@@ -120,7 +125,7 @@ public partial class WindowTests
 
 			menuOpen("PayWindow");
 			PayWindow w = ModuleConfig.getInstance().getModule("PayWindow", false) as PayWindow;
-			Assert.True(Jobs.Shows(w, "ingots 100"));
+			Assert.True(Jobs.Shows(w, "ingots " + gold));
 			PlayerLoop.RunFrames(3);
 			IngotListItem cell = w.GetComponentsInChildren<IngotListItem>(true)[0];
 			ServerConfig.sign = "none";
@@ -134,8 +139,8 @@ public partial class WindowTests
 			}
 			Assert.True(Paid(pay)); // the stand-in's flag reply carries an empty flag
 			PlayerLoop.RunFrames(20);
-			Assert.Equal(100, PlayerData.getInstance().data.moneyData.gold);
-			Assert.True(Jobs.Shows(w, "ingots 100"));
+			Assert.Equal(gold, PlayerData.getInstance().data.moneyData.gold);
+			Assert.True(Jobs.Shows(w, "ingots " + gold));
 			menuOpen("PayWindow");
 		}
 		finally
