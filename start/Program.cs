@@ -1,5 +1,5 @@
 // Host (not Unity): makes the boot scene's two objects, registers the scene builders, runs the engine stand-in's
-// player loop and reads typed lines from standard input between frames (click, type, frames, show, wait, quit).
+// player loop and reads typed lines from standard input between frames (click, tap, type, frames, show, wait, until, quit).
 using System;
 using System.Collections.Concurrent;
 using System.IO;
@@ -92,12 +92,47 @@ static class Program
                         frame();
                     }
                     break;
+                case "until":
+                    // Frames until the object is there, and one more, in which its scripts start.
+                    DateTime by = DateTime.Now.AddSeconds(WAIT_SECONDS);
+                    while (GameObject.Find(rest) == null)
+                    {
+                        if (DateTime.Now > by)
+                        {
+                            Console.WriteLine("timeout waiting for object " + rest);
+                            return 1;
+                        }
+                        frame();
+                    }
+                    frame();
+                    break;
                 case "click":
                     GameObject clicked = find(rest);
                     if (clicked == null) break;
                     UICamera.Notify(clicked, "OnPress", true);
                     UICamera.Notify(clicked, "OnPress", false);
                     UICamera.Notify(clicked, "OnClick", null);
+                    break;
+                case "tap":
+                    // A finger on a screen point ("x y"), or on a world object where the main camera shows the
+                    // middle of its collider; the touch goes to the map's tap layer under the windows, mapClick.
+                    string[] xy = rest.Split(' ');
+                    float tx, ty;
+                    if (xy.Length == 2 && float.TryParse(xy[0], out tx) && float.TryParse(xy[1], out ty))
+                        Input.mousePosition = new Vector3(tx, ty, 0);
+                    else
+                    {
+                        GameObject thing = find(rest);
+                        if (thing == null) break;
+                        Collider box = thing.GetComponent<Collider>();
+                        Vector3 at = Camera.main.WorldToScreenPoint(box != null ? box.bounds.center : thing.transform.position);
+                        Input.mousePosition = new Vector3(at.x, at.y, 0);
+                    }
+                    GameObject ground = find("mapClick");
+                    if (ground == null) break;
+                    UICamera.Notify(ground, "OnPress", true);
+                    UICamera.Notify(ground, "OnPress", false);
+                    UICamera.Notify(ground, "OnClick", null);
                     break;
                 case "type":
                     // The path is one word (a name, or names joined by '/'); the text is the rest of the line.
@@ -115,7 +150,7 @@ static class Program
                         Console.WriteLine(label.text);
                     break;
                 default:
-                    Console.WriteLine("commands: click <path>, type <path> <text>, frames <n>, show <path>, wait <scene>, quit");
+                    Console.WriteLine("commands: click <path>, tap <x> <y> | <path>, type <path> <text>, frames <n>, show <path>, wait <scene>, until <path>, quit");
                     break;
             }
         }
