@@ -1,7 +1,10 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using System.Text.Json;
 using AssemblyCSharp;
+using GameServer;
 using Proto;
 using UnityEngine;
 using Xunit;
@@ -105,10 +108,12 @@ public partial class WindowTests
 		LanUtil.setData("102514=ingots {0}");
 		// The world scene gives the role player the SDK call reads, and its server stand-in answers the flag request.
 		worldScene();
+		// The gold the stand-in pushes after each bag request of the world's start (81400103), in before the window opens.
+		int gold = JsonDocument.Parse(File.ReadAllText(Path.Combine(StandInServer.DefaultDataDir, "msg", "81400103.json"))).RootElement.GetProperty("gold").GetInt32();
+		until(() => PlayerData.getInstance().data.moneyData.gold == gold);
 		SDKPlatformType platform = SDKPlatform.CUR_PLATFORM;
 		try
 		{
-			PlayerData.getInstance().data.moneyData.gold = 100;
 			SDKInterface.Create();
 			SDKPlatform.CUR_PLATFORM = SDKPlatformType.syg; // a channel whose Pay call is made at once
 			Dictionary<string, object> price = new Dictionary<string, object>();
@@ -120,7 +125,7 @@ public partial class WindowTests
 
 			menuOpen("PayWindow");
 			PayWindow w = ModuleConfig.getInstance().getModule("PayWindow", false) as PayWindow;
-			Assert.True(Jobs.Shows(w, "ingots 100"));
+			Assert.True(Jobs.Shows(w, "ingots " + gold));
 			PlayerLoop.RunFrames(3);
 			IngotListItem cell = w.GetComponentsInChildren<IngotListItem>(true)[0];
 			ServerConfig.sign = "none";
@@ -134,8 +139,8 @@ public partial class WindowTests
 			}
 			Assert.True(Paid(pay)); // the stand-in's flag reply carries an empty flag
 			PlayerLoop.RunFrames(20);
-			Assert.Equal(100, PlayerData.getInstance().data.moneyData.gold);
-			Assert.True(Jobs.Shows(w, "ingots 100"));
+			Assert.Equal(gold, PlayerData.getInstance().data.moneyData.gold);
+			Assert.True(Jobs.Shows(w, "ingots " + gold));
 			menuOpen("PayWindow");
 		}
 		finally
@@ -144,7 +149,8 @@ public partial class WindowTests
 		}
 	}
 
-	// J84: tapping a monster in reach attacks it with the base skill; the server's hit brings its hp to 0 and it dies.
+	// J84: a finger on a monster (on the map's tap layer, where the main camera shows it) walks the role to it and
+	// attacks it with the base skill; the server's hit brings its hp to 0 and it dies.
 	[Fact]
 	public void AMonsterTheRoleAttacksDiesOfTheServersHit()
 	{
@@ -154,14 +160,18 @@ public partial class WindowTests
 			Proto80400111 m = new Proto80400111();
 			m.ai_id = 900002;
 			m.ai_sort = 101;
-			m.pixel_x = (int)me.currentPoint.x + 30;
+			m.scene_id = PlayerData.getInstance().data.sceneId;
+			m.space_id = PlayerData.getInstance().data.space_id;
+			m.pixel_x = (int)me.currentPoint.x - 200; // clear of the stand-in's monster on the role's right
 			m.pixel_y = (int)me.currentPoint.y;
 			m.ai_blood = m.max_blood = 100;
 			push.link.Write(80400111, 0, m);
-			until(() => ThingUtil.getThingById(900002) != null);
+			until(() => ThingUtil.getThingById(900002) != null && ThingUtil.getThingById(900002).isInitComplete);
 			AnimalPlayer a = ThingUtil.getThingById(900002) as AnimalPlayer;
-			me.clickThing(a); // what a tap on its collider comes to (ThingUtil.onMouseDown)
-			Proto10400201 attack = MsgUtil.unSerialize(push.link.Read(10400201).body, typeof(Proto10400201)) as Proto10400201;
+			Vector3 at = Camera.main.WorldToScreenPoint(GameObject.Find("Thing/900002").collider.bounds.center);
+			Input.mousePosition = new Vector3(at.x, at.y, 0);
+			Jobs.Click(GameObject.Find("mapClick"));
+			Proto10400201 attack = MsgUtil.unSerialize(sent(push.link, 10400201), typeof(Proto10400201)) as Proto10400201;
 			Assert.Equal(900002, attack.target_id);
 			Assert.Equal(PlayerData.getInstance().baseSkill, attack.skill_id);
 
@@ -171,7 +181,7 @@ public partial class WindowTests
 			push.link.Write(80400202, 0, hit);
 			until(() => a.isDead);
 			Assert.Equal(0, a.anData.hp);
-			Assert.Equal(0, FightConfig.selectedId);
+			Assert.NotEqual(900002, FightConfig.selectedId);
 		}
 	}
 
@@ -198,8 +208,8 @@ public partial class WindowTests
 		}
 	}
 
-	// J84: the server's hit that leaves the role at 0 hp shows the death window; its button asks to revive at the
-	// safe point, and the server's revive brings the role back and closes the window.
+	// J84: the server's hit that leaves the role at 0 hp shows the death window and the main window's 0 hp; its button
+	// asks to revive at the safe point, and the server's revive brings the role back and closes the window.
 	[Fact]
 	public void TheDeathWindowsButtonRevivesTheRole()
 	{
@@ -211,6 +221,7 @@ public partial class WindowTests
 			hit.fight_info = new ProtoFightInfo { type = 1, tips1 = 0, value = -1000 };
 			push.link.Write(80400202, 0, hit);
 			until(() => me.isDead && PlayerDeadWindow3.instance != null && PlayerDeadWindow3.instance.isShow);
+			Assert.Contains(GameObject.Find("playerPanel").GetComponentsInChildren<UILabel>(), l => l.text == "0/" + me.anData.maxHp);
 			PlayerLoop.RunFrames(2);
 			Jobs.Press(PlayerDeadWindow3.instance, b => b.name == "safeBtn" && b.gameObject.activeInHierarchy);
 			Proto10400203 revive = MsgUtil.unSerialize(sent(push.link, 10400203), typeof(Proto10400203)) as Proto10400203;
@@ -225,15 +236,45 @@ public partial class WindowTests
 		}
 	}
 
-	// The body of the next request of that type, running frames until the game sends it.
+	// J84, J36: a transfer the player asks for goes to the server (10400118), which moves the role with its scene push
+	// (80400101): the world loads that map, places the role at the point sent and tells the server it has entered
+	// (10400108). A second push brings the role back.
+	[Fact]
+	public void ATransferMovesTheRoleToTheMapTheServerSends()
+	{
+		using (Push push = new Push())
+		{
+			RolePlayer me = RolePlayer.getInstance();
+			RoleData role = PlayerData.getInstance().data;
+			Proto80400101 back = new Proto80400101 { scene_id = role.sceneId, pixel_x = (int)me.currentPoint.x, pixel_y = (int)me.currentPoint.y, space_id = role.space_id };
+			AppFacade.getInstance().SendNotification("sTransferToSpecialPosition", new BaseVo { sceneId = 10200, posX = 300, posY = 400 });
+			Proto10400118 ask = MsgUtil.unSerialize(sent(push.link, 10400118), typeof(Proto10400118)) as Proto10400118;
+			Assert.Equal(10200, ask.scene_id);
+
+			push.link.Write(80400101, 0, new Proto80400101 { scene_id = 10200, pixel_x = 300, pixel_y = 400, space_id = role.space_id });
+			sent(push.link, 10400108);
+			Assert.Equal("10200", MapConfig.currSceneId);
+			Assert.Equal(10200, role.sceneId);
+			Assert.Equal(new Vector2(300, 400), me.currentPoint);
+
+			push.link.Write(80400101, 0, back);
+			sent(push.link, 10400108);
+			Assert.Equal(back.scene_id.ToString(), MapConfig.currSceneId);
+		}
+	}
+
+	// The body of the next request of that type, running frames until the game sends it (past the heartbeats,
+	// for 20 s at most).
 	static byte[] sent(ConnectionTests.Link link, int type)
 	{
+		DateTime end = DateTime.Now.AddSeconds(20);
 		for (;;)
 		{
 			until(() => link.server.Available > 0);
 			var frame = link.Read();
 			if (frame.type == type)
 				return frame.body;
+			Assert.True(DateTime.Now < end, "no request " + type);
 		}
 	}
 
