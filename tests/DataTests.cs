@@ -5,8 +5,8 @@ using static Jobs;
 // Art on the desktop player's path, where the game reads what the launcher downloaded.
 public class DataTests
 {
-	// J40 on a desktop run: the dungeon list's atlas was never downloaded, so it comes from the server, whose
-	// stand-in answers art it does not hold with a blank placeholder; the list is asked for once the atlas is in.
+	// J40 on a desktop run: the dungeon list's atlas was never downloaded (the server stand-in's CDN does not hold it),
+	// so it is a blank placeholder; the list is asked for once the atlas is in.
 	[Fact]
 	public void TheDungeonListBuildsOnAnAtlasNotDownloaded()
 	{

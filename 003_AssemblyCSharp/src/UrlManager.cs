@@ -138,9 +138,8 @@ public class UrlManager
 
         
 
-        // In server mode the local-versus-bundled choice is computed but not used for the root; a
-        // file neither downloaded nor bundled is read from the server too.
-        if (serverRes == true || (fileName != "" && !isLoadInlay && !AutoUpdateUtil.allFilesDic.ContainsKey(fileName)))
+        // In server mode the local-versus-bundled choice is computed but not used for the root.
+        if (serverRes == true)
         {
             temp = getUrl();
         }

@@ -89,7 +89,13 @@ namespace UnityEngine
 					}
 					if (path.StartsWith("/") && path.Length > 2 && path[2] == ':')
 						path = path.Substring(1);
-					m_bytes = await File.ReadAllBytesAsync(path);
+					// Art the launcher's download folder does not hold (the server stand-in's CDN lists only what its data
+					// folder holds) is a blank placeholder: atlases, images, models, effects, sounds.
+					string ext = Path.GetExtension(path);
+					if (!File.Exists(path) && path.Replace('\\', '/').Contains("/blcsResources/") && (ext == ".ab" || ext == ".os" || ext == ".jpg" || ext == ".png"))
+						m_bytes = Encoding.ASCII.GetBytes("blank " + Path.GetFileName(path));
+					else
+						m_bytes = await File.ReadAllBytesAsync(path);
 					m_length = m_received = m_bytes.Length;
 				}
 			}
