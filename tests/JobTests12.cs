@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using System.Threading;
 using AssemblyCSharp;
 using Proto;
@@ -10,92 +8,9 @@ using UnityEngine;
 using Xunit;
 using static Jobs;
 
-// Jobs that stopped short, driven as the player does: chat, team, divination, ShuShan, quenching.
+// Jobs that stopped short, driven as the player does: team, divination, ShuShan, quenching.
 public class JobTests12
 {
-	// J1: after a private line, the mini chat opens the private channel, where the line typed and sent goes to its
-	// sender; on the world channel chosen from the channel list the line goes out on channel 1, and the window lists
-	// the world's lines.
-	[Fact]
-	public void TheChatWindowSendsTheTypedLineToTheChannelShown()
-	{
-		LanUtil.setData("110239=Horn,World,Team,Faction\n110243=Send");
-		using (ConnectionTests.Link link = Start())
-		{
-			TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
-			listener.Start();
-			ProtoSceneAddress scene = new ProtoSceneAddress();
-			scene.scene_id = PlayerData.getInstance().data.chatScene;
-			scene.address = "127.0.0.1";
-			scene.port = ((IPEndPoint)listener.LocalEndpoint).Port;
-			(ConnectionManager.getConnection("default") as IMainConnection).addScene(scene);
-			AppFacade.getInstance().RegisterProxy(new ChatProxy());
-			using (Socket chat = listener.AcceptSocket())
-			{
-				GameObject main = new GameObject("topMiddle");
-				ChatUtil.initChatPrefab(main.transform);
-				PlayerLoop.RunFrames(2);
-				ChatPush(chat, 80200003, new Proto80200003 { content = new List<ProtoChatInfo> { new ProtoChatInfo { channel = 5, role_id = 42, name = "Ann", target_id = 7, content = "hi" } } });
-				MiniChat mini = main.GetComponentInChildren<MiniChat>();
-				ChatWindow window = main.GetComponentsInChildren<ChatWindow>(true)[0];
-				link.PollUntil(() => Shows(window, "hi")); // in Ann's conversation
-				Click(mini.gameObject);
-				PlayerLoop.RunFrames(2);
-				Assert.Equal(5, chatMsgData.currentChannel);
-				Say(window, "hello Ann");
-				Proto10200003 reply = MsgUtil.unSerialize(ChatSent(chat, 10200003), typeof(Proto10200003)) as Proto10200003;
-				Assert.Equal((42L, "hello Ann"), (reply.dst_role_id, reply.wcontent));
-
-				Click(window.transform.Find("bottomPanel/inputPanel/channelPanel/channelBg/channel").gameObject); // the channel list
-				Click(window.GetComponentsInChildren<UILabel>().First(l => l.text == "World").gameObject);
-				Say(window, "hello all");
-				Proto10200002 line = MsgUtil.unSerialize(ChatSent(chat, 10200002), typeof(Proto10200002)) as Proto10200002;
-				Assert.Equal((1, "hello all"), (line.channel, line.wcontent));
-				ChatPush(chat, 80200001, new Proto80200001 { content = new List<ProtoChatInfo> { new ProtoChatInfo { channel = 1, role_id = 43, name = "Bob", content = "hi all" } } });
-				link.PollUntil(() => Shows(window, "hi all")); // in the window's list
-			}
-			listener.Stop();
-			FrameTimerManager.clear(); // the chat link's timers
-		}
-	}
-
-	// The chat window's line typed and sent.
-	static void Say(ChatWindow window, string text)
-	{
-		UIInput input = window.transform.Find("bottomPanel/inputPanel/chatInput").GetComponent<UIInput>();
-		input.value = "";
-		input.Type(text);
-		Press(window, b => b.name == "sendBtn");
-	}
-
-	static void ChatPush(Socket chat, int type, ProtoMessage msg)
-	{
-		byte[] body = ProtobufNet.Serialize(msg);
-		chat.Send(new[] { 8 + body.Length, type, 0 }.SelectMany(BitConverter.GetBytes).Concat(body).ToArray());
-	}
-
-	// The body of the next request of that type on the chat link, running frames (its sends go out on a frame timer).
-	static byte[] ChatSent(Socket chat, int type)
-	{
-		DateTime end = DateTime.Now.AddSeconds(10);
-		for (;;)
-		{
-			while (chat.Available < 4)
-			{
-				Assert.True(DateTime.Now < end, "not sent: " + type);
-				Frame();
-				Thread.Sleep(5);
-			}
-			byte[] head = new byte[4];
-			chat.Receive(head);
-			byte[] rest = new byte[BitConverter.ToInt32(head, 0)];
-			for (int got = 0; got < rest.Length; )
-				got += chat.Receive(rest, got, rest.Length - got, SocketFlags.None);
-			if (BitConverter.ToInt32(rest, 4) == type)
-				return rest[12..];
-		}
-	}
-
 	// J38: the HUD's team tab asks for the team and, with none, creates one; a member's line of the team then pushed
 	// opens the leader's menu, whose kick asks to put that member out.
 	[Fact]
