@@ -1,4 +1,4 @@
-// Proto runtime (written for this port): scratch buffers in which ProtoWriterStream writes nested
+// Proto runtime: scratch buffers in which ProtoWriterStream writes nested
 // messages before their length is known.
 using System.Collections.Generic;
 using System.IO;

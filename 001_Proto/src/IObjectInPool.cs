@@ -1,4 +1,4 @@
-// Proto runtime (written for this port): what ObjectPool<T> asks of the objects it keeps.
+// Proto runtime: what ObjectPool<T> asks of the objects it keeps.
 namespace Proto
 {
     public interface IObjectInPool

@@ -1,4 +1,4 @@
-// Proto runtime (written for this port): the untyped face of ObjectPool<T> that ProtoFactory stores.
+// Proto runtime: the untyped face of ObjectPool<T> that ProtoFactory stores.
 namespace Proto
 {
     public interface IPool

@@ -1,4 +1,4 @@
-// Message classes of the Proto assembly (written for this port from their callers in 002/003):
+// Message classes of the Proto assembly:
 // public fields only, numbered 1..n in declaration order by ProtoMessage's codec.
 using System.Collections.Generic;
 

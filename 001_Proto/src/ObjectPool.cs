@@ -1,4 +1,4 @@
-// Proto runtime (written for this port): a stack of reusable objects of one type.
+// Proto runtime: a stack of reusable objects of one type.
 using System.Collections.Generic;
 
 namespace Proto

@@ -1,4 +1,4 @@
-// Proto runtime (written for this port): base of every message. A message is a list of public fields;
+// Proto runtime: base of every message. A message is a list of public fields;
 // field numbers follow declaration order (1..n) and the protobuf wire format is read and written by
 // reflection, cached per type.
 using System;

@@ -1,4 +1,4 @@
-// Proto runtime (written for this port): reads the protobuf wire format from a stream.
+// Proto runtime: reads the protobuf wire format from a stream.
 using System.IO;
 
 namespace Proto

@@ -1,4 +1,4 @@
-// Proto runtime (written for this port): writes the protobuf wire format to a stream.
+// Proto runtime: writes the protobuf wire format to a stream.
 using System.IO;
 
 namespace Proto

@@ -1,4 +1,4 @@
-// Scene-side launcher of the "GameLogin" scene (new; scenes are not written): sits on "Panel" beside ServerProxy, makes the scene's blank objects (start panel, server list, role panel) with their scene-side classes.
+// Scene-side launcher of the "GameLogin" scene: sits on "Panel" beside ServerProxy, makes the scene's blank objects (start panel, server list, role panel) with their scene-side classes.
 using UnityEngine;
 using AssemblyCSharp;
 

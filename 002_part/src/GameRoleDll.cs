@@ -1,4 +1,4 @@
-// Scene-side launcher of the GameLogin role creation panel (new; scenes are not written): holds what CreateRole reads, and adds CreateRole when the panel is first shown.
+// Scene-side launcher of the GameLogin role creation panel: holds what CreateRole reads, and adds CreateRole when the panel is first shown.
 using UnityEngine;
 
 public class GameRoleDll : MonoBehaviour

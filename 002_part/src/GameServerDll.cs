@@ -1,4 +1,4 @@
-// Scene-side launcher of the GameLogin server list (new; scenes are not written): holds what ServerList reads, and adds ServerList once Loginregister enables it.
+// Scene-side launcher of the GameLogin server list: holds what ServerList reads, and adds ServerList once Loginregister enables it.
 using UnityEngine;
 
 public class GameServerDll : MonoBehaviour

@@ -1,4 +1,4 @@
-// Scene-side launcher of the GameLogin start panel (new; scenes are not written): holds the labels and button StartPanel reads, and adds StartPanel once ServerProxy enables it.
+// Scene-side launcher of the GameLogin start panel: holds the labels and button StartPanel reads, and adds StartPanel once ServerProxy enables it.
 using UnityEngine;
 
 public class GameStartPanelDll : MonoBehaviour

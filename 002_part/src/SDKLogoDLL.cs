@@ -1,4 +1,4 @@
-// Scene-side launcher (new; scenes are not written): CodeUpdateC hands on with AddComponent<SDKLogoDLL>(); this adds the game's SDKLogo beside it.
+// Scene-side launcher: CodeUpdateC hands on with AddComponent<SDKLogoDLL>(); this adds the game's SDKLogo beside it.
 using UnityEngine;
 
 public class SDKLogoDLL : MonoBehaviour

@@ -1,4 +1,4 @@
-// Scene-side launcher helper (new; scenes are not written): makes the plain, blank GameObjects the *Dll classes point their fields at.
+// Scene-side launcher helper: makes the plain, blank GameObjects the *Dll classes point their fields at.
 using UnityEngine;
 
 public static class SceneDll

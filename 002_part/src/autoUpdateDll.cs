@@ -1,4 +1,4 @@
-// Scene-side launcher of the "AutoUpdate" scene (new; scenes are not written): makes the scene's blank objects and adds UpdateResourceToSD, UpdateApk and AutoUpdate, which read its fields.
+// Scene-side launcher of the "AutoUpdate" scene: makes the scene's blank objects and adds UpdateResourceToSD, UpdateApk and AutoUpdate, which read its fields.
 using UnityEngine;
 
 public class autoUpdateDll : MonoBehaviour

@@ -1,8 +1,11 @@
-// Written for DayRechargeWindow: its cells and bottom bar send "DRLSelectIngotItem" (index) and "DRLCloseWindow", heard by nothing else; "DRLRefreshProgressBar" redraws it.
 using System.Collections.Generic;
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
 
+/// <summary>
+/// Mediator of DayRechargeWindow: its cells and bottom bar send "DRLSelectIngotItem" (index) and
+/// "DRLCloseWindow"; "DRLRefreshProgressBar" redraws it.
+/// </summary>
 public class DayRechargeMediator : Mediator
 {
 	public new const string NAME = "DayRechargeMediator";

@@ -1,8 +1,10 @@
-// Written for FubenCorRankWindow: hands the cornucopia rank ("rCorRank", sent by CornucopiaProxy and heard by nothing else) to the window.
 using System.Collections.Generic;
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
 
+/// <summary>
+/// Mediator of FubenCorRankWindow: hands it the cornucopia rank ("rCorRank", sent by CornucopiaProxy).
+/// </summary>
 public class FubenCorRankMediator : Mediator
 {
 	public new const string NAME = "FubenCorRankMediator";

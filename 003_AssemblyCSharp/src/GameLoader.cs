@@ -1,4 +1,4 @@
-// The world scene's ("test") script, missing from the first commit and written anew from its callers (PingTips, SDKMessageHandle, ConfigManager).
+// The world scene's ("test") script.
 using UnityEngine;
 using AssemblyCSharp;
 

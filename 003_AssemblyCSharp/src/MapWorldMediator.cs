@@ -1,9 +1,12 @@
-// Written for MapWorldWindow: the teammate pushes of TeamProxy ("sMiniMapTeamerMove", "sMiniMapTeamerDisapper") and "closeMiniMap" (after a transfer from the map) are heard by nothing else.
 using System.Collections.Generic;
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
 using AssemblyCSharp;
 
+/// <summary>
+/// Mediator of MapWorldWindow: the teammate pushes of TeamProxy ("sMiniMapTeamerMove",
+/// "sMiniMapTeamerDisapper") and "closeMiniMap" (after a transfer from the map).
+/// </summary>
 public class MapWorldMediator : Mediator
 {
 	public new const string NAME = "MapWorldMediator";

@@ -1,8 +1,10 @@
-// Written for PlayerEquipPanel (missing from the first commit): hands the lists the equipment windows send to the panel.
 using System.Collections.Generic;
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
 
+/// <summary>
+/// Mediator of PlayerEquipPanel: hands the lists the equipment windows send to the panel.
+/// </summary>
 public class PlayerEquipPanelMediator : Mediator
 {
 	public const string NAME = "PlayerEquipPanelMediator";
