@@ -68,6 +68,43 @@ public partial class WindowTests
 		}
 	}
 
+	// J45: entering the faction war's dungeon (FuBenUtil.updateScene) sends "fubenFactionWarEnter" to the main window,
+	// which shows the panel beside the task panel; the panel asks for the dungeon's first info and its ranking, and
+	// lists the factions each reply sends.
+	[Fact]
+	public void EnteringTheFactionWarDungeonShowsItsFactions()
+	{
+		using (Push push = new Push())
+		{
+			int scene = PlayerData.getInstance().data.sceneId;
+			PlayerLoop.RunFrames(31); // past the world's own call for the village (GameWorld.switchUI, 30 frames after the map)
+			try
+			{
+				PlayerData.getInstance().data.sceneId = FuBenUtil.RI_YUE_ZHENG_HUI;
+				FuBenUtil.getInstance().updateScene(FuBenUtil.RI_YUE_ZHENG_HUI);
+				asked(push.link, 10403005);
+				FactionWarInfoPanel panel = FactionWarInfoPanel.thisInstance;
+				Proto50403005 first = new Proto50403005();
+				first.rank_list = new List<ProtoLWarItem> {
+					new ProtoLWarItem { item_rank = 1, item_name = "Azure Clan", item_resource = 30 },
+					new ProtoLWarItem { item_rank = 2, item_name = "Red Clan", item_resource = 20 } };
+				push.link.Write(50403005, 0, first);
+				until(() => showsText(panel, "Azure Clan") && showsText(panel, "Red Clan") && showsText(panel, "30"));
+				Proto50403004 ranking = new Proto50403004();
+				ranking.rank_list = new List<ProtoLWarItem> {
+					new ProtoLWarItem { item_rank = 1, item_name = "Red Clan", item_resource = 45 },
+					new ProtoLWarItem { item_rank = 2, item_name = "Azure Clan", item_resource = 40 } };
+				push.link.Write(50403004, 0, ranking);
+				until(() => showsText(panel, "45") && showsText(panel, "40"));
+			}
+			finally
+			{
+				PlayerData.getInstance().data.sceneId = scene;
+				FuBenUtil.getInstance().updateScene(scene);
+			}
+		}
+	}
+
 	// J51, J52: the first-charge icon follows the server's push 81401801 ("ChargeStatue"), and the accrual icon shows
 	// the number of tiers waiting to be claimed in 81401804 ("updateRechargeState"), with its red dot.
 	[Fact]
