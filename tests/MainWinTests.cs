@@ -39,7 +39,8 @@ public partial class WindowTests
 
 	// J43 (and every dungeon, J40): entering the hegemony scene (FuBenUtil.updateScene, as GameWorld calls it on a scene
 	// change) sends "fubenEnter" to the main window, which shows the dungeon's rank panel; the panel asks for the first
-	// page and lists the players ranked. "fubenButton" shows the exit button.
+	// page and lists the players ranked. "fubenButton" shows the exit button. Back in the village, the activity's
+	// hegemony button opens FactionHegemontRankWindow, which asks for the ranking and lists its rows.
 	[Fact]
 	public void EnteringTheHegemonySceneShowsItsRankPanel()
 	{
@@ -65,6 +66,17 @@ public partial class WindowTests
 				FuBenUtil.getInstance().updateScene(scene);
 			}
 			Assert.False(FubenRankPanel.instance.gameObject.activeSelf); // back in the village
+
+			FactionHegemontRankWindow w = FactionHegemontRankWindow.getInstance();
+			w.show(); // what the activity's button (100000007) does
+			asked(push.link, 10101802);
+			Proto50101802 all = new Proto50101802();
+			all.rank_list = new List<ProtoLWarItem> {
+				new ProtoLWarItem { item_rank = 1, item_name = "Bo", item_resource = 900 },
+				new ProtoLWarItem { item_rank = 2, item_name = "Cy", item_resource = 610 } };
+			push.link.Write(50101802, 0, all);
+			until(() => showsText(w, "Bo") && showsText(w, "Cy") && showsText(w, "900") && showsText(w, "610"));
+			w.destroy();
 		}
 	}
 

@@ -41,13 +41,28 @@ namespace AssemblyCSharp
 		}
 
 		/// <summary>
-		/// Fills the dungeon's rank panel; the player's own row is green and repeated on its bottom
-		/// line. Dropped when the panel is not open.
+		/// Hands the rows to the open FactionHegemontRankWindow as RankInfoVO rows (as
+		/// FactionWarProxy hands its ranking on), and fills the dungeon's rank panel; the player's own
+		/// row is green and repeated on its bottom line. The panel's part is dropped when it is not open.
 		/// </summary>
 		private void rHegemontAllRank(object bc)
 		{
-			if ((bc as ByteCode).getErrorCode() != 0 || FubenRankPanel.instance == null) return;
+			if ((bc as ByteCode).getErrorCode() != 0) return;
 			Proto50101802 msg = MsgUtil.unSerialize((bc as ByteCode).getBody(), typeof(Proto50101802)) as Proto50101802;
+			if (FactionHegemontRankWindow.instance != null)
+			{
+				List<object> rows = new List<object>();
+				foreach (ProtoLWarItem item in msg.rank_list)
+				{
+					RankInfoVO vo = new RankInfoVO();
+					vo.lastRankHang = item.item_rank;
+					vo.rankName = item.item_name;
+					vo.rankFighting = item.item_resource;
+					rows.Add(vo);
+				}
+				FactionHegemontRankWindow.instance.setRankingData(rows);
+			}
+			if (FubenRankPanel.instance == null) return;
 			FubenRankPanel.instance.setRankType("all_data");
 			List<object> list = new List<object>();
 			for (int i = 0; i < msg.rank_list.Count; i++)
