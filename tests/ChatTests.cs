@@ -13,12 +13,14 @@ using static Jobs;
 // Chat as the player sees it: the chat server's pushes in the main view's chat, and the chat window's lines sent.
 public class ChatTests
 {
-	// J1: a world message the chat server pushes shows in the main view's chat line.
+	// J1: a world message the chat server pushes shows in the main view's chat line; the one pushed right after the
+	// chat link is made (Chat) shows there and in the chat window's list as well.
 	[Fact]
 	public void TheMainViewsChatShowsAWorldMessage()
 	{
 		Chat(delegate (ConnectionTests.Link link, Socket chat, GameObject main)
 		{
+			link.PollUntil(() => Shows(main.GetComponentInChildren<MiniChat>(), "[World]Cid:first") && Shows(main.GetComponentsInChildren<ChatWindow>(true)[0], "first"));
 			ChatPush(chat, 80200001, new Proto80200001 { content = new List<ProtoChatInfo> { new ProtoChatInfo { channel = 1, name = "Ann", content = "hello all" } } });
 			MiniChat mini = main.GetComponentInChildren<MiniChat>();
 			link.PollUntil(() => Shows(mini, "[World]Ann:hello all"));
@@ -71,8 +73,14 @@ public class ChatTests
 			AppFacade.getInstance().RegisterProxy(new ChatProxy());
 			using (Socket chat = listener.AcceptSocket())
 			{
+				// A world line pushed right after the chat link is made, heard by the chat link's timer in the frame
+				// that builds the main view's chat, before the mini chat's Start.
+				ChatPush(chat, 80200001, new Proto80200001 { content = new List<ProtoChatInfo> { new ProtoChatInfo { channel = 1, name = "Cid", content = "first" } } });
+				Thread.Sleep(50);
+				PlayerLoop.RunFrame();
 				GameObject main = new GameObject("topMiddle");
 				ChatUtil.initChatPrefab(main.transform);
+				FrameTimerManager.frameHandle();
 				PlayerLoop.RunFrames(2);
 				test(link, chat, main);
 			}

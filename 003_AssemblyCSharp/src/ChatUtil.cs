@@ -118,7 +118,12 @@ public class ChatUtil
 		chat.name = "NewChat";
 		UIEventListener.Get(chat.gameObject);
 		mini.AddComponent<BoxCollider>();
-		mini.AddComponent<MiniChat>();
+		// The parts MiniChat's Start finds, handed over now: a line pushed before that Start shows too.
+		MiniChat miniChat = mini.AddComponent<MiniChat>();
+		miniChat.miniPanel = panel;
+		miniChat.backGround = bg;
+		miniChat.chatSprite = chat;
+		miniChat.GoTemplate = initGoTemplate(window.transform).transform;
 		UICreate.createGameObject(root, 0, 0, 0).AddComponent<ShowHorn>();
 		AppFacade.getInstance().RegisterMediator(new ChatMediator(root));
 		return root;
