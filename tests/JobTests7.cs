@@ -99,6 +99,18 @@ public class JobTests7
 			link.PollUntil(() => { Frame(); return ok.GetComponent<UIEventListener>() != null; }); // takes clicks once its art is in
 			UICamera.Notify(ok.gameObject, "OnClick", null);
 			Assert.Equal(1, (MsgUtil.unSerialize(link.Read(11401501).body, typeof(Proto11401501)) as Proto11401501).bowl_type); // the copper bowl, chosen first
+
+			// Catching a coin: its light (the effect greenPoint) flies from the bowl.
+			Proto51401501 chosen = new Proto51401501();
+			chosen.bowl_type = 1;
+			chosen.goods_speed = new List<ProtoCBowlItemType> { new ProtoCBowlItemType { id = 1101, speed = 3000, value = 5 } };
+			link.Write(51401501, 0, chosen);
+			Sent(link, 11401502); // the game panel asks for a round
+			Proto51401502 round = new Proto51401502();
+			round.goods_info = new List<ProtoCopperBowlItem> { new ProtoCopperBowlItem { box_x = 10, goods_type = 1101 } }; // over the bowl
+			link.Write(51401502, 0, round);
+			Assert.Equal(new List<int> { 0 }, (MsgUtil.unSerialize(Sent(link, 11401503), typeof(Proto11401503)) as Proto11401503).catch_index_list);
+			link.PollUntil(() => { Frame(); return w.GetComponentsInChildren<Transform>().Any(t => t.name == "effectGo"); });
 			Close("fubenCornucopia");
 		}
 	}

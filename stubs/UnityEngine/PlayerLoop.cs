@@ -222,7 +222,8 @@ namespace UnityEngine
 			return o;
 		}
 
-		// a blank prefab of a bundle, with the bones a model's name label hangs on (root/name, a role's root/root_zhixing/name)
+		// a blank prefab of a bundle, with the bones a model's name label hangs on (root/name, a role's root/root_zhixing/name);
+		// its part (root) renders, as a loaded model's or effect's parts do (its material made on first use)
 		internal static GameObject BundlePrefab(string name)
 		{
 			GameObject go = (GameObject)Placeholder(name, typeof(GameObject));
@@ -230,6 +231,7 @@ namespace UnityEngine
 			try
 			{
 				GameObject bone = new GameObject("root"), roleBone = new GameObject("root_zhixing");
+				bone.AddComponent<MeshRenderer>();
 				bone.transform.parent = go.transform;
 				roleBone.transform.parent = bone.transform;
 				new GameObject("name").transform.parent = bone.transform;
