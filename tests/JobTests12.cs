@@ -39,14 +39,21 @@ public class JobTests12
 	}
 
 	// J35: the divination window asks for the latest records and lists them, as the record window then does; its PK
-	// button opens the PK, and the PK's board is asked for.
+	// button opens the PK, and the PK's board, asked for, replaces the board of a draw already made.
 	[Fact]
 	public void TheDivineWindowListsTheRecordsAndOpensThePk()
 	{
 		Config("item", "2010004", new Dictionary<string, object> { { "name", "Jade" }, { "color", 1L } });
+		Config("item", "2010005", new Dictionary<string, object> { { "name", "Amber" }, { "color", 1L } });
 		using (ConnectionTests.Link link = Start())
 		{
 			Open("divine");
+			Proto51401701 board = new Proto51401701();
+			board.item_list = new List<ProtoItem> { new ProtoItem { id = 2010004, index = 3, amount = 1 } };
+			board.own_list = new List<ProtoItem> { new ProtoItem { id = 2010004, index = 3, amount = 1 } };
+			board.left_times = 4; // one draw made
+			board.once_cost = board.all_cost = new ProtoPairObj();
+			link.Write(51401701, 0, board);
 			link.Read(11401708);
 			Proto51401708 r = new Proto51401708();
 			r.record_list = new List<ProtoDivineRecord> { new ProtoDivineRecord { role_name = "Ann", item_id = 2010004, item_amount = 1 },
@@ -61,6 +68,13 @@ public class JobTests12
 			link.Read(11401704);
 			link.Write(51401704, 0, null);
 			Sent(link, 11401709);
+			Proto51401709 pk = new Proto51401709();
+			pk.item_list = new List<ProtoItem> { new ProtoItem { id = 2010005, index = 3, amount = 1 } };
+			pk.own_list = new List<ProtoItem> { new ProtoItem { id = 2010005, index = 3, amount = 1 } };
+			link.Write(51401709, 0, pk);
+			ProductPanel product = w.GetComponentInChildren<ProductPanel>();
+			link.PollUntil(() => Shows(w, "") && product.GetComponentsInChildren<DivineCellItem>(true).Where(c => c._data != null)
+				.Select(c => c._data.id).SequenceEqual(new[] { "2010005", "2010005" }));
 		}
 	}
 

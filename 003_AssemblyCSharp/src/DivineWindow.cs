@@ -67,7 +67,7 @@ public class DivineWindow : Window
 
 	public void setChallengeData()
 	{
-		productPanel.setData(null);
+		productPanel.setData(DivineUtil.itemListDic);
 	}
 
 	public void setUnusualPanelData()

@@ -54,9 +54,9 @@ namespace AssemblyCSharp
 		public override void setData (object data)
 		{
 
-			// When five draws are left, every cell and per-prize effect is destroyed so the board
-			// is rebuilt from the current data.
-			if(DivineUtil.divineLeftTimes==5)
+			// When five draws are left, or a board is passed in (the PK's), every cell and
+			// per-prize effect is destroyed so the board is rebuilt from the current data.
+			if(DivineUtil.divineLeftTimes==5||data!=null)
 			{
 				foreach(DivineCellItem item in ownImageItemList.Values)
 				{
