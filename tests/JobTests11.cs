@@ -71,17 +71,19 @@ public class JobTests11
 			Assert.Equal(1, claim.reward_index);
 		}
 	}
-	// J35: the divination window shows its times and costs, and a draw takes one time off.
+	// J35: the divination window shows its times and costs and, in one set of six slots, the board's platinum prize
+	// as rare; a draw takes one time off.
 	[Fact]
 	public void TheDivineWindowShowsItsTimesAndADrawTakesOneOff()
 	{
 		Config("item", "2010004", new Dictionary<string, object> { { "name", "Jade" }, { "color", 1L } });
+		Config("item", "2010008", new Dictionary<string, object> { { "name", "Pearl" }, { "color", (long)ColorType.Platinum } });
 		using (ConnectionTests.Link link = Start())
 		{
 			Open("divine");
 			link.Read(11401701);
 			Proto51401701 r = new Proto51401701();
-			r.item_list = new List<ProtoItem> { new ProtoItem { id = 2010004, index = 3, amount = 1 } };
+			r.item_list = new List<ProtoItem> { new ProtoItem { id = 2010004, index = 3, amount = 1 }, new ProtoItem { id = 2010008, index = 4, amount = 1 } };
 			r.own_list = new List<ProtoItem>();
 			r.left_times = 5;
 			r.max_times = 5;
@@ -90,6 +92,8 @@ public class JobTests11
 			link.Write(51401701, 0, r);
 			Popup w = ModuleConfig.getInstance().getModule("divine", false);
 			link.PollUntil(() => Shows(w, "5/5") && Shows(w, "20  80"));
+			DivineCellItem[] rare = w.GetComponentInChildren<UnusualPanel>().GetComponentsInChildren<DivineCellItem>(true);
+			Assert.Equal(new[] { "2010008" }, rare.Where(c => c._data != null).Select(c => c._data.id));
 
 			Press(w, b => b.name == "btnOnce");
 			Assert.Equal(1, (MsgUtil.unSerialize(link.Read(11401705).body, typeof(Proto11401705)) as Proto11401705).type);

@@ -44,9 +44,9 @@ namespace AssemblyCSharp
             for (int i = 0; i < len; i++)
             {
                 var vo = itemListDic[i];
-                // Config key is the item id followed directly by "color". Only Platinum items
-                // count as unusual.
-                if (JsonUtil.getInt(PackConfig.getConfig(), vo.id + "color") == (int)ColorType.Platinum)
+                // Config key is the item id, a dot, then "color". Only Platinum items count as
+                // unusual.
+                if (JsonUtil.getInt(PackConfig.getConfig(), vo.id + ".color") == (int)ColorType.Platinum)
                 {
                     list.Add(vo);
                 }
