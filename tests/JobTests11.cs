@@ -93,6 +93,7 @@ public class JobTests11
 			Popup w = ModuleConfig.getInstance().getModule("divine", false);
 			link.PollUntil(() => Shows(w, "5/5") && Shows(w, "20  80"));
 			DivineCellItem[] rare = w.GetComponentInChildren<UnusualPanel>().GetComponentsInChildren<DivineCellItem>(true);
+			Assert.Equal(6, rare.Length);
 			Assert.Equal(new[] { "2010008" }, rare.Where(c => c._data != null).Select(c => c._data.id));
 
 			Press(w, b => b.name == "btnOnce");

@@ -40,7 +40,6 @@ public class DivineWindow : Window
 		btnPk.name = "btnPk";
 		btnPk.onClick = onPk;
 		AppFacade.getInstance().RegisterMediator(new DivineMediator(this));
-		Invoke("InitUIByMode", 0f); // once the panels' Start has made their lists
 		AppFacade.getInstance().SendNotification("sDivineOpenPanel");
 		AppFacade.getInstance().SendNotification("sGetAwardRecord");
 	}
