@@ -73,8 +73,8 @@ public class JobTests12
 			pk.own_list = new List<ProtoItem> { new ProtoItem { id = 2010005, index = 3, amount = 1 } };
 			link.Write(51401709, 0, pk);
 			ProductPanel product = w.GetComponentInChildren<ProductPanel>();
-			link.PollUntil(() => Shows(w, "") && product.GetComponentsInChildren<DivineCellItem>(true).Where(c => c._data != null)
-				.Select(c => c._data.id).SequenceEqual(new[] { "2010005", "2010005" }));
+			link.PollUntil(() => { Frame(); return product.GetComponentsInChildren<DivineCellItem>(true).Where(c => c._data != null)
+				.Select(c => c._data.id).SequenceEqual(new[] { "2010005", "2010005" }); });
 		}
 	}
 
