@@ -71,7 +71,7 @@ public class JobTests11
 			Assert.Equal(1, claim.reward_index);
 		}
 	}
-	// J35: the divination window shows its times and costs and, in one set of six slots, the board's platinum prize
+	// J35: the divination window shows its times and costs, the all-draw button the draws left and, in one set of six slots, the board's platinum prize
 	// as rare; a draw takes one time off.
 	[Fact]
 	public void TheDivineWindowShowsItsTimesAndADrawTakesOneOff()
@@ -91,7 +91,7 @@ public class JobTests11
 			r.all_cost = new ProtoPairObj { obj_id = 3, obj_value = 80 };
 			link.Write(51401701, 0, r);
 			Popup w = ModuleConfig.getInstance().getModule("divine", false);
-			link.PollUntil(() => Shows(w, "5/5") && Shows(w, "20  80"));
+			link.PollUntil(() => Shows(w, "5/5") && Shows(w, "20  80") && Shows(w, "101207*5"));
 			DivineCellItem[] rare = w.GetComponentInChildren<UnusualPanel>().GetComponentsInChildren<DivineCellItem>(true);
 			Assert.Equal(6, rare.Length);
 			Assert.Equal(new[] { "2010008" }, rare.Where(c => c._data != null).Select(c => c._data.id));
@@ -102,7 +102,7 @@ public class JobTests11
 			won.item_list = new List<ProtoItem> { new ProtoItem { id = 2010004, index = 3, amount = 1 } };
 			won.left_times = 4;
 			link.Write(51401705, 0, won);
-			link.PollUntil(() => Shows(w, "4/5"));
+			link.PollUntil(() => Shows(w, "4/5") && Shows(w, "101207*4"));
 		}
 	}
 }
