@@ -36,6 +36,45 @@ public class JobTests11
 		}
 	}
 
+	// J50: the open-server activity window lists its activities and shows the first one's award rows; claiming a row
+	// sends 11400008, and the reply (no award left to claim) takes the tip off the activity's row.
+	[Fact]
+	public void TheServingActivityWindowShowsItsAwardsAndClaimsOne()
+	{
+		Config("servingActivity", "repeatAward", new List<object>());
+		Config("servingActivity", "itemblink", new List<object>());
+		Config("servingActivity", "1008", new Dictionary<string, object> { { "link", "Mall" }, { "getway", "to the mall" } });
+		Config("item", "2010003", new Dictionary<string, object> { { "name", "Elixir" }, { "color", 1L } });
+		using (ConnectionTests.Link link = Start())
+		{
+			Open("openServerActivity");
+			Assert.Equal(1, (MsgUtil.unSerialize(link.Read(11400009).body, typeof(Proto11400009)) as Proto11400009).priority);
+			Proto51400009 acts = new Proto51400009();
+			acts.act_list = new List<PActPanelInfo> {
+				new PActPanelInfo { act_index = 4, priority = 1, title = "Rush", reward_count = 1 }, new PActPanelInfo { act_index = 5, priority = 1, title = "Climb" } };
+			link.Write(51400009, 0, acts);
+			Assert.Equal(4, (MsgUtil.unSerialize(Sent(link, 11400007), typeof(Proto11400007)) as Proto11400007).act_index);
+			Proto51400007 r = new Proto51400007();
+			r.act_detail = new PActTypeItem { act_index = 4, priority = 1, first_type = 1008, content = "Rush to 50", reward_count = 1 };
+			r.act_detail.reward_info = new List<PRewardItem> {
+				new PRewardItem { index = 1, content = "Level 40", reward_set = new List<ProtoItem> { new ProtoItem { id = 2010003, amount = 1 } } },
+				new PRewardItem { index = 2, content = "Level 50", draw_flag = 2, reward_set = new List<ProtoItem> { new ProtoItem { id = 2010003, amount = 2 } } } };
+			link.Write(51400007, 0, r);
+			Popup w = ModuleConfig.getInstance().getModule("openServerActivity", false);
+			link.PollUntil(() => Shows(w, "Rush") && Shows(w, "Climb") && Shows(w, "Level 40") && Shows(w, "Level 50") && Shows(w, "to the mall"));
+			Transform rush = w.GetComponentsInChildren<SAButtonListItem>(true).First(b => b.data.act_index == 4).transform;
+			Assert.NotNull(rush.Find("tipsSprite"));
+
+			SAAwardListItem row = w.GetComponentsInChildren<SAAwardListItem>(true).First(i => Shows(i, "Level 40"));
+			Press(row, b => b.transform.parent == row.transform);
+			Proto11400008 claim = MsgUtil.unSerialize(Sent(link, 11400008), typeof(Proto11400008)) as Proto11400008;
+			Assert.Equal(4, claim.act_index);
+			Assert.Equal(1, claim.reward_index);
+			link.Write(51400008, 0, new Proto51400008 { act_index = 4, reward_info = new List<ProtoPairObj>() });
+			link.PollUntil(() => { Frame(); return rush.Find("tipsSprite") == null; });
+		}
+	}
+
 	// J62: the wonder activity window asks for its first theme, redraws its themes on the reply and shows the theme's
 	// text and awards; claiming the second award asks the server for that row.
 	[Fact]
@@ -58,9 +97,9 @@ public class JobTests11
 			r.act_detail.stop_tick = 2000;
 			r.act_detail.first_type = 1002; // a theme the first panel shows
 			r.act_detail.content = "Lanterns at night";
-			r.act_detail.reward_info = new List<ProtoActRoleReward> {
-				new ProtoActRoleReward { index = 1, content = "Light 3", reward_set = new List<ProtoItem> { new ProtoItem { id = 2010005, amount = 1 } } },
-				new ProtoActRoleReward { index = 2, content = "Light 9", reward_set = new List<ProtoItem> { new ProtoItem { id = 2010005, amount = 3 } } } };
+			r.act_detail.reward_info = new List<PRewardItem> {
+				new PRewardItem { index = 1, content = "Light 3", reward_set = new List<ProtoItem> { new ProtoItem { id = 2010005, amount = 1 } } },
+				new PRewardItem { index = 2, content = "Light 9", reward_set = new List<ProtoItem> { new ProtoItem { id = 2010005, amount = 3 } } } };
 			link.Write(51400007, 0, r);
 			link.PollUntil(() => Shows(w, "Lantern") && Shows(w, "Lanterns at night") && Shows(w, "Light 3") && Shows(w, "Light 9"));
 

@@ -4493,7 +4493,7 @@ namespace Proto
         public int first_type;
         public int priority;
         public int reward_count;
-        public List<ProtoActRoleReward> reward_info;
+        public List<PRewardItem> reward_info;
         public long second_sub;
         public int second_type;
         public long start_tick;
@@ -4510,12 +4510,15 @@ namespace Proto
     }
     public class PRewardItem : ProtoMessage
     {
+        public int arrive;
         public List<long> cond;
         public string content;
         public int draw_flag;
+        public int drawed;
         public int index;
         public List<ProtoItem> reward_set;
         public List<ProtoPairLongString> role_id_name;
+        public long times;
     }
     public class ProtoAIllusion : ProtoMessage
     {

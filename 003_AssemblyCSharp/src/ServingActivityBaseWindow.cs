@@ -27,6 +27,7 @@ public class ServingActivityBaseWindow : Window
 		protected override void OnStart()
 		{
 				initUI();
+				AppFacade.getInstance().RegisterMediator(new ServingActivityMediator(this));
 
 				// initUI must run first, because the server replies arrive in
 				// setActivityButtonsInfo and setPanelInfo, and those use the list and panels built
@@ -117,6 +118,7 @@ public class ServingActivityBaseWindow : Window
 				title.Clean();
 				title = null;
 			}
+			AppFacade.getInstance().RemoveMediator(ServingActivityMediator.NAME);
 			base.destroy();
 
 			// The module atlas is released after base.destroy so the widgets let go of it first.

@@ -146,6 +146,7 @@ public class ServingActivityProxy : Proxy
     {
         if (((ByteCode)evt).getErrorCode() != 0) return;
         Proto51400008 proto = (MsgUtil.unSerialize(((ByteCode)evt).getBody(), typeof(Proto.Proto51400008))) as Proto.Proto51400008;
+        AppFacade.getInstance().SendNotification("rGetActivityAward", proto);
     }
 
     private void rGetActivityPanelInfo(object evt)

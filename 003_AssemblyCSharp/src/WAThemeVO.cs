@@ -32,22 +32,9 @@ public class WAThemeVO
         vo.startTick = item.start_tick;
         vo.stopTick = item.stop_tick;
         vo.actContent = item.content;
-        // One WAAwardVO a reward row, built as WAAwardVO.ConvertPRewardItem builds one, in the server's
-        // order: the claim sends the row's index.
-        foreach (ProtoActRoleReward reward in item.reward_info)
-        {
-            WAAwardVO award = new WAAwardVO();
-            award.content = reward.content;
-            award.drawFlag = reward.draw_flag;
-            foreach (ProtoItem p in reward.reward_set)
-            {
-                ToolVO tool = MoreUtil.PackVo(p.id.ToString());
-                tool.counts = p.amount;
-                tool.bind = p.bind;
-                award.rewardList.Add(tool);
-            }
-            vo.awardList.Add(award);
-        }
+        // One WAAwardVO a reward row, in the server's order: the claim sends the row's index.
+        foreach (PRewardItem reward in item.reward_info)
+            vo.awardList.Add(WAAwardVO.ConvertPRewardItem(reward));
         return vo;
     }
 
