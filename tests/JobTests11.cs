@@ -75,8 +75,9 @@ public class JobTests11
 		}
 	}
 
-	// J62: the wonder activity window asks for its first theme, redraws its themes on the reply and shows the theme's
-	// text and awards; claiming the second award asks the server for that row.
+	// J62: the wonder activity window takes its themes' titles and awards waiting from the activities' panel info
+	// (51400009), asks for its first theme, redraws its themes on the reply and shows the theme's text and awards;
+	// claiming the second award asks the server for that row, and only its own claim's reply asks for the theme again.
 	[Fact]
 	public void TheWonderActivityWindowShowsTheThemesAwardsAndClaimsOne()
 	{
@@ -85,12 +86,15 @@ public class JobTests11
 		using (ConnectionTests.Link link = Start())
 		{
 			WonderActivityUtil.awardIndex = -1;
-			WonderActivityUtil.titleList = new List<object> { "Lantern" }; // the theme titles (no reply of this code base fills them)
+			Proto51400009 themes = new Proto51400009();
+			themes.act_list = new List<PActPanelInfo> { new PActPanelInfo { title = "Lantern", reward_count = 5 }, new PActPanelInfo { title = "Kite" } };
+			link.Write(51400009, 0, themes);
 			Open("WonderActivityWindow");
 			Popup w = ModuleConfig.getInstance().getModule("WonderActivityWindow", false);
 			Assert.False(Shows(w, "Lantern"));
 			Proto11400007 ask = MsgUtil.unSerialize(link.Read(11400007).body, typeof(Proto11400007)) as Proto11400007;
 			Assert.Equal(0, ask.act_index);
+			link.Write(51400008, 0, new Proto51400008 { act_index = 9 }); // a serving activity's claim answered
 			Proto51400007 r = new Proto51400007();
 			r.act_detail = new PActTypeItem();
 			r.act_detail.start_tick = 1000;
@@ -101,13 +105,17 @@ public class JobTests11
 				new PRewardItem { index = 1, content = "Light 3", reward_set = new List<ProtoItem> { new ProtoItem { id = 2010005, amount = 1 } } },
 				new PRewardItem { index = 2, content = "Light 9", reward_set = new List<ProtoItem> { new ProtoItem { id = 2010005, amount = 3 } } } };
 			link.Write(51400007, 0, r);
-			link.PollUntil(() => Shows(w, "Lantern") && Shows(w, "Lanterns at night") && Shows(w, "Light 3") && Shows(w, "Light 9"));
+			link.PollUntil(() => Shows(w, "Lantern") && Shows(w, "Kite") && Shows(w, "5") && Shows(w, "Lanterns at night") && Shows(w, "Light 3") && Shows(w, "Light 9"));
 
 			WAAwardCell second = w.GetComponentsInChildren<WAAwardCell>(true).First(c => c.cellIndex == 1);
 			Press(second, b => b == second.button);
-			Proto11400008 claim = MsgUtil.unSerialize(Sent(link, 11400008), typeof(Proto11400008)) as Proto11400008;
+			var (_, type, body) = link.Read(); // not a theme asked again for the serving activity's claim
+			Assert.Equal(11400008, type);
+			Proto11400008 claim = MsgUtil.unSerialize(body, typeof(Proto11400008)) as Proto11400008;
 			Assert.Equal(0, claim.act_index);
 			Assert.Equal(1, claim.reward_index);
+			link.Write(51400008, 0, new Proto51400008());
+			Assert.Equal(0, (MsgUtil.unSerialize(Sent(link, 11400007), typeof(Proto11400007)) as Proto11400007).act_index);
 		}
 	}
 	// J35: the divination window shows its times and costs, and a draw takes one time off.

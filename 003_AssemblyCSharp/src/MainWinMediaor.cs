@@ -30,7 +30,7 @@ public class MainWinMediaor : Mediator
 			"onUpdateFighterData", "onUpdateAreaData", "hookIconState", "playWinMainIconEffects", "showMiniMap",
 			"showAnnounce", "changeHookStates", "rClickActivity", "rUpdateSingleIconTips", "HideSettingIcon",
 			"hideAllMainPanel", "hideOrShowBottom", "Get_bloodPoolInfo", "r_buff", "lRefreshAreaMainIcon",
-			"rSacrificeIconEffect", "L_FundShowIconEffect", "OnWingSkill", "OpenLvAwardIcon", "ShowTWInfoPanel",
+			"rSacrificeIconEffect", "L_FundShowIconEffect", "L_RefleshWonderActivityIcon", "OnWingSkill", "OpenLvAwardIcon", "ShowTWInfoPanel",
 			"TWTimeNotices", "TowardsWelkinWatchingStatue", "aShowLoveGiftIcon", "CantOpenActivity",
 			"EndingDelivery", "contractUpdate", "rVipUpgrade", "updateVipType", "refreshRoleData",
 			"updateLoginGift", "updateActivityList", "fubenEnter", "fubenButton", "fubenFactionWarEnter",
@@ -146,6 +146,9 @@ public class MainWinMediaor : Mediator
 				break;
 			case "L_FundShowIconEffect":
 				view.UpdataFundIconEffect((bool)body);
+				break;
+			case "L_RefleshWonderActivityIcon":
+				view.UpdataWonderActivityIcon(body);
 				break;
 			case "OnWingSkill":
 				view.OnWingSkill(System.Convert.ToInt32(body));

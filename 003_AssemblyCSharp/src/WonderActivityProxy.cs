@@ -9,6 +9,7 @@ using Object = System.Object;
 public class WonderActivityProxy : Proxy
 {
     private IConnection connection;
+    private bool drawing; // a claim of its own is waiting: 51400008 also answers a serving activity's claim
     public static string NAME = "WonderActivityProxy";
 
     public WonderActivityProxy() : base(NAME)
@@ -18,6 +19,7 @@ public class WonderActivityProxy : Proxy
         connection = ConnectionManager.getConnection("default");
         MsgUtil.addEventListener("51400007", rGetWonderActivityInfo);
         MsgUtil.addEventListener("51400008", rGetWonderActivityAward);
+        MsgUtil.addEventListener("51400009", rGetWonderActivityState);
     }
 
     public void sGetWonderActivityInfo(int index)
@@ -42,6 +44,19 @@ public class WonderActivityProxy : Proxy
         }
     }
 
+    //奇幻活动状态: each activity's title and its awards waiting
+    private void rGetWonderActivityState(Object data)
+    {
+        ByteCode byteCode = (ByteCode)data;
+        if (byteCode.getErrorCode() == 0)
+        {
+            Proto51400009 p = MsgUtil.unSerialize(byteCode.getBody(), typeof(Proto51400009)) as Proto51400009;
+            WonderActivityUtil.titleList = p.act_list.ConvertAll<object>(a => a.title);
+            WonderActivityUtil.awardCountList = p.act_list.ConvertAll(a => a.reward_count);
+            SendNotification("L_RefleshWonderActivityIcon", p.act_list);
+        }
+    }
+
     //领取节日活动奖励
     public void sGetWonderActivityAward(object data)
     {
@@ -49,16 +64,18 @@ public class WonderActivityProxy : Proxy
         Proto11400008 p = new Proto11400008();
         p.act_index = (int)hash["first"];
         p.reward_index = (int)hash["second"];
+        drawing = true;
         connection.sendMsg(p);
     }
 
     private void rGetWonderActivityAward(Object data)
     {
         ByteCode byteCode = (ByteCode)data;
-        if (byteCode.getErrorCode() == 0)
+        if (byteCode.getErrorCode() == 0 && drawing)
         {
             sGetWonderActivityInfo(WonderActivityUtil.lastIndex);
         }
+        drawing = false;
     }
 
 }

@@ -1567,6 +1567,8 @@ namespace AssemblyCSharp
 
         public void UpdataWonderActivityIcon(object data)
         {
+            // The icon that opens the wonder activities (100000024) shows its tip while an award waits.
+            CustInlayBtnShowTips("100000024", (data as List<Proto.PActPanelInfo>).Exists(a => a.reward_count > 0));
         }
 
         public void aiFubenIconButtonShow(bool isShow, bool isReflashPos = true)
