@@ -101,7 +101,8 @@ public class JobTests6
 		}
 	}
 
-	// J26: the bag asks what its next cell costs to open and shows the goods the server lists in it.
+	// J26: the bag asks what its next cell costs to open and shows the goods the server lists in it; a shop pass
+	// used with the shop closed opens the shop beside the bag view, whose first page has those goods to sell.
 	[Fact]
 	public void TheBagShowsTheGoodsTheServerLists()
 	{
@@ -118,6 +119,10 @@ public class JobTests6
 			r.item_list = new List<ProtoItem> { new ProtoItem { index = 0, id = 2010004, amount = 7 } };
 			link.Write(51400101, 0, r);
 			link.PollUntil(() => Shows(w, "7"));
+			Config("npc_shop", "101", new Dictionary<string, object>());
+			Config("item", "2010006", new Dictionary<string, object> { { "name", "Shop pass" }, { "color", 1L }, { "winindex", 8100L } });
+			PackUtil.getInstance().useThing(MoreUtil.PackVo("2010006"));
+			link.PollUntil(() => { Frame(); Popup view = ModuleConfig.getInstance().getModule("packView", false); return view != null && Shows(view, "7"); });
 		}
 	}
 

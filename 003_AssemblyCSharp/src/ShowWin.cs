@@ -22,7 +22,19 @@ public class ShowWin
 	/// </summary>
 	public void showCoexistWins(string left, string right, int rightType, object param = null)
 	{
+		Popup shown = ModuleConfig.getInstance().getModule(left, false);
 		open(left);
+		// A left window opened now (a shop) numbers its own bag's pages on PackUtil's shared packListIndex, one a
+		// frame after its Start and its container's; a bag view started in those frames would number its pages
+		// after them and build none of them. The bag view then opens once they are numbered.
+		if (shown != null && shown.isShow)
+			openRight(left, right, rightType);
+		else
+			FrameTimerManager.getInstance("default").add(PackListContainer.maxPage + 2, 1, delegate { openRight(left, right, rightType); });
+	}
+
+	private void openRight(string left, string right, int rightType)
+	{
 		open(right);
 		PackViewWindow packView = ModuleConfig.getInstance().getModule(right, false) as PackViewWindow;
 		if (packView != null)
