@@ -126,6 +126,32 @@ public class JobTests6
 		}
 	}
 
+	// J26: the gift bag dial, opened for a bag's gift bag, asks for that bag's dial, lists its goods, spins and marks
+	// the goods won.
+	[Fact]
+	public void TheGiftBagDialListsItsGoodsAndMarksTheGoodsWon()
+	{
+		LanUtil.setData("110414=Spin");
+		Config("item", "2010004", new Dictionary<string, object> { { "name", "Herb" }, { "color", 1L } });
+		Config("item", "2010007", new Dictionary<string, object> { { "name", "Gem" }, { "color", 1L } });
+		using (ConnectionTests.Link link = Start())
+		{
+			AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("GiftBagDial", 3));
+			Popup w = ModuleConfig.getInstance().getModule("GiftBagDial", false);
+			Assert.Equal(3, (MsgUtil.unSerialize(Sent(link, 11400115), typeof(Proto11400115)) as Proto11400115).item_index);
+			Proto51400115 r = new Proto51400115();
+			r.item_index = 3;
+			r.prop_index = 1;
+			r.item_set = new List<ProtoItem> { new ProtoItem { id = 2010004, amount = 2 }, new ProtoItem { id = 2010007, amount = 5 } };
+			link.Write(51400115, 0, r);
+			link.PollUntil(() => Shows(w, "Herb*2") && Shows(w, "Gem*5"));
+			Press(w, b => b.name == "btnSpin");
+			Assert.Equal(3, (MsgUtil.unSerialize(link.Read(11400116).body, typeof(Proto11400116)) as Proto11400116).item_index);
+			link.Write(51400116, 0, new Proto51400116 { item_id = 2010007, item_amount = 5, prop_index = 2 });
+			link.PollUntil(() => Shows(w, "[00ff00]Gem*5[-]"));
+		}
+	}
+
 	// J27: the warehouse, opened at its keeper, shows what is stored and its sort button asks the server to sort it.
 	[Fact]
 	public void TheWarehouseShowsWhatIsStoredAndSortsIt()
