@@ -26,7 +26,8 @@ public class ShowWin
 		open(left);
 		// A left window opened now (a shop) numbers its own bag's pages on PackUtil's shared packListIndex, one a
 		// frame after its Start and its container's; a bag view started in those frames would number its pages
-		// after them and build none of them. The bag view then opens once they are numbered.
+		// after them, and only pages numbered up to initPageIndex are built: not its first. So the bag view opens
+		// once they are numbered.
 		if (shown != null && shown.isShow)
 			openRight(left, right, rightType);
 		else
