@@ -106,6 +106,9 @@ public class JobTests7
 			chosen.goods_speed = new List<ProtoCBowlItemType> { new ProtoCBowlItemType { id = 1101, speed = 3000, value = 5 } };
 			link.Write(51401501, 0, chosen);
 			Sent(link, 11401502); // the game panel asks for a round
+			bool lit = false; // a coin caught before the effect has loaded flies no light
+			LoadManager.getInstance().LoadSceneUnity3d(UrlManager.ModelPath("greenPoint", "sceneEffect"), delegate { lit = true; });
+			link.PollUntil(() => { Frame(); return lit; });
 			Proto51401502 round = new Proto51401502();
 			round.goods_info = new List<ProtoCopperBowlItem> { new ProtoCopperBowlItem { box_x = 10, goods_type = 1101 } }; // over the bowl
 			link.Write(51401502, 0, round);
