@@ -62,7 +62,7 @@ public class DivineWindow : Window
 	{
 		timesLabel.text = DivineUtil.divineLeftTimes + "/" + DivineUtil.divineMaxTimes;
 		costLabel.text = DivineUtil.currentMoneyCost.obj_value + "  " + DivineUtil.allMoneyCost.obj_value;
-		btnAll.label.text = LanUtil.getValue(101207) + "*" + DivineUtil.divineLeftTimes; // all the draws left at once
+		btnAll.setText(LanUtil.getValue(101207) + "*" + DivineUtil.divineLeftTimes); // all the draws left at once
 	}
 
 	public void setChallengeData()
