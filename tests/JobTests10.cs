@@ -265,6 +265,18 @@ public class JobTests10
 			link.Write(50101509, 0, teams);
 			link.PollUntil(() => Shows(w, "Lions") && Shows(w, "Bears"));
 			Assert.True(Shows(w, "Ann") && Shows(w, "S2"));
+
+			// The record window lists the team's matches, one row a match.
+			Open("peakVsRecord");
+			Sent(link, 10101520);
+			Proto50101520 record = new Proto50101520();
+			record.military_exploits_list = new List<ProtoMilitaryExploits> {
+				new ProtoMilitaryExploits { type = 10003, team_name = "Lions", win_times = 2, loss_times = 1, result = 1 },
+				new ProtoMilitaryExploits { type = 2, team_name = "Bears", win_times = 0, loss_times = 2, result = 2 } };
+			link.Write(50101520, 0, record);
+			Popup rw = ModuleConfig.getInstance().getModule("peakVsRecord", false);
+			link.PollUntil(() => Shows(rw, "Lions") && Shows(rw, "Bears"));
+			Assert.True(Shows(rw, "2:1") && Shows(rw, "0:2"));
 		}
 	}
 

@@ -2012,7 +2012,7 @@ namespace Proto
     public class Proto50101520 : ProtoMessage
     {
         public int is_knockout;
-        public List<int> military_exploits_list;
+        public List<ProtoMilitaryExploits> military_exploits_list;
     }
     public class Proto50101521 : ProtoMessage
     {
