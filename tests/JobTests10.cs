@@ -277,6 +277,19 @@ public class JobTests10
 			Popup rw = ModuleConfig.getInstance().getModule("peakVsRecord", false);
 			link.PollUntil(() => Shows(rw, "Lions") && Shows(rw, "Bears"));
 			Assert.True(Shows(rw, "2:1") && Shows(rw, "0:2"));
+
+			// The request window's second tab lists the players asking to join, one row a player.
+			Open("peakVsRequest");
+			Popup q = ModuleConfig.getInstance().getModule("peakVsRequest", false);
+			PlayerLoop.RunFrames(3);
+			Click(q.GetComponentsInChildren<TabButton>(true)[1].gameObject);
+			Sent(link, 10101505);
+			Proto50101505 asking = new Proto50101505();
+			asking.teamer_list = new List<ProtoTeamer> {
+				new ProtoTeamer { role_id = 21, role_name = "Cid", role_level = 40, role_force = 700 },
+				new ProtoTeamer { role_id = 22, role_name = "Dee", role_level = 41, role_force = 650 } };
+			link.Write(50101505, 0, asking);
+			link.PollUntil(() => Shows(q, "Cid") && Shows(q, "Dee"));
 		}
 	}
 

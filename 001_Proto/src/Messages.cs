@@ -1970,7 +1970,7 @@ namespace Proto
     }
     public class Proto50101505 : ProtoMessage
     {
-        public List<int> teamer_list;
+        public List<ProtoTeamer> teamer_list;
     }
     public class Proto50101509 : ProtoMessage
     {
