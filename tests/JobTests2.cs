@@ -86,7 +86,8 @@ public class JobTests2
 		}
 	}
 
-	// J34: the faction list shows the factions the server lists, and its button asks to join one.
+	// J34: the faction list shows the factions the server lists, and its button asks to join one; the crystal war's
+	// list shows its factions too.
 	[Fact]
 	public void TheFactionListShowsItsReplyAndAsksToJoin()
 	{
@@ -117,6 +118,17 @@ public class JobTests2
 			UICamera.Notify(join.gameObject, "OnClick", null);
 			(_, type, body) = link.Read(10100604);
 			Assert.Equal(new List<long> { 4242 }, (MsgUtil.unSerialize(body, typeof(Proto10100604)) as Proto10100604).apply_set);
+
+			// The crystal war's list of factions (its rows are the same faction items).
+			Open("factionListPopup");
+			link.Read(10100633);
+			Proto50100633 c = new Proto50100633();
+			c.page_index = 1;
+			c.total_page = 1;
+			c.league_set = new List<ProtoLeagueItem> { f, new ProtoLeagueItem { league_index = 7, league_name = "Bears", rank_index = 2 } };
+			link.Write(50100633, 0, c);
+			Window popup = ModuleConfig.getInstance().getModule("factionListPopup", false) as Window;
+			link.PollUntil(() => Shows(popup, "Wolves") && Shows(popup, "Bears"));
 		}
 	}
 

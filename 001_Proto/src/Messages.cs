@@ -1774,7 +1774,7 @@ namespace Proto
     }
     public class Proto50100633 : ProtoMessage
     {
-        public List<int> league_set;
+        public List<ProtoLeagueItem> league_set;
         public int page_index;
         public int total_page;
     }
