@@ -53,8 +53,17 @@ public class FactionWarProxy : Proxy
 	{
 		if (((ByteCode)bc).getErrorCode() != 0) return;
 		Proto50403003 pt = MsgUtil.unSerialize(((ByteCode)bc).getBody(), typeof(Proto50403003)) as Proto50403003;
+		List<object> list = rankRows(pt.rank_list);
+		FactionWarWindow window = ModuleConfig.getInstance().getModule("factionWarWindow", false) as FactionWarWindow;
+		if (window != null)
+			window.setRankingData(list);
+	}
+
+	/// <summary>A ranking's rows as the ranking windows list them (rank, name, score).</summary>
+	public static List<object> rankRows(List<ProtoLWarItem> items)
+	{
 		List<object> list = new List<object>();
-		foreach (ProtoLWarItem item in pt.rank_list)
+		foreach (ProtoLWarItem item in items)
 		{
 			RankInfoVO vo = new RankInfoVO();
 			vo.lastRankHang = item.item_rank;
@@ -62,9 +71,7 @@ public class FactionWarProxy : Proxy
 			vo.rankFighting = item.item_resource;
 			list.Add(vo);
 		}
-		FactionWarWindow window = ModuleConfig.getInstance().getModule("factionWarWindow", false) as FactionWarWindow;
-		if (window != null)
-			window.setRankingData(list);
+		return list;
 	}
 
 	private void rGetInstanceRankingData(object bc)

@@ -50,18 +50,7 @@ namespace AssemblyCSharp
 			if ((bc as ByteCode).getErrorCode() != 0) return;
 			Proto50101802 msg = MsgUtil.unSerialize((bc as ByteCode).getBody(), typeof(Proto50101802)) as Proto50101802;
 			if (FactionHegemontRankWindow.instance != null)
-			{
-				List<object> rows = new List<object>();
-				foreach (ProtoLWarItem item in msg.rank_list)
-				{
-					RankInfoVO vo = new RankInfoVO();
-					vo.lastRankHang = item.item_rank;
-					vo.rankName = item.item_name;
-					vo.rankFighting = item.item_resource;
-					rows.Add(vo);
-				}
-				FactionHegemontRankWindow.instance.setRankingData(rows);
-			}
+				FactionHegemontRankWindow.instance.setRankingData(FactionWarProxy.rankRows(msg.rank_list));
 			if (FubenRankPanel.instance == null) return;
 			FubenRankPanel.instance.setRankType("all_data");
 			List<object> list = new List<object>();
