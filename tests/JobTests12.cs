@@ -79,27 +79,31 @@ public class JobTests12
 	}
 
 	// J33: the ShuShan window asks for the bosses and shows the first floor's boss, its state and its last killer from
-	// the boss list the server then pushes, and the second floor's tab shows that floor's boss.
+	// the boss list the server then pushes, and the second and third floors' tabs show those floors' bosses.
 	[Fact]
 	public void TheShuShanWindowShowsTheBossesOfEachFloor()
 	{
 		LanUtil.setData("106101=Alive\n106102=Killer:");
 		Config("robot", "101", new Dictionary<string, object> { { "name", "Fire ox" }, { "exp", "500" } });
 		Config("robot", "201", new Dictionary<string, object> { { "name", "Ice wolf" }, { "exp", "800" } });
+		Config("robot", "301", new Dictionary<string, object> { { "name", "Thunder hawk" }, { "exp", "900" } });
 		Config("shushan", "1", new Dictionary<string, object> { { "level", 1L }, { "101", new Dictionary<string, object> { { "award", new List<object> { new Dictionary<string, object> { { "id", "2" }, { "count", 5L } } } } } } });
 		Config("shushan", "2", new Dictionary<string, object> { { "level", 1L }, { "201", new Dictionary<string, object> { { "award", new List<object>() } } } });
+		Config("shushan", "3", new Dictionary<string, object> { { "level", 1L }, { "301", new Dictionary<string, object> { { "award", new List<object>() } } } });
 		using (ConnectionTests.Link link = Start())
 		{
 			Open("shuShan");
 			link.Read(10401102);
 			Proto80401101 r = new Proto80401101();
 			r.boss_info = new List<ProtoShusanBoss> { new ProtoShusanBoss { boss_id = 1, boss_sort = 101, floor = 1, last_role_id = 42, last_role_name = "Ann" },
-				new ProtoShusanBoss { boss_id = 2, boss_sort = 201, floor = 2, born_time = 0 } };
+				new ProtoShusanBoss { boss_id = 2, boss_sort = 201, floor = 2, born_time = 0 }, new ProtoShusanBoss { boss_id = 3, boss_sort = 301, floor = 3 } };
 			link.Write(80401101, 0, r);
 			Popup w = ModuleConfig.getInstance().getModule("shuShan", false);
 			link.PollUntil(() => Shows(w, "Fire ox") && Shows(w, "Alive") && Shows(w, "Killer:Ann[-]"));
 			Click(w.GetComponentsInChildren<UISprite>(true).First(s => s.name == "1" && s.spriteName == "buttonListNormal").gameObject); // the second floor
 			Assert.True(Shows(w, "Ice wolf"));
+			Click(w.GetComponentsInChildren<UISprite>(true).First(s => s.name == "2" && s.spriteName == "buttonListNormal").gameObject); // the third floor
+			Assert.True(Shows(w, "Thunder hawk"));
 		}
 	}
 
