@@ -14,13 +14,16 @@ using static Jobs;
 public class ChatTests
 {
 	// J1: a world message the chat server pushes shows in the main view's chat line; the one pushed right after the
-	// chat link is made (Chat) shows there and in the chat window's list as well.
+	// chat link is made (Chat) shows there and in the chat window's list as well, and the private line pushed after
+	// it is in its sender's conversation, with the mini chat's unread tip.
 	[Fact]
 	public void TheMainViewsChatShowsAWorldMessage()
 	{
 		Chat(delegate (ConnectionTests.Link link, Socket chat, GameObject main)
 		{
 			link.PollUntil(() => Shows(main.GetComponentInChildren<MiniChat>(), "[World]Cid:first") && Shows(main.GetComponentsInChildren<ChatWindow>(true)[0], "first"));
+			Assert.Contains(main.GetComponentsInChildren<UnifChatContainer>(true), c => c.vo != null && c.vo.roleID == "42" && Shows(c, "psst"));
+			Assert.NotNull(main.GetComponentInChildren<MiniChat>().transform.Find("miniPanel/NewChat/tipsSprite"));
 			ChatPush(chat, 80200001, new Proto80200001 { content = new List<ProtoChatInfo> { new ProtoChatInfo { channel = 1, name = "Ann", content = "hello all" } } });
 			MiniChat mini = main.GetComponentInChildren<MiniChat>();
 			link.PollUntil(() => Shows(mini, "[World]Ann:hello all"));
@@ -73,9 +76,10 @@ public class ChatTests
 			AppFacade.getInstance().RegisterProxy(new ChatProxy());
 			using (Socket chat = listener.AcceptSocket())
 			{
-				// A world line pushed right after the chat link is made, heard by the chat link's timer in the frame
-				// that builds the main view's chat, before the mini chat's Start.
+				// A world line and Ann's private line pushed right after the chat link is made, heard by the chat
+				// link's timer in the frame that builds the main view's chat, before the mini chat's Start.
 				ChatPush(chat, 80200001, new Proto80200001 { content = new List<ProtoChatInfo> { new ProtoChatInfo { channel = 1, name = "Cid", content = "first" } } });
+				ChatPush(chat, 80200003, new Proto80200003 { content = new List<ProtoChatInfo> { new ProtoChatInfo { channel = 5, role_id = 42, name = "Ann", target_id = 7, content = "psst" } } });
 				Thread.Sleep(50);
 				PlayerLoop.RunFrame();
 				GameObject main = new GameObject("topMiddle");

@@ -123,6 +123,7 @@ public class ChatUtil
 		miniChat.miniPanel = panel;
 		miniChat.backGround = bg;
 		miniChat.chatSprite = chat;
+		miniChat.msgSP = chat;
 		miniChat.GoTemplate = initGoTemplate(window.transform).transform;
 		UICreate.createGameObject(root, 0, 0, 0).AddComponent<ShowHorn>();
 		AppFacade.getInstance().RegisterMediator(new ChatMediator(root));

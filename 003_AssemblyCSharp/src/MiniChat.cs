@@ -31,7 +31,7 @@ public class MiniChat : MonoBehaviour {
 	private GameObject msgPanel;
 	private Transform mFaceSpObj;
 	private Transform mTextObj;
-	private UISprite msgSP;
+	public UISprite msgSP;
 	private string chatStr;
 	public static MiniChat instance;
 	private UISprite tipsSprite;
@@ -57,11 +57,11 @@ public class MiniChat : MonoBehaviour {
 		mFaceSpObj = GoTemplate.FindChild ("chatSprite");
 		miniPanel.transform.localPosition = new Vector3 (-173, -93, 0);
 		
-		if (msgSP == null) {
+		// msgSP may have been handed over by ChatUtil.initChatPrefab; the click is hooked either way.
+		if (msgSP == null)
 			msgSP = chatSprite.GetComponent<UISprite>();
-			UIEventListener listen = chatSprite.GetComponent<UIEventListener>();
-			listen.onClick += onCkick;
-		}	
+		UIEventListener listen = chatSprite.GetComponent<UIEventListener>();
+		listen.onClick += onCkick;
 	}
 
 	void changePanel(GameObject go){
