@@ -17,8 +17,12 @@ public class FrameTests
 		List<int> ticks = new List<int>();
 		int ended = 0;
 		FrameTimerManager.getInstance("test").add(3, 2, delegate { ticks.Add(Time.frameCount); }, delegate { ended++; });
+		// getTimer's entries count seconds (FrameTimer.DEFAULT_FRAME_RATE frames), getInstance's frames.
+		int seconds = 0, frames = 0;
+		FrameTimerManager.getTimer("test").add(1, 0, delegate { seconds++; });
+		FrameTimerManager.getInstance("test").add(1, 0, delegate { frames++; });
 		int start = Time.frameCount;
-		for (int i = 0; i < 8; i++)
+		for (int i = 0; i < 60; i++)
 		{
 			PlayerLoop.RunFrame();
 			FrameTimerManager.frameHandle();
@@ -26,6 +30,7 @@ public class FrameTests
 		}
 		Assert.Equal(new[] { start + 3, start + 6 }, ticks);
 		Assert.Equal(1, ended);
+		Assert.Equal(new[] { 2, 60 }, new[] { seconds, frames });
 	}
 
 	[Fact]

@@ -6,13 +6,17 @@ namespace AssemblyCSharp
 	/// <summary>
 	/// Named frame timers ("default", "audioManager", "chat" ...). Scene scripts call frameHandle
 	/// from their Update or FixedUpdate; all timers step once per frame however many scripts call
-	/// it. getInstance and getTimer give the same timer for a name; without a name it is "default".
+	/// it. getInstance gives the timer for a name, counting in frames; getTimer gives the same
+	/// entries counting in seconds (each step FrameTimer.DEFAULT_FRAME_RATE frames), so an add
+	/// through either is replaced, removed or disposed through either. Without a name it is "default".
 	/// </summary>
 	public class FrameTimerManager
 	{
 		private static Dictionary<string, FrameTimerManager> timers = new Dictionary<string, FrameTimerManager>();
+		private static Dictionary<string, FrameTimerManager> secondTimers = new Dictionary<string, FrameTimerManager>();
 		private static int lastFrame = -1;
 		private List<FrameTimeItem> items = new List<FrameTimeItem>();
+		private int rate = 1;
 
 		public static FrameTimerManager getInstance(string name = "default")
 		{
@@ -27,21 +31,29 @@ namespace AssemblyCSharp
 
 		public static FrameTimerManager getTimer(string name = "default")
 		{
-			return getInstance(name);
+			FrameTimerManager timer;
+			if (!secondTimers.TryGetValue(name, out timer))
+			{
+				timer = new FrameTimerManager();
+				timer.items = getInstance(name).items;
+				timer.rate = FrameTimer.DEFAULT_FRAME_RATE;
+				secondTimers[name] = timer;
+			}
+			return timer;
 		}
 
 		/// <summary>
-		/// onTick runs every frame frames, count times (0 or less: until removed), then onEnd runs.
-		/// Adding a callback that is already on this timer replaces its entry, so it never runs
-		/// twice a round. The last argument is accepted as the callers pass it (-1 nearly always)
-		/// and changes nothing.
+		/// onTick runs every frame frames (seconds on a getTimer timer), count times (0 or less:
+		/// until removed), then onEnd runs. Adding a callback that is already on this timer
+		/// replaces its entry, so it never runs twice a round. The last argument is accepted as the
+		/// callers pass it (-1 nearly always) and changes nothing.
 		/// </summary>
 		public void add(int frame, int count, FrameTimeItem.OnTick0 onTick, FrameTimeItem.OnTickEnd onEnd = null, int reserved = -1)
 		{
 			if (onTick == null)
 				return;
 			remove(onTick);
-			items.Add(new FrameTimeItem(frame, count, onTick, onEnd));
+			items.Add(new FrameTimeItem((frame < 1 ? 1 : frame) * rate, count, onTick, onEnd));
 		}
 
 		/// <summary>
@@ -110,6 +122,7 @@ namespace AssemblyCSharp
 			foreach (FrameTimerManager timer in timers.Values)
 				timer.dispose();
 			timers.Clear();
+			secondTimers.Clear();
 		}
 	}
 }
