@@ -114,7 +114,7 @@ public class ChatProxy : Proxy
     ////////////////////////////////////////////////////////////////////////////聊天连接
     void onConnected(object bc)
     {
-        // The keep-alive runs on the default timer every 8 frames once connected; it is added
+        // The keep-alive runs on the default timer every 8 seconds once connected; it is added
         // again on every successful connect.
         FrameTimerManager.getTimer("default").add(8, 0, onChatHeart);
         isConnect = true;

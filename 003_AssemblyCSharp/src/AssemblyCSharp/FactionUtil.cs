@@ -370,8 +370,8 @@ namespace AssemblyCSharp
 			// A zero or negative time shows the plain text from key 2 and starts no countdown.
 			if(leftActivityTime > 0)
 			{
-				// Called once per timer tick, and each tick subtracts one second, so the countdown
-				// runs on timer ticks, not on real seconds.
+				// Called once per timer tick, a second apart, and each tick subtracts one second from
+				// the countdown.
 				FrameTimerManager.getTimer("default").add(1, 0, OnLeftTimeCountDown);
 				label =string.Format(LanUtil.getValue(101414), TimeTransform.getInstance().transSeconds5(leftActivityTime));
 			}
