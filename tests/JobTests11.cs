@@ -76,7 +76,8 @@ public class JobTests11
 	}
 
 	// J62: the wonder activity window takes its themes' titles and awards waiting from the activities' panel info
-	// (51400009), asks for its first theme, redraws its themes on the reply and shows the theme's text and awards;
+	// (51400009), not a serving activity window's list (priority 1 to 5), asks for its first theme, redraws its themes
+	// on the reply and shows the theme's text and awards;
 	// claiming the second award asks the server for that row, and only its own claim's reply asks for the theme again.
 	[Fact]
 	public void TheWonderActivityWindowShowsTheThemesAwardsAndClaimsOne()
@@ -89,6 +90,9 @@ public class JobTests11
 			Proto51400009 themes = new Proto51400009();
 			themes.act_list = new List<PActPanelInfo> { new PActPanelInfo { title = "Lantern", reward_count = 5 }, new PActPanelInfo { title = "Kite" } };
 			link.Write(51400009, 0, themes);
+			Proto51400009 serving = new Proto51400009(); // the open-server activity window's list (priority 1)
+			serving.act_list = new List<PActPanelInfo> { new PActPanelInfo { title = "Level rush", priority = 1 }, new PActPanelInfo { title = "Power rush", priority = 1 } };
+			link.Write(51400009, 0, serving);
 			Open("WonderActivityWindow");
 			Popup w = ModuleConfig.getInstance().getModule("WonderActivityWindow", false);
 			Assert.False(Shows(w, "Lantern"));
@@ -105,7 +109,7 @@ public class JobTests11
 				new PRewardItem { index = 1, content = "Light 3", reward_set = new List<ProtoItem> { new ProtoItem { id = 2010005, amount = 1 } } },
 				new PRewardItem { index = 2, content = "Light 9", reward_set = new List<ProtoItem> { new ProtoItem { id = 2010005, amount = 3 } } } };
 			link.Write(51400007, 0, r);
-			link.PollUntil(() => Shows(w, "Lantern") && Shows(w, "Kite") && Shows(w, "5") && Shows(w, "Lanterns at night") && Shows(w, "Light 3") && Shows(w, "Light 9"));
+			link.PollUntil(() => Shows(w, "Lantern") && Shows(w, "Kite") && !Shows(w, "rush") && Shows(w, "5") && Shows(w, "Lanterns at night") && Shows(w, "Light 3") && Shows(w, "Light 9"));
 
 			WAAwardCell second = w.GetComponentsInChildren<WAAwardCell>(true).First(c => c.cellIndex == 1);
 			Press(second, b => b == second.button);

@@ -51,6 +51,7 @@ public class WonderActivityProxy : Proxy
         if (byteCode.getErrorCode() == 0)
         {
             Proto51400009 p = MsgUtil.unSerialize(byteCode.getBody(), typeof(Proto51400009)) as Proto51400009;
+            if (p.act_list.Count > 0 && p.act_list[0].priority >= 1 && p.act_list[0].priority <= ServingActivityUtil.SACount) return; // a serving window's list
             WonderActivityUtil.titleList = p.act_list.ConvertAll<object>(a => a.title);
             WonderActivityUtil.awardCountList = p.act_list.ConvertAll(a => a.reward_count);
             SendNotification("L_RefleshWonderActivityIcon", p.act_list);
