@@ -78,6 +78,7 @@ public class JobTests7
 	}
 
 	// J41: entering the cornucopia (as the dungeon list does) offers the bowls the server prices; OK takes the chosen one.
+	// After a game played to its end, a second game starts anew: its first goods do not end it.
 	[Fact]
 	public void TheCornucopiaOffersItsBowlsAndOkTakesTheChosenOne()
 	{
@@ -114,6 +115,30 @@ public class JobTests7
 			link.Write(51401502, 0, round);
 			Assert.Equal(new List<int> { 0 }, (MsgUtil.unSerialize(Sent(link, 11401503), typeof(Proto11401503)) as Proto11401503).catch_index_list);
 			link.PollUntil(() => { Frame(); return w.GetComponentsInChildren<Transform>().Any(t => t.name == "effectGo"); });
+
+			// The catch ends the game: the rewards are asked for and shown, and the cornucopia closes.
+			link.Write(51401503, 0, new Proto51401503 { round_over = 1, game_over = 1 });
+			Sent(link, 11401505);
+			link.Write(51401505, 0, new Proto51401505());
+			CustomInlayButton shut = null;
+			link.PollUntil(() => { Frame(); shut = GameObject.Find("RewardCorWindow")?.GetComponentsInChildren<CustomInlayButton>(true).FirstOrDefault(b => b.name == "closeBtn"); return shut != null && shut.GetComponent<UIEventListener>() != null; });
+			UICamera.Notify(shut.gameObject, "OnClick", null);
+
+			// A second game: entered again and a bowl chosen, its first goods fall and are caught; it is not over at once.
+			AppFacade.getInstance().SendNotification("sEnterGameCor");
+			link.Read(11401504);
+			link.Write(51401504, 0, r);
+			link.PollUntil(() => (w = ModuleConfig.getInstance().getModule("fubenCornucopia", false)) != null && w.isShow && Shows(w, "Silver bowl"));
+			ok = w.GetComponentsInChildren<CustomInlayButton>(true).First(b => b.name == "enter");
+			link.PollUntil(() => { Frame(); return ok.GetComponent<UIEventListener>() != null; });
+			UICamera.Notify(ok.gameObject, "OnClick", null);
+			link.Read(11401501);
+			link.Write(51401501, 0, chosen);
+			Sent(link, 11401502);
+			link.Write(51401502, 0, round);
+			List<int> sent = new List<int>();
+			link.PollUntil(() => { Frame(); while (link.server.Available > 0) sent.Add(link.Read().type); return sent.Contains(11401503) || sent.Contains(11401505); });
+			Assert.DoesNotContain(11401505, sent);
 			Close("fubenCornucopia");
 		}
 	}

@@ -154,6 +154,7 @@ class CornucopiaProxy : Proxy
 			CornucopiaUtil.currentGameIndex = msg.round;
 			CornucopiaUtil.totalGameIndex = msg.rounds_num;
 			CornucopiaUtil.round_over = false;
+			CornucopiaUtil.game_over = false;
 			
 			
 			AppFacade.getInstance().SendNotification("rCorInfo");
