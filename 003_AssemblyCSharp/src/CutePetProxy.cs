@@ -1014,7 +1014,7 @@ public class CutePetProxy:Proxy
 			{
 				MixSkillWindow.instance.PlayEffect();
 			}
-			// The book id is stored in a field because the success window opens one frame later
+			// The book id is stored in a field because the success window opens one second later
 			// from the timer callback, after the mix effect has started.
 			skillBookId = proto.skill_book_id;
 			FrameTimerManager.getTimer("default").add(1,1,DelayWindow,null);

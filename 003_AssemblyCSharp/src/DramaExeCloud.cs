@@ -10,7 +10,7 @@ public class DramaExeCloud {
     private GameObject cloud;
 
     /// <summary>
-    /// Stops emission first and destroys the object 5 frames later so existing particles can fade
+    /// Stops emission first and destroys the object 5 seconds later so existing particles can fade
     /// out.
     /// </summary>
     public void start() {

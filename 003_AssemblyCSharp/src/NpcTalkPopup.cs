@@ -155,7 +155,7 @@ public class NpcTalkPopup : Popup
 
     /// <summary>
     /// Called by the typewriter label when a line finishes, or with null when a click has skipped
-    /// the typing. A null argument advances after 70 frames. A non-null argument goes through
+    /// the typing. A null argument advances after 70 seconds. A non-null argument goes through
     /// check, which waits until the label has stopped playing.
     /// </summary>
     public void OnOver(GameObject g)

@@ -301,7 +301,7 @@ public class SpiritBeastAnimation {
 			describe.transform.localPosition = new Vector3(-292,-250,0);
 		}
 		describe.text = content;
-		// A stayTime above zero clears the caption after that many frames. Zero leaves the text
+		// A stayTime above zero clears the caption after that many seconds. Zero leaves the text
 		// until it is replaced.
 		if (stayTime > 0)
 			FrameTimerManager.getTimer("default").add(stayTime,1,ClearDescribe);

@@ -152,7 +152,7 @@ namespace AssemblyCSharp
 			if ((!MoveUtil.canMove()) || GlobalVar.isDramaing)
 			{
 				// The hook is paused above. If movement is blocked outside a drama, it is resumed
-				// once after 3 frames so auto-hook does not stay paused.
+				// once after 3 seconds so auto-hook does not stay paused.
 				if (HookControl.Instance.isPause && !GlobalVar.isDramaing)
 					FrameTimerManager.getTimer("default").add(3, 1, HookControl.Instance.Resume, null);
 				return;
