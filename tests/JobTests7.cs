@@ -124,6 +124,22 @@ public class JobTests7
 			link.PollUntil(() => { Frame(); shut = GameObject.Find("RewardCorWindow")?.GetComponentsInChildren<CustomInlayButton>(true).FirstOrDefault(b => b.name == "closeBtn"); return shut != null && shut.GetComponent<UIEventListener>() != null; });
 			UICamera.Notify(shut.gameObject, "OnClick", null);
 
+			// A game resumed (a bowl chosen, not over): its panel asks for a round and shows the state 0.5 s later, before the
+			// round has come; the last game's end does not end it.
+			Proto51401504 resumed = new Proto51401504();
+			resumed.bowl_type = 1;
+			resumed.bowl_hp = 10;
+			resumed.goods_speed = chosen.goods_speed;
+			link.Write(51401504, 0, resumed);
+			Sent(link, 11401502);
+			List<int> asked = new List<int>();
+			float shown = Time.time + 1f;
+			link.PollUntil(() => { Frame(); while (link.server.Available > 0) asked.Add(link.Read().type); return Time.time > shown; });
+			Assert.DoesNotContain(11401505, asked);
+			link.Write(51401502, 0, round);
+			Sent(link, 11401503);
+			Close("fubenCornucopia", "fuBenList");
+
 			// A second game: entered again and a bowl chosen, its first goods fall and are caught; it is not over at once.
 			AppFacade.getInstance().SendNotification("sEnterGameCor");
 			link.Read(11401504);

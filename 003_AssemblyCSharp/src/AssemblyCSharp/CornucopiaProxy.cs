@@ -219,6 +219,7 @@ class CornucopiaProxy : Proxy
 			CornucopiaUtil.currentGameIndex = msg.round;
 			CornucopiaUtil.totalGameIndex = msg.rounds_num;
 			CornucopiaUtil.has_prev_day_award =  msg.has_prev_day_award == 1;
+			CornucopiaUtil.game_over = msg.game_over == 1;
 			
 			Dictionary<int,float> speedDic = new Dictionary<int, float>();
 			Dictionary<int,int> valueDic = new Dictionary<int, int>();
