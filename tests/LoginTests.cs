@@ -99,6 +99,12 @@ public class LoginTests : IDisposable
 		until("role creation", delegate { return rolePanel.activeSelf; });
 		UIInput name = rolePanel.GetComponent<GameRoleDll>().txtInput;
 		until("a random name", delegate { return name.value != ""; });
+		// Held at role creation (the server list's panel is gone): the gateway's heartbeat (10999999 every 2 s on
+		// the validation connection) still goes out, as its answer 50999999 shows.
+		int beats = 0;
+		MsgUtil.addEventListener("50999999", delegate { beats++; });
+		until("a heartbeat at role creation", delegate { return beats > 0; });
+		Assert.True(rolePanel.activeSelf);
 		type(name.gameObject, "Hero");
 		click(GameObject.Find("UI Root (2D)/Camera/Anchor/Panel/rolePanel/btnStart"));
 		until("the world scene", delegate { return Application.loadedLevelName == "test"; });

@@ -41,5 +41,7 @@ public class GamePanelDll : MonoBehaviour
     {
         // The login scene's loads (start atlas, server list, configs) complete only through this.
         LoadManager.getInstance().OnFrame();
+        // The frame timers (ServerProxy's heartbeat) step here too while no login-scene script does (role creation); frameHandle steps once a frame.
+        FrameTimerManager.frameHandle();
     }
 }
