@@ -78,7 +78,8 @@ public class JobTests11
 	// J62: the wonder activity window takes its themes' titles and awards waiting from the activities' panel info
 	// (51400009), not a serving activity window's list (priority 1 to 5), asks for its first theme, redraws its themes
 	// on the reply and shows the theme's text and awards;
-	// claiming the second award asks the server for that row, and only its own claim's reply asks for the theme again.
+	// claiming the second award asks the server for that row, and only its own claim's reply asks for the theme again;
+	// a serving activity window's detail (priority 1 to 5) leaves its rows its own.
 	[Fact]
 	public void TheWonderActivityWindowShowsTheThemesAwardsAndClaimsOne()
 	{
@@ -118,8 +119,13 @@ public class JobTests11
 			Proto11400008 claim = MsgUtil.unSerialize(body, typeof(Proto11400008)) as Proto11400008;
 			Assert.Equal(0, claim.act_index);
 			Assert.Equal(1, claim.reward_index);
+			Proto51400007 rush = new Proto51400007(); // the open-server activity window's detail (priority 1), reopened meanwhile
+			rush.act_detail = new PActTypeItem { priority = 1, first_type = 1002, content = "Reach level 40 first" };
+			rush.act_detail.reward_info = new List<PRewardItem> { new PRewardItem { index = 3, content = "Level 30" } };
+			link.Write(51400007, 0, rush);
 			link.Write(51400008, 0, new Proto51400008());
 			Assert.Equal(0, (MsgUtil.unSerialize(Sent(link, 11400007), typeof(Proto11400007)) as Proto11400007).act_index);
+			Assert.True(Shows(w, "Lanterns at night") && Shows(w, "Light 3") && !Shows(w, "Reach level 40 first") && !Shows(w, "Level 30"));
 		}
 	}
 	// J35: the divination window shows its times and costs, the all-draw button the draws left and, in one set of six slots, the board's platinum prize

@@ -37,6 +37,7 @@ public class WonderActivityProxy : Proxy
         if (byteCode.getErrorCode() == 0)
         {
             Proto51400007 p = MsgUtil.unSerialize(byteCode.getBody(), typeof(Proto51400007)) as Proto51400007;
+            if (p.act_detail.priority >= 1 && p.act_detail.priority <= ServingActivityUtil.SACount) return; // a serving window's detail
             WonderActivityUtil.startTick = p.act_detail.start_tick;
             WonderActivityUtil.stopTick = p.act_detail.stop_tick;
             WonderActivityUtil.themeVO = WAThemeVO.ConvertPActTypeItem(p.act_detail);
