@@ -109,21 +109,39 @@ public class JobTests3
 		}
 	}
 
-	// J2: talking to an NPC asks for its tasks, the NPC speaks the task's words and clicking on accepts it.
+	// J2: talking to an NPC asks for its tasks, the NPC speaks the task's words and clicking on accepts it; as the talk turns
+	// from the player's line to the NPC's, the player's model dims.
 	[Fact]
 	public void TheNpcSpeaksItsTaskAndAClickAcceptsIt()
 	{
 		Config("truck", "30001", new Dictionary<string, object> { { "task_name", "Wolves" }, { "words", new Dictionary<string, object> { { "accept", "Bring me ten pelts" } } } });
 		Config("robot", "1001", new Dictionary<string, object> { { "name", "Elder" } });
+		// The talk of accepting it: the player's line, then the NPC's.
+		Config("taskTalk", "30001", new Dictionary<string, object> { { "1", new List<object> {
+			new Dictionary<string, object> { { "npcId", "u" }, { "speak", new List<object> { "What troubles you?" } } },
+			new Dictionary<string, object> { { "npcId", "1001" }, { "speak", new List<object> { "Bring me ten pelts" } } } } } });
+		Config("player_skill", SkillConst.BASIC_SKILL[1].ToString(), new Dictionary<string, object>()); // the base skill of the role player
 		using (ConnectionTests.Link link = Start())
 		{
+			PlayerData.getInstance().data.career = 1; // a role has a career, whose hand the talk's dimming looks in first
+			RolePlayer.getInstance(); // the world's role, whose hand paths the dimming reads
+			// The role's model, loaded as the world's role has it: the talk makes its model of the player at once.
+			bool loaded = false;
+			LoadManager.getInstance().LoadSceneUnity3d(UrlManager.ModelPath(AnUtil.getUserCId(1, 1), PlayerData.getInstance().data.category), p => loaded = true);
+			link.PollUntil(() => { Frame(); return loaded; });
 			NpcTalkConfig.selectNpcId = 1001;
 			Open("npcTalk");
 			Assert.Equal(1001, (MsgUtil.unSerialize(link.Read(11400329).body, typeof(Proto11400329)) as Proto11400329).npc_id);
+			Popup w = ModuleConfig.getInstance().getModule("npcTalk", false);
+			Transform pointer = null;
+			link.PollUntil(() => { Frame(); return (pointer = w.transform.Find("direction")) != null; }); // the pointer, loaded before the task list comes
 			Proto51400329 r = new Proto51400329();
 			r.task_list = new List<ProtoTaskInfo> { new ProtoTaskInfo { task_id = 30001, status = TaskState.COMPLETE } };
 			link.Write(51400329, 0, r);
-			Popup w = ModuleConfig.getInstance().getModule("npcTalk", false);
+			link.PollUntil(() => Shows(w, "hero") && Shows(w, "What troubles you?") && pointer.gameObject.activeSelf); // said: the pointer shows
+			UICamera.Notify(w.getParent().gameObject, "OnClick", null); // on to the NPC's line: the player's model dims, the pointer hides
+			Assert.Contains(w.transform.Find("0/avatar").GetComponentsInChildren<Renderer>(), p => p.material.color == new Color(0.5f, 0.5f, 0.5f, 1));
+			Assert.False(pointer.gameObject.activeSelf);
 			link.PollUntil(() => Shows(w, "Elder") && Shows(w, "Bring me ten pelts")); // typed out in full
 			UICamera.Notify(w.getParent().gameObject, "OnClick", null); // past the last line: the task is accepted
 			Assert.Equal(30001, (MsgUtil.unSerialize(link.Read(11400326).body, typeof(Proto11400326)) as Proto11400326).task_id);

@@ -222,17 +222,20 @@ namespace UnityEngine
 			return o;
 		}
 
-		// a blank prefab of a bundle, with the bones a model's name label hangs on (root/name, a role's root/root_zhixing/name);
-		// its part (root) renders, as a loaded model's or effect's parts do (its material made on first use)
+		// a blank prefab of a bundle, with the bones a model's name label hangs on (root/name, a role's root/root_zhixing/name)
+		// and a mesh beside root (body); its parts (root, body) render, as a loaded model's or effect's parts do (their
+		// material made on first use)
 		internal static GameObject BundlePrefab(string name)
 		{
 			GameObject go = (GameObject)Placeholder(name, typeof(GameObject));
 			s_creatingAsset = true;
 			try
 			{
-				GameObject bone = new GameObject("root"), roleBone = new GameObject("root_zhixing");
+				GameObject bone = new GameObject("root"), roleBone = new GameObject("root_zhixing"), mesh = new GameObject("body");
 				bone.AddComponent<MeshRenderer>();
 				bone.transform.parent = go.transform;
+				mesh.AddComponent<MeshRenderer>();
+				mesh.transform.parent = go.transform;
 				roleBone.transform.parent = bone.transform;
 				new GameObject("name").transform.parent = bone.transform;
 				new GameObject("name").transform.parent = roleBone.transform;
