@@ -237,7 +237,8 @@ public class ButtonC : MonoBehaviour {
 			if(_groupName!=null)
 				ButtonGroupC.getGroup(_groupName).reomve(this);
 			_groupName = value;
-			ButtonGroupC.getGroup(_groupName).add(this);
+			if(_groupName!=null)
+				ButtonGroupC.getGroup(_groupName).add(this);
 		}
 	}
 

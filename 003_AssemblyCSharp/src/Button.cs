@@ -365,12 +365,12 @@ public class Button : NewBieButton
         }
         set
         {
-            // Moves the button between groups so it is never a member of two; a null name would
-            // throw in getGroup.
+            // Moves the button between groups so it is never a member of two; a null name leaves
+            // it in none.
             if (_groupName == value) return;
             if (_groupName != null) ButtonGroup.getGroup(_groupName).reomve(this);
             this._groupName = value;
-            ButtonGroup.getGroup(_groupName).add(this);
+            if (_groupName != null) ButtonGroup.getGroup(_groupName).add(this);
         }
     }
 

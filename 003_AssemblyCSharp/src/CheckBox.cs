@@ -163,8 +163,7 @@ public class CheckBox : MonoBehaviour {
 			if (_groupName == value) return;
 			if (_groupName != null) ButtonGroup.getGroup(_groupName).reomve(this);
 			_groupName = value;
-			// Assigning null still registers under a null group name.
-			ButtonGroup.getGroup(_groupName).add(this);
+			if (_groupName != null) ButtonGroup.getGroup(_groupName).add(this);
 			
 		}
 	}

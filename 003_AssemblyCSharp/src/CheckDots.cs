@@ -98,7 +98,7 @@ public class CheckDots : MonoBehaviour {
 			if (_groupName == value) return;
 			if (_groupName != null) ButtonGroup.getGroup(_groupName).reomve(this);
 			_groupName = value;
-			ButtonGroup.getGroup(_groupName).add(this);
+			if (_groupName != null) ButtonGroup.getGroup(_groupName).add(this);
 			
 		}
 	}

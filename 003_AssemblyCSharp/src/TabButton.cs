@@ -244,8 +244,8 @@ public class TabButton : NewBieButton
                 ButtonGroup.getGroup(_groupName).reomve(this);
 
             _groupName = value;
-            // Assigning null still reaches getGroup with null.
-            ButtonGroup.getGroup(_groupName).add(this);
+            if (_groupName != null)
+                ButtonGroup.getGroup(_groupName).add(this);
         }
         get
         {
