@@ -72,6 +72,8 @@ public class CodeUpdateC : MonoBehaviour
 
     private int tempMsgValue;
 
+    private bool nextStarted;
+
     #endregion
 
     IEnumerator Start()
@@ -136,6 +138,11 @@ public class CodeUpdateC : MonoBehaviour
 
     void Next()
     {
+        if (this.nextStarted)
+        {
+            return;
+        }
+        this.nextStarted = true;
         if (UrlManagerC.serverRes)
         {
             this.gotoAutoUpdate();
@@ -197,12 +204,12 @@ public class CodeUpdateC : MonoBehaviour
     }
     void delayLoad() 
     {
-         StartCoroutine(loadInlayVersion());
+         StartCoroutine("loadInlayVersion");
     }
 
     void loadServerVersion()
     {
-        StartCoroutine(loadServerVersionScript());
+        StartCoroutine("loadServerVersionScript");
     }
 
     IEnumerator loadInlayVersion()
@@ -244,7 +251,7 @@ public class CodeUpdateC : MonoBehaviour
             }
             else
             {
-                StartCoroutine(loadInlayVersion());
+                StartCoroutine("loadInlayVersion");
             }
         }
         yield break;
@@ -259,7 +266,7 @@ public class CodeUpdateC : MonoBehaviour
 
     void gotoNextScene()
     {
-        StartCoroutine(loadLocalDll(MESSAGE_PROTOBUF));
+        StartCoroutine("loadLocalDll", MESSAGE_PROTOBUF);
     }
 
     IEnumerator loadLocalDll(string fileName)
@@ -298,7 +305,7 @@ public class CodeUpdateC : MonoBehaviour
                 this.localDllWww.assetBundle.Unload(false);
                 localDllWww.Dispose();
                 localDllWww = null;
-                StartCoroutine(loadLocalDll(WORK));
+                StartCoroutine("loadLocalDll", WORK);
                 LoadingScreenC.getInstance().setPrgress(string.Format("正在加载{0}%", (int)(75)), 75);
             }
             else if (fileName == WORK) 
@@ -324,7 +331,7 @@ public class CodeUpdateC : MonoBehaviour
             else
             {
                 base.StopCoroutine("loadLocalDll");
-                StartCoroutine(loadLocalDll(fileName));
+                StartCoroutine("loadLocalDll", fileName);
             }
         } 
             yield break;
@@ -387,7 +394,7 @@ public class CodeUpdateC : MonoBehaviour
             else
             {
                 base.StopCoroutine("loadServerVersionScript");
-                StartCoroutine(loadServerVersionScript());
+                StartCoroutine("loadServerVersionScript");
             }
         }
         yield break;
@@ -399,7 +406,7 @@ public class CodeUpdateC : MonoBehaviour
         UnityEngine.Debug.Log("loadLocalDllVersion");
         if (File.Exists(this.localVersionFile))
         {
-            StartCoroutine(loadDllScript());
+            StartCoroutine("loadDllScript");
         }
         else
         {
@@ -464,7 +471,7 @@ public class CodeUpdateC : MonoBehaviour
             else
             {
                 base.StopCoroutine("loadDllScript");
-                StartCoroutine(loadDllScript());
+                StartCoroutine("loadDllScript");
             }
         }
         yield break;
@@ -486,7 +493,7 @@ public class CodeUpdateC : MonoBehaviour
 
     void toLoadServerDll()
     {
-        StartCoroutine(loadServerDllToLocalScript(currentFileName));
+        StartCoroutine("loadServerDllToLocalScript", currentFileName);
     }
     IEnumerator loadServerDllToLocalScript(string fileName)
     {
@@ -514,7 +521,7 @@ public class CodeUpdateC : MonoBehaviour
                 this.loadFileTime = Time.realtimeSinceStartup;
 
                 this.loadServerFileIndex = 3;
-                StartCoroutine(loadServerDllToLocalScript(WORK));
+                StartCoroutine("loadServerDllToLocalScript", WORK);
             }
             else if (fileName == WORK)
             {
@@ -524,6 +531,8 @@ public class CodeUpdateC : MonoBehaviour
         }
         else if (this.dllwww != null && this.dllwww.error != null)
         {
+            this.dllwww.Dispose();
+            this.dllwww = null;
             this.loadDllMaxCount--;
             if (this.loadDllMaxCount <= 0)
             {
@@ -534,7 +543,7 @@ public class CodeUpdateC : MonoBehaviour
             else
             {
                 base.StopCoroutine("loadServerDllToLocalScript");
-                StartCoroutine(loadServerDllToLocalScript(fileName));
+                StartCoroutine("loadServerDllToLocalScript", fileName);
             }
         }
     }
@@ -592,7 +601,7 @@ public class CodeUpdateC : MonoBehaviour
                         this.dllwww.Dispose();
                         this.dllwww = null;
                         base.StopCoroutine("loadServerDllToLocalScript");
-                        StartCoroutine(loadServerDllToLocalScript(currentFileName));
+                        StartCoroutine("loadServerDllToLocalScript", currentFileName);
                     }
                 }
             }
@@ -604,6 +613,9 @@ public class CodeUpdateC : MonoBehaviour
             this.loadInlayVersionMaxCount--;
             if (this.loadInlayVersionMaxCount <= 0)
             {
+                loadInlayVersionWww.Dispose();
+                loadInlayVersionWww = null;
+                base.StopCoroutine("loadInlayVersion");
                 this.gotoNextScene();
             }
             else
@@ -611,7 +623,7 @@ public class CodeUpdateC : MonoBehaviour
                 loadInlayVersionWww.Dispose();
                 loadInlayVersionWww = null;
                 base.StopCoroutine("loadInlayVersion");
-                StartCoroutine(loadInlayVersion());
+                StartCoroutine("loadInlayVersion");
             }
         }
         if (this.loadServerVersionWww != null && ((Time.realtimeSinceStartup - this.loadFileTime) > SERVER_VERSION_TIMEOUT))
@@ -631,7 +643,7 @@ public class CodeUpdateC : MonoBehaviour
                 this.loadServerVersionWww.Dispose();
                 this.loadServerVersionWww = null;
                 base.StopCoroutine("loadServerVersionScript");
-                StartCoroutine(loadServerVersionScript());
+                StartCoroutine("loadServerVersionScript");
             }
         }
         if (this.dllLocalVersionWww != null && ((Time.realtimeSinceStartup - this.loadFileTime) > LOCAL_VERSION_TIMEOUT))
@@ -640,6 +652,8 @@ public class CodeUpdateC : MonoBehaviour
             this.loadLacalMaxCount--;
             if (this.loadLacalMaxCount <= 0)
             {
+                this.dllLocalVersionWww.Dispose();
+                this.dllLocalVersionWww = null;
                 this.gotoNextScene();
             }
             else
@@ -647,7 +661,7 @@ public class CodeUpdateC : MonoBehaviour
                 this.dllLocalVersionWww.Dispose();
                 this.dllLocalVersionWww = null;
                 base.StopCoroutine("loadDllScript");
-                StartCoroutine(loadDllScript());
+                StartCoroutine("loadDllScript");
             }
         }
 
@@ -664,7 +678,7 @@ public class CodeUpdateC : MonoBehaviour
             else 
             {
                 base.StopCoroutine("loadLocalDll");
-                StartCoroutine(loadLocalDll(currentFileName));
+                StartCoroutine("loadLocalDll", currentFileName);
             }
         }
     }
