@@ -308,6 +308,13 @@ public class LoadResourceC : UnityEngine.MonoBehaviour
         UnityEngine.WWW download = new UnityEngine.WWW(url);
         download.threadPriority = UnityEngine.ThreadPriority.High;
         yield return download;
+        if (download.error != null || download.assetBundle == null)
+        {
+            lst.RemoveAt(0);
+            if (lst.Count > 0)
+                StartCoroutine(loadAtlas(lst[0]));
+            yield break;
+        }
         if (name == "font")
         {
             MyUISettings.font = download.assetBundle.Load("MyDanicFont", typeof(UIFont)) as UIFont;
@@ -333,8 +340,8 @@ public class LoadResourceC : UnityEngine.MonoBehaviour
         {
             MyUISettings.atlas4 = download.assetBundle.Load("iconantlas4", typeof(UIAtlas)) as UIAtlas;
         }
-        // download.assetBundle is used without checking download.error, so a failed download
-        // throws here and stops the chain.
+        // A failed download has already moved the chain on above, so the bundle is present
+        // here.
         download.assetBundle.Unload(false);
 
         lst.RemoveAt(0);
