@@ -128,7 +128,11 @@ public class JobTests8
 	public void TheAIDungeonWindowShowsTheDungeonAndEntersIt()
 	{
 		Config("seven_script_rank", "1", new Dictionary<string, object> { { "desc", "Tower" } });
-		Config("seven_script_rank", "3", new Dictionary<string, object> { { "desc", "Dragon lair" } });
+		Config("item", "2010091", new Dictionary<string, object> { { "name", "Tower seal" }, { "color", 1L } });
+		List<object> award = new List<object> { 2010091L, 1L, 0L };
+		Config("seven_script_rank", "3", new Dictionary<string, object> { { "desc", "Dragon lair" }, { "single_script_awards", new List<object> {
+			new Dictionary<string, object> { { "rank", 1L }, { "rank_max", 1L }, { "title_txt", "rank 1" }, { "awards", new List<object> { award, award, award, award } } },
+			new Dictionary<string, object> { { "rank", 2L }, { "rank_max", 10L }, { "title_txt", "rank 2-10" }, { "awards", new List<object> { award } } } } } });
 		Cdn();
 		using (ConnectionTests.Link link = Start())
 		{
@@ -142,6 +146,11 @@ public class JobTests8
 			Press(w, b => b.name == "enterBtn");
 			var (_, _, body) = link.Read(10101204);
 			Assert.Equal(1, (MsgUtil.unSerialize(body, typeof(Proto10101204)) as Proto10101204).script_sort);
+
+			// the rank window lays out every award tier, past one of more than three awards
+			Press(w, b => b.name == "rankBtn");
+			Popup rank = ModuleConfig.getInstance().getModule("aiFuBenRank", false);
+			link.PollUntil(() => Shows(rank, "rank 2-10"));
 		}
 	}
 

@@ -224,7 +224,7 @@ public class AIFuBenRankWindow : Window
 			for (j = 0, awardLen = rewardObjArr.Count; j < awardLen; j++) {
                 // Only the first three awards of a tier are shown, so the icon columns at x 670,
                 // 752 and 834 are all there is room for.
-                if (j >= 3) return;
+                if (j >= 3) break;
 				vo = MoreUtil.getVoById(JsonUtil.getString(rewardObjArr, j + ".0"));
 				vo.counts = JsonUtil.getInt(rewardObjArr, j + ".1");
 				vo.bind = JsonUtil.getInt(rewardObjArr, j + ".2");
