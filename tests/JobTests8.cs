@@ -143,6 +143,8 @@ public class JobTests8
 			r.current_script_type = 3;
 			link.Write(50101201, 0, r);
 			link.PollUntil(() => Shows(w, "[u]Dragon lair[/u]"));
+			// today's dungeon comes to the front slot
+			Assert.Equal(new Vector3(484, -244, -3), w.GetComponentsInChildren<InlayButtonForAIFuBen>(true).First(b => b.name == "3_btn").transform.localPosition);
 			Press(w, b => b.name == "enterBtn");
 			var (_, _, body) = link.Read(10101204);
 			Assert.Equal(1, (MsgUtil.unSerialize(body, typeof(Proto10101204)) as Proto10101204).script_sort);

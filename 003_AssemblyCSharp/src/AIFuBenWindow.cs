@@ -300,10 +300,10 @@ public class AIFuBenWindow : Window
 		{
 			string fubenSpriteName="";
 			// Rotates the seven entry buttons so today's dungeon lands on the front slot. The
-			// layout lists hold slot 3 as the front (scale 1, lowest Y), and slot = (i + index +
-			// 3) % 7. Example: with index 4, button 4 gives (4+4+3)%7 = 4 and button 0 gives
-			// (0+4+3)%7 = 0.
-			int pos=(int)(i + AIFuBenData.getInstance().index + 3) % 7;
+			// layout lists hold slot 3 as the front (scale 1, lowest Y). index counts from 1 and
+			// button i shows dungeon i+1, so slot = (i - index + 4) mod 7. Example: with index 4,
+			// button 3 gives 3 and button 0 gives (0-4+4) = 0.
+			int pos=(int)(i - AIFuBenData.getInstance().index + 11) % 7;
 			// On later calls the existing seven buttons are only moved and rescaled. The sprite
 			// name from i stays bound to the same button, so only the slot changes.
 			if(isInitialed)
