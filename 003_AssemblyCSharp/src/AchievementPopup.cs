@@ -51,8 +51,10 @@ public class AchievementPopup : MonoBehaviour
 		// 2.
 		if ((int)currData["type"] == 0 && (int)currData["ach_id"] != 0) {
 			index = Convert.ToInt32(currData["ach_id"])%(((int)currData["ach_id"]/100)*100)-1;
-		}else {
+		}else if (Convert.ToInt32(currData["type"]) != 0) {
 			index = Convert.ToInt32(currData["ach_id"])%Convert.ToInt32(currData["type"])-1;
+		}else {
+			return;
 		}
 		name = JsonUtil.getString(objList, index + ".name");
 
