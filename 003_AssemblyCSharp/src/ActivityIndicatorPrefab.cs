@@ -42,11 +42,14 @@ public class ActivityIndicatorPrefab
     }
 
     /// <summary>
-    /// The load can finish after Hide has destroyed obj. In that case the effect is created without
-    /// a parent.
+    /// The load can finish after Hide has destroyed obj. In that case no effect is created.
     /// </summary>
     public static void LoadActivityComplete(AssemblyCSharp.LoadParam param)
     {
+        if (obj == null)
+        {
+            return;
+        }
         GameObject effect = UnityEngine.Object.Instantiate(param.assetbundle.Load("GUI_selLoading")) as GameObject;
         if (obj != null)
         {
