@@ -218,8 +218,8 @@ public class ActivityListCell : DragListCell
 			openDayText.transform.localPosition = new Vector3(265,-5,0);
 		}
 
-		// Only this activity hides its labels. The rows are reused cells and nothing here shows
-		// the labels again, so a cell bound to it first keeps them hidden for later data.
+		// Only this activity hides its labels. The rows are reused cells, so any other data
+		// shows the labels again.
 		if(JsonUtil.getInt(currConfig,"activity_id") == 100000044){
 			openText.text = JsonUtil.getString(currConfig,"customText");
 			openDayText.gameObject.SetActive(false);
@@ -227,6 +227,11 @@ public class ActivityListCell : DragListCell
 			conditionsText.gameObject.SetActive(false);
 			timesText.gameObject.SetActive(false);
 			stateText.gameObject.transform.localPosition = new Vector3(321,-68);
+		}else{
+			openDayText.gameObject.SetActive(true);
+			conditionText.gameObject.SetActive(true);
+			conditionsText.gameObject.SetActive(true);
+			timesText.gameObject.SetActive(true);
 		}
 	}
 
