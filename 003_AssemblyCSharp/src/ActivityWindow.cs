@@ -36,6 +36,7 @@ public class ActivityWindow : Window
 	private UISprite allImage;
 	private TileList tempTileList;
 	private DragList packDragList;
+	private List<DragList> packDragLists = new List<DragList>();
 	private Dictionary<string,object> tempConfig;
 	private int lineGap = 3;
 	private int perLineitem = 4;
@@ -512,6 +513,7 @@ public class ActivityWindow : Window
 		packDragList.setLocation(37, detailY-40-lineGap+16,0);
 		packDragList.setBarVisible(false);
 		packDragList.depth = PopupUtil.getNewDepth();
+		packDragLists.Add(packDragList);
 
 	}
 	
@@ -702,7 +704,8 @@ public class ActivityWindow : Window
 	///清除详细列表
 	private void removeDetail()
 	{
-		if(packDragList!=null)packDragList.dispose();
+		foreach(DragList pack in packDragLists)pack.dispose();
+		packDragLists.Clear();
 		packDragList = null;
 		DestoryUtil.disposeMonoBehaviour(awardImageArr);
 		
