@@ -135,6 +135,7 @@ public class AreaReward : Popup
 
             // Ticks once per second after a one-second delay; count cancels it when it reaches
             // zero, and destroy also cancels it.
+            CancelInvoke("count");
             InvokeRepeating("count", 1, 1);
         }
 
