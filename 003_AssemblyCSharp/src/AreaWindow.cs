@@ -402,6 +402,9 @@ public class AreaWindow:Window
 
 	public void freeLoad(LoadParam param){
 		
+		if (freeEffect != null) {
+			Destroy (freeEffect);
+		}
 		freeEffect = GameObject.Instantiate(param.assetbundle.Load("GUI_tianDiBaoKu")) as GameObject;
 
 		freeEffect.transform.parent = gameObject.transform;
