@@ -20,8 +20,14 @@ public class ArrowControl {
 	/// Unlike the skill steps, this loads again even if a task arrow already exists.
 	/// </summary>
 	public void task(){
-		type="task";
-		LoadManager.getInstance().LoadSceneUnity3d(UrlManager.ModelPath("GUI_xinshou_jiantou", "effects"),loadBodyComplete);
+		LoadManager.getInstance().LoadSceneUnity3d(UrlManager.ModelPath("GUI_xinshou_jiantou", "effects"),delegate(LoadParam p){ loadTaskComplete(p); });
+	}
+
+	private void loadTaskComplete(LoadParam param){
+		string last = type;
+		type = "task";
+		loadBodyComplete(param);
+		type = last;
 	}
 	
 	public void skill1(){
@@ -58,6 +64,7 @@ public class ArrowControl {
 		g= GameObject.Instantiate(param.assetbundle.Load("GUI_xinshou_jiantou", typeof(GameObject))) as GameObject;
 		if(type == "task"){
 			g.transform.parent = DataUtils.getTaskTrackGo.transform ;
+			if(gameTask != null) UnityEngine.Object.Destroy(gameTask);
 			gameTask = g;
 		}else{
 			g.transform.parent = DataUtils.getSkillGo.transform ;
