@@ -62,8 +62,10 @@ namespace AssemblyCSharp
 				Destroy (bg.gameObject);
 				bg = null;
 			}
-			// The label is not destroyed here, only dropped.
-			numLabel = null;
+			if (numLabel != null) {
+				Destroy (numLabel.gameObject);
+				numLabel = null;
+			}
 		}
 	}
 }
