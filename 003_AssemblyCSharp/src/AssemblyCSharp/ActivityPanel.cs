@@ -345,6 +345,7 @@ namespace AssemblyCSharp
 						}
 					}
 					setAwardItemData(curSelect);
+					break;
 				}
 			}
 		}
