@@ -430,7 +430,7 @@ namespace AssemblyCSharp
 						forceUpdate (EntityCfg.ENTITY_STATE_HURT);
 					}
 					BaseSkill skill = GlobalVar.player.fight.currSkill;
-					if (anData.repelled && skill.maxBackRange > 0 && vo.attack_step == 2) {
+					if (anData.repelled && vo.attackId == PlayerData.getInstance().data.roleId && skill != null && skill.maxBackRange > 0 && vo.attack_step == 2) {
 						// Facing is set toward the attacker before GetPosByDis, because the offset
 						// is taken opposite to the facing.
 						direction = MapConfig.getDirectionByPoint (currentPoint, vo.attackPlayer.currentPoint);
