@@ -126,7 +126,7 @@ namespace AssemblyCSharp
 
 			// After 1.5 s the camera moves back to its stored start over 2.5 s.
 			Hashtable args = new Hashtable ();
-			args.Add ("x", x);
+			args.Add ("x", camX);
 			args.Add ("y", camY);
 			args.Add ("z", camZ);
 			args.Add ("time", 2.5);
