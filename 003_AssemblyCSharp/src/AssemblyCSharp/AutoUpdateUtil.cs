@@ -130,13 +130,14 @@ namespace AssemblyCSharp
 
             try
             {
-                // Paths containing ".im" only get their extension swapped and line breaks removed;
-                // nothing is written for them.
+                // Paths containing ".im" get their extension swapped and line breaks removed
+                // before the bytes are written.
                 if (path.IndexOf(".im") >= 0)
                 {
                     path = path.Replace(".im", "." + type);
                     path = path.Replace("\r", "");
                     path = path.Replace("\n", "");
+                    File.WriteAllBytes(path, bytes);
                 }
                 else
                 {
