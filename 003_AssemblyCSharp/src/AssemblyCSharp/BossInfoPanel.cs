@@ -66,11 +66,13 @@ public class BossInfoPanel:MonoBehaviour
 
 	/// <summary>
 	/// Runs once a second. Each visible TaskItem gets its own time minus one, so the countdown
-	/// lives in the items. It reads dragList without a null check, and dragList is only built on
-	/// floors 3 and 4.
+	/// lives in the items. dragList is only built on floors 3 and 4; on other floors it does
+	/// nothing.
 	/// </summary>
 	private void OnSecondTimer ()
 	{
+		if (dragList == null)
+			return;
 		for (int i = 0; i<dragList.getTileList.cellList.Count; i++) {
 			TaskItem item = dragList.getTileList.cellList [i] as TaskItem;
 			int time = item.time;
@@ -366,7 +368,7 @@ public class BossInfoPanel:MonoBehaviour
 	List<ProtoBossVO> cacheList =new List<ProtoBossVO>();
 	/// <summary>
 	/// Rebuilds the list only when Judge finds a changed BossId. isRefresh starts true, so the
-	/// first call always builds. cacheList keeps the same list reference SpecialList gives.
+	/// first call always builds. cacheList keeps a copy of the list SpecialList gives.
 	/// </summary>
 	public void updateBossInfo ()
 	{
@@ -377,10 +379,10 @@ public class BossInfoPanel:MonoBehaviour
 		objList = new List<object> ();
 		updateList = InfoVO.Instance.SpecialList [InfoVO.now_floor + 1];
 		if (cacheList.Count == 0) {
-			cacheList = updateList;
+			cacheList = new List<ProtoBossVO> (updateList);
 		} else {
 			isRefresh = Judge ();
-			cacheList = updateList;
+			cacheList = new List<ProtoBossVO> (updateList);
 		}
 		if (isRefresh) {
 			for (int i = 0; i < updateList.Count; i++) {
