@@ -69,10 +69,12 @@ namespace AssemblyCSharp
                     BuffVo vo = getVoById(kvp.Key);
                     if (vo == null) continue;
 
+                    object[] args = new object[vo.valueList.Count];
                     for (int i = 0; i < vo.valueList.Count; i++)
                     {
-                        text = string.Format(text, vo.valueList[i]);
+                        args[i] = vo.valueList[i];
                     }
+                    if (args.Length > 0) text = string.Format(text, args);
 
                     if (vo.endTime != -1) text += LanUtil.getValue(100754);
                     long time = vo.endTime;
