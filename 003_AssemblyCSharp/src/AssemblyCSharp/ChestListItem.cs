@@ -41,6 +41,8 @@ namespace AssemblyCSharp{
 				return;
 			
 			List<ToolVO> chestArr = v as List<ToolVO>;
+			if(chestArr == null)
+				return;
 			// A list longer than ten entries would run past imageList. Slots beyond the list's
 			// count keep whatever value they held before.
 			for(int i=0; i<chestArr.Count; i++){
