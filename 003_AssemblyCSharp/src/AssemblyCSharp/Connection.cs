@@ -61,8 +61,8 @@ class Connection : IConnection {
 		}
 		 
 		// server must be a numeric IP string, because IPAddress.Parse throws on a host name.
-		IPAddress ipAddress = IPAddress.Parse( server );
-		IPEndPoint remoteEP = new IPEndPoint( ipAddress, port);
+		IPAddress ipAddress = IPAddress.Parse( this.server );
+		IPEndPoint remoteEP = new IPEndPoint( ipAddress, this.port);
 		IAsyncResult actions;
 		// On the web player the connect is not awaited, and connectCallback runs when the async
 		// connect completes.
