@@ -137,8 +137,8 @@ namespace AssemblyCSharp
 		private void onImageLoadComplete (LoadParam param)
 		{
 
-			// Each finished load reapplies initState, so the last image to arrive decides what is
-			// visible.
+			// Each finished load reapplies the disabled state or initState, so the last image to
+			// arrive decides what is visible.
 			if (imageList.Contains ((string)param.customParam))
 			{
 
@@ -154,7 +154,11 @@ namespace AssemblyCSharp
 				
 				
 				
-				if (initState == NORMAL)
+				if (!isEnable)
+				{
+					showDisableState();
+				}
+				else if (initState == NORMAL)
 				{
 					showNormalState();
 				}
