@@ -299,6 +299,8 @@ namespace AssemblyCSharp
 			normalUrl=normalPath;
 			clickUrl=clickPath;
 			disableUrl=disablePath;
+			if(atlasName!=null&&atlasNa!=atlasName)
+				atlas=null;
 			atlasName=atlasNa;
 			// For this atlas name the sprite is looked up in the three shared atlases in order,
 			// and the first one that holds it is used. If none holds it, a previously set atlas is
@@ -407,6 +409,7 @@ namespace AssemblyCSharp
 			isEnable=_isEnable;
 			if(isEnable)
 			{
+				initState=NORMAL;
 				showNormalState();
 			}else
 			{
@@ -776,7 +779,7 @@ namespace AssemblyCSharp
 				{
 					// If no size was set yet, the sprite's pixel-perfect size is used. The marker
 					// position needs a real width and height.
-					if(w==1&&h==1)
+					if(w==1&&h==1&&uiSprite!=null)
 					{
 						uiSprite.MakePixelPerfect();
 						setSize(uiSprite.width,uiSprite.height);
