@@ -236,13 +236,14 @@ namespace AssemblyCSharp
             SignVo signVo = new SignVo();
             signVo.toolVo = toolVo;
             signVo.index = index;
-            // When the entry has exactly 4 items, this check passes but item[5] is out of range.
-            // Entries with the optional VIP fields need all 6 items.
+            // Each optional VIP field is read only when the entry is long enough to hold it.
             if (item.Count >= 4)
             {
                 signVo.vipLvl = Convert.ToInt32(item[3]);
-                signVo.countNum = Convert.ToInt32(item[4]);
-                signVo.needShowLvl = Convert.ToInt32(item[5]);
+                if (item.Count >= 5)
+                    signVo.countNum = Convert.ToInt32(item[4]);
+                if (item.Count >= 6)
+                    signVo.needShowLvl = Convert.ToInt32(item[5]);
             }
             
             GameObject go = new GameObject();
