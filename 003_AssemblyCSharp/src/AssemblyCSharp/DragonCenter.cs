@@ -651,6 +651,10 @@ public class DragonCenter : BasePanel
 			DragonRoadUtil.isPass31 = true;
 		}
 		DragonRoadUtil.currentPosIndex += currentStepVo.point;
+		if (DragonRoadUtil.currentPosIndex < 0)
+		{
+			DragonRoadUtil.currentPosIndex = 0;
+		}
 		if (DragonRoadUtil.currentPosIndex >= 32)
 		{
 			DragonRoadUtil.currentPosIndex = DragonRoadUtil.currentPosIndex % 32;
@@ -686,7 +690,10 @@ public class DragonCenter : BasePanel
 		}
 		
 		
-		checkNext();
+		if(!DragonRoadUtil.isJumpToNextRound)
+		{
+			checkNext();
+		}
 		changeSimpleAfterRandom();
 
 
@@ -811,6 +818,7 @@ public class DragonCenter : BasePanel
 				if(obj.z == 0)
 				{
 					CancelInvoke("move");
+					DragonRoadUtil.currentPosIndex = 0;
 						DragonRoadUtil.reqNextRoundData = true;
 					AppFacade.getInstance().SendNotification("sBeginDragonRoad", 2);
 				}
