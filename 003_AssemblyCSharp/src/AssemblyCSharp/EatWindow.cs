@@ -145,12 +145,13 @@ namespace AssemblyCSharp
                     // Quality 1 to 5 maps to effectNameList index 0 to 4; any other quality falls
                     // outside the list.
                     int index = skillItem.data.quality - 1;
-                    // skillEffectName is a single shared field, so with several loads in flight
-                    // each completion uses whichever name was set last.
-                    skillEffectName = effectNameList[index];
+                    // skillEffectName is a single shared field, so each completion sets it back
+                    // to its own name before loading.
+                    string effectName = effectNameList[index];
+                    skillEffectName = effectName;
                     // The cell's GameObject goes in as the custom parameter;
                     // loadSkillEffectComplete uses it as the effect's starting point.
-                    LoadManager.getInstance().LoadSceneUnity3d(UrlManager.ModelPath(skillEffectName, "effects/petMount"), loadSkillEffectComplete, skillItem.item.gameObject, null, null, 2);
+                    LoadManager.getInstance().LoadSceneUnity3d(UrlManager.ModelPath(skillEffectName, "effects/petMount"), p => { skillEffectName = effectName; loadSkillEffectComplete(p); }, skillItem.item.gameObject, null, null, 2);
 
                 }
 
@@ -178,11 +179,12 @@ namespace AssemblyCSharp
             {
                 Proto.ProtoBeastSkill vo = EatUtil.selectSkillList[i];
                 int index = vo.quality - 1;
-                skillEffectName = effectNameList[index];
+                string effectName = effectNameList[index];
+                skillEffectName = effectName;
 
                 // Passes null as the custom parameter, which loadSkillEffectComplete uses as the
                 // start object.
-                LoadManager.getInstance().LoadSceneUnity3d(UrlManager.ModelPath(skillEffectName, "effects/petMount"), loadSkillEffectComplete, null, null, null, 2);
+                LoadManager.getInstance().LoadSceneUnity3d(UrlManager.ModelPath(skillEffectName, "effects/petMount"), p => { skillEffectName = effectName; loadSkillEffectComplete(p); }, null, null, null, 2);
             }
            
             
@@ -202,8 +204,8 @@ namespace AssemblyCSharp
             
 
 
-            // The effect is loaded by the shared skillEffectName field rather than by a value tied
-            // to this load.
+            // The effect is loaded by the shared skillEffectName field, which the caller's callback
+            // sets to this load's name just before this runs.
             GameObject EffectObject = UnityEngine.Object.Instantiate(param.assetbundle.Load(skillEffectName), this.transform.localPosition, Quaternion.identity) as GameObject;
             EffectObject.transform.parent = this.gameObject.transform;
 
@@ -213,6 +215,7 @@ namespace AssemblyCSharp
 
             // Start position adds the cell's and its parent's local positions plus a fixed offset
             // to land near the cell on screen.
+            if (_srcGo != null)
             EffectObject.transform.localPosition = _srcGo.gameObject.transform.localPosition +
                     _srcGo.gameObject.transform.parent.localPosition + new Vector3(45, -200, -100);
 
