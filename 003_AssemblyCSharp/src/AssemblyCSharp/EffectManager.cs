@@ -149,6 +149,7 @@ namespace AssemblyCSharp
 				arr.Clear();
 			}
 			actionEffectPool.Clear();
+			combineActionEffectPool.Clear();
 			foreach(KeyValuePair<string,List<BaseBuff>> pair in baseBuffPool){
 				List<BaseBuff> arr=pair.Value;
 				int len=arr.Count;
