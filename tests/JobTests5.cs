@@ -204,6 +204,40 @@ public class JobTests5
 		}
 	}
 
+	// J16: with an attribute locked and lock stones enough but no wash stone, the wash asks to buy the stone first.
+	[Fact]
+	public void TheWashWindowAsksToBuyTheStoneALockedWashLacks()
+	{
+		LanUtil.setData("100510=Atk\n100203=OK");
+		Items();
+		Config("item", "2010010", new Dictionary<string, object> { { "name", "Lock stone" }, { "color", 1L } });
+		Config("equipProperty", "5", new Dictionary<string, object> { { "color", 4L }, { "lucky_value", 100L }, { "cost_item", new List<object> { new List<object> { 2010009L, 1L } } }, { "cost_lock", 2010010L } });
+		using (ConnectionTests.Link link = Start())
+		{
+			Wear(1, "1010101").washInfo = new EquipWashInfo { currWashInfo = { new EquipWashGroupVO { color = 2, currPro = 15 } } }; // washed before
+			PackListUtil.getInstance().setDataProvides(20, new List<PackUpdateVO> { new PackUpdateVO(2, 3, "2010010", 5) });
+			Open("equipwash");
+			link.Read(11400620);
+			ProtoEquipPolishAttrInfo atk = new ProtoEquipPolishAttrInfo { attr_type = 0, color = 2, cur_value = 15 };
+			link.Write(51400620, 0, new Proto51400620 { item_id = 1010101, luck_value = 20,
+				attr_list = new List<ProtoEquipPolishStruct> { new ProtoEquipPolishStruct { equip_polish_info = new List<ProtoEquipPolishAttrInfo> { atk } } } });
+			Popup w = ModuleConfig.getInstance().getModule("equipwash", false);
+			link.PollUntil(() => Shows(w, "Atk: +15"));
+			CustomInlayButton lock1 = w.GetComponentsInChildren<CustomInlayButton>(true).First(b => b.name == "lockbtn1");
+			link.PollUntil(() => { Frame(); return lock1.GetComponent<UIEventListener>()?.onClick != null && lock1.collider.enabled; }); // once its atlas is in
+			UICamera.Notify(lock1.gameObject, "OnClick", null);
+			MainWinUtil.lastClickTime = -1;
+			Press(w, b => b.name == "washBtn");
+			GameObject tips = null;
+			link.PollUntil(() => { Frame(); return (tips = GameObject.Find("NoMoreTipsWindow")) != null && tips.GetComponentsInChildren<Button>(true).Any(b => b.label != null && b.label.text == "OK"); });
+			Press(tips.transform, b => b.label != null && b.label.text == "OK");
+			Proto11400619 wash = MsgUtil.unSerialize(link.Read(11400619).body, typeof(Proto11400619)) as Proto11400619;
+			Assert.Equal(1, wash.is_auto_buy);
+			Assert.Equal(new List<int> { 1 }, wash.lock_list);
+			PlayerInfoUtil.equipList.Clear();
+		}
+	}
+
 	// J17: the inherit window takes the bag's +5 sword and then the new sword, its button asks to pass the +5 on, and the reply shows the new sword at +5.
 	[Fact]
 	public void TheInheritWindowPassesTheEnhancementToTheNewSword()

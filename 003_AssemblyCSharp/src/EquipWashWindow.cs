@@ -522,9 +522,8 @@ public class EquipWashWindow : Window
 		this.itemCost += this.itemRest * MoreUtil.getVoById(text).goldPrice;
 		UILabel uILabel2;
 		(uILabel2 = this.materialLabel).text = uILabel2.text + ToolUtil.makeMaterialString(text, num, this.materialLabel, 2, true) + "  ";
-		// Lock material costs one item per locked slot. isEnough and itemRest are overwritten
-		// here, so once any slot is locked they reflect only the lock item, while itemCost sums
-		// both.
+		// Lock material costs one item per locked slot. itemRest is overwritten here, and a lock
+		// shortage also clears isEnough, while itemCost sums both.
 		if (this.lockList.Count > 0)
 		{
 			num = 0;
@@ -534,7 +533,6 @@ public class EquipWashWindow : Window
 			this.materialId2 = text;
 			if (dragInfoVO.counts >= num)
 			{
-				this.isEnough = true;
 				this.itemRest = 0;
 			}
 			else

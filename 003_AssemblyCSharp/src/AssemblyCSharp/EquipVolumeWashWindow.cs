@@ -312,6 +312,9 @@ public class EquipVolumeWashWindow : Window
 		}
 
 		int count;
+		for (int i = 0; i < currProArr.Count; i++) {
+			currProArr [i].text = "";
+		}
 		if (currentVo.washInfo != null) {
 			count = currentVo.washInfo.currWashInfo.Count;
 			for (int i = 0; i < count; i++) {
@@ -422,15 +425,14 @@ public class EquipVolumeWashWindow : Window
 		itemCost += itemRest * MoreUtil.getVoById (item).goldPrice;
 		materialText.text += ToolUtil.makeMaterialString (item, count, materialText, 2, true) + "  ";
 
-		// Locks cost lockList.Count × 8 lock items. isEnough and itemRest are overwritten here, so
-		// only the lock check decides isEnough when any lock is set.
+		// Locks cost lockList.Count × 8 lock items. itemRest is overwritten here, and a lock
+		// shortage also clears isEnough.
 		if (lockList.Count > 0) {
 			count = 0;
 			item = JsonUtil.getInt (objData, "cost_lock").ToString ();
 			PackInfoVO lockVO = PackListUtil.getInstance ().getDragInfoVO (item);
 			count += lockList.Count * pageNum;
 			if (lockVO.counts >= count) {
-				isEnough = true;
 				itemRest = 0;
 			} else {
 				isEnough = false;
