@@ -83,7 +83,7 @@ namespace AssemblyCSharp
 			// A leftward drag (negative delta) advances one page. The index is then clamped to the
 			// last page.
 			if(UICamera.currentTouch.totalDelta.x <0)index++;
-			if(loopPanel.baseClipRegion.x <= 0)index = 0;
+			if(pageShowList.Count <= 1)index = 0;
 			if(index >= pageShowList.Count) index = pageShowList.Count- 1;
 			// This springs to x = 775 - index*580. For example, index 2 gives -385.
 			SpringPanel.Begin(loopPanel.gameObject,new Vector3(775f - index * 580,-485,0),10f);

@@ -322,7 +322,7 @@ namespace AssemblyCSharp
 
             if (index < 0) index = 0;
 
-            if (loopPanel.baseClipRegion.x <= 0) index = 0;
+            if (WelfareUtil.expRestoreList.Count <= 4) index = 0;
 
             // The index is clamped to the last page. The spring target is pos_x - index * 762,
             // which lines that page up under the clip region.
