@@ -68,6 +68,7 @@ namespace AssemblyCSharp
 				return;
 
 			_data=data;
+			if(nameLabel==null||lvLabel==null)return;
 			nameLabel.text=data.name;
 			lvLabel.text=data.lv+LanUtil.getValue(100660);
 
