@@ -321,8 +321,8 @@ public class FactionFightingProxy : Proxy
     }
 
     /// <summary>
-    /// result_state 0 shows a message but leaves AreaUtil.isWin alone, so the sound and KO window
-    /// below use whatever value was left from before.
+    /// result_state 0 shows a message and clears AreaUtil.isWin, so the sound and KO window
+    /// below treat a draw as not won.
     /// </summary>
     private void onFactionFightingResult(object evt)
     {
@@ -334,6 +334,7 @@ public class FactionFightingProxy : Proxy
             {
                 case 0:
                     OperateAlert.getInstance().show(LanUtil.getValue("104824"));
+                    AreaUtil.isWin = false;
                     break;
                 case 1:
                     OperateAlert.getInstance().show( LanUtil.getValue("104825"));
