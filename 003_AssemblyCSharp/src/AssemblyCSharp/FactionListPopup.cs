@@ -10,6 +10,7 @@ using AssemblyCSharp;
 public class FactionListPopup : Window
 {
     private DragList lstFaction;
+    private FactionListMediator mediator;
 
     #region Window function
 
@@ -18,7 +19,8 @@ public class FactionListPopup : Window
         gameObject.name = "factionListPopup";
         setSize(974, 535);
         // The mediator is registered before initUI, whose reqData asks for page 1.
-        AppFacade.getInstance().RegisterMediator(new FactionListMediator(this));
+        mediator = new FactionListMediator(this);
+        AppFacade.getInstance().RegisterMediator(mediator);
         initUI();
     }
 
@@ -109,6 +111,11 @@ public class FactionListPopup : Window
 
     public override void destroy()
     {
+        if (mediator != null)
+        {
+            AppFacade.getInstance().RemoveMediator(mediator.MediatorName);
+            mediator = null;
+        }
         base.destroy();
     }
 }
