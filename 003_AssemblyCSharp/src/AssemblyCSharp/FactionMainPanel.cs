@@ -392,7 +392,7 @@ namespace AssemblyCSharp
         public void showMenu(MemberItemVO vo)
         {
             // The menu is created only by a leader or assistant. Otherwise, if it was never
-            // created, menuPanel is still null on the next line.
+            // created, nothing is shown.
             if (menuPanel == null && FactionUtil.isLeaderOrAssistant())
             {
                 GameObject gge = new GameObject();
@@ -402,6 +402,10 @@ namespace AssemblyCSharp
                 menuPanel.name = "FactionMenu";
                 menuPanel.transform.localScale = new Vector3(1,1,1);
                 menuPanel.setDepth(FactionUtil.dragListDepth + 5);
+            }
+            if (menuPanel == null)
+            {
+                return;
             }
             menuPanel.gameObject.SetActive(true);
             menuPanel.setData(vo);
