@@ -448,10 +448,10 @@ namespace AssemblyCSharp
 			}
 			else if(FuBenUtil.isPeakPromot() || FuBenUtil.isPeakEliminate())
 			{
-				// A scene id ending in 1 allows no attacks. Elsewhere the target is cast to
-				// UserPlayer without a check.
+				// A scene id ending in 1 allows no attacks. Elsewhere a player target is
+				// compared by camp; other targets go on to the checks below.
 				if(_playerData.data.sceneId % 10 == 1) return false;
-				else
+				else if(target is UserPlayer)
 				return _playerData.data.camp_id != (target as UserPlayer).usData.camp_id;
 			}else if(FuBenUtil.isFactionSiegeFuben())
 			{
