@@ -267,10 +267,10 @@ namespace AssemblyCSharp
 			 	return;
 			}
 			
-			int targetnum = vo.targets.Count;
+			int targetnum = vo.targets != null ? vo.targets.Count : 1;
 			for(int i =0;i<targetnum;i++)
 			{
-				AnimalPlayer atkplayer = ThingUtil.getThingById((long)vo.targets[i]) as AnimalPlayer;
+				AnimalPlayer atkplayer = (vo.targets != null ? ThingUtil.getThingById((long)vo.targets[i]) : target) as AnimalPlayer;
 				if(atkplayer != null){
 					
 					if(atkplayer.performancePriority == SettingControl.ZERO_PRIORITY && atkplayer is UserPlayer)
