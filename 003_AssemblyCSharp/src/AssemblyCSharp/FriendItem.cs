@@ -33,6 +33,8 @@ namespace AssemblyCSharp
 
         public static bool showSendFlowerButton = false;
 
+        private Color defaultNameColor = Color.white;
+
         /// <summary>
         /// Builds the widgets once per cell; which ones show and where depends on the current tab
         /// index read in setData.
@@ -68,6 +70,7 @@ namespace AssemblyCSharp
                 playerNameLabel.fontSize = 22;
                 playerNameLabel.transform.localPosition = new Vector3(61.3f, 15f, 0f);
                 playerNameLabel.SetDimensions(220, 30);
+                defaultNameColor = playerNameLabel.color;
             }
 
             //等级
@@ -273,6 +276,19 @@ namespace AssemblyCSharp
                 // The name colour code is used as an offset from 98 into the colour table, e.g.
                 // code 100 reads index 2.
                 playerNameLabel.color = ToolUtil.nameColor[friendVo.name_color - 98];
+            }
+            else
+            {
+                intimacyimg.gameObject.SetActive(true);
+                intimacylvl.gameObject.SetActive(true);
+
+                posLabel.transform.localPosition = new Vector3(275f, 0f, 0f);
+                if (FriendUtil.currentWinIndex != FriendUtil.TYPE_NEAR_WINDOW)
+                {
+                    posLabel.text = "";
+                    posLabel.gameObject.SetActive(false);
+                }
+                playerNameLabel.color = defaultNameColor;
             }
 
         }
