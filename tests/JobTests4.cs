@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using AssemblyCSharp;
 using Proto;
 using UnityEngine;
@@ -40,6 +41,21 @@ public class JobTests4
 			link.Write(50100150, 0, reply);
 			Popup w = ModuleConfig.getInstance().getModule("friend", false);
 			link.PollUntil(() => Shows(w, "Lily") && Shows(w, "12"));
+
+			// Lily's line opens the friend menu; a press on its delete button leaves it open, so the click deletes her.
+			Click(w.GetComponentsInChildren<FriendItem>(true).First(c => c.data is FriendVO v && v.name == "Lily").gameObject);
+			FriendMenu menu = w.GetComponentsInChildren<FriendMenu>(true).First();
+			Transform del = null;
+			link.PollUntil(() => { Frame(); return menu.gameObject.activeSelf && (del = menu.transform.Find("delFriendBtn")) != null && del.collider != null; });
+			GameObject camera = new GameObject("Camera", typeof(Camera), typeof(UICamera)); // the scene's UI camera, which the menu casts the press through
+			Input.mousePosition = UICamera.mainCamera.WorldToScreenPoint(del.collider.bounds.center);
+			Input.mouseButtons[0] = true;
+			Frame();
+			Input.mouseButtons[0] = false;
+			Object.Destroy(camera);
+			Assert.True(menu.gameObject.activeSelf);
+			Click(del.gameObject);
+			Assert.Equal(new List<long> { 42 }, (MsgUtil.unSerialize(Sent(link, 10100152), typeof(Proto10100152)) as Proto10100152).role_id);
 		}
 	}
 }

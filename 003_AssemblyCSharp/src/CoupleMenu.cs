@@ -134,7 +134,7 @@ public class CoupleMenu : BasePanel
 			if (Physics.Raycast(inputRay ,out hit, 100))
 			{
 				if(hit.collider != null && 
-				   ( (hit.transform.parent != null && hit.transform.name == "CoupleMenu") || 
+				   ( (hit.transform.parent != null && hit.transform.parent.name == "CoupleMenu") || 
 				    hit.collider.name == "CoupleMenu"))
 				{
 				}

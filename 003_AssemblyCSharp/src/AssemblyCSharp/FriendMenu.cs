@@ -281,7 +281,7 @@ namespace AssemblyCSharp
 				Ray ray=UICamera.mainCamera.ScreenPointToRay(Input.mousePosition);
 				// A press that hits nothing within 100 units leaves the menu open.
 				if(Physics.Raycast(ray,out hit,100)) {
-					if(hit.collider!=null && (hit.transform.parent!=null && hit.transform.name=="FriendMenu" ||
+					if(hit.collider!=null && (hit.transform.parent!=null && hit.transform.parent.name=="FriendMenu" ||
 					   hit.collider.name=="FriendMenu")) {
 						
 					} else {
