@@ -90,10 +90,11 @@ namespace AssemblyCSharp {
             this.gameObject.transform.localPosition = new Vector3(x, y, z);
         }
         public void setListData(List<object> list) {
+            listData = new ArrayList(list);
+            if (dragList == null) return;
             dragList.setListData(list);
             BoxCollider col = dragPanel.gameObject.GetComponent<BoxCollider>();
-            // This overload gives the collider half the height and no -w/2 shift, unlike init, and
-            // it leaves listData unchanged.
+            // This overload gives the collider half the height and no -w/2 shift, unlike init.
             col.size = new Vector3(w * list.Count, h / 2, 1);
             col.center = new Vector3(col.size.x / 2, 0);
         }
@@ -104,6 +105,7 @@ namespace AssemblyCSharp {
             // later.
             if (dragList != null)
             {
+                listData = list;
                 dragList.setListData(list);
                 BoxCollider col = dragPanel.gameObject.GetComponent<BoxCollider>();
                 col.size = new Vector3(w * list.Count, h / 2, 1);
@@ -132,8 +134,7 @@ namespace AssemblyCSharp {
         }
 
         /// <summary>
-        /// Reads listData, which only the ArrayList overload sets, and only when it is called
-        /// before init.
+        /// Reads listData, which both setListData overloads keep current.
         /// </summary>
         public object getSelectedValue() {
             return listData[_selectedIndex];
