@@ -612,7 +612,7 @@ namespace AssemblyCSharp
 			btnStart.gameObject.SetActive(PlayerData.getInstance().data.teamVo.isLeager);
 			btnPrepare.gameObject.SetActive(!PlayerData.getInstance().data.teamVo.isLeager);
 			btnExit.gameObject.SetActive(!PlayerData.getInstance().data.teamVo.isLeager);
-			List<TeamMemVo> list = PlayerData.getInstance().data.teamVo.mems;
+			List<TeamMemVo> list = new List<TeamMemVo>(PlayerData.getInstance().data.teamVo.mems);
             // Free slots are counted before padding; the member list is then filled with nulls to
             // three so each cell gets a value.
             canRecruitNum = 3 - list.Count;
