@@ -264,6 +264,7 @@ namespace AssemblyCSharp
 						TaskAndTeamPanel.instance.Hide(false);
 					}
 				}
+				isCouple_PK = false;
 				this.vo.showFuBenPanelIndex = 0;
 				this.vo.fubenExitState = 0;
 				resetToNormalScene ();
