@@ -145,9 +145,11 @@ namespace AssemblyCSharp
 
         void ShowNextNoticeIfCan()
         {
-            // Moves on to the next entry only; a level that is too low hides the hint until
-            // LevelUp brings it back.
+            // Moves on to the next entry whose function is not yet open; a level that is too low
+            // hides the hint until LevelUp brings it back.
             curNoticeIndex++;
+            while (curNoticeIndex < config.Count && MainWinUtil.IsOpenedFunction(JsonUtil.getString(config[curNoticeIndex], "moduleName"), false))
+                curNoticeIndex++;
             if (CanShowNotice())
                 ShowNotice();
             else
@@ -183,11 +185,10 @@ namespace AssemblyCSharp
                     case "newbieWing":
                         icon = "Role";
                         // With a wing already equipped this notice is pointless, so the method
-                        // skips ahead by recursing. Nothing bounds curNoticeIndex in that path.
+                        // skips ahead to the next entry that can be shown.
                         if (PlayerData.getInstance().data.wingId != 0)
                         {
-                            curNoticeIndex++;
-                            ShowNotice();
+                            ShowNextNoticeIfCan();
                             return;
                         }
                         break;
