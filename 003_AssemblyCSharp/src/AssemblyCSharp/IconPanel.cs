@@ -110,7 +110,9 @@ namespace AssemblyCSharp
 			// already read.
 			if(iconVo.isRemove)
 			{
-				removeIcon(iconVo.type);
+				GameObject.Destroy(btn.gameObject);
+				iconList.Remove(btn);
+				autoPos();
 			}
 			if(btn.name==ICON_WEDDING)
 			{
