@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using AssemblyCSharp;
 using Xunit;
 using static Jobs;
@@ -46,5 +47,21 @@ public class DataTests
 		for (int i = 0; i < 10; i++)
 			LoadManager.getInstance().OnFrame();
 		Assert.Equal(1, errors);
+	}
+
+	// A window closed on its running loads cancels them; the load waiting for their slots starts at once.
+	[Fact]
+	public void ALoadWaitingForASlotStartsWhenTheRunningLoadsAreCancelled()
+	{
+		LoadManager m = LoadManager.getInstance();
+		LoadRequest.DownCompleteDelegate done = delegate { };
+		List<LoadRequest> running = new List<LoadRequest>();
+		LoadRequest waiting;
+		for (int i = 0; (waiting = m.Load(LoadFileType.UNITY3D, "file:///no/such/slot" + i + ".ab", done, null, true, null, null, 3)).wwwObj != null; i++)
+			running.Add(waiting);
+		Assert.NotEmpty(running);
+		foreach (LoadRequest r in running)
+			m.RemoveResource(r.requestURl, done);
+		Assert.NotNull(waiting.wwwObj);
 	}
 }

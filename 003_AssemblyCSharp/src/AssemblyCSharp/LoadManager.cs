@@ -199,15 +199,14 @@ namespace AssemblyCSharp
 				{					
 					List<string> list = priorityList[i];
 					
-					if (list != null && list.Count > 0)
+					while (list != null && list.Count > 0)
 					{						
 						String url = list[0];
 						
 						list.RemoveAt(0);
 						
 						// The url may have left waitForLoading through RemoveResource while still
-						// in its priority list; then it is dropped and the slot stays free this
-						// frame.
+						// in its priority list; then it is dropped and the next url is tried.
 						if (waitForLoading.TryGetValue(url,out requestTemp))
 						{
 							requestTemp = waitForLoading[url];
@@ -217,9 +216,9 @@ namespace AssemblyCSharp
 							loading.Add(url,requestTemp);
 							
 							requestTemp.Load();
+							
+							return;
 						}
-						
-						break;
 					}
 				}
 			}
@@ -407,6 +406,7 @@ namespace AssemblyCSharp
 				waitForLoading.Remove(url);
 			} else if (loading.TryGetValue(url,out requestTemp) && requestTemp.DelRequester(completeFun)) {
 				loading.Remove(url);
+				AddNewLoadFromWaitting();
 			}
 
 			requestTemp = null;
