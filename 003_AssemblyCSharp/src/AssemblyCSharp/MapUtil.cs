@@ -85,8 +85,8 @@ namespace AssemblyCSharp
             line.start(p1, p2);
             while (line.hasNext())
             {
-                p2 = line.next(p2, 1);
-                if (!mapData.isWalk((int)p2.x, (int)p2.y))
+                p1 = line.next(p1, 1);
+                if (!mapData.isWalk((int)p1.x, (int)p1.y))
                     return false;
             }
             return true;
