@@ -101,7 +101,7 @@ namespace AssemblyCSharp
 			
 			//点击后弹窗
 			sceneId = PlayerData.getInstance().data.sceneId;
-			if (sceneId == 70201 && sceneId == 70101)
+			if (sceneId == 70201 || sceneId == 70101)
 			{
 				//判断是否有弹窗
 				MenuListVO vo = new MenuListVO();
