@@ -448,7 +448,7 @@ namespace AssemblyCSharp
             List<object> lst = JsonUtil.getMiniObject(ConfigManager.getInstance().getMiniJson("moduleName"), module) as List<object>;
             // Index 2 of a module entry holds the icon name. A module that isn't configured makes
             // lst null.
-            if (lst.Count > 2) return lst[2].ToString();
+            if (lst != null && lst.Count > 2) return lst[2].ToString();
             Debug.Log("没找到当前功能所用的图标:" + module);
             return null;
         }
