@@ -43,9 +43,8 @@ namespace AssemblyCSharp
 		public static NoticeWindow getInstance ()
 		{
 			if (instance == null) {
-				// Made with new rather than AddComponent, so Start never runs on it and no icon is
-				// built.
-				instance = new NoticeWindow ();
+				// Attached to its own GameObject so that Start runs and builds the icon.
+				instance = new GameObject ("noticewindow").AddComponent<NoticeWindow> ();
 
 			}
 			return instance;
