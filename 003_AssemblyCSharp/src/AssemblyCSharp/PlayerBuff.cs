@@ -32,7 +32,7 @@ namespace AssemblyCSharp
 
 		public override void play(ThingPlayer self, float scale = 1f, object target = null, float add_time = 0f)
 		{
-            if (self == null || self == null)
+            if (self == null || (hang != 0 && self.avatar == null))
             {
                 return;
             }
