@@ -95,6 +95,11 @@ namespace AssemblyCSharp
 		public void markIndex( int index, long thingId )
 		{
 			this.index = index;
+			if( lblPoem == null )
+			{
+				words[index] = index;
+				return;
+			}
 			string str = poemStr.Replace("  ", "");
 			
 			// Needs 1 <= index <= length of the stripped poem, or Substring throws.
@@ -108,6 +113,7 @@ namespace AssemblyCSharp
 			// redrawn right away with no flight.
 			if( tPlayer == null || tPlayer.avatar == null||words[index] != 0) 
 			{
+				words[index] = index;
 				onFinished();
 				return;
 			}
