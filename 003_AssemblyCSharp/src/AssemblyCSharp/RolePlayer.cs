@@ -393,6 +393,7 @@ namespace AssemblyCSharp
 				return;
 
 			bool have = false;
+			ScData found = null;
 			ScData _effectData;
 			int len = GlobalVar.thingContainer.effectData.Count;
 			int i = 0;
@@ -405,14 +406,14 @@ namespace AssemblyCSharp
 					Rect rect = new Rect(_effectData.px, _effectData.py, _effectData.endX - _effectData.px, _effectData.endY - _effectData.py);
 					if(rect.Contains(_targetTilePoint)) {
 						have = true;
-						effect = _effectData;
+						found = _effectData;
 						break;
 					}
 				} else {
 					if(_effectData.radius * _effectData.radius > (_targetTilePoint - new Vector2(_effectData.px,_effectData.py)).sqrMagnitude)
 					{
 						have = true;
-						effect = _effectData;
+						found = _effectData;
 						break;
 					}
 				}
@@ -424,6 +425,7 @@ namespace AssemblyCSharp
 				if(!isTrigger) {
 					isTrigger = true;
 					UnloadSceneEffect();
+					effect = found;
 					LoadManager.getInstance().LoadSceneUnity3d (UrlManager.ModelPath(effect.srcCid, "sceneEffect"), OnLoadEfffectComplete, null, null, null, LoadPriority.Normal);
 				}
 			}
