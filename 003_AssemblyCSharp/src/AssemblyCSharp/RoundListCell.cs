@@ -80,6 +80,12 @@ namespace AssemblyCSharp
                     lblState.gameObject.SetActive(true);
                     lblState.text = "进行中";
                 }
+                else
+                {
+                    lblResult1.gameObject.SetActive(true);
+                    lblResult2.gameObject.SetActive(true);
+                    lblState.gameObject.SetActive(false);
+                }
             }
         }
     }
