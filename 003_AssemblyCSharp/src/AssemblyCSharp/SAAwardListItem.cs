@@ -378,7 +378,7 @@ namespace AssemblyCSharp
             {
                 string txt = "";
                 int byteLen = 0;
-                if (type == 6 && !string.IsNullOrEmpty(data.role_id_name[0].league))
+                if (type == 6 && data.role_id_name.Count > 0 && !string.IsNullOrEmpty(data.role_id_name[0].league))
                 {
                     txt += string.Format(LanUtil.getValue(110069), data.role_id_name[0].league);
                     // The collider moves right by the name's byte length plus 5, in steps of 10
