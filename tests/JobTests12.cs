@@ -107,6 +107,31 @@ public class JobTests12
 		}
 	}
 
+	// J33: a floor the server lists no boss for yet shows none, and the floors still switch: back on the first floor its
+	// boss shows, and the empty floor opens again without the first floor's fire.
+	[Fact]
+	public void TheShuShanWindowSwitchesThroughAFloorWithNoBoss()
+	{
+		Config("robot", "101", new Dictionary<string, object> { { "name", "Fire ox" }, { "exp", "500" } });
+		Config("shushan", "1", new Dictionary<string, object> { { "level", 1L }, { "101", new Dictionary<string, object> { { "award", new List<object>() } } } });
+		using (ConnectionTests.Link link = Start())
+		{
+			Open("shuShan");
+			link.Read(10401102);
+			Proto80401101 r = new Proto80401101();
+			r.boss_info = new List<ProtoShusanBoss> { new ProtoShusanBoss { boss_id = 1, boss_sort = 101, floor = 1 } };
+			link.Write(80401101, 0, r);
+			Popup w = ModuleConfig.getInstance().getModule("shuShan", false);
+			link.PollUntil(() => Shows(w, "Fire ox"));
+			Func<string, UISprite> tab = name => w.GetComponentsInChildren<UISprite>(true).First(s => s.name == name && s.spriteName.StartsWith("buttonList"));
+			Click(tab("1").gameObject); // the second floor, no boss
+			Click(tab("0").gameObject);
+			Assert.True(Shows(w, "Fire ox"));
+			Click(tab("1").gameObject);
+			Assert.DoesNotContain(w.GetComponentsInChildren<SimpleBg>(), b => b.Url.EndsWith("shushanWinBgFire.png"));
+		}
+	}
+
 	// J18: the forge group's quenching tab opens the quenching window; one key puts four like pieces of the bag in, and
 	// its button asks to quench them.
 	[Fact]

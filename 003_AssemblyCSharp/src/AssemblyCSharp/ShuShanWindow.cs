@@ -502,6 +502,7 @@ namespace AssemblyCSharp
             {
                 // The pedestal index is carried through the load as customParam.
                 int i = (int)param.customParam;
+                if (imgTaizi == null || thingData == null || imgTaizi[i] == null || thingData[i] == null) return;
                 GameObject go = UnityEngine.Object.Instantiate((GameObject)param.assetbundle.Load(thingData[i].modelSrc, typeof(GameObject))) as GameObject;
                 int[] scaleArr = { 70, 50, 60 };
                 go.transform.parent = imgTaizi[i].transform;
@@ -543,7 +544,7 @@ namespace AssemblyCSharp
             public int GetSelectedBossSort()
             {
                 // This returns 0 when there are no pedestals, for example before the data arrives.
-                if (selectBossIndex < thingData.Length)
+                if (thingData != null && selectBossIndex < thingData.Length)
                     return int.Parse(thingData[selectBossIndex].cid);
                 return 0;
             }
@@ -557,7 +558,7 @@ namespace AssemblyCSharp
                     {
                         // Animation stops while hidden, so "wait" is replayed when the floor is
                         // shown again. The model can be child 1 or child 0.
-                        for (int i = 0; i < imgTaizi.Length; i++)
+                        for (int i = 0; imgTaizi != null && i < imgTaizi.Length; i++)
                         {
                             if (imgTaizi[i].transform.childCount == 2)
                             {
