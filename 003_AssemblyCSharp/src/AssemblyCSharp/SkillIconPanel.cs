@@ -369,14 +369,14 @@ namespace AssemblyCSharp
 
         public void ShowSkillEffect(SkillItem item, string effectName)
         {
-            if (skillEffect == null)
+            if (skillEffect != null)
             {
-                // The effect is parented to the first item it is created for and reused later, so
-                // a later call for another item reactivates it on the original one.
-                skillEffect = UICreate.createEffect(item.gameObject, UrlManager.ModelPath(effectName, "effects/newbie"));
+                // An earlier highlight may sit on another item or use another effect, so it is
+                // replaced by one created for this item with the requested effect.
+                UnityEngine.Object.Destroy(skillEffect.gameObject);
+                skillEffect = null;
             }
-            else
-                skillEffect.gameObject.SetActive(true);
+            skillEffect = UICreate.createEffect(item.gameObject, UrlManager.ModelPath(effectName, "effects/newbie"));
         }
 
         private void NewbieOver(GameObject go)
