@@ -124,10 +124,10 @@ namespace AssemblyCSharp
 
                 }
                 this.thingDic.Add(newId.ToString(), up);
-                // roleId already holds newId here, so this looks up the new key.
-                if (this.playerDic.ContainsKey(up.data.roleId.ToString()))
+                // roleId already holds newId here, so the old key is taken from oldId.
+                if (this.playerDic.Remove(oldId.ToString()))
                 {
-                    this.playerDic[up.data.roleId.ToString()] = up as UserPlayer;
+                    this.playerDic[newId.ToString()] = up as UserPlayer;
                 }
 
                 if (PlayerData.getInstance().data.sceneId == 30102)
