@@ -175,6 +175,8 @@ namespace AssemblyCSharp
 						if (GlobalVar.gameWorld != null) {
 								GlobalVar.gameWorld.enterMonsterEffect (UrlManager.ModelPath (data.effect, "effects/modelEffect"));
 						}
+						if (_avatar == null)
+								return;
 						GameObject effect = Object.Instantiate (param.assetbundle.Load (data.effect, typeof(GameObject))) as GameObject;
 						// These two effects attach to the Bone002 bone when the model has it, and
 						// to the avatar otherwise.
@@ -436,6 +438,8 @@ namespace AssemblyCSharp
 				protected virtual void onEnterView ()
 				{
 						if (_avatar == null && !isLoading) {
+								stop ();
+								play ();
 								loadBody ();
 						} else if (root != null && !root.activeSelf) {
 								root.SetActive (true);
