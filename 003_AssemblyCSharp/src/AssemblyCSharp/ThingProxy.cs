@@ -637,7 +637,7 @@ namespace  AssemblyCSharp
 				{
 				
 					attackplayer.selected = true;
-					FightConfig.selectedId = proto.fighter_id;
+					FightConfig.selectedId = attackplayer.data.roleId;
 					AppFacade.getInstance ().SendNotification ("showNpcHead", attackplayer.data);
 				}
 			}
@@ -1118,6 +1118,13 @@ namespace  AssemblyCSharp
 		{
 			Proto.Proto80400205 proto = MsgUtil.unSerialize(((ByteCode)bc).getBody(), typeof(Proto.Proto80400205)) as Proto.Proto80400205;
 			ThingPlayer player = ThingUtil.getThingById(proto.fighter_id);
+			// The silence lift for status 5006 is applied before the presence check, like the
+			// add path.
+			if(proto.status == 5006 && proto.fighter_id == PlayerData.getInstance().data.roleId )
+			{				
+				SkillDataCenter.isSilence = false;
+				SkillIconPanel.getInstance().EnableSkill(!SkillDataCenter.isSilence);		
+			}
 			if(player == null) 
 			{
 				return;
@@ -1135,13 +1142,6 @@ namespace  AssemblyCSharp
 					}
 				}
 				return;
-			}
-			// The silence lift for status 5006 is reached only when the avatar is loaded, unlike
-			// the add path.
-			if(proto.status == 5006 && proto.fighter_id == PlayerData.getInstance().data.roleId )
-			{				
-				SkillDataCenter.isSilence = false;
-				SkillIconPanel.getInstance().EnableSkill(!SkillDataCenter.isSilence);		
 			}
 			EffectManager.getInstance().hidePlayerBuff(proto.fighter_id,proto.status.ToString());
 		}
@@ -1542,8 +1542,8 @@ namespace  AssemblyCSharp
                     ThingPlayer hide = ThingUtil.getThingById(proto.hide_ai_id);
                     if (hide != null)
                     {
-                        // avatar is not null-checked here, unlike the buff handlers.
-                        hide.avatar.gameObject.SetActive(false);
+                        // The model is hidden only when its avatar is loaded.
+                        if (hide.avatar != null) hide.avatar.gameObject.SetActive(false);
                         hide.data.canSelect = false;
                     }
                     ThingPlayer show = ThingUtil.getThingById(proto.show_ai_id);
@@ -1561,7 +1561,7 @@ namespace  AssemblyCSharp
                     ThingPlayer show = ThingUtil.getThingById(proto.show_ai_id);
                     if (show != null)
                     {
-                        show.avatar.gameObject.SetActive(true);
+                        if (show.avatar != null) show.avatar.gameObject.SetActive(true);
                         show.data.canSelect = true;
                         show.selected = true;
                         AppFacade.getInstance().SendNotification("showNpcHead", show.data);
