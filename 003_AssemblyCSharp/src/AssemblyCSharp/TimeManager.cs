@@ -131,10 +131,16 @@ namespace AssemblyCSharp
 		/// </summary>
 		public static void add(TimeVo.TimeFunc func)
 		{
-			if(hasFunc(func) == null)
+			TimeVo vo = hasFunc(func);
+			if(vo == null)
 			{
 				funcList.Add(new TimeVo(func));
 				count ++;
+			}
+			else if(vo.isEnd)
+			{
+				vo.isEnd = false;
+				delList.Remove(vo);
 			}
 		}
 
