@@ -103,7 +103,7 @@ namespace AssemblyCSharp
 			{			
 				int num = materialVo.counts - PackListUtil.getInstance().getVoInBag(materialVo.id).counts;
 				MallItemVO data = new MallItemVO ();
-				data.id = Convert.ToInt32(vo.id);
+				data.id = Convert.ToInt32(materialVo.id);
 				// Replaced with a fresh pack item, so the required count read from the config
 				// above is lost; it is recomputed on the next OnStart.
 				materialVo = MoreUtil.PackVo(materialVo.id);
