@@ -65,7 +65,7 @@ public class TitleBasePanel : MonoBehaviour,ITabbed {
 		for(int i=0;i<len;i++){
 			item = dragList.list.cellList[i] as TitleListItem;
 			item.checkBox.Selected = false;
-			arrayList.Add(item);
+			arrayList.Add(item.vo);
 		}
 		setListData(arrayList);
 	}
@@ -252,6 +252,10 @@ namespace AssemblyCSharp {
 			} else {
 				// Unowned titles load their image from the title module atlas by id instead of the
 				// shared atlas.
+				titleImage.alpha=0;
+				if (grayTitle != null) {
+					grayTitle.Clean();
+				}
 				grayTitle = UICreate.createUIAtlasSimpleBg(gameObject, UrlManager.ModuleAtlasPath("title",vo.id + "","uiatlas"), 120, -38,235, 65, 0);
 				grayTitle.depth = 2;
 			}
