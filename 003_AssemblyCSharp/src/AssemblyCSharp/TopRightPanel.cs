@@ -957,6 +957,18 @@ namespace AssemblyCSharp
         public void lvlUp()
         {
             refreshData();
+            if(awardPanel == null && rewardIcon)
+            {
+                awardPanel = new AwardPanel(content, rewardIcon);
+                awardPanel.SetLocation(-190, -170, 0);
+                awardPanel.SetEnable(false);
+            }
+            if(playFunPanel == null && fightingIcon)
+            {
+                playFunPanel = new PlayFunPanel(content, fightingIcon);
+                playFunPanel.SetLocation(-190, -170, 0);
+                playFunPanel.SetEnable(false);
+            }
             aiFubenIconButtonShow(MainWinUtil.IsOpenedFunction("aiFuBen", false),true);
 
             // Shop opens at level 20 or above. The extra task is shown on reaching exactly level
@@ -1419,7 +1431,7 @@ namespace AssemblyCSharp
                     break;
                 // Numeric activity ids that are not listed are sent as sClickActivity, and
                 // festival icons open the festival window. A name that is neither a festival nor a
-                // number makes int.Parse throw.
+                // number sends nothing.
                 default:
                     //这里处理节日的
                     if (ServingActivityConfig.isFestival(tmpIcon.name))
@@ -1430,7 +1442,9 @@ namespace AssemblyCSharp
                     else
                     {
                         (tmpIcon as CustomInlayButton).playEffects(false);
-                        AppFacade.getInstance().SendNotification("sClickActivity", int.Parse(tmpIcon.name));
+                        int activityId;
+                        if (int.TryParse(tmpIcon.name, out activityId))
+                            AppFacade.getInstance().SendNotification("sClickActivity", activityId);
                     }
                     break;
             }
@@ -1618,10 +1632,10 @@ namespace AssemblyCSharp
             newbieIcon = getIconByName(iconName);
             if (newbieIcon == null)
             {
-                newbieIcon = playFunPanel.GetIconByName(iconName);
+                newbieIcon = playFunPanel != null ? playFunPanel.GetIconByName(iconName) : null;
                 if (newbieIcon == null)
                 {
-                    newbieIcon = awardPanel.GetIconByName(iconName);
+                    newbieIcon = awardPanel != null ? awardPanel.GetIconByName(iconName) : null;
                     // When the icon belongs to a sub panel, the panel's trigger icon on this bar
                     // is used instead, so the guide points at something visible here.
                     if (newbieIcon != null) newbieIcon = rewardIcon;
@@ -1632,7 +1646,7 @@ namespace AssemblyCSharp
 
 
             // A hidden target icon is slid into its slot so the guide can point at it.
-            if (!newbieIcon.gameObject.activeSelf)
+            if (newbieIcon != null && !newbieIcon.gameObject.activeSelf)
             {
                 AddNewIcon();
 
