@@ -95,6 +95,13 @@ public class JobTests5
 			Press(w, b => b.name == "oneBtn");
 			Proto11400602 ask = MsgUtil.unSerialize(link.Read(11400602).body, typeof(Proto11400602)) as Proto11400602;
 			Assert.Equal((1010101, 1, 1), (ask.item_id, ask.pkg_type, ask.pkg_index));
+			// short of copper, with "don't ask again" ticked: the upgrade is asked again, paid with gold
+			NoMoreTipsWindow.tipsDic2["pack_copper_not_enough"] = true;
+			link.Write(51400602, 0, new Proto51400602 { item_id = 1010101, pkg_type = 1, pkg_index = 1, lack_copper = 500 });
+			ask = MsgUtil.unSerialize(Sent(link, 11400602), typeof(Proto11400602)) as Proto11400602;
+			NoMoreTipsWindow.tipsDic2.Remove("pack_copper_not_enough");
+			PackUtil.useGold = 0;
+			Assert.Equal((1010101, 1, 1, 1), (ask.item_id, ask.pkg_type, ask.pkg_index, ask.is_force_buy));
 			link.Write(51400602, 0, new Proto51400602 { aim_item_id = 1010102, item_id = 1010101, pkg_type = 1, pkg_index = 1 });
 			link.PollUntil(() => Shows(w, "Atk：150\n"));
 			PlayerInfoUtil.equipList.Clear();

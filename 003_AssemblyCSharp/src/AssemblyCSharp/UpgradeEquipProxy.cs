@@ -48,7 +48,7 @@ namespace AssemblyCSharp
 			protoData.item_id=int.Parse(htData["id"] as string);
 			protoData.pkg_type=(int)htData["packType"];
 			protoData.pkg_index=(int)htData["index"];
-			// sendRefrectMsg never sets autoBuy, so this unboxing fails on a retry built there.
+			// autoBuy arrives as a boxed int, including on a retry built by sendRefrectMsg.
 			protoData.is_force_buy=(int)htData["autoBuy"];
 			
 			con.sendMsg<Proto11400602>(protoData);
@@ -110,6 +110,7 @@ namespace AssemblyCSharp
 				data["id"] = vo.item_id.ToString();
 				data["packType"] = vo.pkg_type;
 				data["index"] = vo.pkg_index;
+				data["autoBuy"] = 1;
 				
 				PackUtil.useGold = 1;
 				
