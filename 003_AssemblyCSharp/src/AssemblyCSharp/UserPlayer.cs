@@ -192,6 +192,12 @@ namespace AssemblyCSharp {
 
         private void loadWingError(LoadRequest request)
         {
+            if (usData.wingId == 1 && wingId > 0)
+            {
+                usData.wingId = wingId;
+                wingId = -1;
+                return;
+            }
             wingId = usData.wingId;
             if (usData.wingId != 1)
             {
@@ -1600,7 +1606,8 @@ namespace AssemblyCSharp {
 				int value = MapUtil.getPointValue ((int)p.x, (int)p.y);
 				setAlpha (value == 6 || value == 3);
 			}
-			loadCallback();
+			if (loadCallback != null)
+				loadCallback();
 		}
 
         /// <summary>
@@ -2073,7 +2080,8 @@ namespace AssemblyCSharp {
 							return;
 						}
 						int[] time = new int[]{ 20, 25, 30 }; 
-						EffectManager.getInstance ().playActionEffect (vo.attackPlayer, "attack01Motion", 0, time [vo.attack_step - 1], weapon);
+						if (vo.attack_step <= time.Length)
+							EffectManager.getInstance ().playActionEffect (vo.attackPlayer, "attack01Motion", 0, time [vo.attack_step - 1], weapon);
 					}
 					
 				}
