@@ -44,6 +44,7 @@ namespace AssemblyCSharp
 			} else {
 				ArrayList path;
 				BaseVo nextVo = findMapPath(PlayerData.getInstance().data.sceneId,endVo.sceneId);
+				if (nextVo == null) return;
 				path = MoveUtil.gotoPoint(RolePlayer.getInstance().targetTilePoint, new Vector2(nextVo.posX, nextVo.posY));
 				GlobalVar.gameWorld.moveToForMiniMap(new Vector2(nextVo.posX, nextVo.posY));
 			}
