@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using AssemblyCSharp;
 using Proto;
 using UnityEngine;
@@ -98,6 +99,22 @@ public class JobTests6
 			link.Write(50100501, 0, r);
 			link.PollUntil(() => Shows(w, "[ffffff]Jade ring[-]"));
 			Assert.True(Shows(w, "Each      40\nTotal      80"));
+			// a search of three pages: each pull past the list's end asks for the next page, up to the third
+			AppFacade.getInstance().SendNotification("ClickAuctionSubType");
+			link.Read(10100501);
+			r.total_page = 3;
+			r.market_set[0].money_amount = 50;
+			link.Write(50100501, 0, r);
+			link.PollUntil(() => Shows(w, "Each      50\nTotal      100"));
+			DragList list = typeof(AuctionPanel).GetField("dragList", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(AuctionWindow.instance.auctionPanel) as DragList;
+			list.autoRefreshNextPageCallBack();
+			Assert.Equal(2, (MsgUtil.unSerialize(Sent(link, 10100501), typeof(Proto10100501)) as Proto10100501).page_index);
+			r.page_index = 2;
+			r.market_set[0].money_amount = 60;
+			link.Write(50100501, 0, r);
+			link.PollUntil(() => Shows(w, "Each      60\nTotal      120"));
+			list.autoRefreshNextPageCallBack();
+			Assert.Equal(3, (MsgUtil.unSerialize(Sent(link, 10100501), typeof(Proto10100501)) as Proto10100501).page_index);
 		}
 	}
 

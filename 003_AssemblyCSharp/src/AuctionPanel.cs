@@ -232,7 +232,7 @@ public class AuctionPanel : MonoBehaviour, ITabbed
 	/// </summary>
 	private void  newDataCallBack()
 	{
-		if(currPage > totalPage)
+		if(currPage >= totalPage)
 		{
 			OperateAlert.getInstance().show(LanUtil.getValue("100382"));
 		}
@@ -281,9 +281,8 @@ public class AuctionPanel : MonoBehaviour, ITabbed
 	{
 		if(arr != null && arr.Count > 0)
 		{
-			// currPage is taken from the reply first and then moved one page ahead here. Because
-			// of this, newDataCallBack compares against totalPage with > rather than >=.
-			currPage++;
+			// currPage stays at the page taken from the reply, so newDataCallBack compares
+			// against totalPage with >= and moves one page ahead itself.
 			dragList.addNewData(arr);
 		}
 	}
