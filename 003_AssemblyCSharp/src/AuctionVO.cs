@@ -43,10 +43,11 @@ public class AuctionBrowseVO:AuctionVO
 	public int market_index=-1;
 	public int left_time=0;
 	/// <summary>
-	/// This field hides the inherited moneyType property. Code typed as AuctionBrowseVO reads this
-	/// field, which starts at 0, while code using the base type reads the property.
+	/// Forwards to the inherited moneyType property, so code typed as AuctionBrowseVO and
+	/// code using the base type read the same value.
 	/// </summary>
-	public int moneyType=0;
+	public new int moneyType
+	{get{return base.moneyType;}set{ base.moneyType=value;}}
 
 	public AuctionBrowseVO():base("",0,0,3)
 	{
