@@ -192,16 +192,17 @@ public class AudioManager
 		if(levelSoundListCount == 0) 
 			return;
 		
-		// topLevel ends up as the count in the highest non-zero slot, not a level index. For
-		// counts [2,0,1,0,0,0] it is 1, so allMusicUpTo fades every non-chat item up to 1.
-		int topLevel =  AudioUtil.levelSoundList[0]; // topLevel为第一个优先级levelSoundList[0]
+		// topLevel ends up as the index of the highest non-zero slot, that is a level index.
+		int topLevel =  0; // topLevel为最高的有音频播出的优先级
 		for(int i = 1; i <6; i++){ //用for循环逐行遍历
 			if(AudioUtil.levelSoundList[i] != 0) { //如果遍历到的list元素大于0，则表示该优先级分类下有音频在播出
-				topLevel = AudioUtil.levelSoundList[i];
+				topLevel = i;
 			}
 		}
 		
-		allMusicUpTo(1f, topLevel); //以最高优先级为基准设置音量大小
+		// Lowered sounds come back up only once no fight, window or event sound plays.
+		if (topLevel < AudioUtil.LEVEL_FIGHT)
+			allMusicUpTo(1f); //以最高优先级为基准设置音量大小
 	}
 
 	/// <summary>
@@ -254,15 +255,6 @@ public class AudioManager
 	/// <param name="isScene">是否是场景音乐(场景音乐固定为2D声音)</param>	
 	public static void play(string id, bool isScene = false)
 	{
-		// Pauses the background download for this one scene id. onLoad resumes it once the clip is
-		// loaded.
-		if (isScene && id == "60100") {
-			// 如果是正在下载背景中，停止背景下载
-			if (AutoUpdateUtil.isUpdatingBg) {
-				UpdateResourceBackground.pauseToUpdate();
-				AutoUpdateUtil.isUpInFirstGame = true;
-			}
-		}
 
 
 
@@ -316,6 +308,16 @@ public class AudioManager
 			item.fade(0.1f); //音量淡入淡出
 		}
 		
+		// Pauses the background download for this one scene id. onLoad resumes it once the clip is
+		// loaded.
+		if (isScene && id == "60100") {
+			// 如果是正在下载背景中，停止背景下载
+			if (AutoUpdateUtil.isUpdatingBg) {
+				UpdateResourceBackground.pauseToUpdate();
+				AutoUpdateUtil.isUpInFirstGame = true;
+			}
+		}
+
 		//开始下载音频
 		LoadManager.getInstance().LoadAudio(audiovo.path,onLoad, audiovo, null, null, 2); //复用下载器
 	}
