@@ -88,6 +88,7 @@ public class BlackFriend : MonoBehaviour ,ITabbed{
         if (bgSprite != null) {
             bgSprite = null;
         }
+        IsCreated = false;
 	}
     public bool isCreated()
     {
