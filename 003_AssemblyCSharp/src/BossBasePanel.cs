@@ -335,8 +335,8 @@ public class BossBasePanel : MonoBehaviour, ITabbed
             DebugManager.Log("Boss model is null");
     }
     /// <summary>
-    /// Only one model loads at a time through thingData[0]. OnLoadedBoss reads that slot, so a
-    /// second LoadBoss before the first finishes replaces the data the first callback will use.
+    /// Each load fills thingData[0], and that entry travels with the load request, so OnLoadedBoss
+    /// reads the data of the model it was started for.
     /// </summary>
     public void LoadBoss(long id)
     {
@@ -359,7 +359,7 @@ public class BossBasePanel : MonoBehaviour, ITabbed
         // Without a model_src entry in the config, the name falls back to srcCid.
         thingData[i].modelSrc = modelSrc != null ? modelSrc.ToString() : thingData[i].srcCid;
         LoadManager.getInstance().LoadSceneUnity3d(UrlManager.ModelPath(thingData[i].srcCid, thingData[i].category),
-                                OnLoadedBoss, bossID, null, null, 2);
+                                OnLoadedBoss, new object[] { bossID, thingData[i] }, null, null, 2);
     }
 
     /// <summary>
@@ -368,7 +368,9 @@ public class BossBasePanel : MonoBehaviour, ITabbed
     /// </summary>
     void OnLoadedBoss(LoadParam param)
     {
-        long boss_id = (long)param.customParam;
+        object[] loadParam = (object[])param.customParam;
+        long boss_id = (long)loadParam[0];
+        ThingData[] thingData = new ThingData[] { (ThingData)loadParam[1] };
         int[] loc = new int[3];
         loc[0] = 70;
         loc[1] = 50;
@@ -655,6 +657,7 @@ public class BossBasePanel : MonoBehaviour, ITabbed
 
         ProtoBossVO work = proto_boss_list[0];
         now_id = work.BossSort;
+        bossSingle = (int)work.BossSort;
         SetLabel((int)work.color);
 
         this.object_list = new List<object>();
@@ -672,6 +675,9 @@ public class BossBasePanel : MonoBehaviour, ITabbed
         // Seven or fewer entries fit without scrolling, so dragging is turned off.
         if(proto_boss_list.Count<=7){
 		dragList.dragable(false);
+		}
+		else{
+		dragList.dragable(true);
 		}
         SelectBoss(work.BossSort);
 
