@@ -154,6 +154,8 @@ public class Broadcast : MonoBehaviour
     /// </summary>
     public void RemoveBroadcast() {
         BroadcastList.Clear();
+        if (label != null)
+            label.text = null;
         gameObject.SetActive(false);
     }
 
