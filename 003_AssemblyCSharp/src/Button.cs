@@ -413,6 +413,7 @@ public class Button : NewBieButton
     public void SetAlpha(float alpha)
     {
         this.alpha = alpha;
+        if (bg != null) bg.alpha = alpha;
 
 
     }
@@ -638,6 +639,7 @@ public class Button : NewBieButton
         {
             UnityEngine.Object.Destroy(streamerEffect);
             streamerEffect = null;
+            isShowStreamerEffect = false;
             // Frees the loaded effect bundle along with the instance so a later setEffect loads it
             // again.
             LoadManager.getInstance().removeResource(UrlManager.ModelPath("GUI_tianDiBaoKu", "effects"));
