@@ -78,10 +78,10 @@ public class ChangeEquip : MonoBehaviour
             {
                 case LEFTHAND:
                     // Bone names must match the skeleton in the baseMalePrefab hierarchy.
-                    tempBone = GameObject.Find("Bip01 L Hand");
+                    tempBone = findPlayerBone("Bip01 L Hand");
                     break;
                 case RIGHT_HAND:
-                    tempBone = GameObject.Find("Bip01 R Hand");
+                    tempBone = findPlayerBone("Bip01 R Hand");
                     break;
                 default:
                     break;
@@ -197,6 +197,17 @@ public class ChangeEquip : MonoBehaviour
     static GameObject tempBone;
     static GameObject tempEquip;
     static Material MA1;
+
+    // Looks up an active bone by name within the current player's hierarchy.
+    private static GameObject findPlayerBone(string boneName)
+    {
+        if (player == null) return GameObject.Find(boneName);
+        foreach (Transform t in player.GetComponentsInChildren<Transform>())
+        {
+            if (t.name == boneName) return t.gameObject;
+        }
+        return null;
+    }
     /// <summary>
     /// Every renderer is given the same armor material before combining.
     /// </summary>
