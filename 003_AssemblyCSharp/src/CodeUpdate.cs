@@ -40,6 +40,8 @@ public class CodeUpdate : MonoBehaviour
     private string currentFileName = "";
     private bool loadDllBegin = false;
     private int currentValue = 0;
+    private int localDllRun = 0;
+    private bool nextStarted = false;
 
     private IEnumerator Start()
     {
@@ -95,6 +97,8 @@ public class CodeUpdate : MonoBehaviour
 
     private void Next()
     {
+        if (nextStarted) return;
+        nextStarted = true;
         if (UrlManager.serverRes)
         {
             gotoAutoUpdate();
@@ -117,13 +121,13 @@ public class CodeUpdate : MonoBehaviour
 
     private void delayLoad()
     {
-        StartCoroutine(loadInlayVersion());
+        StartCoroutine("loadInlayVersion");
     }
 
     private void loadServerVersion()
     {
         serverVersionPath = UrlManager.GetServerFilePath("/version_android.txt");
-        StartCoroutine(loadServerVersionScript());
+        StartCoroutine("loadServerVersionScript");
     }
 
     private IEnumerator loadInlayVersion()
@@ -161,7 +165,7 @@ public class CodeUpdate : MonoBehaviour
             }
             else
             {
-                StartCoroutine(loadInlayVersion());
+                StartCoroutine("loadInlayVersion");
             }
         }
     }
@@ -197,8 +201,10 @@ public class CodeUpdate : MonoBehaviour
         }
         loadFileTime = Time.realtimeSinceStartup;
         currentFileName = fileName;
+        int run = ++localDllRun;
         localDllWww = new WWW(dll_local_url + fileName);
         yield return localDllWww;
+        if (run != localDllRun) yield break;
         if (localDllWww.isDone && localDllWww.error == null)
         {
             TextAsset assetString;
@@ -316,7 +322,7 @@ public class CodeUpdate : MonoBehaviour
             else
             {
                 StopCoroutine("loadServerVersionScript");
-                StartCoroutine(loadServerVersionScript());
+                StartCoroutine("loadServerVersionScript");
             }
         }
     }
@@ -325,14 +331,14 @@ public class CodeUpdate : MonoBehaviour
     {
         if (File.Exists(localVersionFile))
         {
-            StartCoroutine(loadDllScript());
+            StartCoroutine("loadDllScript");
         }
         else
         {
             if (dllLocalInlayVersion < dllServerVersion)
             {
                 loadDllBegin = true;
-                StartCoroutine(loadServerDllToLocalScript(PROTOUF_NET));
+                StartCoroutine("loadServerDllToLocalScript", PROTOUF_NET);
             }
             else
             {
@@ -381,7 +387,7 @@ public class CodeUpdate : MonoBehaviour
             else
             {
                 StopCoroutine("loadDllScript");
-                StartCoroutine(loadDllScript());
+                StartCoroutine("loadDllScript");
             }
         }
     }
@@ -391,7 +397,7 @@ public class CodeUpdate : MonoBehaviour
         if (dllLocalVersion < dllServerVersion)
         {
             loadDllBegin = true;
-            StartCoroutine(loadServerDllToLocalScript(PROTOUF_NET));
+            StartCoroutine("loadServerDllToLocalScript", PROTOUF_NET);
         }
         else
         {
@@ -423,7 +429,7 @@ public class CodeUpdate : MonoBehaviour
                 StopCoroutine("loadServerDllToLocalScript");
                 loadFileTime = Time.realtimeSinceStartup;
                 loadServerFileIndex = 1;
-                StartCoroutine(loadServerDllToLocalScript(PROTOBUF_SERIA));
+                StartCoroutine("loadServerDllToLocalScript", PROTOBUF_SERIA);
             }
             else if (fileName == PROTOBUF_SERIA)
             {
@@ -431,7 +437,7 @@ public class CodeUpdate : MonoBehaviour
                 StopCoroutine("loadServerDllToLocalScript");
                 loadFileTime = Time.realtimeSinceStartup;
                 loadServerFileIndex = 2;
-                StartCoroutine(loadServerDllToLocalScript(MESSAGE_PROTOBUF));
+                StartCoroutine("loadServerDllToLocalScript", MESSAGE_PROTOBUF);
             }
             else if (fileName == MESSAGE_PROTOBUF)
             {
@@ -439,7 +445,7 @@ public class CodeUpdate : MonoBehaviour
                 StopCoroutine("loadServerDllToLocalScript");
                 loadFileTime = Time.realtimeSinceStartup;
                 loadServerFileIndex = 3;
-                StartCoroutine(loadServerDllToLocalScript(WORK));
+                StartCoroutine("loadServerDllToLocalScript", WORK);
             }
             else if (fileName == WORK)
             {
@@ -451,12 +457,13 @@ public class CodeUpdate : MonoBehaviour
             loadDllMaxCount--;
             if (loadDllMaxCount <= 0)
             {
+                loadDllBegin = false;
                 gotoNextScene();
             }
             else
             {
                 StopCoroutine("loadServerDllToLocalScript");
-                StartCoroutine(loadServerDllToLocalScript(fileName));
+                StartCoroutine("loadServerDllToLocalScript", fileName);
             }
         }
     }
@@ -482,6 +489,8 @@ public class CodeUpdate : MonoBehaviour
                     loadDllMaxCount--;
                     if (loadDllMaxCount <= 0)
                     {
+                        loadDllBegin = false;
+                        StopCoroutine("loadServerDllToLocalScript");
                         gotoNextScene();
                     }
                     else
@@ -489,7 +498,7 @@ public class CodeUpdate : MonoBehaviour
                         dllwww.Dispose();
                         dllwww = null;
                         StopCoroutine("loadServerDllToLocalScript");
-                        StartCoroutine(loadServerDllToLocalScript(currentFileName));
+                        StartCoroutine("loadServerDllToLocalScript", currentFileName);
                     }
                 }
             }
@@ -501,6 +510,9 @@ public class CodeUpdate : MonoBehaviour
                 loadInlayVersionMaxCount--;
                 if (loadInlayVersionMaxCount <= 0)
                 {
+                    loadInlayVersionWww.Dispose();
+                    loadInlayVersionWww = null;
+                    StopCoroutine("loadInlayVersion");
                     gotoNextScene();
                 }
                 else
@@ -508,7 +520,7 @@ public class CodeUpdate : MonoBehaviour
                     loadInlayVersionWww.Dispose();
                     loadInlayVersionWww = null;
                     StopCoroutine("loadInlayVersion");
-                    StartCoroutine(loadInlayVersion());
+                    StartCoroutine("loadInlayVersion");
                 }
             }
         }
@@ -519,6 +531,9 @@ public class CodeUpdate : MonoBehaviour
                 LocalServer--;
                 if (LocalServer <= 0)
                 {
+                    loadServerVersionWww.Dispose();
+                    loadServerVersionWww = null;
+                    StopCoroutine("loadServerVersionScript");
                     loadLocalDllVersion();
                 }
                 else
@@ -526,7 +541,7 @@ public class CodeUpdate : MonoBehaviour
                     loadServerVersionWww.Dispose();
                     loadServerVersionWww = null;
                     StopCoroutine("loadServerVersionScript");
-                    StartCoroutine(loadServerVersionScript());
+                    StartCoroutine("loadServerVersionScript");
                 }
             }
         }
@@ -537,6 +552,9 @@ public class CodeUpdate : MonoBehaviour
                 loadLacalMaxCount--;
                 if (loadLacalMaxCount <= 0)
                 {
+                    dllLocalVersionWww.Dispose();
+                    dllLocalVersionWww = null;
+                    StopCoroutine("loadDllScript");
                     gotoNextScene();
                 }
                 else
@@ -544,7 +562,7 @@ public class CodeUpdate : MonoBehaviour
                     dllLocalVersionWww.Dispose();
                     dllLocalVersionWww = null;
                     StopCoroutine("loadDllScript");
-                    StartCoroutine(loadDllScript());
+                    StartCoroutine("loadDllScript");
                 }
             }
         }
