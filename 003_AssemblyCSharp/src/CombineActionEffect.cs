@@ -62,9 +62,13 @@ internal class CombineActionEffect
 		_target = target;
 		_scale = scale;
 		_add_time = add_time;
-		// Checks only the first sub-effect here; loadedToPlay verifies all of them before
+		// Checks every sub-effect here; loadedToPlay also verifies all of them before
 		// replaying.
-		if (!actionEffect1.avatar || !actionEffectList[0].avatar) {
+		bool subsLoaded = true;
+		for (int i = 0; i < _add_count; i++) {
+			if (!actionEffectList[i].avatar) subsLoaded = false;
+		}
+		if (!actionEffect1.avatar || !actionEffectList[0].avatar || !subsLoaded) {
 			// Each loaded part calls loadedToPlay, and the last one to finish triggers the actual
 			// play.
 			actionEffect1.callBack = loadedToPlay;
