@@ -394,10 +394,17 @@ public class CompareItem : BasePanel{
             separatorSprite5.transform.localPosition=new Vector3(175,containMAXHeight,0);
         }
         // The special gem is appended to the same inlay label and counted as one fixed 24 px line,
-        // not measured. If jewel_list is empty, itemInlayLabel stays inactive, so this text does
-        // not show.
+        // not measured. If jewel_list is empty, the label is switched on and placed here first.
         if(tempVO.specialJewel.obj_id!=0)
         {
+            if(tempVO.jewel_list.Count==0)
+            {
+                containMAXHeight-=5;
+                itemInlayLabel.gameObject.SetActive(true);
+                itemInlayLabel.transform.localPosition=new Vector3(30,containMAXHeight,0);
+                itemInlayLabel.text = LanUtil.getValue(107032);
+                containMAXHeight-=((int)itemInlayLabel.printedSize.y);
+            }
             ToolVO modelVO=MoreUtil.getVoById(tempVO.specialJewel.obj_id.ToString());
             itemInlayLabel.text+="\n"+modelVO.name+"     ";
             for(int j=0;j<modelVO.proList.Count;j++)

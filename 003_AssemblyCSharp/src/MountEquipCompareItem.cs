@@ -399,6 +399,14 @@ public class MountEquipCompareItem : BasePanel
         //是否有特效宝石
         if (tempVO.specialJewel.obj_id != 0)
         {
+            if (tempVO.jewel_list.Count == 0)
+            {
+                containMAXHeight -= 5;
+                itemInlayLabel.gameObject.SetActive(true);
+                itemInlayLabel.transform.localPosition = new Vector3(30, containMAXHeight);
+                itemInlayLabel.text = LanUtil.getValue(107032);
+                containMAXHeight -= (int)itemInlayLabel.printedSize.y;
+            }
             ToolVO vo = MoreUtil.getVoById(tempVO.specialJewel.obj_id + "");
             itemInlayLabel.text += "\n" + vo.name + "     ";
             for (int j = 0; j < vo.proList.Count; j++)
