@@ -82,9 +82,11 @@ public class CoolDownManager
             
         }
 
-        // Only the last finished id seen in this pass is removed; other entries that finish in the
-        // same tick stay until a later tick.
-        if (tempId != null) coolings.Remove(tempId);
+        // Every entry that finished in this pass is removed.
+        foreach (CoolDownVO item in new ArrayList(coolings.Values))
+        {
+            if (item != null && item.elapsedTime >= item.totalTime) coolings.Remove(item.id);
+        }
 
         // The timer stops once nothing is cooling, and startCoolDown restarts it.
         if (coolings.Count <= 0)
@@ -192,7 +194,7 @@ public class CoolDownManager
         // Walks a copy of the values so entries can be removed during the loop.
         foreach (CoolDownVO item in new ArrayList(coolings.Values))
         {
-            if (exceptId != null && exceptId.IndexOf(item.id) != -1)
+            if (exceptId == null || exceptId.IndexOf(item.id) == -1)
             {
                 // Percent 100 tells listeners the cooldown is over.
                 notifyColls(item.id, 100);
