@@ -125,8 +125,10 @@ public class CoupleMenu : BasePanel
 	
 	public override void onFrame()
 	{
-		// Reacts only to the first frame of a press; isClick is cleared again by setData or by a
-		// press on "manBtn".
+		// Reacts only to the first frame of a press; isClick is cleared again on release, by
+		// setData or by a press on "manBtn".
+		if(!Input.GetMouseButton(0))
+			isClick = false;
 		if(Input.GetMouseButton(0) && !isClick)
 		{
 			isClick = true;

@@ -271,11 +271,12 @@ namespace AssemblyCSharp
 		private bool isClick=false;
 		/// <summary>
 		/// Hides the menu on a press whose ray hits a collider that is not part of the menu.
-		/// isClick limits this to the first press after each setData, so holding or clicking again
-		/// does nothing until the menu is reused.
+		/// isClick limits this to the first frame of each press; it is cleared on release and by setData.
 		/// </summary>
 		public override void onFrame()
 		{
+			if(!Input.GetMouseButton(0))
+				isClick=false;
 			if(Input.GetMouseButton(0) && !isClick) {
 				isClick=true;
 				Ray ray=UICamera.mainCamera.ScreenPointToRay(Input.mousePosition);
