@@ -385,7 +385,6 @@ public class CurrentMapPanel : BasePanel
 					{
 						showMsg = string.Format(LanUtil.getValue("105511"), "10");
 					}
-					showMsg = string.Format(LanUtil.getValue("105510"), "10");
 					NoMoreTipsWindow.boxShow = true;
 					NoMoreTipsWindow.showPopup("worldMiniMap", showMsg,
 					                           WorldMapUtil.transferPlayer, null, LanUtil.getValue(100205), "");

@@ -117,7 +117,6 @@ public class WarmTip
 			{
 				str = string.Format(LanUtil.getValue("105511"), "10");
 			}
-			str = string.Format(LanUtil.getValue("105510"), "10");
 			// Without a chosen world-map end point, the player's current walk target in this scene
 			// becomes the destination.
 			if(WorldMapUtil.endPoint == null || WorldMapUtil.endVo == null)

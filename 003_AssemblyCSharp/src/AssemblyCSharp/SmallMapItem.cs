@@ -197,9 +197,6 @@ namespace AssemblyCSharp
 					temp = string.Format(LanUtil.getValue("105510"), "10");
 				else
 					temp =string.Format(LanUtil.getValue("105511"), "10");
-				// This overwrites the branch above, so the 105510 text is always the one shown,
-				// whatever bind_gold holds.
-				temp = string.Format(LanUtil.getValue("105510"), "10");
 				NoMoreTipsWindow.showPopup("worldMiniMap" , temp, new NoMoreTipsWindow.OKCallback(transferPlayer), null, LanUtil.getValue(100205), "");
 
 			}
