@@ -191,12 +191,12 @@ public class MountAndPetDataCenter
     public static void callOutPet(long id)
     {
         ProtoBaseBeastInfo info = searchPet(id);
-        if (info == null)
+        if (info != null)
         {
             currentSelectPet = id;
             int sortId = JsonUtil.getInt(MountEvolutionConfig.getPetConfig(), info.beast_sort.ToString() + ".modelID");
             currentSelectPetModel = sortId;
-        }else{
+        }if (info != null){
         PetData data = new PetData();
         data.roleId = id;
         data.cid = info.beast_sort.ToString();
