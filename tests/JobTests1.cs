@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using AssemblyCSharp;
 using Proto;
 using UnityEngine;
@@ -55,6 +56,41 @@ public class JobTests1
 			link.Write(81401407, 0, push);
 			Popup w = ModuleConfig.getInstance().getModule("DailyTaskWindow", false);
 			link.PollUntil(() => Shows(w, "task 1"));
+		}
+	}
+
+	// J3: a task of the table without rewards does not end the table: it and the tasks after it are listed.
+	[Fact]
+	public void TheDailyTaskWindowListsTheTasksAfterOneWithoutRewards()
+	{
+		Dictionary<string, object> table = ConfigManager.getInstance().getMiniJson("dailyTask") as Dictionary<string, object>;
+		object tasks = table != null && table.ContainsKey("tasks") ? table["tasks"] : null;
+		FieldInfo parsed = typeof(DailyTaskUtil).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static);
+		object util = parsed.GetValue(null);
+		Config("dailyTask", "tasks", new List<object> {
+			new Dictionary<string, object> { { "id", 1L }, { "type", 1L }, { "src", "task1" }, { "title", "task 1" }, { "des", "task 1" } },
+			new Dictionary<string, object> { { "id", 2L }, { "type", 1L }, { "src", "task2" }, { "title", "task 2" }, { "des", "task 2" }, { "rewards", new Dictionary<string, object>() } } });
+		parsed.SetValue(null, null); // the table is read again
+		LanUtil.setData("110205=110205\n110206=110206\n110207=110207\n110208=110208");
+		try
+		{
+			using (ConnectionTests.Link link = Start())
+			{
+				Open("DailyTaskWindow");
+				link.Read(11401460);
+				Proto81401407 push = new Proto81401407();
+				push.record_list.Add(new ProtoDailyRecord { id = 1, value = 3 });
+				push.record_list.Add(new ProtoDailyRecord { id = 2, value = 3 });
+				link.Write(81401407, 0, push);
+				Popup w = ModuleConfig.getInstance().getModule("DailyTaskWindow", false);
+				link.PollUntil(() => Shows(w, "task 1") && Shows(w, "task 2"));
+			}
+		}
+		finally
+		{
+			if (tasks != null)
+				Config("dailyTask", "tasks", tasks);
+			parsed.SetValue(null, util);
 		}
 	}
 }

@@ -57,10 +57,9 @@ public class DailyTaskUtil
             task.rewardDict = new Dictionary<string, ToolVO>();
 
             Dictionary<string, object> rewardsDict = JsonUtil.getMiniObject(taskInfo, "rewards") as Dictionary<string, object>;
-            // This return ends the whole parse, so any tasks after one without rewards are never
-            // added.
+            // A task without rewards is still added, with an empty reward dictionary.
             if (rewardsDict == null || rewardsDict.Count < 0)
-                return;
+                rewardsDict = new Dictionary<string, object>();
             foreach (string key in rewardsDict.Keys)
             {
                 // Each reward key maps to a list whose first item is the [item id, count, bind]
