@@ -295,7 +295,7 @@ public class DragList2{
                 // units upward.
                 if (myDragScrollList.gameObject.transform.localPosition.y > (tileList.cellList.Count * cellHeight - clipRange.w) && UICamera.currentTouch.totalDelta.y > 80f) {
                     if (autoRefreshNextPageCallBack != null) {
-                        isAutoUpdating = false;
+                        isAutoUpdating = true;
                         autoRefreshLabel.transform.localPosition = new Vector3(autoRefreshX, autoRefreshY, -2);
                         autoRefreshLabel.gameObject.SetActive(false);
                         OperateAlert.getInstance().show(LanUtil.getValue("105401"));
@@ -315,7 +315,7 @@ public class DragList2{
                 // autoTopHeight below its rest point.
                 if (myDragScrollList.gameObject.transform.localPosition.y < -autoTopHeight) {
                     if (autoRefreshLastPageCallBack != null) {
-                        isAutoUpdating = false;
+                        isAutoUpdating = true;
                         autoRefreshLabel.transform.localPosition = new Vector3(autoRefreshX, autoRefreshY, -2);
                         autoRefreshLabel.gameObject.SetActive(false);
                         OperateAlert.getInstance().show(LanUtil.getValue("105401"));
@@ -344,6 +344,7 @@ public class DragList2{
         currentAutoIndex++;
         if (currentAutoIndex > 250) {
             FrameTimerManager.getInstance().remove(onAutoLastPageCallBackTimeOut);
+            isAutoUpdating = false;
             autoRefreshLabel.gameObject.SetActive(false);
         }
     }
@@ -363,6 +364,7 @@ public class DragList2{
         currentAutoIndex++;
         if (currentAutoIndex > 250) {
             FrameTimerManager.getInstance().remove(onAutoNextPageCallBackTimeOut);
+            isAutoUpdating = false;
             if (autoRefreshLabel != null) {
                 autoRefreshLabel.gameObject.SetActive(false);
             }
@@ -425,7 +427,7 @@ public class DragList2{
         // The slide is split into SCROLL_PAGE_SPEED equal steps, e.g. moving from x = 0 to page 3
         // with cellWidth 400 gives targetX 800 and a step of -800 / 5 = -160 per frame.
         scrollListGap = ((-targetX - myDragScrollList.transform.localPosition.x) / SCROLL_PAGE_SPEED);
-        clipRangeGap = ((targetX - uiPanel.clipRange.x) / SCROLL_PAGE_SPEED);
+        clipRangeGap = ((clipRange.x + targetX - uiPanel.clipRange.x) / SCROLL_PAGE_SPEED);
 
         FrameTimerManager.getInstance().add(1, 0, onMove);
     }
@@ -456,7 +458,7 @@ public class DragList2{
             myDragScrollList.transform.localPosition = new Vector3(myDragScrollList.transform.localPosition.x + scrollListGap, 0, 0);
             // While sliding, the clip range is pushed by the same step as the list so the visible
             // window follows the content.
-            uiPanel.clipRange = new Vector4(clipRange.x + uiPanel.clipRange.x + clipRangeGap, clipRange.y, clipRange.z, clipRange.w);
+            uiPanel.clipRange = new Vector4(uiPanel.clipRange.x + clipRangeGap, clipRange.y, clipRange.z, clipRange.w);
             uiPanel.clipOffset = Vector2.zero;
         }
     }
@@ -518,8 +520,8 @@ public class DragList2{
             scollBar.transform.localPosition = new Vector3(tx, ty, _barZ);
             bar.backgroundWidget.transform.localScale = new Vector3(1f, 1f, 1f);
             bar.foregroundWidget.transform.localScale = new Vector3(1f, 1f, 1f);
-            bar.backgroundWidget.SetDimensions(4f, (int)clipRange.z - 7, 1f);
-            bar.foregroundWidget.SetDimensions(6f, (int)clipRange.z - 7, 1f);
+            bar.backgroundWidget.SetDimensions(4, (int)clipRange.z - 7);
+            bar.foregroundWidget.SetDimensions(6, (int)clipRange.z - 7);
         }
     }
 
@@ -528,6 +530,7 @@ public class DragList2{
     public bool isInitData = true;
     
     public void setListData(List<object> list,bool isInit=false) {
+        isAutoUpdating = false;
         isInitData = isInit;
         tileList.setListData(list);
         // An empty list still goes to the tile list, but paging, page dots and the first-page

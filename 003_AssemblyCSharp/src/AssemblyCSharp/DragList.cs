@@ -348,7 +348,7 @@ public class DragList
                     //规定在这里面滚动才是有效滚动
                     if (autoRefreshNextPageCallBack != null)
                     {
-                        isAutoUpdating = false;
+                        isAutoUpdating = true;
                         autoRefreshLabel.transform.localPosition = new Vector3(autoRefreshX, autoRefreshY, -2);
                         autoRefreshLabel.gameObject.SetActive(false);
                         OperateAlert.getInstance().show(LanUtil.getValue(110029));
@@ -372,7 +372,7 @@ public class DragList
                 {
                     if (autoRefreshLastPageCallBack != null)
                     {
-                        isAutoUpdating = false;
+                        isAutoUpdating = true;
                         autoRefreshLabel.transform.localPosition = new Vector3(autoRefreshX, autoRefreshY, -2);
                         autoRefreshLabel.gameObject.SetActive(false);
                         OperateAlert.getInstance().show(LanUtil.getValue(32));
@@ -408,6 +408,7 @@ public class DragList
         if (currentAutoIndex > 250)
         {
             FrameTimerManager.getInstance().remove(onAutoLastPageCallBackTimeOut);
+            isAutoUpdating = false;
             autoRefreshLabel.gameObject.SetActive(false);
         }
     }
@@ -432,6 +433,7 @@ public class DragList
         if (currentAutoIndex > 250)
         {
             FrameTimerManager.getInstance().remove(onAutoNextPageCallBackTimeOut);
+            isAutoUpdating = false;
             if(autoRefreshLabel != null)
             {
                 autoRefreshLabel.gameObject.SetActive(false);
@@ -617,6 +619,7 @@ public class DragList
 
     public void setListData(List<object> list)
     {
+        isAutoUpdating = false;
         updateDisableDragIfFits();
         refresh();
         refreshCount = 0;
