@@ -191,7 +191,8 @@ public class DramaControl {
 				s.data = d;
 				s.onOver = onOver;
 				s.start();
-			}else if(d.exeType == "fly"){return;
+			}else if(d.exeType == "fly"){
+				next();
 			}else if(d.exeType == "kill"){
 				DramaExeKill s = new DramaExeKill();
 				s.data = d;
