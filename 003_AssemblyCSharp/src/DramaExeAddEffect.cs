@@ -76,6 +76,7 @@ public class DramaExeAddEffect : IExeAction {
     }
 
     public void dispose() {
+        FrameTimerManager.getInstance().remove(check);
         FrameTimerManager.getInstance().remove(onUpdatePosition);
         FrameTimerManager.getInstance().remove(onDestroy);
         FrameTimerManager.getInstance().remove(onEnd);
