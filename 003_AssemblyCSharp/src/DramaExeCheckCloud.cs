@@ -31,11 +31,12 @@ public class DramaExeCheckCloud {
         cloud=GameObject.Find("100");
         cloudPath=cloud.transform.localPosition;
         sourcePath=new Vector2(path.x, path.y);
-        // Same step count as the camera move, but here it is always scheduled, even when count is
-        // below 1.
+        // Same step count as the camera move, but here it is always scheduled, with at least
+        // one step.
         count=DataUtils.absFloat((data.point.y - path.y)/data.step);
         if (DataUtils.absFloat(data.point.x - path.x) > DataUtils.absFloat(data.point.y - path.y))
             count=DataUtils.absFloat((data.point.x - path.x)/data.step);
+        if (count < 1) count=1;
         FrameTimerManager.getInstance().add(1, (int) count, onMove, onEnd, -1);
     }
 
