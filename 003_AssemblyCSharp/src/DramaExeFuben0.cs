@@ -677,6 +677,7 @@ public class DramaExeFuben0
         if (arrowEffect != null)
             GameObject.Destroy(arrowEffect);
         FrameTimerManager.getInstance().remove(updateCamera);
+        FrameTimerManager.getInstance().remove(next);
         FrameTimerManager.getInstance().remove(delayTalk);
         FrameTimerManager.getInstance().remove(setSelect);
         FrameTimerManager.getInstance().remove(checkPickup);
