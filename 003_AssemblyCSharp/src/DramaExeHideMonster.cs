@@ -23,8 +23,9 @@ public class DramaExeHideMonster
             ThingUtil.filterList = new ArrayList();
             ThingUtil.filterList.Add(data.thingId);
             ThingUtil.filterList.Add(GlobalVar.player.data.roleId);
-            if (data.cid != null)
-                ThingUtil.filterList.Add(getMonster(data.cid).data.roleId);
+            AnimalPlayer monster = data.cid != null ? getMonster(data.cid) : null;
+            if (monster != null)
+                ThingUtil.filterList.Add(monster.data.roleId);
         }
         else
         { 
