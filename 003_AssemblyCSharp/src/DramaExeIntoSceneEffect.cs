@@ -55,8 +55,9 @@ public class DramaExeIntoSceneEffect {
 	}
 	private void playBlast(){
 		// effect1 is set only when jq_blast finishes loading; if that takes more than 40 frames
-		// this line meets null.
-		effect1.SetActive (true);
+		// the blast is skipped.
+		if (effect1 != null)
+			effect1.SetActive (true);
 	}
 	/// <summary>
 	/// 玩家掉下来以后
