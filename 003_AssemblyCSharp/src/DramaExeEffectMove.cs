@@ -19,6 +19,7 @@ public class DramaExeEffectMove : IExeAction {
 		// frames of 10 and 4 units.
 		count = DataUtils.absFloat((data.targetPoint.y - path.y) / data.step);
 		if (DataUtils.absFloat(data.targetPoint.x - path.x) > DataUtils.absFloat(data.targetPoint.y - path.y)) count = DataUtils.absFloat((data.targetPoint.x - path.x) / data.step);
+		if (count > 0 && count < 1) count = 1;
 		LoadManager.getInstance().LoadSceneUnity3d(UrlManager.ModelPath(data.cid,data.effectCategory), loadBodyComplete, null, null, null, 2);
 	}
 	public void loadBodyComplete(LoadParam param) {

@@ -25,6 +25,7 @@ public class DramaExeFall : IExeAction {
 		// frames.
 		count = DataUtils.absFloat((data.point.y - path.y) / data.step);
 		if (DataUtils.absFloat(data.point.x - path.x) > DataUtils.absFloat(data.point.y - path.y)) count = DataUtils.absFloat((data.point.x - path.x) / data.step);
+		if (count < 1) count = 1;
 		FrameTimerManager.getInstance().add(1, (int)count, onMove, onEnd,-1);
 	}
 	

@@ -18,6 +18,8 @@ public class DramaExeMonsterMove {
 		count = DataUtils.absFloat ((data.point.y - path.y) / data.step);
 		if (DataUtils.absFloat (data.point.x - path.x) > DataUtils.absFloat (data.point.y - path.y))
 			count = DataUtils.absFloat ((data.point.x - path.x) / data.step);
+		if (count < 1)
+			count = 1;
 		// Moves once a frame for count frames, then calls onEnd.
 		FrameTimerManager.getInstance ().add (1, (int)count,onMove,onEnd);
     }
@@ -35,7 +37,7 @@ public class DramaExeMonsterMove {
 	}
 	private void onMove(){
 		// Each frame moves by an even share of the whole distance from the start point. A zero
-		// distance gives a count of zero and NaN here.
+		// distance still gives a count of one, so the division stays finite.
 		path.x += (data.point.x - sourcePath.x) / count;
 		path.y += (data.point.y - sourcePath.y) / count;
 		target._currentPoint = path;
