@@ -185,6 +185,7 @@ public class EquipInheritWindow : Window
 		CheckBox cb = go.GetComponent<CheckBox>();
 		if(GetSelectCount() == 1)
 		{
+			IsCanHandle();
 			if(cb!=null && cb.Selected)
 			{
 				if(go.name == "1" && baseVo.intensifyLevel<=0)
