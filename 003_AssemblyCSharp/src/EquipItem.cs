@@ -429,6 +429,14 @@ public class EquipItem : BasePanel
         if (tempVO.specialJewel.obj_id != 0)
         {
             ToolVO vo = MoreUtil.getVoById(tempVO.specialJewel.obj_id.ToString());
+            if (tempVO.jewel_list.Count == 0)
+            {
+                containMAXHeight -= 5;
+                itemInlayLabel.gameObject.SetActive(true);
+                itemInlayLabel.transform.localPosition = new Vector3(30, 0 + containMAXHeight, 0);
+                itemInlayLabel.text = LanUtil.getValue(107032);
+                containMAXHeight = containMAXHeight - ((int)itemInlayLabel.printedSize.y);
+            }
             itemInlayLabel.text += "\n" + vo.name + "     ";
             for (int k = 0; k < vo.proList.Count; k++)
             {
