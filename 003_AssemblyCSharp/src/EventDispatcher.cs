@@ -14,11 +14,13 @@ public class EventDispatcher {
 		List<EventDelegate> ls;
 		if (!eventList.TryGetValue(evt.type, out ls))
 			return;
-		// The count is read once, so listeners added during dispatch do not run in this pass.
-		int len = ls.Count;
+		// The list is copied first, so listeners added during dispatch do not run in this pass.
+		List<EventDelegate> snapshot = new List<EventDelegate>(ls);
+		int len = snapshot.Count;
 		for (int i = 0; i < len; ++i) {
 
-			ls[i](evt);
+			if (ls.Contains(snapshot[i]))
+				snapshot[i](evt);
 		}
 	}
 	public void addEventListener(string type, EventDelegate evt)
