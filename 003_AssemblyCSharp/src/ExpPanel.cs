@@ -481,7 +481,7 @@ public class ExpPanel : MonoBehaviour
             if (iconList[i].gameObject.activeSelf)
             {
                 realCount++;
-                if (i > index)
+                if (realCount > index)
                 {
                     count++;
                     iTween.MoveTo(iconList[i].gameObject, iTween.Hash("position", new Vector3(getPosXByIndex(index + count), 60, -10),
