@@ -103,8 +103,8 @@ public class FactionShopBuyWindow : Window
         priceText.text = LanUtil.getValue("100309");
         // Defaults the count to as many as the current contribution affords, at least 1, then caps
         // it at the remaining purchase times. E.g. 250 contribution at cost 60 gives 4; with times
-        // 3 it becomes 3. donateCost must not be zero here.
-        if (FactionShopWindow.instance.currentContri / this.data.donateCost > 0)
+        // 3 it becomes 3. A donateCost of 0 gives 1.
+        if (this.data.donateCost > 0 && FactionShopWindow.instance.currentContri / this.data.donateCost > 0)
             this.numInput.text = FactionShopWindow.instance.currentContri / this.data.donateCost;
         else
            this.numInput.text = 1;

@@ -71,8 +71,8 @@ public class FactionShopListItem : DragListCell
         this.toolData = MoreUtil.PackVo(this.itemData.id);
         this.toolData.bind = this.itemData.bind;
         // The icon count shows how many units the current contribution affords, never below 1; a
-        // donateCost of 0 would divide by zero.
-        if (FactionShopWindow.instance.currentContri / itemData.donateCost > 0)
+        // donateCost of 0 shows 1.
+        if (itemData.donateCost > 0 && FactionShopWindow.instance.currentContri / itemData.donateCost > 0)
             this.toolData.counts = FactionShopWindow.instance.currentContri / itemData.donateCost;
         else
             this.toolData.counts = 1;
