@@ -782,10 +782,9 @@ public class FactionWarehouseContainer : MonoBehaviour
     {
         if (page > 0)
         {
-            // Clears the currPage range, not the page argument; PageCall sets currPage first, so
-            // both match there.
-            int begin = (currPage - 1) * perPageNum;
-            int endi = currPage * perPageNum;
+            // Clears the range of the page given as argument.
+            int begin = (page - 1) * perPageNum;
+            int endi = page * perPageNum;
             string key;
             for (int i = begin; i < endi && i < bgArr.Count; i++)
             {

@@ -619,8 +619,6 @@ public class PackListContainer : MonoBehaviour
 
         if (page > 0)
         {     
-            // resetAllBGValue reads currPage rather than this page argument, so currPage must
-            // already be set when this runs, as PageCall does before calling here.
             resetAllBGValue(page);
 
             // Page numbers are 1-based with 20 cells per page: page 3 covers data slots 40..59 and
@@ -873,8 +871,8 @@ public class PackListContainer : MonoBehaviour
     {
         if(page > 0)
         {
-            int startIndex = (currPage - 1) * perPageNum;
-            int endIndex = currPage * perPageNum;
+            int startIndex = (page - 1) * perPageNum;
+            int endIndex = page * perPageNum;
 
             for (int i = startIndex; i < endIndex && i < bgArr.Count; i++)
             {

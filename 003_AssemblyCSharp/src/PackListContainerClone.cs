@@ -971,10 +971,9 @@ public class PackListContainerClone :MonoBehaviour
 	{
 		if (page > 0)
 		{
-			// This uses currPage, not the page argument. The argument only picks between this
-			// one-page path and the all-pages path.
-			int tStart = (currPage - 1) * perPageNum;
-			int tEnd = currPage * perPageNum;
+			// Clears the range of the page given as argument.
+			int tStart = (page - 1) * perPageNum;
+			int tEnd = page * perPageNum;
 			string tempkey;
 			for (int i = tStart; i < tEnd && i < bgArr.Count; i++)
 			{

@@ -775,10 +775,9 @@ public class TreasureContainer : MonoBehaviour
     {
         if (page > 0)
         {
-            // The range uses currPage and ignores the page argument, which only chooses between
-            // this range and clearing every background.
-            int beb = (currPage - 1) * perPageNum;
-            int end = currPage * perPageNum;
+            // Clears the range of the page given as argument.
+            int beb = (page - 1) * perPageNum;
+            int end = page * perPageNum;
 
             string id;
             for (int a = beb; a < end && a < bgArr.Count; a++)

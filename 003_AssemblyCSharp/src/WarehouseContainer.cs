@@ -628,10 +628,9 @@ public class WarehouseContainer : MonoBehaviour
 	
 	public void resetAllBGValue(int page){
 		if(page > 0){
-			// This clears the page given by currPage, not by the page argument. Callers set
-			// currPage before calling, so the two are expected to match.
-			int start = (currPage -1) * perPageNum; 
-			int end = currPage * perPageNum;
+			// Clears the range of the page given as argument.
+			int start = (page -1) * perPageNum; 
+			int end = page * perPageNum;
 			string key;
 			for(int i=start;i< end;i++){
 				// bgArr holds only the pages built so far. Stopping at its count keeps keys of
