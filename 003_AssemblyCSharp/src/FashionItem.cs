@@ -258,6 +258,7 @@ using AssemblyCSharp;
 			fashionDic = new Dictionary<int, EquipVO>();
 			modelData = new UsData();
 			modelData.career = ToolUtil.getEquipCareer(fashionVO.id);
+			modelData.gender = sex;
 			modelData.category = "roles";
 			modelData.srcCid = AnUtil.getUserCId(modelData.career, modelData.gender);
 			modelData.nickname = "";
