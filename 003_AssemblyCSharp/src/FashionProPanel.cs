@@ -124,7 +124,7 @@ public class FashionProPanel : MonoBehaviour {
 						content += LanUtil.getValue(100514) + PREFIX_CLONE + o.Value + PREFIX_ENTER;
 						break;
 					case 2007:
-						content += LanUtil.getValue(100515) + PREFIX_CLONE + o.Value + PREFIX_ENTER;
+						content += LanUtil.getValue(100512) + PREFIX_CLONE + o.Value + PREFIX_ENTER;
 						break;
 					case 2008:
 						content += LanUtil.getValue(100510) + PREFIX_CLONE + o.Value + PREFIX_ENTER;
