@@ -272,8 +272,17 @@ public class JobTests8
 			var (_, _, body) = link.Read(10100903);
 			Proto10100903 sent = MsgUtil.unSerialize(body, typeof(Proto10100903)) as Proto10100903;
 			Assert.Equal("Lag", sent.title);
-			Assert.Equal(3, sent.type);
+			Assert.Equal(2, sent.type); // the draft's category, sent 1-based as it was saved
 			Assert.Equal(1, sent.is_submit);
+			// The reply tab and back: the form is made again and shows the next draft, of the last category.
+			TabbedPane pane = w.GetComponentsInChildren<FeedBackPanel>(true).First().transform.parent.parent.GetComponent<TabbedPane>();
+			UICamera.Notify(pane.titleList[1].gameObject, "OnPress", true);
+			UICamera.Notify(pane.titleList[0].gameObject, "OnPress", true);
+			Sent(link, 10100901);
+			link.Write(50100901, 0, new Proto50100901 { type = 4, title = "Crash", content = "On the map" });
+			link.PollUntil(() => Shows(w, "Crash"));
+			Press(w, b => b.name == "submitBtn");
+			Assert.Equal(4, (MsgUtil.unSerialize(link.Read(10100903).body, typeof(Proto10100903)) as Proto10100903).type);
 			AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("SettingWindow", 0, ModuleParam.ACTION_CLOSE));
 			ServerConfig.channel = channel;
 		}

@@ -42,6 +42,7 @@ public class FeedBackPanel : BasePanel, ITabbed {
 	
 	private void CreateUI()
 	{
+		if (ckList == null) ckList = new List<CheckBox>();
 		if (typeLabel==null)
 		{
 			typeLabel = UICreate.createNormalLabel(gameObject , LanUtil.getValue(106652) ,30, -30, 100, 30);
@@ -271,9 +272,12 @@ public class FeedBackPanel : BasePanel, ITabbed {
 				temp = null;
 			}
 			ckList.Clear();
-			// ckList is left null and isFinish stays true, so init does not rebuild these widgets
-			// after dispose.
+			// ckList is left null; the next init rebuilds it together with these widgets.
 			ckList = null;
+			bugCk = null;
+			feedCK = null;
+			suggestCk = null;
+			otherCk = null;
 		}	
 		if (titleInput!=null)
 		{
@@ -285,6 +289,7 @@ public class FeedBackPanel : BasePanel, ITabbed {
 			Destroy(contentInput.gameObject);
 			contentInput = null;
 		}
+		isFinish = false;
 	}
 	public bool isCreated ()
 	{
@@ -320,18 +325,18 @@ public class FeedBackPanel : BasePanel, ITabbed {
 	/// </summary>
 	internal void setData (Hashtable data)
 	{
-		// data["type"] is passed straight through as an index, while submissions send index + 1.
+		// data["type"] is 1-based like submissions, so it is shifted back to an index.
 		if (data == null || Convert.ToInt32(data ["type"]) <= 0)
 			SetCheckSelect (0);
 		else
-			SetCheckSelect (Convert.ToInt32(data ["type"]));
+			SetCheckSelect (Convert.ToInt32(data ["type"]) - 1);
 
-		titleInput.Value = data ["title"].ToString ();
-		contentInput.Value = data ["content"].ToString ();
+		titleInput.Value = data == null ? "" : data ["title"].ToString ();
+		contentInput.Value = data == null ? "" : data ["content"].ToString ();
 
 		// Contact text from the server takes priority; otherwise the channel's entry in the
 		// sdkContact config is used, falling back to "other".
-		if (data ["contact"].ToString () != "") {
+		if (data != null && data ["contact"].ToString () != "") {
 			contactLabel.text = data ["contact"].ToString ();
 		} else {
 			if (contactConfig.Keys.Contains (ServerConfig.channel)) {
