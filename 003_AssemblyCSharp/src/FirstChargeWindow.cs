@@ -39,6 +39,7 @@ public class FirstChargeWindow : Window
 	private EquipVO equip;
 	private List<string> weaponList = new List<string>{"weapon_10004","weapon_20004","weapon_30004"};
 	private List<GameObject> effectList = new List<GameObject>();
+	private GameObject[] glowEffects = new GameObject[2];
 
 	/// <summary>
 	/// The mediator is registered before "sGetChargeInfo" is sent, so the reply has a listener when
@@ -325,7 +326,9 @@ public class FirstChargeWindow : Window
 				d.counts = 0;
 				d.bind = 1;
 				imageArr[0].Value = d;
+				if(glowEffects[0] != null) continue;
 				UIEffect gemPowerEffect = UICreate.createEffect(imageArr[i].gameObject,UrlManager.ModelPath("GUI_qianghua_gold","effects/equipEffect"),0,0,0);
+				glowEffects[0] = gemPowerEffect.gameObject;
 				effectList.Add(gemPowerEffect.gameObject);			
 			}
 			else
@@ -335,9 +338,10 @@ public class FirstChargeWindow : Window
 				d.bind = itemList[i].bind;
 				imageArr[i].Value = d;
 
-				if(i == 1)
+				if(i == 1 && glowEffects[1] == null)
 				{
 					UIEffect gemPowerEffect = UICreate.createEffect(imageArr[i].gameObject,UrlManager.ModelPath("GUI_qianghua_gold","effects/equipEffect"),0,0,0);
+					glowEffects[1] = gemPowerEffect.gameObject;
 					effectList.Add(gemPowerEffect.gameObject);				
 				}
 			}
