@@ -182,6 +182,7 @@ public class FlauntEgg : BasePanel
 
         // The separator sits 5 units above the cursor, and the cursor is put back before the
         // description. Starting from -140, the separator goes to -135 and the description to -140.
+        containMAXHeight = -140;
         containMAXHeight += 5;
         separatorSprite2.transform.localPosition = new Vector3(175, containMAXHeight, 0); //分隔符
         containMAXHeight -= 5;
