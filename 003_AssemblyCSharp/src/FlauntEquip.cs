@@ -222,7 +222,7 @@ public class FlauntEquip : BasePanel {
 		if(go.name == "downBtn")//下
 		{
 			// Scrolling down moves the clipped panel up by the overflow amount maxHeight -
-			// defaultHeight; maxHeight stays 0 in the shown code, so the target is -490.
+			// defaultHeight; maxHeight is set in setDatas when the content overflows.
 			SpringPanel.Begin(uiPanel.gameObject, new Vector3(0,maxHeight - defaultHeight,0), 15);
 		}
 		else//上
@@ -433,6 +433,7 @@ public class FlauntEquip : BasePanel {
 			bc.size = new Vector3(heights ,widths) ;
 			
 			//写裁切信息
+			maxHeight = DataUtils.absInt(containMAXHeight);
 			containMAXHeight = -defaultHeight;
 			posXs = fw.w/2;
 			posYs = (int)-(DataUtils.absInt(containMAXHeight) + startY)/2;
