@@ -155,8 +155,9 @@ public class FlauntItem : BasePanel {
 				// Runs on every call, so each call adds another HreflLabel to the same object.
 				itemDesText.gameObject.AddComponent<HreflLabel>();
 
-				// containMAXHeight starts at -140 and is never reset here, so a second call keeps
-				// stacking below the first layout.
+				// containMAXHeight starts again at -140 on every call, so each layout begins at
+				// the top.
+				containMAXHeight=-140;
 				itemDesText.transform.localPosition=new Vector3(30,containMAXHeight,0);
 				// printedSize reflects the text just set, because the label resizes its height to
 				// fit. For example, 60 tall text moves the cursor from -140 to -210.
