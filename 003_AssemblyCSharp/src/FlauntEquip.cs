@@ -395,9 +395,17 @@ public class FlauntEquip : BasePanel {
 			separatorSprite5.transform.localPosition = new Vector3(175, containMAXHeight, 0);
 		}
 		
-		// The special gem is appended to the inlay label even when there are no regular gems. A
-		// fixed 24 is taken off for its single line instead of measuring the label again.
+		// The special gem is appended to the inlay label, which is shown with its title first when
+		// there are no regular gems. A fixed 24 is taken off for its single line instead of
+		// measuring the label again.
 		if ((tempVO as EquipVO).specialJewel.obj_id != 0) {
+			if ((tempVO as EquipVO).jewel_list.Count == 0) {
+				containMAXHeight -= 5;
+				itemInlayLabel.gameObject.SetActive(true);
+				itemInlayLabel.transform.localPosition = new Vector3(30, containMAXHeight, 0);
+				itemInlayLabel.text = LanUtil.getValue(107032);
+				containMAXHeight -= (int)itemInlayLabel.printedSize.y;
+			}
 			ToolVO equip = MoreUtil.getVoById((tempVO as EquipVO).specialJewel.obj_id.ToString());
 			itemInlayLabel.text += "\n" + equip.name + "     " ;
 			for(int j = 0;j < equip.proList.Count; j++) {

@@ -431,6 +431,14 @@ public class FlauntMountEquip : BasePanel
         // present.
         if ((item as EquipVO).specialJewel.obj_id != 0)
         {
+            if ((item as EquipVO).jewel_list.Count == 0)
+            {
+                containMAXHeight = containMAXHeight - 5;
+                itemInlayLabel.gameObject.SetActive(true);
+                itemInlayLabel.transform.localPosition = new UnityEngine.Vector3(30, containMAXHeight, 0);
+                itemInlayLabel.text = LanUtil.getValue(107032);
+                containMAXHeight = containMAXHeight - (int)itemInlayLabel.printedSize.y;
+            }
             ToolVO tem = MoreUtil.getVoById((item as EquipVO).specialJewel.obj_id.ToString());
             itemInlayLabel.text += "\n" + tem.name + "     ";
             for (int j = 0; j < tem.proList.Count; j++)
@@ -456,6 +464,7 @@ public class FlauntMountEquip : BasePanel
             int y2 = -(DataUtils.absInt(containMAXHeight) + startY) / 2;
             int w2 = DataUtils.absInt(containMAXHeight) - startY;
             int h2 = fw.w;
+            maxHeight = DataUtils.absInt(containMAXHeight);
             bc = uiPanel.gameObject.AddComponent<UnityEngine.BoxCollider>();
             bc.center = new UnityEngine.Vector3(x2, y2);
             bc.size = new UnityEngine.Vector3(h2, w2);
