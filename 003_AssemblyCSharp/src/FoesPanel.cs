@@ -120,6 +120,7 @@ public class FoesPanel : MonoBehaviour, ITabbed
         {
             bgSprite = null;
         }
+        IsCreated = false;
     }
 
     public bool isCreated()
