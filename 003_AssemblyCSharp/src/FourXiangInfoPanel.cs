@@ -28,7 +28,7 @@ public class FourXiangInfoPanel : MonoBehaviour
     private int leftCount;
 
     /// <summary>
-    /// Kept so initUI can apply it once the labels exist; nothing shown in this file assigns it.
+    /// Kept so initUI can apply it once the labels exist; setData assigns it.
     /// </summary>
     Proto50400903 data;
     private List<Vector2> points = new List<Vector2> { new Vector2(1581, 2058), new Vector2(1826, 1423),
@@ -89,10 +89,12 @@ public class FourXiangInfoPanel : MonoBehaviour
     }
     public void setData(Proto50400903 data)
     {
-        // Adds onFresh only when time remains. Calling setData again while the timer runs adds it
-        // again unless TimeManager ignores duplicates.
+        // Adds onFresh only when time remains. Any earlier registration is removed first, so
+        // calling setData again keeps a single timer.
+        this.data = data;
         leftCount = data.left_sec;
         total = data.total_sec; ;
+        TimeManager.remove(onFresh);
         if (leftCount > 0)
             TimeManager.add(onFresh);
         // Before initUI runs the labels are null, so only the timer values are stored.
