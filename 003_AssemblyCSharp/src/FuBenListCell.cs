@@ -139,6 +139,7 @@ public class FuBenListCell : DragListCell
 
 		// The local buy count that addTimes lowers after each purchase.
 		leftNum = JsonUtil.getInt(a,"left_buy_times");
+		leftTime = 0;
 		
 		// A row whose type matches this language value cannot buy attempts.
 		if (a["type"].Equals(LanUtil.getValue("110535")))
