@@ -826,7 +826,7 @@ public class FuBenListWindow : Window
 		if (PackListUtil.getInstance().packCounts - PackListUtil.getInstance().currCounts < 2) {
             OperateAlert.getInstance().show(LanUtil.getValue("110541"));
             //不可扫荡
-		} else if (info.star_level < 3 || info.is_pass == 0) {
+		} else if (info == null || info.star_level < 3 || info.is_pass == 0) {
             OperateAlert.getInstance().show(LanUtil.getValue("102387"));
 		} else if (PlayerData.getInstance().data.vipType < 101 && PlayerData.getInstance().data.lvl < 1045) {
             OperateAlert.getInstance().show(LanUtil.getValue("110542"));
