@@ -572,7 +572,7 @@ public class FuBenOverPopup : Popup
         if (FuBenUtil.isZhanYaoFuBen())
         {
             int level;
-            if (FuBenUtil.chapter < 16)
+            if (FuBenUtil.chapter < 8)
                 level = JsonUtil.getInt(ConfigManager.getInstance().getMiniJson("zhanyao_fuben"), FuBenUtil.piece + "." + (getNext() - 1) + ".lvl");
             else
                 level = JsonUtil.getInt(ConfigManager.getInstance().getMiniJson("zhanyao_fuben"), (FuBenUtil.piece + 1) + ".0.lvl");
