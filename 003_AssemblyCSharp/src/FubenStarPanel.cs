@@ -82,7 +82,7 @@ public class FubenStarPanel : MonoBehaviour
 		if (used > total1) {
 			// If the first star is still whole, force one tick at p 0 so it drops and total
 			// switches to the second stage before p is set.
-			if (star1.spriteName == "star") {
+			if (star1.spriteName == "star_1") {
 				p = 0;
 				onTimer ();
 			}
