@@ -126,4 +126,9 @@ public class GetMonyKillSoldie : MonoBehaviour
 		instance = null;
 		data = null;
 	}
+
+	void OnDestroy(){
+		FrameTimerManager.getTimer("default").remove (SetTime);
+		Destroy();
+	}
 }
