@@ -130,9 +130,9 @@ public class HookPanel : BasePanel
 		if(bc == null)	bc = textGo.AddComponent<BoxCollider>();	
 		UILabel lbl= autoUseScrollCheckBox[0].label;
 		bc.size = new Vector3(lbl.width, 40);
-		// The collider is centred one label width to the right and 20 units down, so the clickable
-		// area falls beside the text, not on it.
-		bc.center = new Vector3(lbl.width, -20);
+		// The collider is centred half a label width to the right and 20 units down, so the clickable
+		// area covers the text.
+		bc.center = new Vector3(lbl.width / 2f, -20);
 		textGo.AddComponent<HreflLabel>();
 	}
 
@@ -176,9 +176,9 @@ public class HookPanel : BasePanel
 			autoUseDruagCheckBox[i].Selected = true;
 			// With i being 1 or 2, 3-i is the other sub-option, so exactly one stays selected.
 			autoUseDruagCheckBox[3-i].Selected = false;
-			// This is set even while the master box is off and greyed. The index field is never
-			// updated here.
-			HookUtil.autoUseDrug = i;
+			// The choice is remembered in index, and only stored while the master box is on.
+			index = i;
+			if(HookUtil.autoUseDrug != 0) HookUtil.autoUseDrug = i;
 		}
 	}
 
