@@ -88,17 +88,28 @@ public class HttpHelper
             return;
         }
         Stream responseStream = response.GetResponseStream();
+        if (response.StatusCode == HttpStatusCode.OK) reqState.fs.SetLength(0);
         reqState.fs.Seek(reqState.fs.Length, SeekOrigin.Begin);
         long total = response.ContentLength;
         long totalDownloadedByte = 0;
-        int recall = responseStream.Read(reqState.Buffer, 0, WebReqState.BufferSize);
-        log("start");
-        while (recall > 0)
+        try
         {
-            totalDownloadedByte += recall;
-            reqState.fs.Write(reqState.Buffer, 0, recall);
-            reqState.fs.Flush();
-            recall = responseStream.Read(reqState.Buffer, 0, WebReqState.BufferSize);
+            int recall = responseStream.Read(reqState.Buffer, 0, WebReqState.BufferSize);
+            log("start");
+            while (recall > 0)
+            {
+                totalDownloadedByte += recall;
+                reqState.fs.Write(reqState.Buffer, 0, recall);
+                reqState.fs.Flush();
+                recall = responseStream.Read(reqState.Buffer, 0, WebReqState.BufferSize);
+            }
+        }
+        catch (Exception ex)
+        {
+            responseStream.Close();
+            response.Close();
+            error(ex);
+            return;
         }
         response.Close();
         responseStream.Close();
