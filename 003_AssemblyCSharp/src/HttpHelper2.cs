@@ -83,6 +83,11 @@ public class HttpHelper2
 				try
 				{
 					this.responseStream = this.response.GetResponseStream();
+					if (this.response.StatusCode == HttpStatusCode.OK)
+					{
+						this.stream.SetLength(0L);
+						this.loadedSize = 0;
+					}
 					this.stream.Seek(this.stream.Length, SeekOrigin.Begin);
 					byte[] array = new byte[1024];
 					long contentLength = this.response.ContentLength;
