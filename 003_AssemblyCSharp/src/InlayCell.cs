@@ -74,7 +74,7 @@ public class InlayCell: DragListCell
 		if(InlayWindow.isInlayWating)
 		{
 			InlayWindow.isInlayWating = false;
-			if(data.type == 2)
+			if(data.type == 2 && data.toolVo != null)
 			{
 				Hashtable ht = new Hashtable();
 				ht["operate"] = 1;
