@@ -206,9 +206,8 @@ public class InlayWindow : Window
 				inlayData.openLvl = JsonUtil.getInt(openList, i + ".2");
 			else
 				inlayData.openLvl = JsonUtil.getInt(openList, i + ".0");
-			// Gems are packed into open sockets in jewel_list order: j advances only when a
-			// non-zero gem is placed, so an empty jewel_list entry leaves this socket and the ones
-			// after it empty.
+			// Gems are packed into open sockets in jewel_list order: j advances for every entry,
+			// so an empty jewel_list entry leaves only this socket empty.
 			if (inlayData.isOpen)
 			{
 				if (j < vo.jewel_list.Count)
@@ -217,8 +216,8 @@ public class InlayWindow : Window
 					{
 						inlayData.toolVo = MoreUtil.getVoById(vo.jewel_list[j].obj_id+"");
 						inlayData.toolVo.bind = vo.jewel_list[j].obj_value;
-						j++;
 					}
+					j++;
 				}
 			}
 			else
@@ -253,6 +252,11 @@ public class InlayWindow : Window
 		float px = go.transform.localPosition.y;
 		ToolVO vo = go.Value as ToolVO;
 		isSpecial = 0;
+		if (currentVo == null)
+		{
+			PutImageBack(go);
+			return;
+		}
 		
 		// inlayType 2 means the drag started in the bag list. Dropping it on the socket area
 		// inserts into an empty nearest socket, or replaces the gem in that socket.
@@ -318,9 +322,9 @@ public class InlayWindow : Window
 			hs["id"] = int.Parse(currentVo.id);
 			hs["index"] = currentVo.index;
 			hs["type"] = currentVo.packType;
-			// The dragged image has already left its cell, so if the special cell has no
-			// dragImage, the gem came from the special socket.
-			if (cellList[cellList.Count - 1].transform.FindChild("dragImage") == null)
+			// The dragged image has already left its cell, so if the special cell holds a gem but
+			// has no dragImage, the gem came from the special socket.
+			if ((cellList[cellList.Count - 1].data as InlayData).toolVo != null && cellList[cellList.Count - 1].transform.FindChild("dragImage") == null)
 				isSpecial = 1;
 			hs["isSpecial"] = isSpecial;
 			AppFacade.getInstance().SendNotification("sRemoveJewel", hs);
