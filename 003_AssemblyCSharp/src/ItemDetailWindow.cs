@@ -338,24 +338,24 @@ using UnityEngine;
 			targetName="";
 			if (itemTooltip != null)
 			{
-				Destroy( itemTooltip);
+				Destroy( itemTooltip.gameObject);
 				itemTooltip = null;
 			}
 			if (equipTooltip != null)
 			{ 
-				Destroy( equipTooltip);
+				Destroy( equipTooltip.gameObject);
 				equipTooltip = null;
 			} 
 			if (giftTooltip != null)
 			{ 
-				Destroy( giftTooltip);
+				Destroy( giftTooltip.gameObject);
 				giftTooltip = null;
 			} 
 			if (eggTooltip != null)
 			{ 
 				// Destroy is deferred by Unity until the end of the frame, so dispose can still be
 				// called on the component in the same frame.
-				Destroy( eggTooltip);
+				Destroy( eggTooltip.gameObject);
 				eggTooltip.dispose();
 				eggTooltip = null;
 			}
@@ -405,9 +405,9 @@ using UnityEngine;
 					}
 					else
 					{
-						// In the bag, any non-equipment item is cast as PropsVO. If it is some
-						// other ToolVO subtype, the cast gives null and this line throws.
-						if ((_data as PropsVO).unUse == 0)
+						// In the bag, a non-equipment item is cast as PropsVO. If it is some
+						// other ToolVO subtype, no Use button is created.
+						if (_data is PropsVO && (_data as PropsVO).unUse == 0)
 						{
 							createUse();
 						}		
