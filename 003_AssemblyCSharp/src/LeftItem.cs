@@ -72,6 +72,10 @@ public class LeftItem : DragListCell
 
 	private void ClickBtn(GameObject go)
 	{
+        if (this.myVO == null || this.toolVO == null || this.myVO.ID.Equals("0"))
+        {
+            return;
+        }
         MixDataCenter.Instance.TakeOut(this.toolVO.id);
 	}
 }
