@@ -48,6 +48,15 @@ public class LoadResource : MonoBehaviour
 			WWW www = new WWW(url);
 			www.threadPriority = ThreadPriority.High;
 			yield return www;
+			if (!string.IsNullOrEmpty(www.error) || www.assetBundle == null)
+			{
+				this.lst.RemoveAt(0);
+				if (this.lst.Count > 0)
+				{
+					this.StartCoroutine(this.loadAtlas(this.lst[0]));
+				}
+				yield break;
+			}
 			if (name == "heiti_font")
 			{
 				MyUISettings.HeitiFont = (www.assetBundle.Load("heiti_font", typeof(UIFont)) as UIFont);
