@@ -557,6 +557,7 @@ public class LoadingScreen : MonoBehaviour
 		// Drops timers from an earlier show, so the minimum and maximum times restart now.
 		CancelInvoke("canHideFunc");
 		CancelInvoke("hide");
+		CancelInvoke("downAlpla");
 		// Types 0 and 2 have no timeout and must be hidden explicitly.
 		if (type != 0 && type != 2 ) 
 		{
