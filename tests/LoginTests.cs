@@ -36,9 +36,9 @@ public class LoginTests : IDisposable
 
 	/// <summary>
 	/// A new player (no PlayerPrefs) enters the login scene after the launcher set its hosts: the start panel opens
-	/// the plain login panel (no SDK), the account is typed and sent, and the server list shows its cells.
+	/// the plain login panel (no SDK).
 	/// </summary>
-	GameObject serverList(string account)
+	void loginPanel()
 	{
 		StandInServer server = StandInWeb.Server;
 		PlayerLoop.Reset();
@@ -58,12 +58,35 @@ public class LoginTests : IDisposable
 		Application.LoadLevel("GameLogin");
 		until("the login panel", delegate { return GameObject.Find("LoginID") != null; });
 		PlayerLoop.RunFrames(5); // the login panel's Start sets its click
+	}
+
+	/// <summary>
+	/// On the login panel, the account is typed and sent, and the server list shows its cells.
+	/// </summary>
+	GameObject serverList(string account)
+	{
+		loginPanel();
 		type(GameObject.Find("LoginID"), account);
 		click(GameObject.Find("LoginBg"));
 		GameObject panel = GameObject.Find("serverListpanel2");
 		until("the server cells", delegate { return panel.GetComponentsInChildren<ServerLIstCell>(true).Length > 0; });
 		PlayerLoop.RunFrames(3); // a cell shows its data on its next FixedUpdate
 		return panel;
+	}
+
+	// An account typed and cleared again before the login is pressed: the panel asks for one and stays.
+	[Fact]
+	public void AClearedAccountIsAskedForOnTheLoginPanel()
+	{
+		loginPanel();
+		GameObject id = GameObject.Find("LoginID");
+		type(id, "lister");
+		id.GetComponent<UIInput>().value = "";
+		click(GameObject.Find("LoginBg"));
+		Loginregister login = GameObject.Find("LoginPanel").GetComponent<Loginregister>();
+		Assert.Equal(Lang.getValue("107484"), login.errorLabel.text);
+		Assert.True(login.gameObject.activeSelf);
+		Assert.False(login.serverlistPanel.activeSelf);
 	}
 
 	[Fact]

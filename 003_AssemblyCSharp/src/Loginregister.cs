@@ -176,6 +176,7 @@ public class Loginregister : MonoBehaviour {
 
             login.lblLoginId = lblUserId.label;
             login.lblPwd = lblLoginPwd.label;
+            login.errorLabel = UICreate.createLabel(login.gameObject, "", -125, -116);
 			login_effect = UICreate.createEffect(login.gameObject, UrlManager.ModelPath("GUI_loadingPlane01", "effects/loading"));
 			if(((double)Screen.width)/Screen.height >=1.5)
 				GlobalVar.scaleRatio = Screen.height/640f;
