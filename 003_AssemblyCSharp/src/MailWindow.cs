@@ -285,13 +285,13 @@ public class MailWindow : Window
 				// fill the partly used last page before a new page is started.
 				tempmailItemPanel = MailPageList[MailPageList.Count-1];
 			}else{//产生新的邮件节点
-				// Every fourth mail starts a new page and a new page dot. Pages sit 750 apart on
-				// x, so the third page is at x = 1500.
+				// Every fourth mail starts a new page and a new page dot. Pages sit 740 apart on
+				// x, so the third page is at x = 1480.
 				if(i%4==0){//每页面首位
 					tempmailItemPanel = new GameObject ();
 					tempmailItemPanel.transform.parent = mailGrid.transform;
 					tempmailItemPanel.transform.localScale = Vector3.one;
-					tempmailItemPanel.transform.localPosition= new Vector3(MailPageList.Count*(pageWidth+10),0,0);
+					tempmailItemPanel.transform.localPosition= new Vector3(MailPageList.Count*pageWidth,0,0);
 					MailPageList.Add(tempmailItemPanel);
 					tempmailItemPanel.name = "itemPanels"+MailPageList.Count;
 					
