@@ -278,7 +278,7 @@ public class MallGivePresentWindow : Window
 		//现价
 		int currPrice = data.mallData.curr_price;		
 		//花费的总额
-		string expendStr = string.Format(LanUtil.getValue("100914") , currPrice * numInput.text, MoneyConfig.MONEY_TYPE_ARR[3] , FontConfig.makeColorStr (data.name , ToolUtil.QuasInt[data.color]) , numInput.text);
+		string expendStr = string.Format(LanUtil.getValue("100914") , currPrice * numInput.text, MoneyConfig.MONEY_TYPE_ARR[data.mallData.money_type] , FontConfig.makeColorStr (data.name , ToolUtil.QuasInt[data.color]) , numInput.text);
 		
 		// sendBuyNoti runs only if the player confirms in the alert.
 		MyAlert.getInstance().showWindow (string.Format(LanUtil.getValue("100908") , expendStr , nameInput.getText()) , sendBuyNoti);
