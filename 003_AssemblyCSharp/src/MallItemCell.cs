@@ -191,6 +191,7 @@ public class MallItemCell : DragListCell
 		}
 				
 		itemVIPLimitText.text = "";
+		buyLimitText.text = "";
 		for (int i=0; i<mallVO.typeList.Count; i++) {
 			int type = mallVO.typeList[i];
 			
