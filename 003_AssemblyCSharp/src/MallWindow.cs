@@ -273,8 +273,7 @@ public class MallWindow:Window
 		// int.
 		MallConfig.isActivity = ((int)mallData ["activity_active"] == 1) ? true : false;
 		MallConfig.activity_time = (int)mallData ["activity_time"];
-		// Each call with a positive time adds another repeating invoke without cancelling the old
-		// one.
+		// Each call with a positive time replaces the running countdown invoke.
 		setCountDown (MallConfig.activity_time);
 		Hashtable mallDataHashtable = mallData ["mall_list"] as Hashtable;
 		List<object> mallDataList = mallDataHashtable [MallConfig.typeArr [selectIndex]] as List<object>;
@@ -305,6 +304,7 @@ public class MallWindow:Window
 			setText (TimeTransform.getInstance ().transSeconds6 (time));
 
 		if (time > 0) {
+			CancelInvoke ("countdown");
 			InvokeRepeating ("countdown", 1.0f, 1.0f);
 		}
 	}
