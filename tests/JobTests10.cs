@@ -118,6 +118,7 @@ public class JobTests10
 		LanUtil.setData("107905={0} wed {1}\n110386=Divorce");
 		Config("marryconsumetool", "titles", new List<object>());
 		Config("marryconsumetool", "2", new Dictionary<string, object> { { "id", "2010006" }, { "num", 1L }, { "copper", 100L } });
+		Config("marryconsumetool", "10", new Dictionary<string, object> { { "id", "2010006" }, { "num", 9L }, { "copper", 900L } });
 		Config("item", "2010005", new Dictionary<string, object> { { "name", "Jade ring" }, { "color", 1L } });
 		using (ConnectionTests.Link link = Start())
 		{
@@ -132,6 +133,11 @@ public class JobTests10
 			r.intimacy = 520;
 			link.Write(50101407, 0, r);
 			link.PollUntil(() => Shows(w, "Jade ring") && w.GetComponentsInChildren<UILabel>(true).Any(l => l.text.EndsWith(" wed Lily")));
+			// At the top level (10) the keepsake shows no upgrade cost and no progress.
+			r.keepsake_level = 10;
+			link.Write(50101407, 0, r);
+			link.PollUntil(() => Shows(w, "+10"));
+			Assert.False(w.GetComponentsInChildren<ProgressBar>(true).First(b => b.name == "progressbar").gameObject.activeSelf);
 			Press(w, b => b.label != null && b.label.text == "Divorce");
 			PlayerLoop.RunFrames(5);
 			Press(MyAlert.getInstance(), b => b.label != null && b.label.text == MyAlert.OK_STR);

@@ -672,7 +672,7 @@ public class MarriageKeepsakePanel : MonoBehaviour,ITabbed
         }
         #endregion
 
-        if (sweetHeartLevel <= 10)
+        if (sweetHeartLevel < 10)
         {
             // The label shows required over owned counts, for example "5/3", in red when fewer
             // items are owned than the upgrade needs.
