@@ -204,10 +204,9 @@ public class MarryProxy : Proxy
 		if(info.item_id==200001004) a.create("GUI_flower_rose01");
 		else if(info.item_id==200001005) a.create("GUI_flower_rose02");
 		else if(info.item_id==200001006) a.create("GUI_flower_rose03");
-		// The text key is read first and its result is then used as a second key, so the final
-		// format string comes from the second lookup.
+		// The format string is read from the text key.
 		if(PlayerData.getInstance().data.roleId==info.receiver_id)
-			OperateAlert.getInstance().show(String.Format(LanUtil.getValue(LanUtil.getValue(110398)),info.sender_name,MoreUtil.getVoById(info.item_id+"").name));
+			OperateAlert.getInstance().show(String.Format(LanUtil.getValue(110398),info.sender_name,MoreUtil.getVoById(info.item_id+"").name));
 	}
 	
 	
