@@ -187,8 +187,8 @@ public class MemoryItem : DragListCell
 		// "u0_f", sex 3 gives "u2_f".
 		int wife = Data.partner_2_sex - 1;
 		int husband = Data.partner_1_sex - 1;
-		sp_husband.spriteName = "u" + wife + "_f";
-		sp_wife.spriteName = "u" + husband + "_f";
+		sp_husband.spriteName = "u" + husband + "_f";
+		sp_wife.spriteName = "u" + wife + "_f";
 		// str_color is a field, so once set to green it stays green if this cell is reused for
 		// another couple.
 		if(IsOwner()) str_color = "[00ff00]";
