@@ -80,7 +80,7 @@ using Proto;
         {
             // The load can finish after the window is gone, so this exits instead of parenting to
             // a dead object.
-            if (transform == null) return;
+            if (this == null) return;
             effectObj = Instantiate(param.assetbundle.Load("GUI_getSb", typeof(GameObject))) as GameObject;
             effectObj.transform.parent = thingImage.gameObject.transform;
             effectObj.transform.localScale = Vector3.one;
