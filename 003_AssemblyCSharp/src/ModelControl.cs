@@ -80,6 +80,7 @@ public class ModelControl : MonoBehaviour
                 }
 
             }
+            SetCurrentAnimator();
             attack();
         }
     }
@@ -114,8 +115,9 @@ public class ModelControl : MonoBehaviour
             }
             modelList.Add(model);//收集角色模型面板
         }
-        // SetCurrentAnimator is never called here, so the animator fields can still be null;
-        // attack and stand check each one first.
+        // SetCurrentAnimator assigns the animator fields for the shown model; attack and stand
+        // still check each one first.
+        SetCurrentAnimator();
         attack();
     }
 
