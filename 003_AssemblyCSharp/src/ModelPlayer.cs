@@ -45,6 +45,11 @@ public class ModelPlayer
         {
             GameObject.Destroy(playerModel.avatar);
         }
+        if (playerModel != null)
+        {
+            UserPlayer oldModel = playerModel;
+            oldModel.loadCallback = () => { if (oldModel.avatar != null) GameObject.Destroy(oldModel.avatar); };
+        }
         playerModel = new UserPlayer();
         playerModel.SetDataByModelPlayer(modelData);
         playerModel.loadCallback = updateModel;
@@ -179,6 +184,7 @@ public class ModelPlayer
 
     public void onFrame()
     {
+        FrameTimerManager.getInstance("default").remove(onFrame);
         setActive(true);
     }
 
