@@ -25,10 +25,10 @@ public class ModelRotation : MonoBehaviour
     void RayControl()
     {
         var ray = camera.ScreenPointToRay(Input.mousePosition);
+        hitPlayer = false;
         if (Physics.Raycast(ray, out hit))
         {
-            // hitPlayer keeps its old value when the ray hits nothing, so one earlier hit allows
-            // drags that start anywhere later.
+            // hitPlayer is cleared first, so a press where the ray hits nothing allows no drag.
             if (hit.collider != null) hitPlayer = true;
             else hitPlayer = false;
         }
