@@ -37,8 +37,8 @@ public class MoneyLabel : MonoBehaviour
 		setIconVisible(isShow);
 		if(MyUISettings.HeitiFont != null)
 		{
-			// The label is created only when the shared font is set. Update still uses it whenever
-			// isChange is set.
+			// The label is created only when the shared font is set. changeSize skips it when it
+			// is missing.
 			label = NGUITools.AddWidget<UILabel>(parent);
 			label.name = "label";
 			label.bitmapFont = MyUISettings.HeitiFont;
@@ -91,19 +91,22 @@ public class MoneyLabel : MonoBehaviour
 
 	private void changeSize()
 	{
-		label.text = text;
-		label.color = c;
-		if(isShow)
+		if(label != null)
 		{
-			// With the icon visible the label is shifted x units to the right so it clears the
-			// icon. Otherwise it starts at the origin.
-			label.transform.localPosition = new Vector3(x, -1, 0);
+			label.text = text;
+			label.color = c;
+			if(isShow)
+			{
+				// With the icon visible the label is shifted x units to the right so it clears the
+				// icon. Otherwise it starts at the origin.
+				label.transform.localPosition = new Vector3(x, -1, 0);
+			}
+			else
+			{
+				label.transform.localPosition = new Vector3(0, -1, 0);
+			}
+			label.fontSize = fontSize;
 		}
-		else
-		{
-			label.transform.localPosition = new Vector3(0, -1, 0);
-		}
-		label.fontSize = fontSize;
 		// The icon's sprite name is "money_" followed by the type, so type 3 gives "money_3".
 		moneySprite.spriteName = "money_" + moneyType;
 		moneySprite.MakePixelPerfect();
@@ -144,7 +147,7 @@ public class MoneyLabel : MonoBehaviour
 		if(labelEffectChanged)
 		{
 			labelEffectChanged = false;
-			label.effectStyle = labelEffect;
+			if(label != null) label.effectStyle = labelEffect;
 		}
 	}
 }
