@@ -381,6 +381,13 @@ public class MountEquipItem: BasePanel
 		}
 		//显示特殊宝石
 		if (tempVO.specialJewel.obj_id != 0) {
+			if (tempVO.jewel_list.Count == 0) {
+				containMAXHeight -= 5;
+				itemInlayLabel.gameObject.SetActive(true);
+				itemInlayLabel.transform.localPosition = new Vector3(30, containMAXHeight, 0);
+				itemInlayLabel.text = LanUtil.getValue(107032);
+				containMAXHeight -= (int)itemInlayLabel.printedSize.y;
+			}
 			ToolVO factoryTemp = MoreUtil.getVoById(tempVO.specialJewel.obj_id.ToString());
 			itemInlayLabel.text += "\n"+ factoryTemp.name + "     ";
 			for (int j = 0;j<factoryTemp.proList.Count;j++){
