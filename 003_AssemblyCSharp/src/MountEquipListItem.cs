@@ -62,9 +62,8 @@ public class MountEquipListItem : DragListCell
 
 	protected override void setData(object obj)
 	{
-        // The base receives the previous data, not obj, because this.data is reassigned only on
-        // the next line.
-        base.setData(this.data);
+        // The base receives obj directly; this.data is reassigned on the next line.
+        base.setData(obj);
         this.data = obj as EquipVO;
         // lblName exists only after createChildren, so data set earlier is kept but not drawn.
         if (this.lblName != null)
