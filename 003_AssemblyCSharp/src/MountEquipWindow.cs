@@ -422,6 +422,7 @@ public class MountEquipWindow : Window
 
     public void loadMountEffect(LoadParam param)
     {
+        if (content == null) return;
         Dictionary<string, string> dic = param.customParam as Dictionary<string, string>;
         //到挂载点
         string effectPoint = dic["effectPoint"];
