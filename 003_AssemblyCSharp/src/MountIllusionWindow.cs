@@ -140,9 +140,9 @@ public class MountIllusionWindow : Window {
 
     private void pageAdjust(int pageNow, bool isDiff = true) {
         DebugManager.Log("pageNow:" + pageNow);
-        // The page is derived from the scroll offset. For example, x = 902 with 451-wide pages
+        // The page is derived from the scroll offset. For example, x = -902 with 451-wide pages
         // gives page 2.
-        page = (int)dragList.myDragScrollList.transform.localPosition.x / pageWidth;
+        page = -(int)dragList.myDragScrollList.transform.localPosition.x / pageWidth;
         page = Mathf.Clamp(page, 0, maxPage);
         pageTurn(page);
     }
@@ -306,6 +306,7 @@ public class MountIllusionWindow : Window {
         }
         if (msg == null) {
             DebugManager.Log("id is not matched");
+            return;
         }
         string lastTime = "";
         // Locked skins show a locked text. A type 1 skin with last_sec 0 gets its own text. A type
@@ -415,7 +416,7 @@ public class MountIllusionWindow : Window {
         bar.setMax(exp);
         bar.setValue(msg.curr_exp);
         bar.setText(msg.curr_exp + "/" + exp);
-        setLabel(msg.id);
+        setLabel(currShowId);
         setMountIllusionData();
     }
 }
