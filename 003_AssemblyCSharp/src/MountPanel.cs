@@ -569,11 +569,11 @@ public class MountPanel : MonoBehaviour,ITabbed{
 	}
 	
 	/// <summary>
-	/// Any load failure falls back to the base shape 600000101, whose callback is loadCompelete,
-	/// not loadBodyComplete.
+	/// Any load failure falls back to the base shape 600000101, whose callback is
+	/// loadBodyComplete; the base model's name goes with it as the asset to take.
 	/// </summary>
 	private void loadError (LoadRequest param){
-		LoadManager.getInstance().LoadSceneUnity3d (UrlManager.ModelPath("600000101","mounts"), loadCompelete ,null,null,null,2);
+		LoadManager.getInstance().LoadSceneUnity3d (UrlManager.ModelPath("600000101","mounts"), loadBodyComplete ,"600000101",null,null,2);
 	}
 	
 	private void onPhantomTypeHandler(GameObject go){
@@ -1055,7 +1055,7 @@ public class MountPanel : MonoBehaviour,ITabbed{
 		int _shape_backup = currentMountShape;
 		currentMountShape = currentMountShape > lastId ? lastId : currentMountShape;
 		
-		mountGo =  Instantiate(param.assetbundle.Load(currentMountShape.ToString(), typeof(GameObject))) as GameObject;
+		mountGo =  Instantiate(param.assetbundle.Load(param.customParam != null ? param.customParam.ToString() : currentMountShape.ToString(), typeof(GameObject))) as GameObject;
 		
 		// When the asset has no object with the shape name, the shape is restored and the old
 		// model is already destroyed, so no model is shown.
@@ -1122,10 +1122,11 @@ public class MountPanel : MonoBehaviour,ITabbed{
 	
 	private void loadAllMountEffect(){
 		List<object> _effect_list = new List<object>();
-		// Old effect objects are destroyed, but the list itself is not cleared here.
+		// Old effect objects are destroyed and the list is cleared.
 		for(int i = 0 ; i < effect_list.Count ; i ++ ){
 			Destroy(effect_list[i].gameObject);
 		}
+		effect_list.Clear();
 		
 		// The last digit of the shape id decides mount point effects. Digits 2 and 3 get them, and
 		// only once reached.
