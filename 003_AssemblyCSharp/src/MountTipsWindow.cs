@@ -113,6 +113,10 @@ using AssemblyCSharp;
 		default :
 			break;
 		}
+		if(lbl_mountName != null){
+			lbl_mountName.text=str_mountName;
+			lbl_descMount.text=str_descMount;
+		}
 		// Loads asynchronously; the config and mountId read in LoadMountComplete are the ones
 		// current when the load finishes.
 		LoadManager.getInstance().LoadSceneUnity3d( UrlManager.ModelPath(mountId,"mounts"), new LoadRequest . DownCompleteDelegate (LoadMountComplete),null,null,null,2);
