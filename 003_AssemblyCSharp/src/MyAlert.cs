@@ -154,6 +154,10 @@ public class MyAlert : Window
 		{
 			this.updateReaderQ(3460);
 		}
+		else
+		{
+			this.updateReaderQ(this.ReaderQValue);
+		}
 		this.setPanelLocation(new Vector3(0f, 0f, -150f));
 		this.setLocation((float)(-this.w / 2), (float)(this.h / 2), -400f);
 		this.z = -500;
