@@ -102,8 +102,8 @@ public class MyAuctionListItem : DragListCell
 	}
 
 	/// <summary>
-	/// Rows are pooled cells, and buttons and labels are only ever turned on here. A reused cell
-	/// can therefore keep continueBtn or leftTimeLabel active from an earlier listing.
+	/// Rows are pooled cells, so continueBtn and leftTimeLabel are switched on or off here for
+	/// every listing, whatever an earlier listing left them as.
 	/// </summary>
 	protected override void setData (object v)
 	{
@@ -112,9 +112,13 @@ public class MyAuctionListItem : DragListCell
 		getBackBtn.gameObject.SetActive(true);
 		
 		if(auctionData.left_time <= 0)
+		{
 			continueBtn.gameObject.SetActive(true);
+			leftTimeLabel.gameObject.SetActive(false);
+		}
 		else 
 		{
+			continueBtn.gameObject.SetActive(false);
 			leftTimeLabel.gameObject.SetActive(true);
 			leftTimeLabel.text = TimeTransform.getInstance().transSeconds3(auctionData.left_time , true );
 		}
