@@ -76,7 +76,7 @@ public class NewbieTime : MonoBehaviour
 		if(go2 != null){
 			go2.SetActive(false);
 		}
-		if (go != null) {
+		if (go != null && playerModel != null && playerModel.Avatar != null) {
 			CancelInvoke ("checkPlayer");
 			playerModel.Avatar.layer = go.layer;
 			playerModel.Avatar.transform.parent = go.transform;
@@ -140,7 +140,10 @@ public class NewbieTime : MonoBehaviour
 		effect.transform.localRotation = new Quaternion (0f, 0f, 0f, 0f);
 		EffectUitl.resetShader (effect.transform);
 		AssemblyCSharp.LoadManager.getInstance ().removeResource (param.url);
-		listgo.Add(effect);
+		if (listgo != null)
+			listgo.Add(effect);
+		else
+			Destroy(effect);
 	}
 	private void onSkip (GameObject g)
 	{
