@@ -170,14 +170,19 @@ public class NoMoreTipsWindow : Window
 
 	private void onBtnOk(GameObject gameObject)
 	{
-		if (NoMoreTipsWindow._okCallBack != null)
+		NoMoreTipsWindow.OKCallback okCallBack = NoMoreTipsWindow._okCallBack;
+		if (okCallBack != null)
 		{
 			// The checkbox state is stored only when OK is pressed and an OK callback exists;
 			// cancelling never suppresses later prompts.
 			NoMoreTipsWindow.tipsDic2[NoMoreTipsWindow.currID] = NoMoreTipsWindow._checkBox.Selected;
-			NoMoreTipsWindow._okCallBack();
 		}
 		this.destroy();
+		NoMoreTipsWindow.instance = null;
+		if (okCallBack != null)
+		{
+			okCallBack();
+		}
 	}
 
 	/// <summary>
