@@ -134,18 +134,7 @@ namespace AssemblyCSharp
             // fightingIcon. Without those icons no AwardPanel or PlayFunPanel is created.
             refreshData();
 
-            if(awardPanel == null && rewardIcon)
-            {
-                awardPanel = new AwardPanel(content, rewardIcon);
-                awardPanel.SetLocation(-190, -170, 0);
-                awardPanel.SetEnable(false);
-            }
-            if(playFunPanel == null && fightingIcon)
-            {
-                playFunPanel = new PlayFunPanel(content, fightingIcon);
-                playFunPanel.SetLocation(-190, -170, 0);
-                playFunPanel.SetEnable(false);
-            }
+            createSubPanels();
 
 
 
@@ -954,9 +943,11 @@ namespace AssemblyCSharp
             OpenActivityPanel();
         }
 
-        public void lvlUp()
+        /// <summary>
+        /// Builds the award and fun panels once their icons exist (refreshData creates the icons).
+        /// </summary>
+        private void createSubPanels()
         {
-            refreshData();
             if(awardPanel == null && rewardIcon)
             {
                 awardPanel = new AwardPanel(content, rewardIcon);
@@ -969,6 +960,12 @@ namespace AssemblyCSharp
                 playFunPanel.SetLocation(-190, -170, 0);
                 playFunPanel.SetEnable(false);
             }
+        }
+
+        public void lvlUp()
+        {
+            refreshData();
+            createSubPanels();
             aiFubenIconButtonShow(MainWinUtil.IsOpenedFunction("aiFuBen", false),true);
 
             // Shop opens at level 20 or above. The extra task is shown on reaching exactly level
