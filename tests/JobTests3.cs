@@ -145,6 +145,18 @@ public class JobTests3
 			link.PollUntil(() => Shows(w, "Elder") && Shows(w, "Bring me ten pelts")); // typed out in full
 			UICamera.Notify(w.getParent().gameObject, "OnClick", null); // past the last line: the task is accepted
 			Assert.Equal(30001, (MsgUtil.unSerialize(link.Read(11400326).body, typeof(Proto11400326)) as Proto11400326).task_id);
+
+			// A drama whose speaker is an effect named without a category speaks its line, and a click past it closes the talk.
+			Config("newbie", "9001", new List<object> { new Dictionary<string, object> { { "npcId", "9" }, { "effectSrc", "GUI_xianzhe" }, { "npcName", "Sage" }, { "speak", new List<object> { "Follow me" } } } });
+			Config("taskModel", "GUI_xianzhe", new Dictionary<string, object> { { "x", -388 }, { "y", -200 } }); // where the talk puts the effect
+			DramaPopup.play("9001");
+			PlayerLoop.RunFrames(3);
+			w = ModuleConfig.getInstance().getModule("npcTalk", false);
+			link.PollUntil(() => Shows(w, "Sage") && Shows(w, "Follow me")); // typed out in full
+			UICamera.Notify(w.getParent().gameObject, "OnClick", null); // past the last line: the talk closes
+			Assert.Null(NpcTalkPopup.instance);
+			DramaPopup.Destory(); // as the drama's own end does
+			DramaControl.getInstance().canMove = true;
 		}
 	}
 

@@ -686,7 +686,7 @@ public class NpcTalkPopup : Popup
         // effectSrc is expected to have the form "category/name". A value without a slash gives an
         // empty category.
         string resName = effectSrc.Substring(effectSrc.LastIndexOf("/") + 1);
-        string category = effectSrc.Substring(0, effectSrc.LastIndexOf("/"));
+        string category = effectSrc.LastIndexOf("/") < 0 ? "" : effectSrc.Substring(0, effectSrc.LastIndexOf("/"));
         this.npcPlayer = UICreate.createEffect(this.gameObject, UrlManager.ModelPath(resName, category), 0, 0, 0).gameObject;
         this.npcPlayer.transform.localPosition = this.modelOffset(resName);
     }
