@@ -59,10 +59,12 @@ public class NumberCountWindow : Window
 	{
 		string num = input.getText ();
 
-		// int.Parse throws on empty or non-numeric text, and the window then stays open because
-		// destroy is not reached.
+		// Empty or non-numeric text is ignored and the window stays open so the value can be corrected.
+		int value;
+		if (!int.TryParse (num, out value))
+			return;
 		if (callback != null)
-			callback (int.Parse (num));
+			callback (value);
 		destroy ();
 	}
 
