@@ -36,7 +36,8 @@ public class NumberKeyBoard : MonoBehaviour
 
     void Start() {
         GameObject goTmp = GameObject.Find("Anchor/PopUp");
-        // inputWindow is never assigned in this class, so it must be set before Start runs.
+        // inputWindow is the keyboard's own GameObject.
+        inputWindow = gameObject;
         inputWindow.transform.parent = goTmp.transform;
         inputWindow.layer = goTmp.layer;
         inputWindow.transform.localScale = Vector3.one;
