@@ -115,6 +115,20 @@ public class JobTests6
 			link.PollUntil(() => Shows(w, "Each      60\nTotal      120"));
 			list.autoRefreshNextPageCallBack();
 			Assert.Equal(3, (MsgUtil.unSerialize(Sent(link, 10100501), typeof(Proto10100501)) as Proto10100501).page_index);
+			// Putting 2 of the bag's 5 rings on sale: switching to gold prices the 2 entered, not the stack.
+			PackListUtil.getInstance().setDataProvides(20, new List<PackUpdateVO> { new PackUpdateVO(2, 0, "2010003", 5) });
+			OnSaleWindow.getInstance().showWindow(PackListUtil.getInstance().getVoInBag("2010003"));
+			link.Read(10100507);
+			link.Write(50100507, 0, new Proto50100507 { last_copper = 3, last_gold = 7 });
+			link.PollUntil(() => Shows(OnSaleWindow.instance, LanUtil.getValue("100307") + "15"));
+			Click(OnSaleWindow.instance.GetComponentsInChildren<NumTextInput>(true).First(n => n.name == "numInput").transform.Find("inputBg").gameObject);
+			Popup pad = ModuleConfig.getInstance().getModule("numberInput", false);
+			link.PollUntil(() => { Frame(); return pad.GetComponentsInChildren<Button>(true).Any(b => b.name == "ok"); });
+			Press(pad, b => b.name == "2");
+			Press(pad, b => b.name == "ok");
+			Click(OnSaleWindow.instance.GetComponentsInChildren<CheckBox>(true).First(c => c.name == "goldBox").gameObject);
+			link.PollUntil(() => Shows(OnSaleWindow.instance, LanUtil.getValue("100307") + "14"));
+			OnSaleWindow.instance.destroy();
 		}
 	}
 

@@ -212,13 +212,13 @@ public class OnSaleWindow : Window
     private void onCopperclick(bool state)
     {
         priceInput.text = lastCopper;
-        costTotalPriceText.text = LanUtil.getValue("100307") + (lastCopper * _data.counts).ToString();
+        costTotalPriceText.text = LanUtil.getValue("100307") + (lastCopper * Convert.ToInt32(numInput.text)).ToString();
     }
 
     private void onGoldclick(bool state)
     {
         priceInput.text = lastGold;
-        costTotalPriceText.text = LanUtil.getValue("100307") + (lastGold * _data.counts).ToString();
+        costTotalPriceText.text = LanUtil.getValue("100307") + (lastGold * Convert.ToInt32(numInput.text)).ToString();
     }
 
     private void onBtnClick(GameObject gameObject)
