@@ -804,9 +804,9 @@ public class OpenBoxWindow : Window
 	}
 
 	private void initGoods(){
-		// Old icons are disposed only when exactly 12 exist. Item i is placed at goodsPos[i], so
+		// Old icons are disposed before the new ones are created. Item i is placed at goodsPos[i], so
 		// item_list is expected to hold at most 12 entries, one for each ring slot.
-		if (goodsList != null && goodsList.Count == 12) {
+		if (goodsList != null && goodsList.Count > 0) {
 			DestoryUtil.disposeLockImage(goodsList);
 			goodsList.Clear ();
 
