@@ -552,8 +552,9 @@ public class OtherCutePanel : MonoBehaviour ,ITabbed
 
 		int nameColorCount = (JsonUtil.getMiniObject(growUpData,"aptitude") as List<object>).Count;
 		// Walks the tiers from the highest down and stops at the first threshold the ability
-		// reaches. Index 0 is never tested, so an ability below aptitude.1 leaves the name label
-		// unchanged.
+		// reaches. Index 0 is never tested, so an ability below aptitude.1 keeps the lowest tier
+		// colour set first.
+		petNameLab.text = nameColor[0] + obj.beast_name;
 		for(int k = nameColorCount - 1; k > 0; k -- ) {
 			if(obj.ability >= JsonUtil.getInt(growUpData, "aptitude." + k)) {
 				petNameLab.text = nameColor[k] + obj.beast_name;
