@@ -198,6 +198,7 @@ public class OtherPlayerInfoPanel : MonoBehaviour
         }
 
         // Model offset differs per career; careers other than 1-3 keep the default location.
+        if (playerModel != null) playerModel.destroy();
         playerModel = new RotationPlayer(gameObject, "", modelData, null, null);
         
         switch (modelData.career)
