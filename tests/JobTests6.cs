@@ -236,6 +236,7 @@ public class JobTests6
 	[Fact]
 	public void TheLoveGiftShowsTheProgressAndDrawsTheGift()
 	{
+		Config("item", "2010003", new Dictionary<string, object> { { "name", "Elixir" }, { "color", 1L } });
 		Cdn();
 		using (ConnectionTests.Link link = Start())
 		{
@@ -244,12 +245,20 @@ public class JobTests6
 			Proto51401806 r = new Proto51401806();
 			r.cur_value = 300;
 			r.target_value = 300;
+			r.tipsItem = new List<TipsItem> { new TipsItem { id = 2010003, amount = 1 }, new TipsItem { id = 2010003, amount = 2 } };
 			link.Write(51401806, 0, r);
 			link.PollUntil(() => Shows(w, "[00ff00]当前充值额度：[-][00ff00]300/300[-]"));
 			GameObject draw = w.GetComponentsInChildren<CustomInlayButton>(true).First(b => b.name == "btnDrawAward").gameObject;
 			link.PollUntil(() => { Frame(); return draw.GetComponent<UIEventListener>() != null; }); // its atlas is in
 			Click(draw);
 			link.Read(11401807);
+
+			// the next tier gives one award: the second slot no longer shows the last tier's
+			r.target_value = 600;
+			r.tipsItem.RemoveAt(1);
+			link.Write(51401806, 0, r);
+			link.PollUntil(() => Shows(w, "[00ff00]当前充值额度：[-][ff0000]300/600[-]"));
+			Assert.False(w.GetComponentsInChildren<ToolImage>(true).First(i => i.name == "itemImage01").gameObject.activeSelf);
 		}
 	}
 

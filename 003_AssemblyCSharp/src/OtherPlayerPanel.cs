@@ -766,6 +766,10 @@ public class LoveGiftWindow : Window
 			UnityEngine.Object.Destroy(item.gameObject);
 		}
 		effectlist.Clear();
+		for (int i = data.tipsItem.Count; i < imageList.Count; i++)
+		{
+			imageList[i].gameObject.SetActive(false);
+		}
 		// Capped at both the five slots and the item count, so a longer list never indexes past
 		// imageList.
 		for (int i = 0; i < 5 && i < data.tipsItem.Count; i++)
