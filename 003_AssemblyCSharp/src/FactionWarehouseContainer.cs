@@ -520,7 +520,7 @@ public class FactionWarehouseContainer : MonoBehaviour
         if (hash == null) return;
 
         int begin = 0, _end = hash.Count;
-        int starti = 0, endi = cellList.Count;
+        int starti = 0, endi = maxPage * perPageNum;
         if (page > 0)
         {
             resetAllBGValue(page);

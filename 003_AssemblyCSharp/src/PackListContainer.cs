@@ -615,7 +615,7 @@ public class PackListContainer : MonoBehaviour
         int start = 0;
         int end = updateData.Count;
         int index = 0;
-        int realIndex = cellList.Count;
+        int realIndex = maxPage * perPageNum;
 
         if (page > 0)
         {     

@@ -678,7 +678,7 @@ public class PackListContainerClone :MonoBehaviour
 		int startIndex = 0;
 		int startIndex2 = 0;
 		int endIndex = data.Count;
-		int allend = cellList.Count;
+		int allend = maxPage * perPageNum;
 		if (page > 0)
 		{
 			resetAllBGValue(page);

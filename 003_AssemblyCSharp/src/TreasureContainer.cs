@@ -523,7 +523,7 @@ public class TreasureContainer : MonoBehaviour
                 int pos = 0;
                 int t = tempDic.Count;
                 int s = 0;
-                int k = cellList.Count;
+                int k = maxPage * perPageNum;
                 int surPage;//剩余页数物品总数量
                 int type = 1;
                 if (page > 0)

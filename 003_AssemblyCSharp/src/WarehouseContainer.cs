@@ -403,7 +403,7 @@ public class WarehouseContainer : MonoBehaviour
 		int start = 0;
 		int end = hm.Count;
 		int liststart = 0;
-		int listend = cellList.Count;
+		int listend = maxPage * perPageNum;
 		// When page > 0, only that page's stretch of the storage table is written. Example with 20
 		// per page, page 3 and 45 items: start is 40, lastnum is 5, end is 45, and slots 45 to 59
 		// are hidden.
