@@ -198,9 +198,11 @@ public class PackListUtil
 		// Items of category 0 or below are left out of both views, though they still enter
 		// _packList.
 		if(index > 0){
-			// Category keys are the current count, so after a removal a new key can equal an
-			// existing one and overwrite it, e.g. keys 0,1,2, remove 1, next add uses key 2.
-			_dataProvides[index][_dataProvides[index].Count] = vo;
+			// Category keys start at the current count and move up past any key already in use,
+			// so an existing entry is never overwritten.
+			int key = _dataProvides[index].Count;
+			while(_dataProvides[index].ContainsKey(key)) key++;
+			_dataProvides[index][key] = vo;
 			_dataProvides[0][vo.index] = vo;
 		}
 	}
@@ -493,6 +495,7 @@ public class PackListUtil
 						return item.counts < item.overlap;
 					}
 				}
+				return false;
 			}else
 			{
 				return false;
