@@ -489,7 +489,7 @@ public class PackUtil
                 Hashtable _data = new Hashtable();
                 _data.Add("packType", data.packType);
                 _data.Add("index", data.index);
-                _data.Add("count",1);
+                _data.Add("counts",1);
                 AppFacade.getInstance().SendNotification(
                       "sUsePackItem", _data);
                 AppFacade.getInstance().SendNotification(
