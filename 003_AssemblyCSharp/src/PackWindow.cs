@@ -542,7 +542,7 @@ public class ToolUseWindow : Window
 
 
             Button btn = UICreate.createButton(content, "button", 0, 0, 125, 60, 24);
-            btn.setText(LanUtil.getValue(LanUtil.getValue(110357)));
+            btn.setText(LanUtil.getValue(110357));
             btn.setLocation(170, -276, -10);
             btn.onClick = onBtnClick;
             // Guide step 201201016 points at the confirm button.
