@@ -15,6 +15,7 @@ public class JobTests11
 	{
 		LanUtil.setData("101918=Was:\n101919=Now:");
 		Config("item", "2010003", new Dictionary<string, object> { { "name", "Elixir" }, { "color", 1L } });
+		Config("item", "2010004", new Dictionary<string, object> { { "name", "Scroll" }, { "color", 1L } });
 		using (ConnectionTests.Link link = Start())
 		{
 			Open("panicBuying");
@@ -33,6 +34,13 @@ public class JobTests11
 			Popup w = ModuleConfig.getInstance().getModule("panicBuying", false);
 			link.PollUntil(() => Shows(w, "Now:60"));
 			Assert.True(Shows(w, "Was:100"));
+
+			// a later reply refills the cell with another item: its name comes with its price
+			i.item_id = 2010004;
+			i.price = 80;
+			link.Write(50101301, 0, r);
+			link.PollUntil(() => Shows(w, "Now:80"));
+			Assert.True(Shows(w, "Scroll"));
 		}
 	}
 

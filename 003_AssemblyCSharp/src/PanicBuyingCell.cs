@@ -65,15 +65,13 @@ public class PanicBuyingCell : DragListCell
         lblPrice2.text = LanUtil.getValue("101919") + t.price;
         lblNum.text = LanUtil.getValue("101920") + t.left_buy_times;
 
-        // The icon and name are built only on the first value; later refreshes update the numbers
-        // but keep the first item's icon and name.
-        if (img != null)
+        // The icon is created on the first value; every refresh sets its item and the name.
+        if (img == null)
         {
-            return;
+            img = UICreate.create<ToolImage>(gameObject, 0f, 34f, 0f);
+            img.setSize(PackUtil.packImageWidth, PackUtil.packImageHeight);
+            img.cellType = (int)E_cellType.COMMON;
         }
-        img = UICreate.create<ToolImage>(gameObject, 0f, 34f, 0f);
-        img.setSize(PackUtil.packImageWidth, PackUtil.packImageHeight);
-        img.cellType = (int)E_cellType.COMMON;
         ToolVO vo = new ToolVO();
         // The new ToolVO made just above is replaced by the one built from the item id.
         vo = (ToolVO)MoreUtil.PackVo(t.item_id.ToString());
