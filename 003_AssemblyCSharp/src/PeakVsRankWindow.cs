@@ -68,9 +68,9 @@ public class PeakVsRankWindow : Window {
 			lstRank.setListData(_dataList);
 		else
 			lstRank.addNewData(_dataList);
-		// Dragging is enabled only when the latest page has more than 9 rows, the number that fits
+		// Dragging is enabled only when the whole list has more than 9 rows, the number that fits
 		// the view.
-		lstRank.dragable(_dataList.Count > 9);
+		lstRank.dragable(lstRank.list.items.Count > 9);
 	}
 	
 	/// <summary>
