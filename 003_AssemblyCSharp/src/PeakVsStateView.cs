@@ -93,7 +93,7 @@ public class PeakVsStateWindow : Window
         promotIcon1.depth = 2;
         promotIcon1.gameObject.SetActive(false);
 
-        promotIcon2 = UICreate.createUIAtlasSimpleBg(content, UrlManager.ModuleAtlasPath("peakVS", "promotion", "uiatlas"), 100, -38);
+        promotIcon2 = UICreate.createUIAtlasSimpleBg(content, UrlManager.ModuleAtlasPath("peakVS", "promotion", "uiatlas"), 436, -38);
         promotIcon2.depth = 2;
         promotIcon2.gameObject.SetActive(false);
 
