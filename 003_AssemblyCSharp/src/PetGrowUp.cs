@@ -637,13 +637,13 @@ public class PetGrowUp:MonoBehaviour,ITabbed
 		{
 			petModel.SetActive(false);
 			lightenEffectAniGo.SetActive(false);
-			lightenEffectGo.SetActive(false);
+			if(lightenEffectGo != null) lightenEffectGo.SetActive(false);
 			growTxtImage.gameObject.SetActive(true);
 			Invoke("delayShowOther",1.0f);
 			Hashtable ht = new Hashtable();
 			ht.Add("time",1.0f);
 			ht.Add("islocal",true);
-			ht.Add("position",lightenEffectGo.transform.localPosition);
+			ht.Add("position",lightenEffectGo != null ? lightenEffectGo.transform.localPosition : new Vector3(effectX,-338,-10));
 			
 			iTween.MoveTo(flyEffectGo,ht);
 		}
