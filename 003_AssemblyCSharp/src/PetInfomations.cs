@@ -564,7 +564,7 @@ public class PetInfomations : MonoBehaviour, ITabbed {
                 // LoadSceneUnity3d fetches it fresh.
                 LoadManager.getInstance().removeResource(UrlManager.ModelPath(petModelName, "mounts"));
             }
-            LoadManager.getInstance().LoadSceneUnity3d(UrlManager.ModelPath(petModelName, "mounts"), loadMountsComplete);
+            LoadManager.getInstance().LoadSceneUnity3d(UrlManager.ModelPath(petModelName, "mounts"), loadMountsComplete, petModelName);
         
         }
         
@@ -691,13 +691,14 @@ public class PetInfomations : MonoBehaviour, ITabbed {
             landStarList[i].spriteName = spriteName;
             lifeStarList[i].spriteName = spriteName;
         }
-        // petModelName is not cleared here. A later setData for the same pet type will therefore
-        // not reload the model.
+        // petModelName is cleared here, so a later setData for the same pet type reloads the
+        // model.
         if(petModel != null)
         {
             GameObject.Destroy(petModel);
             petModel = null;
         }
+        petModelName = "";
     }
 
     public void SetPetEnable(bool isShow)
@@ -715,6 +716,11 @@ public class PetInfomations : MonoBehaviour, ITabbed {
         }
         if(gameObject == null)
         {
+            return;
+        }
+        if ((param.customParam as string) != petModelName)
+        {
+            LoadManager.getInstance().removeResource(param.url);
             return;
         }
         if(petModel != null)
@@ -815,7 +821,8 @@ public class PetInfomations : MonoBehaviour, ITabbed {
         // petPoint is a list of pairs. Item 0 is the bone name under root/root_renwu, and item 1
         // is the effect name, loaded with a "GUI_" prefix.
         List<object> temp = JsonUtil.getMiniObject(tdic, petModelName + ".petPoint") as List<object>;
-        // temp is null when the config has no petPoint for this model, and Count would then throw.
+        // temp is null when the config has no petPoint for this model, and no effects are loaded then.
+        if (temp == null) return;
         for (int i = 0; i < temp.Count; i++)
         {
             var temp2 = temp[i] as List<object>;
