@@ -157,7 +157,7 @@ public class PetListPanel : BasePanel {
 					}
 				}
 				
-				if(dragList.getTileList.items.Count >0)
+				if(dragList.getTileList.items.Count >0 && index >= 0)
 				{
 					vo = NewBieUtil.ShowGuiding(dragList.getTileList.cellList[index],PetSkillPanel.instance.showGuide,ArrowLocation.RIGHT,0.01f);
 				}
