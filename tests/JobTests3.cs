@@ -70,31 +70,47 @@ public class JobTests3
 		}
 	}
 
-	// J7: once the last pet is gone and the details are reset, the next pet of the same kind shows its model again.
+	// J7: once the last pet is gone, the details and the guard tab are reset, and the next pet of the same kind
+	// shows its model and its name again.
 	[Fact]
-	public void ThePetsModelComesBackAfterTheDetailsAreReset()
+	public void TheNextPetShowsAgainAfterTheLastWasGone()
 	{
+		Config("petGrowUp", "aptitude", new List<object> { 0L, 20L, 40L, 60L, 80L, 100L }); // the six name colours the guard tab reads
 		Config("pet", "petNumberLimit", new Dictionary<string, object> { { "lvlArr", new List<object> { 1L } }, { "numberArr", new List<object> { 3L } }, { "maxNumber", 6L } });
 		Config("pet", "1001", new Dictionary<string, object> { { "modelID", "70000001" } });
 		using (ConnectionTests.Link link = Start())
 		{
 			Open("cutePet");
 			link.Read(11400502);
-			Proto51400502 r = new Proto51400502();
-			r.beast_set = new List<ProtoBaseBeastInfo> { new ProtoBaseBeastInfo { beast_id = 5, beast_name = "Fluffy", beast_sort = 1001, beast_force = 300 } };
-			link.Write(51400502, 0, r);
-			Sent(link, 11400501);
-			Proto51400501 d = new Proto51400501 { beast_id = 5, beast_sort = 1001, beast_name = "Fluffy" };
-			link.Write(51400501, 0, d);
+			GiveFluffy(link);
+			Popup w = ModuleConfig.getInstance().getModule("cutePet", false);
 			PetInfomations info = null;
-			link.PollUntil(() => { Frame(); info = ModuleConfig.getInstance().getModule("cutePet", false).GetComponentsInChildren<PetInfomations>(true).FirstOrDefault(); return info != null && info.transform.Find("70000001(Clone)") != null; });
+			link.PollUntil(() => { Frame(); info = w.GetComponentsInChildren<PetInfomations>(true).FirstOrDefault(); return info != null && info.transform.Find("70000001(Clone)") != null; });
 			link.Write(51400502, 0, new Proto51400502 { beast_set = new List<ProtoBaseBeastInfo>() }); // the last pet let go: the details are reset
 			link.PollUntil(() => { Frame(); return info.transform.Find("70000001(Clone)") == null; });
-			link.Write(51400502, 0, r); // a pet of the same kind comes in, and is asked for
-			Sent(link, 11400501);
-			link.Write(51400501, 0, d);
+			GiveFluffy(link); // a pet of the same kind comes in, and is asked for
 			link.PollUntil(() => { Frame(); return info.transform.Find("70000001(Clone)") != null; });
+
+			link.PollUntil(() => { Frame(); return w.GetComponentsInChildren<TabButton>(true).Any(b => b.name == "4_tab"); });
+			Click(w.GetComponentsInChildren<TabButton>(true).First(b => b.name == "4_tab").gameObject);
+			PetProtect guard = null;
+			System.Func<bool> named = () => { Frame(); guard = w.GetComponentsInChildren<PetProtect>(true).FirstOrDefault(); return guard != null && guard.GetComponentsInChildren<UILabel>(true).Any(l => l.gameObject.activeInHierarchy && l.text.Contains("Fluffy")); };
+			link.PollUntil(named);
+			link.Write(51400502, 0, new Proto51400502 { beast_set = new List<ProtoBaseBeastInfo>() }); // the last pet let go
+			link.PollUntil(() => !named());
+			GiveFluffy(link);
+			link.PollUntil(named);
 		}
+	}
+
+	// J7: the server lists one pet, Fluffy, and answers the window's ask for its details.
+	static void GiveFluffy(ConnectionTests.Link link)
+	{
+		Proto51400502 r = new Proto51400502();
+		r.beast_set = new List<ProtoBaseBeastInfo> { new ProtoBaseBeastInfo { beast_id = 5, beast_name = "Fluffy", beast_sort = 1001, beast_force = 300 } };
+		link.Write(51400502, 0, r);
+		Sent(link, 11400501);
+		link.Write(51400501, 0, new Proto51400501 { beast_id = 5, beast_sort = 1001, beast_name = "Fluffy" });
 	}
 
 	// J9: the mount window asks for the mount and shows its grade's name.

@@ -7,6 +7,7 @@ using Proto;
 public class PetProtect : MonoBehaviour  , ITabbed   {
 	private DragList dragList;
 	private int pageIndex = 0;
+	private int skillCount = 0;
 	private static List<int> skillList;
 	public static PetProtect instance;
 	private Dictionary<string, object> config;
@@ -231,6 +232,7 @@ public class PetProtect : MonoBehaviour  , ITabbed   {
 			}
 		}
 		dragList.setListData(lists);
+		skillCount = lists.Count;
 	}
 	private void SetText(){
 		int skillTransValue = 0;
@@ -238,6 +240,11 @@ public class PetProtect : MonoBehaviour  , ITabbed   {
 			skillTransValue +=  currentPetVO.skillList[i].transform;
 		
 		float beastTrans = currentPetVO.ability_trans_rate;
+		lblBeastAbility.gameObject.SetActive(true);
+		lblChange.gameObject.SetActive(true);
+		lblActtack.gameObject.SetActive(true);
+		lblNextAttack.gameObject.SetActive(true);
+		lblPetName.gameObject.SetActive(true);
 		// nameColorValue returns -1 when the aptitude is below every threshold, and nameColor[-1]
 		// would throw, so the threshold at index 0 must cover every possible aptitude.
 		lblPetName.text = nameColor[nameColorValue(currentPetVO.beastAbility)] + currentPetVO.petName + "[-]";  
@@ -260,7 +267,7 @@ public class PetProtect : MonoBehaviour  , ITabbed   {
 			currentName = petModelName;
 			if(petModel != null)
 				Destroy(petModel);
-			LoadManager.getInstance().LoadSceneUnity3d(UrlManager.ModelPath(petModelName,"mounts"), loadMountsComplete, null, null, null, 2);
+			LoadManager.getInstance().LoadSceneUnity3d(UrlManager.ModelPath(petModelName,"mounts"), loadMountsComplete, petModelName, null, null, 2);
 		}
 	}
 
@@ -276,6 +283,7 @@ public class PetProtect : MonoBehaviour  , ITabbed   {
 		lblNextAttack.gameObject.SetActive(false);
 		lblPetName.gameObject.SetActive(false);
 		Destroy(petModel);
+		currentName = "";
 	}
 	private int nameColorValue(int lvl) {
 		// Walks from the highest tier (5) down, so the first threshold the aptitude meets is the
@@ -296,7 +304,7 @@ public class PetProtect : MonoBehaviour  , ITabbed   {
 	private void OnLeftRightClick(GameObject go){
 		// Five skills per page: 11 ids give CeilToInt(2.2) = 3 pages, indices 0 to 2. With no ids
 		// pageCount is 0 and the right arrow never moves.
-		int pageCount = Mathf.CeilToInt(skillList.Count / 5f);
+		int pageCount = Mathf.CeilToInt(skillCount / 5f);
 		// The arrows are told apart by GameObject name, which must match the sprite names passed
 		// when they were created.
 		switch (go.name) {
@@ -324,6 +332,10 @@ public class PetProtect : MonoBehaviour  , ITabbed   {
 		// completion, the model is not built.
 		if(MountWindow.instance != null)return;
 		if(this.gameObject == null) return;
+		if((param.customParam as string) != petModelName){
+			LoadManager.getInstance().removeResource(param.url);
+			return;
+		}
 		// A second load may finish after an earlier one, so any model already shown is destroyed
 		// before the new one is placed.
 		if(petModel != null)
@@ -373,6 +385,7 @@ public class PetProtect : MonoBehaviour  , ITabbed   {
 		Dictionary<string, object> dic = MountEvolutionConfig.getPetConfig();
 		if(dic == null)return;
 		List<object> effectsList = JsonUtil.getMiniObject(dic , petModelName + ".petPoint") as List<object>;
+		if(effectsList == null)return;
 		// Each petPoint entry is a pair: the attach bone name, then the effect name that gets the
 		// "GUI_" prefix.
 		for(int i = 0 ; i < effectsList.Count ; i++){
