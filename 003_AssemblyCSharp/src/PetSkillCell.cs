@@ -111,6 +111,7 @@ using AssemblyCSharp;
 		{
 			_isLock = false;
 			thisVO = null;
+			CancelInvoke("delaySetData");
 			
 			if(items != null) {
 				items.resetFun();

@@ -199,6 +199,7 @@ public class PetSkillCell2 : DragListCell
     {
         _isLock = false;
         thisVO = null;
+        StopAllCoroutines();
         if (items != null)
             items.resetFun();
 
