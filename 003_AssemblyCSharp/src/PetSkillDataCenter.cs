@@ -35,12 +35,15 @@ using ProtoBuf;
 		
 		
 		/// <summary>
-		/// The list is read by position but the dictionary by key, so the same index is used for
-		/// both; an index outside the list throws.
+		/// The list is searched for entries with this skill_index and the dictionary is read by key,
+		/// so the same index is used for both.
 		/// </summary>
 		public static void deleteSkill(int index){
-			if(allSkillList[index] != null){
-				allSkillList.Remove(allSkillList[index]);
+			for(int i = allSkillList.Count - 1; i >= 0; i--){
+				ProtoBeastSkill skill = allSkillList[i] as ProtoBeastSkill;
+				if(skill != null && skill.skill_index == index){
+					allSkillList.RemoveAt(i);
+				}
 			}
 			
 			if(skillDic.ContainsKey(index)){
