@@ -482,16 +482,16 @@ public class PetSoulItem : BasePanel
 		EffectUitl.resetShader(updateEffectGo.transform);
 
 		int lvl = (int)param.customParam;
-		// The first five names are fly motions, one per tier of eight levels. lvl / 8 picks the
-		// tier, so lvl must stay below 40 to index the list.
-		LoadManager.getInstance().LoadSceneUnity3d(UrlManager.ModelPath(starFlyEffectName[lvl / 8], "effects/petMount"), loadFlyEffectComplete, lvl);
+		// The first five names are fly motions, one per tier of eight levels. (lvl - 1) / 8 picks
+		// the tier of the star just lit, so a full row stays in its own tier.
+		LoadManager.getInstance().LoadSceneUnity3d(UrlManager.ModelPath(starFlyEffectName[(lvl - 1) / 8], "effects/petMount"), loadFlyEffectComplete, lvl);
 	}
 
 	private void loadFlyEffectComplete(LoadParam param)
 	{
 		int lvl = (int)param.customParam;
 		destroyFlyEffectGo();
-		flyEffectGo = Object.Instantiate(param.assetbundle.Load(starFlyEffectName[lvl / 8])) as GameObject;
+		flyEffectGo = Object.Instantiate(param.assetbundle.Load(starFlyEffectName[(lvl - 1) / 8])) as GameObject;
 		flyEffectGo.name = "flyEffectGo";
 		flyEffectGo.SetActive(false);
 		// Starts hidden under content, in the same space as the stars. delayFlyToStar shows it and
@@ -503,9 +503,9 @@ public class PetSoulItem : BasePanel
 		LoadManager.getInstance().removeResource(param.url);
 		EffectUitl.resetShader(flyEffectGo.transform);
 
-		// Entries 5-9 are the star effects matching the fly motions at 0-4, so lvl / 8 + 5 pairs
-		// each motion with its star effect of the same colour.
-		LoadManager.getInstance().LoadSceneUnity3d(UrlManager.ModelPath(starFlyEffectName[lvl / 8 + 5], "effects/petMount"), loadStarEffectComplete, lvl);
+		// Entries 5-9 are the star effects matching the fly motions at 0-4, so (lvl - 1) / 8 + 5
+		// pairs each motion with its star effect of the same colour.
+		LoadManager.getInstance().LoadSceneUnity3d(UrlManager.ModelPath(starFlyEffectName[(lvl - 1) / 8 + 5], "effects/petMount"), loadStarEffectComplete, lvl);
 	}
 
 	private void loadStarEffectComplete(LoadParam param)
@@ -516,7 +516,7 @@ public class PetSoulItem : BasePanel
 			Object.Destroy(starEffectGo);
 			starEffectGo = null;
 		}
-		starEffectGo = Object.Instantiate(param.assetbundle.Load(starFlyEffectName[lvl / 8 + 5], typeof(GameObject))) as GameObject;
+		starEffectGo = Object.Instantiate(param.assetbundle.Load(starFlyEffectName[(lvl - 1) / 8 + 5], typeof(GameObject))) as GameObject;
 		starEffectGo.name = "starEffectGo";
 		starEffectGo.SetActive(false);
 		starEffectGo.transform.parent = content.transform;
