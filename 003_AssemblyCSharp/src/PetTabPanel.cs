@@ -116,7 +116,11 @@ public class PetTabPanel : MonoBehaviour {
 			list.Add(typeof(T));
 		
 		}
-		else appendTab(typeof(T),index);
+		else
+        {
+			list.Add(typeof(T));
+			appendTab(typeof(T),index);
+		}
 	}
 	public int GetTabIndexByName(string tabName) {
 		if(list != null) {
