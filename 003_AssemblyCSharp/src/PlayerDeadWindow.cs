@@ -129,7 +129,7 @@ public class PlayerDeadWindow:Window
 		if (btnClose != null)
 			btnClose.gameObject.SetActive (false);
 		
-		if (showBtn)
+		if (showBtn && desLabel != null)
 		{
 			desLabel.transform.localPosition = new Vector3 (tipPx, tipPy, 0);
 		}
@@ -676,7 +676,7 @@ public class PlayerDeadWindow3:Window
 		}
 		else
 		{
-			this.CancelInvoke();
+			this.CancelInvoke("countDown");
 			
 			if(AIFuBenUtil.isAiFuBen (int.Parse (MapConfig.currSceneId)))
 			{
