@@ -59,11 +59,36 @@ public class ChatTests
 		});
 	}
 
+	// J1: with every private tab taken, the player's own line to Eve waits; closing a tab opens Eve's conversation
+	// with the line in it.
+	[Fact]
+	public void AWaitingConversationOpensWhenATabCloses()
+	{
+		Chat(delegate (ConnectionTests.Link link, Socket chat, GameObject main)
+		{
+			ChatWindow window = main.GetComponentsInChildren<ChatWindow>(true)[0];
+			for (int id = 43; id < 43 + chatMsgData.maxPrivateChatNumber - 1; id++)
+				ChatPush(chat, 80200003, new Proto80200003 { content = new List<ProtoChatInfo> { new ProtoChatInfo { channel = 5, role_id = id, name = "P" + id, target_id = 7, content = "hi " + id } } });
+			ChatPush(chat, 80200003, new Proto80200003 { content = new List<ProtoChatInfo> { new ProtoChatInfo { channel = 5, role_id = 7, name = "hero", target_id = 50, content = "see you Eve" } } });
+			link.PollUntil(() => Shows(window, "hi 46"));
+			Click(main.GetComponentInChildren<MiniChat>().gameObject); // the private channel
+			PlayerLoop.RunFrames(2);
+			UnifChatContainer c43 = window.GetComponentsInChildren<UnifChatContainer>(true).First(c => c.vo != null && c.vo.roleID == "43");
+			Click(chatMsgData.FriendImageDic["43"]); // P43's tab
+			Click(c43.transform.Find("43").gameObject);
+			Assert.Contains(window.GetComponentsInChildren<UnifChatContainer>(true), c => c.vo != null && c.vo.roleID == "50" && Shows(c, "see you Eve"));
+		});
+	}
+
 	// The game linked to the test, and the chat server at the chat scene's address of the login's scene list: with
 	// the role there, the chat proxy connects to it as at the game's start; the main view's chat is built.
 	static void Chat(Action<ConnectionTests.Link, Socket, GameObject> test)
 	{
 		LanUtil.setData("110239=Horn,World,Team,Faction\n110243=Send");
+		// No private tab open yet, as at the game's start.
+		chatMsgData.currentChatPerson = -1;
+		chatMsgData.currentPrivateChatNumber = 0;
+		chatMsgData.FriendImageDic.Clear();
 		using (ConnectionTests.Link link = Start())
 		{
 			TcpListener listener = new TcpListener(IPAddress.Loopback, 0);

@@ -230,7 +230,7 @@ public class PrivateChatHandler : MonoBehaviour
 					ArrayList chatList = tempMsgDic[kv.Key];
 					
 					PrivateChatVO vo = new PrivateChatVO();
-					vo.roleID = (chatList[0] as ProtoChatInfo).role_id.ToString();
+					vo.roleID = kv.Key;
 					vo.roleName = (chatList[0] as ProtoChatInfo).name;
 					OpenNewChatWindow(vo);
 					
