@@ -66,7 +66,7 @@ public class ProgressBar : MonoBehaviour {
 			right.name="rightSp";
 			right.SetDimensions(23,27);
 		}
-		// The label exists only when a font is set, yet setData always writes label.text.
+		// The label exists only when a font is set.
 		if(MyUISettings.font!=null){
 			
 			label = NGUITools.AddWidget<UILabel>(go);
@@ -145,9 +145,11 @@ public class ProgressBar : MonoBehaviour {
 			right.SetDimensions(23,int.Parse(obj["h"].ToString())+3);
 			right.transform.localPosition=new Vector3(int.Parse(obj["w"].ToString())+7,1);
 		}
-		label.text=obj["label"].ToString();
-		label.gameObject.SetActive(textVisible);
-		if(isMove)label.transform.localPosition=labelPosition;
+		if(label!=null){
+			label.text=obj["label"].ToString();
+			label.gameObject.SetActive(textVisible);
+			if(isMove)label.transform.localPosition=labelPosition;
+		}
 		fg.gameObject.SetActive(value>0);
 		isChange=false;
 		
