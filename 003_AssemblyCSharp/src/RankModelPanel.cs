@@ -50,6 +50,7 @@ public class RankModelPanel : MonoBehaviour {
 		bool isEmpty = string.IsNullOrEmpty(type) || string.IsNullOrEmpty(cid);
 		SetModelVisible(isEmpty);
 		disposeAll();
+		if(isEmpty)return;
 		string modelCid = cid;
 		// Ids starting with "7" are pets, whose model id is looked up in the pet config; other ids
 		// are used as they are.
@@ -157,6 +158,7 @@ public class RankModelPanel : MonoBehaviour {
 		string effectName = effectParam["effectName"];
 		// Pets keep attach points one level deeper under "root" than mounts do; the point
 		// "rootLayer" attaches to root itself. Effects whose point is missing are not created.
+		if(mountOrPetGo == null)return;
 		Transform parentPoint = IsPet ? mountOrPetGo.transform.FindChild("root/root_renwu/" + effectPoint) : mountOrPetGo.transform.FindChild("root_renwu/" + effectPoint);
 		if(effectPoint == "rootLayer"){
 			parentPoint = mountOrPetGo.transform.FindChild("root/");
