@@ -166,11 +166,11 @@ public class RankingListCell : DragListCell {
 		Dictionary<string , object> mDic  = JsonUtil.getMiniObject(RankDataCenter.getConfig() ,"wing") as Dictionary<string, object>;
 		List<object> levelList = JsonUtil.getMiniObject(mDic ,"level") as List<object>;
 		int maxCount = levelList.Count;
-		int locaInList = 0;
+		int locaInList = maxCount - 1;
 		int idwing = Convert.ToInt32( idLevel.ToString().Substring(0,1));
 		int jieshu = Convert.ToInt32( idLevel.ToString().Substring(2,2));
 		// Finds the level band: stops at the first threshold above the level and takes the band
-		// before it; if none is above, the index stays 0.
+		// before it; if none is above, the last band is taken.
 		for(int i = 0 ; i< maxCount ;i++)
 		{
 			if(jieshu < Convert.ToInt32( levelList[i] ) )
