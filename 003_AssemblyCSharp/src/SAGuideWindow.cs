@@ -10,7 +10,7 @@ public class SAGuideWindow : Window
 {
     /// <summary>
     /// Page key into the settings config; setListData reads "&lt;page&gt;.list". showWindow sets it
-    /// after show(), so a first OnStart builds the list from the old value.
+    /// before show(), so a first OnStart builds the list from the requested page.
     /// </summary>
     private int currentPage = 1;
     private DragList dragList;
@@ -33,8 +33,10 @@ public class SAGuideWindow : Window
 
     public void showWindow(int type)
     {
-        show();
         currentPage = type;
+        show();
+        if (dragList != null)
+            setListData(currentPage);
     }
 
     public void CreateChildren()
