@@ -81,19 +81,24 @@ public class SAManyLinePanel : BasePanel
         dragList.depth = 35;
         // Turns on the drag show/hide effect only for this panel's list.
         dragList.autoShowAndHideEffect(15, 90);    //这个面板加上拖动效果
+
+        if (data != null)
+            setData(data);
     }
 
     public override void setData(object obj)
     {
         data = obj as PActTypeItem;
         // 清零坐标位置
-        if (ServingActivityUtil.currActivityData != null && ServingActivityUtil.currActivityData.act_index != data.act_index)
+        if (dragList != null && ServingActivityUtil.currActivityData != null && ServingActivityUtil.currActivityData.act_index != data.act_index)
             SpringPanel.Begin(dragList.uiDPanel.gameObject,Vector3.zero,5f);
         // Must be set after the comparison above, because that comparison reads the previous
         // activity.
         ServingActivityUtil.currActivityData = data;
         
         setActivityInfo();
+        if (dragList == null)
+            return;
         List<object> datalist = new List<object>();
         for (int i = 0; i < data.reward_info.Count; ++i)
         {
