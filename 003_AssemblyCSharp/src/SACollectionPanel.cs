@@ -224,7 +224,7 @@ public class SACollectionPanel : BasePanel
     {
         // Nothing is drawn before OnStart has made the labels; OnStart then calls this once
         // itself.
-        if (!isCreate) return;
+        if (!isCreate || data == null) return;
         ServingActivityUtil.tickTimeLabel(lblActivityInfo, LanUtil.getValue(108200), data, LanUtil.getValue(108201) + data.content, "");
 
         lblRewardTimes.text = string.Format(LanUtil.getValue(108212), data.sub_value, data.reward_info[0].times);

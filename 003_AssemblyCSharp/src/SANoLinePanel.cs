@@ -106,7 +106,7 @@ public class SANoLinePanel : BasePanel
     /// </summary>
     private void refreshLabelText()
     {
-        if (!isCreate) return;
+        if (!isCreate || data == null) return;
         ServingActivityUtil.tickTimeLabel(
             lblActivityInfo,
             LanUtil.getValue(108200),

@@ -167,7 +167,7 @@ public class SAOneLinePanel : BasePanel
     /// </summary>
     private void refreshLabelText()
     {
-        if (!isCreate) return;
+        if (!isCreate || data == null) return;
         ServingActivityUtil.tickTimeLabel(
             lblActivityInfo,
             LanUtil.getValue(108200),
