@@ -112,6 +112,7 @@ public partial class WindowTests
 		int gold = JsonDocument.Parse(File.ReadAllText(Path.Combine(StandInServer.DefaultDataDir, "msg", "81400103.json"))).RootElement.GetProperty("gold").GetInt32();
 		until(() => PlayerData.getInstance().data.moneyData.gold == gold);
 		SDKPlatformType platform = SDKPlatform.CUR_PLATFORM;
+		string serverName = ServerConfig.serverName;
 		try
 		{
 			SDKInterface.Create();
@@ -141,11 +142,27 @@ public partial class WindowTests
 			PlayerLoop.RunFrames(20);
 			Assert.Equal(gold, PlayerData.getInstance().data.moneyData.gold);
 			Assert.True(Jobs.Shows(w, "ingots " + gold));
+
+			// A channel whose native side splits the fields at spaces: a server name with a space goes joined.
+			SDKPlatform.CUR_PLATFORM = SDKPlatformType.youai;
+			ServerConfig.serverName = "Stand-in 1";
+			lock (AndroidJavaObject.calls) AndroidJavaObject.calls.Clear();
+			UIEventListener.Get(cell.gameObject).onClick(cell.gameObject);
+			string fields = "com.unity3d.player.UnityPlayer.currentActivity.Pay(60 " + ServerConfig.serverId + " Stand-in-1 "
+				+ RolePlayer.getInstance().roleData.roleId + " ";
+			Func<bool> paidFields = () => { lock (AndroidJavaObject.calls) return AndroidJavaObject.calls.Exists(c => c.StartsWith(fields)); };
+			for (int i = 0; i < 400 && !paidFields(); i++)
+			{
+				PlayerLoop.RunFrame();
+				System.Threading.Thread.Sleep(5);
+			}
+			Assert.True(paidFields());
 			menuOpen("PayWindow");
 		}
 		finally
 		{
 			SDKPlatform.CUR_PLATFORM = platform;
+			ServerConfig.serverName = serverName;
 		}
 	}
 

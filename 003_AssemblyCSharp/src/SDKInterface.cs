@@ -160,7 +160,7 @@ public class SDKInterface : MonoBehaviour
 				GetOrderId("207000010 " + productName + " " + goldNum + productName + " " + money + " " + param + "|" + DateTime.Now.Ticks, payBack);
 				break;
 			case SDKPlatformType.youai:
-				Pay(money + " " + ServerConfig.serverId + " " + ServerConfig.serverName + " " + data.roleId + " " + data.nickname + " " + data.lvl + " 207000010 " + productName + " 游戏货币,充值获得 " + EXCHANGE_RATE + " " + param);
+				Pay(money + " " + ServerConfig.serverId + " " + serverName + " " + data.roleId + " " + data.nickname + " " + data.lvl + " 207000010 " + productName + " 游戏货币,充值获得 " + EXCHANGE_RATE + " " + param);
 				break;
 			case SDKPlatformType.lying://乐影  
 				Pay(param + "|" + openId + "|" + DateTime.Now.Ticks + " " + money + " " + waresid);
