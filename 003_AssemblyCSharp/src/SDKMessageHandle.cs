@@ -53,7 +53,7 @@ public class SDKMessageHandle
 						{
 							classType = SceneData.assembly.GetType(myClassName);
 
-							if (GameObject.Find("Panel").GetComponent(classType) != null)
+							if (classType != null && GameObject.Find("Panel").GetComponent(classType) != null)
 							{
 
 								MethodInfo methodInfo = classType.GetMethod("paltformLoginBack", BindingFlags.Public | BindingFlags.Instance);
