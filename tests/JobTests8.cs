@@ -71,6 +71,21 @@ public class JobTests8
 			done.crit_times = 1;
 			link.Write(51400358, 0, done);
 			Sent(link, 11400357); // the balls asked for again
+			// The normal offering with too little bound gold warns each time until "no more tips" is ticked.
+			SacrificeUtil.normal_consume = 50;
+			PlayerData.getInstance().data.moneyData.bind_gold = 10;
+			PlayerData.getInstance().data.moneyData.gold = 100;
+			NoMoreTipsWindow.tipsDic2.Remove("SacrificeBindGoldNotEnough");
+			GameObject normal = w.GetComponentsInChildren<UIEventListener>(true).First(l => l.onClick != null && l.onClick.Method.Name == "OnNormalButtonDidClick").gameObject;
+			for (int i = 0; i < 2; i++)
+			{
+				Jobs.Click(normal);
+				GameObject tips = null;
+				link.PollUntil(() => { Frame(); return (tips = GameObject.Find("NoMoreTipsWindow")) != null; });
+				Press(tips.transform, b => b.label != null && b.label.text == LanUtil.getValue("100203"));
+				Assert.Equal(0, (MsgUtil.unSerialize(link.Read(11400358).body, typeof(Proto11400358)) as Proto11400358).type);
+			}
+			NoMoreTipsWindow.tipsDic2.Remove("SacrificeBindGoldNotEnough");
 		}
 	}
 

@@ -136,13 +136,17 @@ public class SacrificeInfoPanel : MonoBehaviour
 				return;
 			}
 			bool flag = true;
-			// A missing key counts as "still show the warning". Once the stored flag is false the
-			// click does nothing at all: no popup and no request.
-			if (!NoMoreTipsWindow.tipsDic2.TryGetValue("SacrificeBindGoldNotEnough", out flag) || flag)
+			// A missing or false flag shows the warning again; once "no more tips" is stored (true)
+			// the request is sent straight away without a popup.
+			if (!NoMoreTipsWindow.tipsDic2.TryGetValue("SacrificeBindGoldNotEnough", out flag) || !flag)
 			{
 				string body = string.Empty;
 				NoMoreTipsWindow.boxShow = true;
 				NoMoreTipsWindow.showPopup("SacrificeBindGoldNotEnough", body, new NoMoreTipsWindow.OKCallback(this.SendNormalSacrificeRequest), null, LanUtil.getValue(100205), LanUtil.getValue(102216));
+			}
+			else
+			{
+				this.SendNormalSacrificeRequest();
 			}
 			return;
 		}
