@@ -205,13 +205,13 @@ public class SchemePanel : MonoBehaviour
             head.transform.localPosition = new Vector3(0, 100, 0);
             lblLeftTimes.gameObject.SetActive(false);
         }
+        CancelInvoke("countDown");
         if (data.is_fighting == 1)
             lblLeftTimes.text = "当局正在比赛中";
         else if (data.is_fighting == 2)
             lblLeftTimes.text = "比赛已结束";
-        // This is a separate if, so states 0, 1 and 2 all restart the countdown, and the timer
-        // overwrites the text set just above.
-        if (data.is_fighting == 3)
+        // States 1, 2 and 3 keep their status text; only other states restart the countdown.
+        else if (data.is_fighting == 3)
             lblLeftTimes.text = "等待比赛结果";
         else
         {
