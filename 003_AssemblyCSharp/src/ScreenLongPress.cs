@@ -29,7 +29,7 @@ public class ScreenLongPress : MonoBehaviour {
 		}
 		// Moving 10 pixels or more keeps the timer over the limit, so the check repeats every
 		// frame until release.
-		if(drapTIme>=time){
+		if(isPressing&&drapTIme>=time){
 			if(Vector3.Distance(mousePosition,Input.mousePosition)<10){
 				isLongPressing=true;
 				drapTIme=0;
