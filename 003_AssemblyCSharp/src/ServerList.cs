@@ -557,7 +557,7 @@ public class ServerList  : MonoBehaviour
 		serverContainer.content.clipRange = new Vector4 (62, -80, serverContainer.w, serverContainer.h);
 		serverContainer.dragPanel.transform.localPosition = new Vector3 (-5, 21, 0);
 		serverContainer.content.GetComponent<BoxCollider>().enabled = false;		//不关闭的时候，点中心区域，会导致服务器列表移动
-		serverContainer.enabled = lstServer.items.Count > 10;
+		serverContainer.enabled = zoneDic[zone].Count > 10;
 
 		AudioUtil.playBeginClickBtnSound("btn_1");
 		if (serverPanel != null)GameObject.Destroy(serverPanel);
