@@ -180,8 +180,8 @@ public class ServerProxy : MonoBehaviour
     /// </summary>
     public void createRoleCon()
     {
-        // roleNameCon is never assigned in this class, so calling this as it stands would
-        // dereference null.
+        // roleNameCon is created on first use without an address; connect() below supplies it.
+        if (roleNameCon == null) roleNameCon = new Connection(null, 0, "roleNameCon");
         if (roleNameCon.isConnect()) roleNameCon.close();
         roleNameCon.connect(ServerConfig.single_server, ServerConfig.single_port);
     }
