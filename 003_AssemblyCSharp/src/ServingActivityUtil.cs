@@ -85,6 +85,11 @@ public class ServingActivityUtil
 	/// </summary>
 	private static void setleftTick()
 	{
+		if (label == null)
+		{
+			FrameTimerManager.getInstance().remove(setleftTick);
+			return;
+		}
 		string time = "[00ff00]";
 		int ticktime = Convert.ToInt32(stopTick - serverTick);
 		if(ticktime > 0)
