@@ -154,7 +154,7 @@ public class SettingWindow: Window
 	
     public void GetPerformaceSet()
     {
-        if (tabPanel[0] != null)
+        if (tabPanel != null && tabPanel[0] != null)
             tabPanel[0].setData(SettingData.getInstance().VoData);
     }
 
@@ -198,13 +198,13 @@ public class SettingWindow: Window
     /// </summary>
     internal void rGetAnnouncement(object body)
     {
-        if (tabPanel[2] != null)
+        if (tabPanel != null && tabPanel[2] != null)
             tabPanel[2].setData(body);
     }
 
     public void rGetReward()
     {
-        if (tabPanel[2] != null)
+        if (tabPanel != null && tabPanel[2] != null)
         {
             (tabPanel[2] as Announcement).setButtonState();
         }
