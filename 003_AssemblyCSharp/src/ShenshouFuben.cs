@@ -110,7 +110,8 @@ public class SpiritBeastInfoPanel : MonoBehaviour
 			if(beastLeftTime>0)
 			{
 				beastLeftTime = 0;
-				OperateAlert.getInstance().show(string.Format(LanUtil.getValue("102647"), this.currentBeast.data.nickname));
+				if(this.currentBeast!=null)
+					OperateAlert.getInstance().show(string.Format(LanUtil.getValue("102647"), this.currentBeast.data.nickname));
 			}
 		}
 		List<object> effects = MapUtil.getEffects (PlayerData.getInstance ().data.sceneId) as List<object>;	
@@ -212,6 +213,7 @@ public class TaiXuFubenEffect
 	
 	public void start()
 	{
+		titleList = PlayerData.getInstance().data.titleList;
 		ui = DataUtils.getMainUIGo;
 		ui.SetActive (false);
 		map = DataUtils.getMapGo;
@@ -245,6 +247,7 @@ public class TaiXuFubenEffect
 	
 	void loadCompleted1(LoadParam param)
 	{
+		if(isDispose){LoadManager.getInstance ().removeResource(param.url);return;}
 				GameObject model =GameObject.Instantiate(param.assetbundle.Load(currentName,typeof(GameObject))) as GameObject;
 				model.transform.parent = effect.transform.Find("camMotionGRP/chaGRP01");
 				model.transform.localScale = Vector3.one;
@@ -325,6 +328,7 @@ public class TaiXuFubenEffect
 
 	void loadCompleted3(LoadParam param)
 	{
+		if(isDispose)return;
 		GameObject model =GameObject.Instantiate(param.assetbundle.Load("500000011",typeof(GameObject))) as GameObject;
 		// The parent slot comes from how many entries remain in list. Counts 4, 3, 2, 1 give
 		// chaGRP02/chaIN01 through chaGRP05/chaIN04.
@@ -356,8 +360,9 @@ public class TaiXuFubenEffect
 
 	void roleAction()
 	{
-		// This assumes at least one player body finished loading before frame 360. An empty
-		// roleList throws here.
+		// Player bodies that finish loading after frame 360 are not told to run action 1.
+		if (roleList.Count == 0)
+			return;
 		roleList [0].transform.GetChild(0).GetComponent<Animator> ().SetInteger ("action", 1);
 		if (roleList.Count > 1)
 						roleList [1].transform.GetChild(0).GetComponent<Animator> ().SetInteger ("action", 1);
@@ -402,12 +407,20 @@ public class TaiXuFubenEffect
 		data.srcCid = "u3";
 		data.category = "roles";
 		NewBieUtil.isIngoreName = true;
-		model = new ModelPlayer ();
+		ModelPlayer model2 = new ModelPlayer ();
 		data.titleList = new Dictionary<int, TitleVo>();
 		if(data.career == 1)
-			model.init (effect.transform.Find("camMotionGRP/chaGRP01/character01/chaIN_nan").gameObject, Vector3.zero, Vector3.zero, data,loadBodyComplete,1.5f);
+			model2.init (effect.transform.Find("camMotionGRP/chaGRP01/character01/chaIN_nan").gameObject, Vector3.zero, Vector3.zero, data,() => loadBodyComplete2(model2),1.5f);
 		else
-			model.init (effect.transform.Find("camMotionGRP/chaGRP01/character02/chaIN_nv").gameObject, Vector3.zero, Vector3.zero, data,loadBodyComplete,1.5f);
+			model2.init (effect.transform.Find("camMotionGRP/chaGRP01/character02/chaIN_nv").gameObject, Vector3.zero, Vector3.zero, data,() => loadBodyComplete2(model2),1.5f);
+	}
+
+	private void loadBodyComplete2(ModelPlayer m)
+	{
+		m.setAction (0);
+		m.Avatar.transform.localRotation = new Quaternion(0, 0, 0, 0);
+		roleList.Add (m.Avatar);
+		PlayerData.getInstance().data.titleList = titleList;
 	}
 
 	void loadBodyComplete()
@@ -415,7 +428,7 @@ public class TaiXuFubenEffect
 		model.setAction (0);
 		model.Avatar.transform.localRotation = new Quaternion(0, 0, 0, 0);
 		roleList.Add (model.Avatar);
-		// This resets the player's title list to the field, which nothing in this class assigns.
+		// This restores the player's title list saved in start().
 		PlayerData.getInstance().data.titleList = titleList;
 	}
 
@@ -453,6 +466,8 @@ public class TaiXuFubenEffect
 		FrameTimerManager.getInstance ().remove (LoadPlayer1);
 		FrameTimerManager.getInstance ().remove (LoadPlayer2);
 		FrameTimerManager.getInstance ().remove (roleAction);
+		FrameTimerManager.getInstance ().remove (loadMonster);
+		FrameTimerManager.getInstance ().remove (delayShow);
 
 
 
