@@ -70,6 +70,11 @@ public class ShowHorn : MonoBehaviour
         effect= UICreate.createEffect(msgPanel, UrlManager.ModelPath("GUI_DLB", "effects/mainUI"), 0f, 0f, 0f, null);
     }
 
+    void OnDisable()
+    {
+        showing = false;
+    }
+
     public void AddMsg(ProtoChatInfo info)
     {
         // Messages that arrive while the banner is inactive are dropped rather than queued, since
@@ -107,6 +112,8 @@ public class ShowHorn : MonoBehaviour
         // Throws away the previous message's emoticon sprites; Destroy on a null faceGroup the
         // first time does nothing.
         Destroy(faceGroup);
+        if (vip != null)
+            Destroy(vip.gameObject);
         faceGroup = UICreate.createGameObject(lblHorn.gameObject, 0f, 26, 0f);
         chatStr = ChatUtil.getMsgTitlel(info, "mini");
         // ParseStr places emoticons and replaces chatStr with the stripped text; the assignment
