@@ -147,7 +147,11 @@ public class SkillListCell : MonoBehaviour {
 	{
 		// Costs are read at the current level key, so a skill at level 3 is checked against
 		// money.3, savvy.3 and useLvl.3.
-		if (index != 0 || skillvo.IsMaxLevel) return;
+		if (index != 0) return;
+		if (skillvo.IsMaxLevel) {
+			if (sptRedPot != null) sptRedPot.gameObject.SetActive(false);
+			return;
+		}
 		object obj = JsonUtil.getMiniObject(SkillConfig.getConfig(), skillItem.skillID.ToString());
 		//检测金币是否足够
 		int coin = JsonUtil.getInt(obj, "money."+skillvo.skillLvl);
