@@ -399,6 +399,11 @@ public class SpiritBeastAnimation {
 	}
 	private void OnLoadParticle(LoadParam param)
 	{
+		if (isFinish || particleList == null)
+		{
+			LoadManager.getInstance().removeResource(param.url);
+			return;
+		}
 		GameObject effect = GameObject.Instantiate(param.assetbundle.Load(particleName)) as GameObject;
 		particleList.Add(effect);
 		// The ending effect attaches under the scene's change point. The others sit free at the
