@@ -170,6 +170,12 @@ public class StartPanel : MonoBehaviour
     {
         WWW www = new WWW(UrlManager.ModuleAtlasPath("loginAntlas", "", "uiatlas").Replace("?", ""));
         yield return www;
+        if (!string.IsNullOrEmpty(www.error) || www.assetBundle == null)
+        {
+            www.Dispose();
+            StartCoroutine(loadAtlas());
+            yield break;
+        }
         GameObject prefab = www.assetBundle.Load("loginAntlas", typeof(GameObject)) as GameObject;
         atlas = prefab.GetComponent<UIAtlas>();
 
