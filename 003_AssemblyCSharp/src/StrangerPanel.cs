@@ -57,8 +57,9 @@ public class StrangerPanel : MonoBehaviour ,ITabbed{
 		if(dragList!=null)
 		{
 			dragList.setListData(d as List<object>);
-			// A d that is not a List<object> makes the cast null, and reading Count throws.
-			setNoDataTip((d as List<object>).Count>0?false:true);
+			// A d that is not a List<object> makes the cast null, and the tip is shown.
+			List<object> list = d as List<object>;
+			setNoDataTip(list!=null && list.Count>0?false:true);
 		}
 	}
 	public void setNoDataTip(bool isShow)
