@@ -31,6 +31,7 @@ public class TaiXuInfoPanel : MonoBehaviour
 
     private GameObject arrowEffect;
     private List<int> puppetList;
+    private int puppetIsFirst;
 
     public TaiXuInfoPanel()
         : base()
@@ -81,7 +82,7 @@ public class TaiXuInfoPanel : MonoBehaviour
         // Applies a puppet list that arrived through setData or updateMp before the icons existed.
         if (puppetList != null)
         {
-            UpdatePuppet(puppetList, 0);
+            UpdatePuppet(puppetList, puppetIsFirst);
         }
     }
 
@@ -180,6 +181,7 @@ public class TaiXuInfoPanel : MonoBehaviour
         if (iconList == null)
         {
             puppetList = puppet_list;
+            puppetIsFirst = isFirst;
             return;
         }
         // puppet_list must have at least three entries; a 1 lights the icon, and an icon that
@@ -324,13 +326,13 @@ public class TaiXuInfoPanel : MonoBehaviour
         // down.
         if (bg.atlas == null || bg.atlas.texture == null || iconList[0] == null)//若该图集为空
         {
-            if (FubenStarPanel.instance.atlas != null)
+            if (FubenStarPanel.instance != null && FubenStarPanel.instance.atlas != null)
             {
                 bg.atlas = FubenStarPanel.instance.atlas;
                 transform.localScale = Vector3.one;
                 for (int i = 0; i < 3 && bg.atlas != null; i++)
                 {
-                    iconList[i].atlas = atlas;
+                    iconList[i].atlas = FubenStarPanel.instance.atlas;
                     iconList[i].depth = 1;
                     iconList[i].color = new Color(144f / 255, 144f / 255, 144f / 255);
                     iconList[i].name = i.ToString();
