@@ -110,7 +110,7 @@ public class TalismanSoulProxy : PureMVC.Patterns.Proxy {
         vo.skillId = wp.skill_id;//法宝当前技能数据ID
         vo.skillLvl = wp.skill_level;//当前技能等级
         vo.qualityLvl = wp.qua_star_grade;//洗炼等级
-        if(wp.rank_star_grade > 0)vo.qualityGrade = wp.qua_star_grade / 10+1;
+        if(wp.qua_star_grade > 0)vo.qualityGrade = wp.qua_star_grade / 10+1;
         else{
             vo.qualityGrade = 0;
         }
