@@ -273,7 +273,7 @@ public class TalismanSoulWindow : Window
         if (lastModel != data.srcId)
         {
             lastModel = data.srcId;
-            LoadManager.getInstance().LoadSceneUnity3d(UrlManager.ModelPath(data.srcId, "roles"), LoadModel, null, null, null, 2);
+            LoadManager.getInstance().LoadSceneUnity3d(UrlManager.ModelPath(data.srcId, "roles"), LoadModel, data.srcId, null, null, 2);
         }
         activityBtn.gameObject.SetActive(true);
         qualityConfig = JsonUtil.getMiniObject(TalismanData.getConfig(), data.id + ".qualityInfo") as Dictionary<string, object>;
@@ -424,6 +424,7 @@ public class TalismanSoulWindow : Window
     /// </summary>
     private void LoadModel(LoadParam param)
     {
+        if (param.customParam == null || param.customParam.ToString() != data.srcId) return;
         modelParent.transform.localScale = Vector3.one * modelScale;
         modelParent.transform.localPosition = modelPos;
         if (model != null)

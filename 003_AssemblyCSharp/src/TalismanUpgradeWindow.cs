@@ -280,7 +280,7 @@ public class TalismanUpgradeWindow : Window
         if (lastModel != data.srcId)
         {
             lastModel = data.srcId;
-            LoadManager.getInstance().LoadSceneUnity3d(UrlManager.ModelPath(data.srcId, "roles"), LoadModel, null, null, null, 2);
+            LoadManager.getInstance().LoadSceneUnity3d(UrlManager.ModelPath(data.srcId, "roles"), LoadModel, data.srcId, null, null, 2);
         }
         activityBtn.gameObject.SetActive(true);
 
@@ -454,6 +454,7 @@ public class TalismanUpgradeWindow : Window
     //载入模型
     private void LoadModel(LoadParam param)
     {
+        if (param.customParam == null || param.customParam.ToString() != data.srcId) return;
         // Scale and position are applied to the parent, not the model, so each new model is reset
         // to identity under it.
         modelParent.transform.localScale = Vector3.one * modelScale;
