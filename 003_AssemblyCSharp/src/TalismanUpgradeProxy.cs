@@ -142,8 +142,8 @@ public class TalismanUpgradeProxy : PureMVC.Patterns.Proxy
 		vo.skillId = wp.skill_id;
 		vo.skillLvl = wp.skill_level;
 		vo.qualityLvl = wp.qua_star_grade;
-		// The quality grade tests rank_star_grade, not qua_star_grade.
-		if(wp.rank_star_grade > 0)
+		// The quality grade tests qua_star_grade, like the rank grade above.
+		if(wp.qua_star_grade > 0)
 			vo.qualityGrade = wp.qua_star_grade / 10 + 1;
 		else
 			vo.qualityGrade = 0;
