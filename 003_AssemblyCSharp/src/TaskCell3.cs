@@ -29,6 +29,8 @@ public class TaskCell3 : MonoBehaviour
 	{
 		this.data = data;
 		gameObject.SetActive (true);
-		lblTitle.text = data.name;
+		if (lblTitle != null) {
+			lblTitle.text = data.name;
+		}
 	}
 }
