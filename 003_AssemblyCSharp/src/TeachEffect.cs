@@ -41,6 +41,7 @@ public class TeachEffect
 
 	public void Destroy()
 	{
-		GameObject.Destroy(targetObj.gameObject);
+		if (targetObj != null)
+			GameObject.Destroy(targetObj.gameObject);
 	}
 }
