@@ -99,16 +99,16 @@ public class TestModel : MonoBehaviour
         // This parses on every frame, so an empty or non-numeric scale field throws.
         gameObject.transform.localScale = Vector3.one * float.Parse(scale2);
 
-        // Position and rotation are parsed as integers, so a fractional value such as "1.5"
-        // throws.
+        // Position and rotation are parsed as floats, so a fractional value such as "1.5"
+        // is accepted.
         if (x != "" && y != "" && z != "")
-            gameObject.transform.localPosition = new Vector3(int.Parse(x), int.Parse(y), int.Parse(z));
+            gameObject.transform.localPosition = new Vector3(float.Parse(x), float.Parse(y), float.Parse(z));
         if (rx != "" && ry != "" && rz != "")
         {
             // The rotation is reset before Rotate, so the fields act as absolute Euler angles
             // instead of adding up every frame.
             gameObject.transform.localRotation = new Quaternion();
-            gameObject.transform.Rotate(new Vector3(int.Parse(rx), int.Parse(ry), int.Parse(rz)));
+            gameObject.transform.Rotate(new Vector3(float.Parse(rx), float.Parse(ry), float.Parse(rz)));
         }
         if (Input.GetMouseButton(0) && Input.GetKey(KeyCode.LeftControl))
         {
@@ -124,8 +124,8 @@ public class TestModel : MonoBehaviour
         {
             // The mouse movement since the last frame is added to the fields. For example, x "10"
             // moved 3 pixels becomes "13".
-            x = (int.Parse(x) + (Input.mousePosition - p).x).ToString();
-            y = (int.Parse(y) + (Input.mousePosition - p).y).ToString();
+            x = (float.Parse(x) + (Input.mousePosition - p).x).ToString();
+            y = (float.Parse(y) + (Input.mousePosition - p).y).ToString();
             p = Input.mousePosition;
         }
     }
