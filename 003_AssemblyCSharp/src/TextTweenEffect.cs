@@ -144,9 +144,11 @@ public class TextTweenEffect
 		case TextTweenDefine.XiShou:
 			image.alert(0,8, id == PlayerData.getInstance().data.roleId ? "xishou_yellow":"xishou_grey");
 			break;
-		// SimpleAttack, MyHeart and unknown types show nothing; the created image is left
-		// unqueued.
+		// SimpleAttack, MyHeart and unknown types show nothing; the created image is released
+		// at once.
 		default:
+			image.returnPool();
+			UICreate.destroyByType<FightNumberEffect>(image);
 			return;
 		}
 		// E.g. MIDDLE_SIZE 1.1 on a parent of scale 2 gives a local scale of 0.55.
