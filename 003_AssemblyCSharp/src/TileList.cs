@@ -291,6 +291,7 @@ public class TileList : UIGrid
     {
         
         int childCount = gameObject.transform.childCount;
+        if (selectBg != null) childCount--;
         // Destroys spare cells left over from a longer earlier list so that there is one child per
         // item.
         while (childCount > items.Count)
