@@ -41,8 +41,8 @@ public class TitlePanel : MonoBehaviour,ITabbed {
 	}
 
 	/// <summary>
-	/// Does nothing until the labels exist. Each call with time left adds another setTimeLabel
-	/// entry without removing an earlier one.
+	/// Does nothing until the labels exist. Each call with time left replaces the setTimeLabel
+	/// entry, as FrameTimerManager.add replaces an earlier entry of the same callback.
 	/// </summary>
 	public static void setTitleInfo(TitleVo vo){
 		if (titleDesc != null) {
@@ -194,7 +194,8 @@ public class TitlePanel : MonoBehaviour,ITabbed {
 			if(item.titleVo != null)
 				item.titleVo.is_current = 0;
 			item.checkBox.Selected = false;
-			arrayList.Add(item);
+			if(item.titleVo != null)
+				arrayList.Add(item.titleVo);
 		}
 		setListData(arrayList);
 
