@@ -381,7 +381,7 @@ public class  ToolImage : UIAtlasImage, IToolImage
             if(5 != _cellType) return;//只有紫色的背包格子才能出售
             // The cast to ToolVO is assumed to succeed here; any other IToolVO makes this line
             // throw.
-            if (_value != null && (_value as ToolVO).sysPrice == 0)//不能出售
+            if (_value == null || (_value as ToolVO).sysPrice == 0)//不能出售
                 return;
             //选择框
             if (checkBox == null)
