@@ -388,10 +388,10 @@ public class ToolUtil
 	public static string makeMaterialForHuaLong(string id,int cost){
 		string rs = "";
 		string color = "FFFFFF";
-		int needCost=cost;
 		ToolVO vo=PackListUtil.getInstance().getVoInBag(id);
+		int needCost=vo.counts;
 		
-		// needCost always equals cost, so this branch is never taken and the colour stays white.
+		// needCost is the owned count, so the colour turns red when the bag holds fewer than cost.
 		if(needCost< cost)
 		{
 			color = "FF0000";
