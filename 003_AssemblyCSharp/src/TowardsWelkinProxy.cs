@@ -176,10 +176,10 @@ public class TowardsWelkinProxy : PureMVC.Patterns.Proxy {
                 attackId.Add(data.attackers[i].role_id);
                 info.name = data.attackers[i].role_name;
                 info.state = data.attackers[i].status;
-                // The local player's flag ends up set only from the last attacker in the list: 1
-                // if that entry is the player, otherwise 2.
+                // The local player's flag ends up 1 if any attacker in the list is the player,
+                // otherwise 2.
                 if (info.id == PlayerData.getInstance().data.roleId) PlayerData.getInstance().data.flag = 1;
-                else PlayerData.getInstance().data.flag = 2;
+                else if (i == 0 || PlayerData.getInstance().data.flag != 1) PlayerData.getInstance().data.flag = 2;
                 TowardsWelkinVO.attackInfoList.Add(info);
             }
             TowardsWelkinVO.defenceCount = data.defencer_num;
