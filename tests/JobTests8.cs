@@ -199,6 +199,12 @@ public class JobTests8
 			Assert.Equal(55, vote.attacker);
 			Assert.Equal(1, vote.left_or_right);
 			Assert.Equal(100, vote.stake);
+
+			// a duel under way (state 1) with its only attacker shown stays on that page and asks no more
+			r.state = 1;
+			r.attacker_info.role_name = "Dan";
+			link.Write(50401204, 0, r);
+			link.PollUntil(() => Shows(w, "Dan"));
 		}
 	}
 

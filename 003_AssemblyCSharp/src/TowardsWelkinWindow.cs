@@ -156,8 +156,8 @@ public class TowardsWelkinWindow : Window {
             // over only the first entries.
             CreatePage();
             // While state is 1 and the player hasn't clicked, each reply advances one page,
-            // stopping when pageIndex reaches 2.
-            if (TowardsWelkinVO.data.state == 1 && !isClick && pageIndex != 2) {
+            // stopping when pageIndex reaches 2 or the last page.
+            if (TowardsWelkinVO.data.state == 1 && !isClick && pageIndex != 2 && pageIndex + 1 < pageCount) {
                 SetPage(pageIndex = pageIndex + 1);
             }
             else
