@@ -129,6 +129,16 @@ public class JobTests2
 			link.Write(50100633, 0, c);
 			Window popup = ModuleConfig.getInstance().getModule("factionListPopup", false) as Window;
 			link.PollUntil(() => Shows(popup, "Wolves") && Shows(popup, "Bears"));
+
+			// The treasure map's puzzle: a map already solved, then a new one to solve lays out its own tiles only.
+			link.Write(51400113, 0, new Proto51400113 { map_index = 1, map_count = 4, state = 2, coord_x = 10, coord_y = 20 });
+			FieldInfo shown = typeof(TreasureMapWindow).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static);
+			link.PollUntil(() => { Frame(); return shown.GetValue(null) != null; });
+			TreasureMapWindow map = shown.GetValue(null) as TreasureMapWindow;
+			link.PollUntil(() => { Frame(); return map.GetComponentsInChildren<Image>(true).Count(i => i.Url.Contains("/low/1/")) == 4; });
+			link.Write(51400113, 0, new Proto51400113 { map_index = 2, map_count = 4, state = 1, coord_x = 30, coord_y = 40 });
+			link.PollUntil(() => { Frame(); return map.GetComponentsInChildren<Image>(true).Count(i => i.Url.Contains("/low/2/")) == 4; });
+			Assert.DoesNotContain(map.GetComponentsInChildren<Image>(true), i => i.Url.Contains("/low/1/")); // the solved map's tiles are gone
 		}
 	}
 

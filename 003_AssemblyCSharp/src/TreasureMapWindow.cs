@@ -116,8 +116,16 @@ public class TreasureMapWindow:Window
 		int state = (int)table["state"];
 		currentPx = (int)table["px"];
 		currentPy = (int)table["py"];
+		foreach(Image old in imageList)
+		{
+			if(old != null) UnityEngine.Object.Destroy(old.gameObject);
+		}
+		imageList.Clear();
+		firstImage = null;
+		secondImage = null;
 		if(state == 1)
 		{
+			isDone = false;
 			isBeigin = true;
 		}
 		else
