@@ -124,7 +124,9 @@ public class TrialsDicePanel : MonoBehaviour
 		ball.animation.Play("wait" + rollIndex);
 		ballEffect.transform.localPosition = Vector3.zero;
 		ballEffect.transform.localRotation =  Quaternion.Euler(new Vector3(333,309,24));
-		pickOver();
+		InvokeRepeating("showAward",0,1);
+		InvokeRepeating("countDown",1,1);
+		InvokeRepeating("check",1,0.1f);
 		return;
 	}
 	
