@@ -76,14 +76,15 @@ public class TwRankingCell : DragListCell
         if (this.data == null)
             return;
 
-        // Only ranks 1 to 3 set a badge image; any other rank leaves rankIcon.Url as it already
-        // is.
+        // Only ranks 1 to 3 set a badge image; any other rank unloads the badge.
         if (data.rank == 1)
             rankIcon.Url = UrlManager.ModuleAtlasPath("TowardsWelkin", "first", "uiatlas");
         else if (data.rank == 2)
             rankIcon.Url = UrlManager.ModuleAtlasPath("TowardsWelkin", "second", "uiatlas");
         else if (data.rank == 3)
             rankIcon.Url = UrlManager.ModuleAtlasPath("TowardsWelkin", "third", "uiatlas");
+        else
+            rankIcon.Unload();
 
         // The player's own row is matched by rank, not by name, and drawn green while every other
         // row is white. With no myRank known, the colours are not touched.
