@@ -165,7 +165,8 @@ public class TypeWord : MonoBehaviour
 	/// Parse mode shows the full line in one frame and ends immediately.
 	/// </summary>
 	private void word3(){
-		if (drama.speak != "" && !CreateFace ()) {
+		ParseFace ();
+		if (drama.speak != "" && offset < drama.speak.Length && !CreateFace ()) {
 			NGUIText.ParseSymbol (drama.speak, ref offset);
 			label.text = drama.speak.Substring (0, ++offset);
 		}
