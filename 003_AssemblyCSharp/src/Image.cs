@@ -64,6 +64,10 @@ using AssemblyCSharp;
                     // Only onClick is cleared; onPress stays attached.
                     listener.onClick = null;
                 }
+                else
+                {
+                    listener.onClick = onClick;
+                }
             }
         }
 

@@ -83,6 +83,11 @@ public class UIAtlasImage : NewBieButton
                 listener.onClick = null;
                 listener.onPress = null;
             }
+            else
+            {
+                listener.onClick = onClick;
+                listener.onPress = onPress;
+            }
         }
         get { return hasEventListener; }
     }
@@ -225,12 +230,14 @@ public class UIAtlasImage : NewBieButton
         //刷新容器大小
         boxCollider.enabled = _enable;
         //模型才使用boxSize为1  其余的按照图片大小计算
+        Vector3 size = boxSize;
         if (boxSize == Vector3.one)
         {
-            boxSize = new Vector3(w, h, 0);
+            size = new Vector3(w, h, 0);
         }
 
-        setBoxColliderPro(boxCenter, boxSize);
+        boxCollider.center = boxCenter;
+        boxCollider.size = size;
 
         isChange = false;
     }
