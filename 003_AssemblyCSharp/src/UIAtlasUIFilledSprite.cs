@@ -181,6 +181,7 @@ public class UIAtlasUIFilledSprite : MonoBehaviour
     /// </summary>
     private void CompleteCallBack(LoadParam param)
     {
+        if (sprite == null) return;
         sprite.atlas = param.uiatlas;
         sprite.depth = depth;
         sprite.name = param.customParam.ToString();
