@@ -712,8 +712,7 @@ public class UICreate
 		public static FightNumberEffect createByType(GameObject go, int x = 0, int y = 0)
 		{
             // Pooled effects are reused before new ones are built. A pooled instance is taken out
-            // of the pool and keeps its old parent and position, so "go", x and y only apply when
-            // a new one is created.
+            // of the pool, placed under "go" at x and y, and activated again.
             FightNumberEffect fe = PoolManager.getFromPool<FightNumberEffect>();
             if (fe == null)
             {
@@ -724,6 +723,15 @@ public class UICreate
                 // The instance is removed from the pool so that a later call cannot hand out the
                 // same object twice while it is still in use.
                 PoolManager.removeOne<FightNumberEffect>(fe);
+                if (go != null)
+                {
+                    fe.gameObject.layer = go.layer;
+                    fe.transform.parent = go.transform;
+                }
+                fe.transform.localRotation = Quaternion.identity;
+                fe.transform.localScale = Vector3.one;
+                fe.transform.localPosition = new Vector3(x, y, 0);
+                fe.gameObject.SetActive(true);
             }
             return fe;
         }
