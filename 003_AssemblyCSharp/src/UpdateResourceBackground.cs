@@ -449,7 +449,8 @@ public class UpdateResourceBackground  {
 
     public static void loadItemErrorHandler(AutoUpdateVo vo)
     {
-        thread.Abort();
+        if (!AssemblyCSharp.AutoUpdateUtil.IsAppStore && !AssemblyCSharp.AutoUpdateUtil.Is64Bit)
+            thread.Abort();
         // Retry count is keyed by md5. The first failure stores 1 and then increments to 2, and
         // the second makes 3. The third failure gives up, so each file gets three attempts in
         // total.
