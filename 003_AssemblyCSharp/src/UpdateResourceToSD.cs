@@ -524,6 +524,9 @@ public class UpdateResourceToSD : MonoBehaviour {
 				ArrayList config = new ArrayList(arr);
 				analyzeMapData(config,mapData);
 			}
+		}else{
+			isLoadMaping = false;
+			BeginLoadFile();
 		}
 	}
 	
