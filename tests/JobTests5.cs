@@ -83,8 +83,9 @@ public class JobTests5
 	{
 		LanUtil.setData("100510=Atk");
 		Items();
+		Config("item", "2010010", new Dictionary<string, object> { { "name", "Lock stone" }, { "color", 1L } });
 		Config("equipProperty", "2", new Dictionary<string, object> { { "uprising_lvl", 30L }, { "uprising_color", 4L }, { "uprising_cost", new List<object> {
-			new Dictionary<string, object> { { "equip_lvl", 30L }, { "item", new List<object> { new List<object> { new List<object> { new List<object> { 2010009L, 1L } } } } },
+			new Dictionary<string, object> { { "equip_lvl", 30L }, { "item", new List<object> { new List<object> { new List<object> { new List<object> { 2010009L, 1L }, new List<object> { 2010010L, 1L } } } } },
 				{ "cost_money", new List<object> { new List<object> { 1000L } } } } } } });
 		using (ConnectionTests.Link link = Start())
 		{
@@ -104,6 +105,15 @@ public class JobTests5
 			Assert.Equal((1010101, 1, 1, 1), (ask.item_id, ask.pkg_type, ask.pkg_index, ask.is_force_buy));
 			link.Write(51400602, 0, new Proto51400602 { aim_item_id = 1010102, item_id = 1010101, pkg_type = 1, pkg_index = 1 });
 			link.PollUntil(() => Shows(w, "Atk：150\n"));
+			// a bound sword, the first stone unbound and the second bound: the upgrade would unbind it, so it asks first
+			EquipVO bound = Wear(1, "1010101");
+			bound.bind = 2;
+			PackListUtil.getInstance().setDataProvides(20, new List<PackUpdateVO> { new PackUpdateVO(2, 0, "2010009", 5, 0), new PackUpdateVO(2, 1, "2010010", 5, 2) });
+			AppFacade.getInstance().SendNotification("TransEquipInfo", bound);
+			Press(w, b => b.name == "oneBtn");
+			PlayerLoop.RunFrames(5);
+			Press(MyAlert.getInstance(), b => b.label != null && b.label.text == MyAlert.OK_STR);
+			Assert.Equal(1010101, (MsgUtil.unSerialize(Sent(link, 11400602), typeof(Proto11400602)) as Proto11400602).item_id);
 			PlayerInfoUtil.equipList.Clear();
 		}
 	}

@@ -534,7 +534,7 @@ public class UpgradeEquipWindow : Window
                         	isEnough = false;
                         if(ToolUtil.IsHasUnBindMaterial(materialId))
                         	resultBind = 0;
-                        else
+                        else if (resultBind != 0)
                             resultBind = currEquip.bind;
                     }
                 }
