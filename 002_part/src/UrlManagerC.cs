@@ -112,7 +112,7 @@ public class UrlManagerC
 			}
 		} else if (Application.platform == RuntimePlatform.IPhonePlayer || Application.platform == RuntimePlatform.OSXEditor) {
 			if (isLoadInlay == true) {
-				url = "file://" + Application.dataPath + "/Raw/blcsResources";
+				url = "file://" + Application.dataPath + (Application.platform == RuntimePlatform.OSXEditor ? "/StreamingAssets/blcsResources" : "/Raw/blcsResources");
 			} else {
 				url = "file://" + Application.persistentDataPath + "/blcsResources";
 			}

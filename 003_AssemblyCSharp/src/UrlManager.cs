@@ -185,7 +185,7 @@ public class UrlManager
             {
                 if (isLoadInlay)
                 {
-                    temp = FIX_FILE_PATH + Application.dataPath + FIX_IPHONE;
+                    temp = FIX_FILE_PATH + Application.dataPath + FIX_WEB;
                 }
                 else
                 {
