@@ -27,6 +27,9 @@ public class ChatTests
 			ChatPush(chat, 80200001, new Proto80200001 { content = new List<ProtoChatInfo> { new ProtoChatInfo { channel = 1, name = "Ann", content = "hello all" } } });
 			MiniChat mini = main.GetComponentInChildren<MiniChat>();
 			link.PollUntil(() => Shows(mini, "[World]Ann:hello all"));
+			// A line with the VIP badge of a player of no VIP level.
+			ChatPush(chat, 80200001, new Proto80200001 { content = new List<ProtoChatInfo> { new ProtoChatInfo { channel = 1, name = "Bob", content = "vip000 selling swords" } } });
+			link.PollUntil(() => Shows(mini, "[World]Bob:      selling swords")); // the badge in place of its code
 		});
 	}
 

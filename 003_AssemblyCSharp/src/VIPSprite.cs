@@ -65,6 +65,8 @@ public class VIPSprite : MonoBehaviour
         // again inside the player info window.
         if (type == 0)
         {
+            if (vipSprite == null)
+                return;
             vipSprite.spriteName = "vip0";
 
             if (!isPlayerInfoWindow)
