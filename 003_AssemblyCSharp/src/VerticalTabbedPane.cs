@@ -92,14 +92,17 @@ public class VerticalTabbedPane : MonoBehaviour
     /// <typeparam name="T"></typeparam>
     public void appendTab<T>() where T : Component
     {
-        // The type is always kept in list while the pane is not created yet; tabs added after
-        // creation go to appendTab(Type) directly.
+        // The type is always kept in list; tabs added after creation are also built at once
+        // through appendTab(Type).
         if (!isCreate)
         {
             list.Add(typeof(T));
         }
         else
+        {
+            list.Add(typeof(T));
             appendTab(typeof(T));
+        }
     }
 
 
