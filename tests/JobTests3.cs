@@ -50,6 +50,13 @@ public class JobTests3
 			link.Write(51400804, 0, r);
 			Popup w = ModuleConfig.getInstance().getModule("vip", false);
 			link.PollUntil(() => Shows(w, "Top up 60 for VIP1") && Shows(w, "Free revives"));
+			// The outfits the server gives: the VIP1 card's activate button uses that type.
+			link.Write(51400805, 0, new Proto51400805 { vip_fashion_set = new List<ProtoPairObj> { new ProtoPairObj { obj_id = 3, obj_value = 100 } } });
+			VipItem card = w.GetComponentsInChildren<VipItem>(true).Single();
+			link.PollUntil(() => { Frame(); return card.activateBtn.gameObject.activeSelf; });
+			Frame();
+			UICamera.Notify(card.activateBtn.gameObject, "OnClick", null);
+			Assert.Equal(100, (MsgUtil.unSerialize(link.Read(11400806).body, typeof(Proto11400806)) as Proto11400806).fashion_item_id[0]);
 		}
 	}
 

@@ -62,6 +62,7 @@ public class VipItem : DragListCell
         viplvl2.depth = 7;
         viplvl2.gameObject.SetActive(false);
         isCreated = true;
+        initData(thisVipType, vipId);
     }
 
 
@@ -163,6 +164,7 @@ public class VipItem : DragListCell
         if (!isCreated)
             return;
 
+        activateBtn.name = "UseFashion_" + thisVipType;
         // Type 109 would map to "z10" by the usual rule, so it is drawn as two digits, "1" and
         // "0".
         if (thisVipType != 109)
