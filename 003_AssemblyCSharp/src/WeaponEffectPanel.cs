@@ -149,6 +149,8 @@ public class WeaponEffectPanel : MonoBehaviour
 		Object.Destroy (mask);
 		Object.Destroy (container);
 
+		changeCloth ();
+
 		// The item is used only after the whole cutscene has played.
 		PackUtil.getInstance ().useThing (data);
 	}
