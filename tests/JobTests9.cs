@@ -26,17 +26,21 @@ public class JobTests9
 		}
 	}
 
-	// J59: the wings window asks for the player's wings, shows the first one's level and puts it on.
+	// J59: the wings window asks for the player's wings, shows the first one's level and puts it on; a level-up
+	// lacking feathers offers to buy only the missing ones (5 needed, 2 held: 3 at 10 gold).
 	[Fact]
 	public void TheWingsWindowShowsTheWingLevelAndPutsItOn()
 	{
-		LanUtil.setData("102800=Lv.{0}");
+		LanUtil.setData("102800=Lv.{0}\n100525=Pay {0} for {2}\n100203=OK");
 		Dictionary<string, object> stage = new Dictionary<string, object> { { "pro", new List<object> { 1L, 2L } }, { "content", "" }, { "process", 10L } };
+		List<object> cost = new List<object> { new List<object> { 2010011L, 5L }, new List<object> { 0L, 0L } };
+		Config("item", "2010011", new Dictionary<string, object> { { "name", "Feather" }, { "color", 1L }, { "goldPrice", 10L } });
 		Config("wing", "wingId", new List<object> { 1L });
 		Config("wing", "1", new Dictionary<string, object> { { "name", "Phoenix" }, { "active_skill", new List<object> { 5001L, 10L } }, { "property", new List<object> { "attack", "defence" } },
-			{ "cost_item", new List<object>() }, { "wingItem", new List<object>() }, { "level", new List<object> { 0L, 10L, 20L } }, { "lvlCondiction", new List<object> { stage, stage, stage } } });
+			{ "cost_item", new List<object> { cost, cost, cost, cost } }, { "wingItem", new List<object>() }, { "level", new List<object> { 0L, 10L, 20L } }, { "lvlCondiction", new List<object> { stage, stage, stage } } });
 		using (ConnectionTests.Link link = Start())
 		{
+			PackListUtil.getInstance().setDataProvides(20, new List<PackUpdateVO> { new PackUpdateVO(2, 3, "2010011", 2) });
 			Open("wingWindow");
 			link.Read(11401901);
 			Proto51401901 r = new Proto51401901();
@@ -46,6 +50,11 @@ public class JobTests9
 			link.PollUntil(() => Shows(w, "Phoenix Lv.3"));
 			Press(w, b => b.name == "equipBtn");
 			Assert.Equal(1, (MsgUtil.unSerialize(link.Read(11401903).body, typeof(Proto11401903)) as Proto11401903).wing_id);
+			Press(w, b => b.name == "lvlUpBtn");
+			GameObject tips = null;
+			link.PollUntil(() => { Frame(); return (tips = GameObject.Find("NoMoreTipsWindow")) != null && Shows(tips.transform, "Pay 30 for 3"); });
+			Press(tips.transform, b => b.label != null && b.label.text == "OK");
+			Assert.Equal(1, (MsgUtil.unSerialize(link.Read(11401902).body, typeof(Proto11401902)) as Proto11401902).auto_buy);
 		}
 	}
 

@@ -105,7 +105,7 @@ public class WingPanel : MonoBehaviour, ITabbed
 
 	protected void  CreateChildren () {
 
-	    // Lets SetIsActivity and SetGray do their first-show work once; SetGray clears it again.
+	    // Lets SetIsActivity do its first-show work once; SetGray clears it again.
 	    isFirstOpen = true;
 
 		if (currentBg == null) {
@@ -548,7 +548,7 @@ public class WingPanel : MonoBehaviour, ITabbed
 				if (!b){
 					isClickNoMore=true;
 
-					int buyCount =itemCount;
+					int buyCount =itemCount-PackListUtil.getInstance().getVoInBag(JsonUtil.getString(costItem ,data.wingLvl+".0.0")).counts;
 					int tempMoney = buyCount * itemVo.goldPrice;
 					NoMoreTipsWindow.boxShow=false;
 					string infoStr = string.Format(LanUtil.getValue("100525"),tempMoney, MoneyConfig.MONEY_TYPE_ARR[3], buyCount,FontConfig.makeColorStr(itemName,ToolUtil.QuasInt[itemVo.color]));
@@ -619,7 +619,7 @@ public class WingPanel : MonoBehaviour, ITabbed
 				skillName.text = string.Format(LanUtil.getValue(106510), (str),(skillname));
 				break;
 			}
-			if (data.wingLvl == Convert.ToInt32(activeSkill[i]))
+			if (i + 1 < len && data.wingLvl == Convert.ToInt32(activeSkill[i]))
 			{
 				// Reading i + 1 overruns the list when the level equals the last entry, so that
 				// case must be reached through an earlier index or the check below it.
@@ -739,6 +739,7 @@ public class WingPanel : MonoBehaviour, ITabbed
 				int needMoney=JsonUtil.getInt(costItem ,data.wingLvl+".1.1");//需要的金额
 
 				itemCostLabel.text=LanUtil.getValue(106515)+ToolUtil.makeMaterialString(itemCode,itemCount,itemCostLabel);
+				lvlUpBtn.enable=true;
 				moneyLabel.setText(MoneyConfig.makeMoneyString(needMoney, 4, true));
 				
 				IsMaterialEnough =ToolUtil.isMaterialEnough(itemCode, itemCount);
@@ -784,7 +785,7 @@ public class WingPanel : MonoBehaviour, ITabbed
 				gouSprite.gameObject.SetActive(data.wingLvl>=Convert.ToInt32(activeSkill[1]));
 
 			// Delayed so that the item cells set up just above are filled before the stage gray
-			// state is applied on first open.
+			// state is applied.
 			Invoke ("SetGray", 0.25f);
 		 
 			//技能升级或翅膀升级时的特效
@@ -830,7 +831,7 @@ public class WingPanel : MonoBehaviour, ITabbed
 
     private void SetGray()
     {
-        if (isFirstOpen)
+        if (data.wingLvl != 0)
         {
             int count = jieList.Count;
             for (int i = 0; i < count; i++)
