@@ -370,8 +370,8 @@ public class SpiritBeastAnimation {
 	}
 	private void OnLoadMount(LoadParam param)
 	{
-		// A late load after the cutscene has ended, or before the scene exists, is ignored. Note
-		// that its bundle is also not released in that case.
+		// A late load after the cutscene has ended, or before the scene exists, is ignored and its
+		// bundle released.
 		if (!isFinish && animationEffect != null) {
 			mountObj = GameObject.Instantiate (param.assetbundle.Load (lastMountID,typeof(GameObject))) as GameObject;
 			Transform mountPos = animationEffect.transform.Find ("chongWu_zuoQi_taizi01/T1Motion/tai zi1/AnimalMotionGRP");
@@ -387,8 +387,8 @@ public class SpiritBeastAnimation {
                     mountObj.GetComponent<Animator>().SetInteger("action", 0);
                 }
             }
-			LoadManager.getInstance().removeResource(param.url);
 		}
+		LoadManager.getInstance().removeResource(param.url);
 	}
 
 	private string particleName;

@@ -99,6 +99,10 @@ public class ZhanYaoFubenEffect
 
 	private void loadCompleted2 (LoadParam param)
 	{
+		if (isDispose) {
+			LoadManager.getInstance ().removeResource (param.url);
+			return;
+		}
 		GameObject _npc = UnityEngine.Object.Instantiate (param.assetbundle.Load (currentName, typeof(GameObject))) as GameObject;
 		if (currentName == "801010010") {
 			_npc.transform.parent = null;
