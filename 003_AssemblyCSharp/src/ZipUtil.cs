@@ -166,7 +166,7 @@ public class ZipUtil
 			{
 				if(theEntry.CompressedSize==0){
 					hasNext = true;
-					break;
+					continue;
 				}
 				if(!isInsidePath(unzippath, unzippath + theEntry.Name)){
 					hasNext = true;
