@@ -386,9 +386,9 @@ public class TaiXuFubenEffect
 		NewBieUtil.isIngoreName = true;
 		model = new ModelPlayer ();
 		if(data.career == 1)
-			model.init (effect.transform.Find("camMotionGRP/chaGRP01/character01/chaIN_nan").gameObject, Vector3.zero, Vector3.zero, data,loadBodyComplete,1.5f);
+			model.init (effect.transform.Find("camMotionGRP/chaGRP01/character01/chaIN_nan").gameObject, Vector3.zero, Vector3.zero, data,() => loadBodyComplete(model),1.5f);
 		else
-			model.init (effect.transform.Find("camMotionGRP/chaGRP01/character02/chaIN_nv").gameObject, Vector3.zero, Vector3.zero, data,loadBodyComplete,1.5f);
+			model.init (effect.transform.Find("camMotionGRP/chaGRP01/character02/chaIN_nv").gameObject, Vector3.zero, Vector3.zero, data,() => loadBodyComplete(model),1.5f);
 		DramaPopup.play ("10004");
 		// The end of this second drama finishes the whole cutscene, replacing the empty onPlayEnd
 		// handler set at load.
@@ -410,24 +410,16 @@ public class TaiXuFubenEffect
 		ModelPlayer model2 = new ModelPlayer ();
 		data.titleList = new Dictionary<int, TitleVo>();
 		if(data.career == 1)
-			model2.init (effect.transform.Find("camMotionGRP/chaGRP01/character01/chaIN_nan").gameObject, Vector3.zero, Vector3.zero, data,() => loadBodyComplete2(model2),1.5f);
+			model2.init (effect.transform.Find("camMotionGRP/chaGRP01/character01/chaIN_nan").gameObject, Vector3.zero, Vector3.zero, data,() => loadBodyComplete(model2),1.5f);
 		else
-			model2.init (effect.transform.Find("camMotionGRP/chaGRP01/character02/chaIN_nv").gameObject, Vector3.zero, Vector3.zero, data,() => loadBodyComplete2(model2),1.5f);
+			model2.init (effect.transform.Find("camMotionGRP/chaGRP01/character02/chaIN_nv").gameObject, Vector3.zero, Vector3.zero, data,() => loadBodyComplete(model2),1.5f);
 	}
 
-	private void loadBodyComplete2(ModelPlayer m)
+	void loadBodyComplete(ModelPlayer m)
 	{
 		m.setAction (0);
 		m.Avatar.transform.localRotation = new Quaternion(0, 0, 0, 0);
 		roleList.Add (m.Avatar);
-		PlayerData.getInstance().data.titleList = titleList;
-	}
-
-	void loadBodyComplete()
-	{
-		model.setAction (0);
-		model.Avatar.transform.localRotation = new Quaternion(0, 0, 0, 0);
-		roleList.Add (model.Avatar);
 		// This restores the player's title list saved in start().
 		PlayerData.getInstance().data.titleList = titleList;
 	}
