@@ -1249,7 +1249,7 @@ namespace Proto
         /// </summary>
         public void Serialize(MemoryStream stream, ProtoMessage val)
         {
-            ProtoWriterStream st = writer_pool().pop() as ProtoWriterStream;
+            ProtoWriterStream st = writer_pool().pop();
             // The pooled writer may still point at the stream from an earlier use, so it is
             // rebound here before anything is written.
             st.set_stream(stream);
@@ -1273,7 +1273,7 @@ namespace Proto
             // contents.
             ProtoMessage msg = create_instance(type_name);
 
-            ProtoReaderStream st = reader_pool().pop() as ProtoReaderStream;
+            ProtoReaderStream st = reader_pool().pop();
             st.set_stream(stream);
 
             msg.Deserialize(st);

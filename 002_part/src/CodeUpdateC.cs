@@ -306,7 +306,7 @@ public class CodeUpdateC : MonoBehaviour
                 localDllWww.Dispose();
                 localDllWww = null;
                 StartCoroutine("loadLocalDll", WORK);
-                LoadingScreenC.getInstance().setPrgress(string.Format("正在加载{0}%", (int)(75)), 75);
+                LoadingScreenC.getInstance().setPrgress(string.Format("正在加载{0}%", 75), 75);
             }
             else if (fileName == WORK) 
             {
@@ -314,7 +314,7 @@ public class CodeUpdateC : MonoBehaviour
                 this.localDllWww.assetBundle.Unload(false);
                 localDllWww.Dispose();
                 localDllWww = null;
-                LoadingScreenC.getInstance().setPrgress(string.Format("正在加载{0}%", (int)(100)), 100);
+                LoadingScreenC.getInstance().setPrgress(string.Format("正在加载{0}%", 100), 100);
                 Invoke("gotoAutoUpdate",0.5f);
             }
 

@@ -85,17 +85,17 @@ public class LoadResourceC : UnityEngine.MonoBehaviour
         switch (name)
         {
             case "font":
-                return (UnityEngine.Object)MyUISettings.font;
+                return MyUISettings.font;
             case "number":
-                return (UnityEngine.Object)MyUISettings.number;
+                return MyUISettings.number;
             case "iconantlas1":
-                return (UnityEngine.Object)MyUISettings.atlas;
+                return MyUISettings.atlas;
             case "iconantlas2":
-                return (UnityEngine.Object)MyUISettings.atlas2;
+                return MyUISettings.atlas2;
             case "iconantlas3":
-                return (UnityEngine.Object)MyUISettings.atlas3;
+                return MyUISettings.atlas3;
             case "iconantlas4":
-                return (UnityEngine.Object)MyUISettings.atlas4;
+                return MyUISettings.atlas4;
             default:
                 return null;
         }

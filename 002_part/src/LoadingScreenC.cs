@@ -304,7 +304,7 @@ public class LoadingScreenC : MonoBehaviour
         float s;
         // Scales by height on screens at 3:2 or wider, and by width on narrower ones. The root is
         // then scaled by 1/s to keep the overlay at design size.
-        if ((double)Screen.width / (double)Screen.height >= (double)3 / (double)2)
+        if ((double)Screen.width / Screen.height >= 3.0 / 2.0)
         {
             s = Screen.height / 640f;
         }

@@ -60,7 +60,7 @@ public class UILabel : UIWidget
 	/// <summary>Either font kind: a UIFont becomes the bitmap font, a Font the dynamic one.</summary>
 	public Object ambigiousFont
 	{
-		get { return mFont != null ? (Object)mFont : mTTFont; }
+		get { return mFont != null ? mFont : mTTFont; }
 		set
 		{
 			UIFont bf = value as UIFont;

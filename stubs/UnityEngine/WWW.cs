@@ -34,7 +34,7 @@ namespace UnityEngine
 		Texture2D m_texture;
 		public ThreadPriority threadPriority = ThreadPriority.Normal;
 
-		public WWW(string url) : this(url, (byte[])null) { }
+		public WWW(string url) : this(url, null) { }
 
 		public WWW(string url, byte[] postData)
 		{
