@@ -13,7 +13,7 @@ using static Jobs;
 // Chat as the player sees it: the chat server's pushes in the main view's chat, and the chat window's lines sent.
 public class ChatTests
 {
-	// J1: a world message the chat server pushes shows in the main view's chat line; the one pushed right after the
+	// A world message the chat server pushes shows in the main view's chat line; the one pushed right after the
 	// chat link is made (Chat) shows there and in the chat window's list as well, and the private line pushed after
 	// it is in its sender's conversation, with the mini chat's unread tip.
 	[Fact]
@@ -33,7 +33,7 @@ public class ChatTests
 		});
 	}
 
-	// J1: after a private line, the mini chat opens the private channel, where the line typed and sent goes to its
+	// After a private line, the mini chat opens the private channel, where the line typed and sent goes to its
 	// sender; on the world channel chosen from the channel list the line goes out on channel 1, and the window lists
 	// the world's lines.
 	[Fact]
@@ -62,7 +62,7 @@ public class ChatTests
 		});
 	}
 
-	// J1: with every private tab taken, the player's own line to Eve waits; closing a tab opens Eve's conversation
+	// With every private tab taken, the player's own line to Eve waits; closing a tab opens Eve's conversation
 	// with the line in it.
 	[Fact]
 	public void AWaitingConversationOpensWhenATabCloses()

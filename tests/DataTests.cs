@@ -6,7 +6,7 @@ using static Jobs;
 // Art on the desktop player's path, where the game reads what the launcher downloaded.
 public class DataTests
 {
-	// J40 on a desktop run: the dungeon list's atlas was never downloaded (the server stand-in's CDN does not hold it),
+	// On a desktop run, the dungeon list's atlas was never downloaded (the server stand-in's CDN does not hold it),
 	// so it is a blank placeholder; the list is asked for once the atlas is in.
 	[Fact]
 	public void TheDungeonListBuildsOnAnAtlasNotDownloaded()

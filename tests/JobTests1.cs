@@ -11,7 +11,7 @@ using static Jobs;
 // proxy sends answered on the loopback link, and what the window then shows.
 public class JobTests1
 {
-	// J4: the mail window asks for the mail list and shows the mails the server lists.
+	// The mail window asks for the mail list and shows the mails the server lists.
 	[Fact]
 	public void TheMailWindowShowsTheMailListReply()
 	{
@@ -35,7 +35,7 @@ public class JobTests1
 		}
 	}
 
-	// J3: the daily task window asks for the day's tasks and lists the task states the server pushes.
+	// The daily task window asks for the day's tasks and lists the task states the server pushes.
 	[Fact]
 	public void TheDailyTaskWindowListsThePushedTasks()
 	{
@@ -59,7 +59,7 @@ public class JobTests1
 		}
 	}
 
-	// J3: a task of the table without rewards does not end the table: it and the tasks after it are listed.
+	// A task of the table without rewards does not end the table: it and the tasks after it are listed.
 	[Fact]
 	public void TheDailyTaskWindowListsTheTasksAfterOneWithoutRewards()
 	{

@@ -9,7 +9,7 @@ using static Jobs;
 // Jobs driven as the player does, against a loopback socket of the test standing for the game server.
 public class JobTests10
 {
-	// J74: the siege store asks for its gift-shop goods and shows the goods the server sends; buying one goes
+	// The siege store asks for its gift-shop goods and shows the goods the server sends; buying one goes
 	// to the siege store (10101607), not to the NPC shop.
 	[Fact]
 	public void TheSiegeStoreShowsItsGoodsReplyAndBuysThere()
@@ -55,7 +55,7 @@ public class JobTests10
 		}
 	}
 
-	// J77: the other player's yes opens the trade window on their name; locking and closing it go to the server.
+	// The other player's yes opens the trade window on their name; locking and closing it go to the server.
 	[Fact]
 	public void AnAcceptedTradeOpensTheTradeWindowAndLocks()
 	{
@@ -77,7 +77,7 @@ public class JobTests10
 		}
 	}
 
-	// J78: the sworn window asks for the bond and shows the oath and the bond's level the server sends.
+	// The sworn window asks for the bond and shows the oath and the bond's level the server sends.
 	[Fact]
 	public void TheSwornWindowShowsTheBondReply()
 	{
@@ -110,7 +110,7 @@ public class JobTests10
 	}
 
 
-	// J71: the keepsake tab asks for the marriage and shows the partner; a confirmed divorce goes to the server and its reply closes the window.
+	// The keepsake tab asks for the marriage and shows the partner; a confirmed divorce goes to the server and its reply closes the window.
 	[Fact]
 	public void TheKeepsakeTabShowsThePartnerAndSendsTheDivorce()
 	{
@@ -148,7 +148,7 @@ public class JobTests10
 		}
 	}
 
-	// J72: the server's welcome push opens the welcome window with the time the player was away.
+	// The server's welcome push opens the welcome window with the time the player was away.
 	[Fact]
 	public void TheWelcomePushShowsTheTimeAway()
 	{
@@ -163,7 +163,7 @@ public class JobTests10
 		}
 	}
 
-	// J73: the training window asks for its state and shows the spirit the server sends.
+	// The training window asks for its state and shows the spirit the server sends.
 	[Fact]
 	public void TheTrainingWindowShowsTheSpiritReply()
 	{
@@ -184,7 +184,7 @@ public class JobTests10
 		}
 	}
 
-	// J76: the faction warehouse opens, asks for its goods and shows them with the requests left; asking for one
+	// The faction warehouse opens, asks for its goods and shows them with the requests left; asking for one
 	// takes it out (10100805) and the reply shows one request less; the take-out button lists the requests and
 	// the records.
 	[Fact]
@@ -241,7 +241,7 @@ public class JobTests10
 		}
 	}
 
-	// J82: the peak tournament opens on the player's team and shows the team the server sends; its other-teams
+	// The peak tournament opens on the player's team and shows the team the server sends; its other-teams
 	// tab lists the teams of the division.
 	[Fact]
 	public void ThePeakTournamentShowsMyTeamAndTheOtherTeams()
@@ -313,7 +313,7 @@ public class JobTests10
 		Config("item", "2010007", new Dictionary<string, object> { { "name", "Spirit jade" }, { "color", 1L } });
 	}
 
-	// J80: the talisman upgrade window shows the talismans the server sends; activating one asks the server.
+	// The talisman upgrade window shows the talismans the server sends; activating one asks the server.
 	[Fact]
 	public void TheTalismanUpgradeWindowShowsTheTalismansAndActivatesOne()
 	{
@@ -337,7 +337,7 @@ public class JobTests10
 		}
 	}
 
-	// J81: the talisman soul window shows an active talisman's soul level; infusing it asks the server.
+	// The talisman soul window shows an active talisman's soul level; infusing it asks the server.
 	[Fact]
 	public void TheTalismanSoulWindowShowsTheSoulLevelAndInfuses()
 	{
@@ -364,7 +364,7 @@ public class JobTests10
 		}
 	}
 
-	// J79: the magic tower opens on floor 1 with the power and level the tower table asks; going up shows floor 2.
+	// The magic tower opens on floor 1 with the power and level the tower table asks; going up shows floor 2.
 	[Fact]
 	public void TheMagicTowerShowsEachFloorsNeeds()
 	{

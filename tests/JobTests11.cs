@@ -9,7 +9,7 @@ using static Jobs;
 // Jobs driven as the player does, against a loopback socket of the test standing for the game server.
 public class JobTests11
 {
-	// J50: the panic buying window asks for the goods on sale and shows their prices.
+	// The panic buying window asks for the goods on sale and shows their prices.
 	[Fact]
 	public void ThePanicBuyingWindowShowsTheGoodsOnSale()
 	{
@@ -44,7 +44,7 @@ public class JobTests11
 		}
 	}
 
-	// J50: the open-server activity window lists its activities and shows the first one's award rows; claiming a row
+	// The open-server activity window lists its activities and shows the first one's award rows; claiming a row
 	// sends 11400008, and the reply (no award left to claim) takes the tip off the activity's row.
 	[Fact]
 	public void TheServingActivityWindowShowsItsAwardsAndClaimsOne()
@@ -83,7 +83,7 @@ public class JobTests11
 		}
 	}
 
-	// J62: the wonder activity window takes its themes' titles and awards waiting from the activities' panel info
+	// The wonder activity window takes its themes' titles and awards waiting from the activities' panel info
 	// (51400009), not a serving activity window's list (priority 1 to 5), asks for its first theme, redraws its themes
 	// on the reply and shows the theme's text and awards;
 	// claiming the second award asks the server for that row, and only its own claim's reply asks for the theme again;
@@ -136,7 +136,7 @@ public class JobTests11
 			Assert.True(Shows(w, "Lanterns at night") && Shows(w, "Light 3") && !Shows(w, "Reach level 40 first") && !Shows(w, "Level 30"));
 		}
 	}
-	// J35: the divination window shows its times and costs, the all-draw button the draws left and, in one set of six slots, the board's platinum prize
+	// The divination window shows its times and costs, the all-draw button the draws left and, in one set of six slots, the board's platinum prize
 	// as rare; a draw takes one time off.
 	[Fact]
 	public void TheDivineWindowShowsItsTimesAndADrawTakesOneOff()

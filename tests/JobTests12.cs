@@ -11,7 +11,7 @@ using static Jobs;
 // Jobs that stopped short, driven as the player does: team, divination, ShuShan, quenching.
 public class JobTests12
 {
-	// J38: the HUD's team tab asks for the team and, with none, creates one; a member's line of the team then pushed
+	// The HUD's team tab asks for the team and, with none, creates one; a member's line of the team then pushed
 	// opens the leader's menu, whose kick asks to put that member out.
 	[Fact]
 	public void TheTeamTabCreatesATeamAndItsMemberLineOpensTheLeadersMenu()
@@ -38,7 +38,7 @@ public class JobTests12
 		}
 	}
 
-	// J35: the divination window asks for the latest records and lists them, as the record window then does; its PK
+	// The divination window asks for the latest records and lists them, as the record window then does; its PK
 	// button opens the PK, and the PK's board, asked for, replaces the board of a draw already made.
 	[Fact]
 	public void TheDivineWindowListsTheRecordsAndOpensThePk()
@@ -78,7 +78,7 @@ public class JobTests12
 		}
 	}
 
-	// J33: the ShuShan window asks for the bosses and shows the first floor's boss, its state and its last killer from
+	// The ShuShan window asks for the bosses and shows the first floor's boss, its state and its last killer from
 	// the boss list the server then pushes, and the second and third floors' tabs show those floors' bosses.
 	[Fact]
 	public void TheShuShanWindowShowsTheBossesOfEachFloor()
@@ -107,7 +107,7 @@ public class JobTests12
 		}
 	}
 
-	// J33: a floor the server lists no boss for yet shows none, and the floors still switch: back on the first floor its
+	// A floor the server lists no boss for yet shows none, and the floors still switch: back on the first floor its
 	// boss shows, and the empty floor opens again without the first floor's fire.
 	[Fact]
 	public void TheShuShanWindowSwitchesThroughAFloorWithNoBoss()
@@ -132,7 +132,7 @@ public class JobTests12
 		}
 	}
 
-	// J18: the forge group's quenching tab opens the quenching window; one key puts four like pieces of the bag in, and
+	// The forge group's quenching tab opens the quenching window; one key puts four like pieces of the bag in, and
 	// its button asks to quench them.
 	[Fact]
 	public void TheForgeGroupsQuenchingTabQuenchesFourLikePieces()

@@ -28,7 +28,7 @@ public class JobTests13
 		}
 	}
 
-	// J13: with an orange sword worn (it has no to-orange cost), the to-orange window still opens, and the violet
+	// With an orange sword worn (it has no to-orange cost), the to-orange window still opens, and the violet
 	// helm's row shows the helm now and as orange.
 	[Fact]
 	public void TheToOrangeWindowOpensWithAnOrangePieceWorn()
@@ -63,7 +63,7 @@ public class JobTests13
 		}
 	}
 
-	// J26: on entering the world the opened modules come (the newbie guide reads its table then), and the goods
+	// On entering the world the opened modules come (the newbie guide reads its table then), and the goods
 	// the server pushes into the bag after a purchase show in it.
 	[Fact]
 	public void TheBagShowsTheGoodsPushedIntoIt()
@@ -90,7 +90,7 @@ public class JobTests13
 		}
 	}
 
-	// J48: the feedback draft the server keeps, come before the form's first frame, stays in the form; the
+	// The feedback draft the server keeps, come before the form's first frame, stays in the form; the
 	// submitted ticket's reply says it is submitted.
 	[Fact]
 	public void TheFeedbackFormKeepsTheDraftAndSaysTheTicketIsSubmitted()
@@ -125,7 +125,7 @@ public class JobTests13
 		}
 	}
 
-	// J68: the fifty-draw button asks for fifty draws, and the chest window shows the fifty goods of the reply.
+	// The fifty-draw button asks for fifty draws, and the chest window shows the fifty goods of the reply.
 	[Fact]
 	public void TheFiftyDrawShowsTheGoodsDrawn()
 	{
@@ -150,7 +150,7 @@ public class JobTests13
 		}
 	}
 
-	// J47: the hook tab shows the hook settings the server keeps; its hook button sends the settings as the player
+	// The hook tab shows the hook settings the server keeps; its hook button sends the settings as the player
 	// changed them and starts hooking, which the server is told of, as of its end.
 	[Fact]
 	public void TheHookTabShowsTheServersSettingsAndSendsTheChangedOnes()

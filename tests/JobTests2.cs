@@ -11,7 +11,7 @@ using static Jobs;
 // proxy sends answered on the loopback link, and what the window then shows or sends.
 public class JobTests2
 {
-	// J19: the shop asks for its goods and shows them.
+	// The shop asks for its goods and shows them.
 	[Fact]
 	public void TheShopShowsItsGoodsReply()
 	{
@@ -56,7 +56,7 @@ public class JobTests2
 		}
 	}
 
-	// J20: the mall asks for its goods and shows them.
+	// The mall asks for its goods and shows them.
 	[Fact]
 	public void TheMallShowsItsGoodsReply()
 	{
@@ -86,7 +86,7 @@ public class JobTests2
 		}
 	}
 
-	// J34: the faction list shows the factions the server lists, and its button asks to join one; the crystal war's
+	// The faction list shows the factions the server lists, and its button asks to join one; the crystal war's
 	// list shows its factions too.
 	[Fact]
 	public void TheFactionListShowsItsReplyAndAsksToJoin()
@@ -142,7 +142,7 @@ public class JobTests2
 		}
 	}
 
-	// J40: the dungeon list shows the dungeons left to enter.
+	// The dungeon list shows the dungeons left to enter.
 	[Fact]
 	public void TheDungeonListShowsItsReply()
 	{
@@ -184,7 +184,7 @@ public class JobTests2
 		public override void HandleNotification(PureMVC.Interfaces.INotification n) { icons.setData(n.Body as IconVo); }
 	}
 
-	// J38: a team invitation is shown and the player's answer goes to the server.
+	// A team invitation is shown and the player's answer goes to the server.
 	[Fact]
 	public void ATeamInviteShowsAndItsAnswerIsSent()
 	{

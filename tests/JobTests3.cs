@@ -9,7 +9,7 @@ using static Jobs;
 // Player jobs driven as the player does, against a loopback socket of the test standing for the game server.
 public class JobTests3
 {
-	// J5: the skill window asks for the skill list, shows the learned level and asks to upgrade the skill.
+	// The skill window asks for the skill list, shows the learned level and asks to upgrade the skill.
 	[Fact]
 	public void TheSkillWindowShowsTheLearnedLevelAndAsksToUpgrade()
 	{
@@ -31,7 +31,7 @@ public class JobTests3
 		}
 	}
 
-	// J6: the VIP window asks for the VIP state and shows how much gold the next level still needs.
+	// The VIP window asks for the VIP state and shows how much gold the next level still needs.
 	[Fact]
 	public void TheVipWindowShowsTheGoldLeftToTheNextLevel()
 	{
@@ -60,7 +60,7 @@ public class JobTests3
 		}
 	}
 
-	// J7: the pet window asks for the player's pets and lists them by name.
+	// The pet window asks for the player's pets and lists them by name.
 	[Fact]
 	public void ThePetWindowListsThePlayersPets()
 	{
@@ -77,7 +77,7 @@ public class JobTests3
 		}
 	}
 
-	// J7: once the last pet is gone, the details and the guard tab are reset, and the next pet of the same kind
+	// Once the last pet is gone, the details and the guard tab are reset, and the next pet of the same kind
 	// shows its model and its name again.
 	[Fact]
 	public void TheNextPetShowsAgainAfterTheLastWasGone()
@@ -110,7 +110,7 @@ public class JobTests3
 		}
 	}
 
-	// J7: the server lists one pet, Fluffy, and answers the window's ask for its details.
+	// The server lists one pet, Fluffy, and answers the window's ask for its details.
 	static void GiveFluffy(ConnectionTests.Link link)
 	{
 		Proto51400502 r = new Proto51400502();
@@ -120,7 +120,7 @@ public class JobTests3
 		link.Write(51400501, 0, new Proto51400501 { beast_id = 5, beast_sort = 1001, beast_name = "Fluffy" });
 	}
 
-	// J9: the mount window asks for the mount and shows its grade's name.
+	// The mount window asks for the mount and shows its grade's name.
 	[Fact]
 	public void TheMountWindowShowsTheMountsGrade()
 	{
@@ -141,7 +141,7 @@ public class JobTests3
 		}
 	}
 
-	// J10: the mount equipment window asks for the panel and shows the mount's totals.
+	// The mount equipment window asks for the panel and shows the mount's totals.
 	[Fact]
 	public void TheMountEquipmentWindowShowsTheMountsTotals()
 	{
@@ -159,7 +159,7 @@ public class JobTests3
 		}
 	}
 
-	// J2: talking to an NPC asks for its tasks, the NPC speaks the task's words and clicking on accepts it; as the talk turns
+	// Talking to an NPC asks for its tasks, the NPC speaks the task's words and clicking on accepts it; as the talk turns
 	// from the player's line to the NPC's, the player's model dims.
 	[Fact]
 	public void TheNpcSpeaksItsTaskAndAClickAcceptsIt()
@@ -210,7 +210,7 @@ public class JobTests3
 		}
 	}
 
-	// J11: the enhancement window asks for the worn weapon's enhancement and shows the stones it costs.
+	// The enhancement window asks for the worn weapon's enhancement and shows the stones it costs.
 	[Fact]
 	public void TheEnhancementWindowShowsTheStonesTheWornWeaponCosts()
 	{
@@ -238,7 +238,7 @@ public class JobTests3
 		}
 	}
 
-	// J8: the character window asks for the kill value and shows it with the role's level.
+	// The character window asks for the kill value and shows it with the role's level.
 	[Fact]
 	public void TheCharacterWindowShowsTheKillValue()
 	{
@@ -255,7 +255,7 @@ public class JobTests3
 		}
 	}
 
-	// J1: using a horn opens the horn window, and the shout typed there is sent on pressing send.
+	// Using a horn opens the horn window, and the shout typed there is sent on pressing send.
 	[Fact]
 	public void TheShoutTypedInTheHornWindowIsSent()
 	{

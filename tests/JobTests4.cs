@@ -9,7 +9,7 @@ using static Jobs;
 // Jobs driven as the player does, against a loopback socket of the test standing for the game server.
 public class JobTests4
 {
-	// J28: the friends tab asks for the friend list and shows the names the server sends.
+	// The friends tab asks for the friend list and shows the names the server sends.
 	[Fact]
 	public void TheFriendWindowShowsTheFriendListReply()
 	{

@@ -10,7 +10,7 @@ using static Jobs;
 // of the test standing for the game server.
 public class JobTests5
 {
-	// J21: the achievement window asks for the achievements, shows the reply, and its claim button asks for the award.
+	// The achievement window asks for the achievements, shows the reply, and its claim button asks for the award.
 	[Fact]
 	public void TheAchievementWindowShowsTheAchievementsAndClaimsOne()
 	{
@@ -40,7 +40,7 @@ public class JobTests5
 		}
 	}
 
-	// J22: the online award window asks for the award state, and its button takes the award.
+	// The online award window asks for the award state, and its button takes the award.
 	[Fact]
 	public void TheOnlineAwardWindowAsksForTheAwardAndTakesIt()
 	{
@@ -77,7 +77,7 @@ public class JobTests5
 		return PlayerInfoUtil.equipList[slot] = e;
 	}
 
-	// J12: the upgrade window shows the worn sword, its button asks to upgrade it, and the reply shows the upgraded sword.
+	// The upgrade window shows the worn sword, its button asks to upgrade it, and the reply shows the upgraded sword.
 	[Fact]
 	public void TheUpgradeWindowUpgradesTheWornSword()
 	{
@@ -118,7 +118,7 @@ public class JobTests5
 		}
 	}
 
-	// J13: the to-orange window shows the worn sword's orange stats, its button asks to make it orange, and after the reply the list shows the orange sword.
+	// The to-orange window shows the worn sword's orange stats, its button asks to make it orange, and after the reply the list shows the orange sword.
 	[Fact]
 	public void TheToOrangeWindowMakesTheWornSwordOrange()
 	{
@@ -142,7 +142,7 @@ public class JobTests5
 		}
 	}
 
-	// J14: the resolve window puts the bag's sword in with one key, its button asks to resolve it, and the reply shows what came out.
+	// The resolve window puts the bag's sword in with one key, its button asks to resolve it, and the reply shows what came out.
 	[Fact]
 	public void TheResolveWindowResolvesTheBagsSword()
 	{
@@ -164,7 +164,7 @@ public class JobTests5
 		}
 	}
 
-	// J15: the inlay window lists the bag's gems; the player picks a hole's plus and then a gem, which asks to inlay it, and the reply shows it in the hole.
+	// The inlay window lists the bag's gems; the player picks a hole's plus and then a gem, which asks to inlay it, and the reply shows it in the hole.
 	[Fact]
 	public void TheInlayWindowInlaysAGemIntoTheWornSword()
 	{
@@ -194,7 +194,7 @@ public class JobTests5
 		}
 	}
 
-	// J16: the wash window asks for the worn sword's wash attributes and shows them; its wash button asks to wash it.
+	// The wash window asks for the worn sword's wash attributes and shows them; its wash button asks to wash it.
 	[Fact]
 	public void TheWashWindowShowsTheWornSwordsAttributesAndWashesIt()
 	{
@@ -221,7 +221,7 @@ public class JobTests5
 		}
 	}
 
-	// J16: with an attribute locked and lock stones enough but no wash stone, the wash asks to buy the stone first.
+	// With an attribute locked and lock stones enough but no wash stone, the wash asks to buy the stone first.
 	[Fact]
 	public void TheWashWindowAsksToBuyTheStoneALockedWashLacks()
 	{
@@ -255,7 +255,7 @@ public class JobTests5
 		}
 	}
 
-	// J17: the inherit window takes the bag's +5 sword and then the new sword, its button asks to pass the +5 on, and the reply shows the new sword at +5.
+	// The inherit window takes the bag's +5 sword and then the new sword, its button asks to pass the +5 on, and the reply shows the new sword at +5.
 	[Fact]
 	public void TheInheritWindowPassesTheEnhancementToTheNewSword()
 	{

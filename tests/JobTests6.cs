@@ -33,7 +33,7 @@ public class JobTests6
 		return ModuleConfig.getInstance().getModule(module, false);
 	}
 
-	// J23: the activity calendar lists the server's activities; choosing one and pressing join asks to join it.
+	// The activity calendar lists the server's activities; choosing one and pressing join asks to join it.
 	[Fact]
 	public void TheActivityWindowListsTheActivitiesAndJoinsOne()
 	{
@@ -57,7 +57,7 @@ public class JobTests6
 		}
 	}
 
-	// J24: joining the faction fight inside its scene opens the fighting window, which shows the time left the server gives.
+	// Joining the faction fight inside its scene opens the fighting window, which shows the time left the server gives.
 	[Fact]
 	public void TheFactionFightingWindowShowsTheTimeLeft()
 	{
@@ -76,7 +76,7 @@ public class JobTests6
 		}
 	}
 
-	// J25: the auction house searches on opening and shows the lots found.
+	// The auction house searches on opening and shows the lots found.
 	[Fact]
 	public void TheAuctionWindowShowsTheLotsFound()
 	{
@@ -132,7 +132,7 @@ public class JobTests6
 		}
 	}
 
-	// J26: the bag asks what its next cell costs to open and shows the goods the server lists in it; a shop pass
+	// The bag asks what its next cell costs to open and shows the goods the server lists in it; a shop pass
 	// used with the shop closed opens the shop beside the bag view, whose first page has those goods to sell.
 	[Fact]
 	public void TheBagShowsTheGoodsTheServerLists()
@@ -157,7 +157,7 @@ public class JobTests6
 		}
 	}
 
-	// J26: the gift bag dial, opened for a bag's gift bag, asks for that bag's dial, lists its goods, spins and marks
+	// The gift bag dial, opened for a bag's gift bag, asks for that bag's dial, lists its goods, spins and marks
 	// the goods won.
 	[Fact]
 	public void TheGiftBagDialListsItsGoodsAndMarksTheGoodsWon()
@@ -183,7 +183,7 @@ public class JobTests6
 		}
 	}
 
-	// J27: the warehouse, opened at its keeper, shows what is stored and its sort button asks the server to sort it.
+	// The warehouse, opened at its keeper, shows what is stored and its sort button asks the server to sort it.
 	[Fact]
 	public void TheWarehouseShowsWhatIsStoredAndSortsIt()
 	{
@@ -209,7 +209,7 @@ public class JobTests6
 		}
 	}
 
-	// J29: looking at another player asks for that player and shows the name and fighting force.
+	// Looking at another player asks for that player and shows the name and fighting force.
 	[Fact]
 	public void TheOtherPlayerWindowShowsThePlayerLookedAt()
 	{
@@ -232,7 +232,7 @@ public class JobTests6
 		}
 	}
 
-	// J30: the love gift shows the amount topped up against its target; once reached, its button draws the gift.
+	// The love gift shows the amount topped up against its target; once reached, its button draws the gift.
 	[Fact]
 	public void TheLoveGiftShowsTheProgressAndDrawsTheGift()
 	{
@@ -262,7 +262,7 @@ public class JobTests6
 		}
 	}
 
-	// J31: the fashion window asks for the clothes and lists the outfits the server gives.
+	// The fashion window asks for the clothes and lists the outfits the server gives.
 	[Fact]
 	public void TheFashionWindowListsTheOutfits()
 	{
@@ -280,7 +280,7 @@ public class JobTests6
 		}
 	}
 
-	// J32: a login gift waiting opens the sign-in window with the days' gifts; a day's button draws that day's gift.
+	// A login gift waiting opens the sign-in window with the days' gifts; a day's button draws that day's gift.
 	[Fact]
 	public void TheLoginGiftWindowOpensAndDrawsTheDaysGift()
 	{
@@ -307,7 +307,7 @@ public class JobTests6
 		}
 	}
 
-	// J33: the vendetta record asks for the kills and shows the players killed.
+	// The vendetta record asks for the kills and shows the players killed.
 	[Fact]
 	public void TheVendettaRecordShowsThePlayersKilled()
 	{

@@ -24,7 +24,7 @@ public class JobTests7
 	}
 
 
-	// J37: the ranking window asks for the first board and lists the players the server ranks.
+	// The ranking window asks for the first board and lists the players the server ranks.
 	[Fact]
 	public void TheRankingWindowListsTheRankedPlayers()
 	{
@@ -52,7 +52,7 @@ public class JobTests7
 		}
 	}
 
-	// J42: entering the dragon road (as the dungeon list does) opens the pet choice, whose start button asks to begin.
+	// Entering the dragon road (as the dungeon list does) opens the pet choice, whose start button asks to begin.
 	[Fact]
 	public void TheDragonRoadOpensThePetChoiceAndItsStartButtonBegins()
 	{
@@ -77,7 +77,7 @@ public class JobTests7
 		}
 	}
 
-	// J41: entering the cornucopia (as the dungeon list does) offers the bowls the server prices; OK takes the chosen one.
+	// Entering the cornucopia (as the dungeon list does) offers the bowls the server prices; OK takes the chosen one.
 	// After a game played to its end, a second game starts anew: its first goods do not end it.
 	[Fact]
 	public void TheCornucopiaOffersItsBowlsAndOkTakesTheChosenOne()
@@ -159,7 +159,7 @@ public class JobTests7
 		}
 	}
 
-	// J39: the welfare window lists the server's entries; its gift-code entry shows the gift packs on offer.
+	// The welfare window lists the server's entries; its gift-code entry shows the gift packs on offer.
 	[Fact]
 	public void TheWelfareWindowShowsTheGiftPacksOnOffer()
 	{
@@ -188,7 +188,7 @@ public class JobTests7
 		}
 	}
 
-	// J47: the settings window's announcement tab shows the announcement the server sends.
+	// The settings window's announcement tab shows the announcement the server sends.
 	[Fact]
 	public void TheSettingsAnnouncementTabShowsTheAnnouncement()
 	{
@@ -212,7 +212,7 @@ public class JobTests7
 		}
 	}
 
-	// J36: on the world map, a city's transfer button asks to be moved to the city's revive point.
+	// On the world map, a city's transfer button asks to be moved to the city's revive point.
 	[Fact]
 	public void TheWorldMapTransfersToTheChosenCity()
 	{
@@ -240,7 +240,7 @@ public class JobTests7
 		NoMoreTipsWindow.tipsDic2.Remove("worldMiniMap");
 	}
 
-	// J44: the server's answer to joining the world boss activity (as the activity window's join asks) sends the role into the world boss.
+	// The server's answer to joining the world boss activity (as the activity window's join asks) sends the role into the world boss.
 	[Fact]
 	public void JoiningTheWorldBossActivityEntersTheWorldBoss()
 	{
@@ -253,7 +253,7 @@ public class JobTests7
 		}
 	}
 
-	// J45: the faction war's ranking button in the activity window, once the war is over, opens its ranking, which asks for the factions' ranks
+	// The faction war's ranking button in the activity window, once the war is over, opens its ranking, which asks for the factions' ranks
 	// and lists the factions the server sends.
 	[Fact]
 	public void TheFactionWarRankingButtonListsTheRanking()

@@ -17,7 +17,7 @@ public class JobTests8
 		UICamera.Notify(b.gameObject, "OnClick", null);
 	}
 
-	// J53: the level award window shows the rewards the server lists and claims one.
+	// The level award window shows the rewards the server lists and claims one.
 	[Fact]
 	public void TheLevelAwardWindowShowsTheRewardsAndClaimsOne()
 	{
@@ -46,7 +46,7 @@ public class JobTests8
 		}
 	}
 
-	// J54: the sacrifice window shows the offerings left and makes the advanced offering.
+	// The sacrifice window shows the offerings left and makes the advanced offering.
 	[Fact]
 	public void TheSacrificeWindowShowsTheOfferingsLeftAndOffers()
 	{
@@ -89,7 +89,7 @@ public class JobTests8
 		}
 	}
 
-	// J51: the first charge window shows its rewards, and claiming them closes it.
+	// The first charge window shows its rewards, and claiming them closes it.
 	[Fact]
 	public void TheFirstChargeWindowShowsItsRewardsAndClaimsThem()
 	{
@@ -117,7 +117,7 @@ public class JobTests8
 		}
 	}
 
-	// J55: the wealthy-from-sky window lists the winners the server sends.
+	// The wealthy-from-sky window lists the winners the server sends.
 	[Fact]
 	public void TheWealthyFromSkyWindowListsTheWinners()
 	{
@@ -138,7 +138,7 @@ public class JobTests8
 		}
 	}
 
-	// J56: the AI dungeon window shows the dungeon of the server's panel and enters it.
+	// The AI dungeon window shows the dungeon of the server's panel and enters it.
 	[Fact]
 	public void TheAIDungeonWindowShowsTheDungeonAndEntersIt()
 	{
@@ -171,7 +171,7 @@ public class JobTests8
 		}
 	}
 
-	// J57: the towards-welkin vote window shows the duel the server sends and bets on the attacker.
+	// The towards-welkin vote window shows the duel the server sends and bets on the attacker.
 	[Fact]
 	public void TheTowardsWelkinWindowShowsTheDuelAndVotes()
 	{
@@ -208,7 +208,7 @@ public class JobTests8
 		}
 	}
 
-	// J49: the arena shows the player's rank and the rivals the server sends, and challenges one.
+	// The arena shows the player's rank and the rivals the server sends, and challenges one.
 	[Fact]
 	public void TheArenaShowsTheRivalsAndChallengesOne()
 	{
@@ -237,7 +237,7 @@ public class JobTests8
 		}
 	}
 
-	// J52: the accrual recharge window shows the pushed top-up total, claims a tier and shows the pushed claim.
+	// The accrual recharge window shows the pushed top-up total, claims a tier and shows the pushed claim.
 	[Fact]
 	public void TheAccrualRechargeWindowShowsTheTotalAndClaimsATier()
 	{
@@ -267,7 +267,7 @@ public class JobTests8
 		}
 	}
 
-	// J48: the feedback tab of the settings shows the saved draft and submits the ticket.
+	// The feedback tab of the settings shows the saved draft and submits the ticket.
 	[Fact]
 	public void TheFeedbackTabShowsTheDraftAndSubmitsIt()
 	{

@@ -9,7 +9,7 @@ using static Jobs;
 // Jobs driven as the player does, against a loopback socket of the test standing for the game server.
 public class JobTests9
 {
-	// J58: the faction escort window shows the runs left the server sends and asks for the chosen car.
+	// The faction escort window shows the runs left the server sends and asks for the chosen car.
 	[Fact]
 	public void TheFactionEscortWindowShowsTheRunsLeftAndChoosesACar()
 	{
@@ -26,7 +26,7 @@ public class JobTests9
 		}
 	}
 
-	// J59: the wings window asks for the player's wings, shows the first one's level and puts it on; a level-up
+	// The wings window asks for the player's wings, shows the first one's level and puts it on; a level-up
 	// lacking feathers offers to buy only the missing ones (5 needed, 2 held: 3 at 10 gold).
 	[Fact]
 	public void TheWingsWindowShowsTheWingLevelAndPutsItOn()
@@ -58,7 +58,7 @@ public class JobTests9
 		}
 	}
 
-	// J60: the fund window shows the cards' days left and prices the server sends, and claims a card's award.
+	// The fund window shows the cards' days left and prices the server sends, and claims a card's award.
 	[Fact]
 	public void TheFundWindowShowsTheCardsAndClaimsTheAward()
 	{
@@ -83,7 +83,7 @@ public class JobTests9
 		}
 	}
 
-	// J61: the lucky chest window asks for the activity's state and shows the player's rank and score in it.
+	// The lucky chest window asks for the activity's state and shows the player's rank and score in it.
 	[Fact]
 	public void TheLuckyChestWindowShowsTheRankAndScore()
 	{
@@ -104,7 +104,7 @@ public class JobTests9
 		}
 	}
 
-	// J63: the top war rank window asks for the first page and lists the ranks, the player's own row in green.
+	// The top war rank window asks for the first page and lists the ranks, the player's own row in green.
 	[Fact]
 	public void TheTopWarRankWindowListsTheRanks()
 	{
@@ -127,7 +127,7 @@ public class JobTests9
 		}
 	}
 
-	// J64: the escort car window shows the runs left the server sends and starts a run with the chosen car.
+	// The escort car window shows the runs left the server sends and starts a run with the chosen car.
 	[Fact]
 	public void TheEscortCarWindowShowsTheRunsLeftAndStartsARun()
 	{
@@ -147,7 +147,7 @@ public class JobTests9
 		}
 	}
 
-	// J65: the compound window asks for its first category's recipes, lists how many the bag's materials make, and makes one.
+	// The compound window asks for its first category's recipes, lists how many the bag's materials make, and makes one.
 	[Fact]
 	public void TheCompoundWindowListsTheRecipesAndMakesOne()
 	{
@@ -172,7 +172,7 @@ public class JobTests9
 		}
 	}
 
-	// J66: the change life window asks for the rebirth state and shows the level it needs.
+	// The change life window asks for the rebirth state and shows the level it needs.
 	[Fact]
 	public void TheChangeLifeWindowShowsTheLevelNeeded()
 	{
@@ -193,7 +193,7 @@ public class JobTests9
 		}
 	}
 
-	// J67: the boss window asks for the first floor's bosses and shows where the first one is and who last killed it.
+	// The boss window asks for the first floor's bosses and shows where the first one is and who last killed it.
 	[Fact]
 	public void TheBossWindowShowsTheFloorsBoss()
 	{
@@ -217,7 +217,7 @@ public class JobTests9
 		}
 	}
 
-	// J68: the treasure window asks for the draw costs and shows them on its draw buttons.
+	// The treasure window asks for the draw costs and shows them on its draw buttons.
 	[Fact]
 	public void TheTreasureWindowShowsTheDrawCosts()
 	{
@@ -238,7 +238,7 @@ public class JobTests9
 		}
 	}
 
-	// J69: the fly up window, once its atlas is in, asks for the player's realm and shows it.
+	// The fly up window, once its atlas is in, asks for the player's realm and shows it.
 	[Fact]
 	public void TheFlyUpWindowShowsTheRealmReply()
 	{
@@ -257,7 +257,7 @@ public class JobTests9
 		}
 	}
 
-	// J70: the flower window gives the chosen flower to the player picked before, and the server's answer is shown.
+	// The flower window gives the chosen flower to the player picked before, and the server's answer is shown.
 	[Fact]
 	public void TheFlowerWindowGivesAFlowerAndShowsItWasSent()
 	{

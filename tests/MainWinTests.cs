@@ -37,7 +37,7 @@ public partial class WindowTests
 		return body;
 	}
 
-	// J43 (and every dungeon, J40): entering the hegemony scene (FuBenUtil.updateScene, as GameWorld calls it on a scene
+	// As for every dungeon, entering the hegemony scene (FuBenUtil.updateScene, as GameWorld calls it on a scene
 	// change) sends "fubenEnter" to the main window, which shows the dungeon's rank panel; the panel asks for the first
 	// page and lists the players ranked. "fubenButton" shows the exit button. Back in the village, the activity's
 	// hegemony button opens FactionHegemontRankWindow, which asks for the ranking and lists its rows.
@@ -80,7 +80,7 @@ public partial class WindowTests
 		}
 	}
 
-	// J45: entering the faction war's dungeon (FuBenUtil.updateScene) sends "fubenFactionWarEnter" to the main window,
+	// Entering the faction war's dungeon (FuBenUtil.updateScene) sends "fubenFactionWarEnter" to the main window,
 	// which shows the panel beside the task panel; the panel asks for the dungeon's first info and its ranking, and
 	// lists the factions each reply sends.
 	[Fact]
@@ -117,7 +117,7 @@ public partial class WindowTests
 		}
 	}
 
-	// J51, J52: the first-charge icon follows the server's push 81401801 ("ChargeStatue"), and the accrual icon shows
+	// The first-charge icon follows the server's push 81401801 ("ChargeStatue"), and the accrual icon shows
 	// the number of tiers waiting to be claimed in 81401804 ("updateRechargeState"), with its red dot.
 	[Fact]
 	public void TheRechargeIconsFollowTheServersPushes()
@@ -145,7 +145,7 @@ public partial class WindowTests
 		}
 	}
 
-	// J22: the online award state the server pushes (81401301) comes to the main window as "onlineAwardNoti": the award
+	// The online award state the server pushes (81401301) comes to the main window as "onlineAwardNoti": the award
 	// panel's icon, badged while an award waits. Its window shows the state, and taking the award (51401302) greys
 	// the icon with the countdown to the next.
 	[Fact]
@@ -180,7 +180,7 @@ public partial class WindowTests
 // The tabbed main windows, driven as the player does against a loopback socket of the test standing for the server.
 public class MainWinTests
 {
-	// J81: the first tab switch of a run (no ButtonList has started yet when the first window shows) closes the window
+	// The first tab switch of a run (no ButtonList has started yet when the first window shows) closes the window
 	// of the tab left: the talisman upgrade window's soul tab opens the soul window in its place.
 	[Fact]
 	public void TheFirstTabSwitchClosesThePreviousWindow()

@@ -4,10 +4,10 @@ using Proto;
 using Xunit;
 using static Jobs;
 
-// The main window's task tracking (J2), in the world scene of WindowTests.
+// The main window's task tracking, in the world scene of WindowTests.
 public partial class WindowTests
 {
-	// J2: a task under way, as the task list reply gives it, is tracked on the main window with its progress.
+	// A task under way, as the task list reply gives it, is tracked on the main window with its progress.
 	[Fact]
 	public void TheMainWindowTracksATaskUnderWayWithItsProgress()
 	{

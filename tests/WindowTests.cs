@@ -66,7 +66,7 @@ public partial class WindowTests
 		PlayerLoop.RunFrames(3);
 	}
 
-	// J46: the main window's head shows the level and name of the role the server pushed at login.
+	// The main window's head shows the level and name of the role the server pushed at login.
 	[Fact]
 	public void TheMainWindowShowsTheRolesLevelAndName()
 	{
@@ -77,7 +77,7 @@ public partial class WindowTests
 		Assert.Contains(head, l => l.text == file.GetProperty("level").GetInt32() + LanUtil.getValue("100363"));
 	}
 
-	// J46: the main window's menu opens a registered window, and a second open closes it.
+	// The main window's menu opens a registered window, and a second open closes it.
 	[Fact]
 	public void ASecondMenuOpenClosesTheWindowTheFirstOpened()
 	{

@@ -9,7 +9,7 @@ using Proto;
 using UnityEngine;
 using Xunit;
 
-// World play (J84) and the pay window (J83) in the one world scene of WindowTests: the server's pushes come in
+// World play and the pay window in the one world scene of WindowTests: the server's pushes come in
 // on the main connection that GameLoader polls each frame, and the player's requests go out on it.
 public partial class WindowTests
 {
@@ -100,7 +100,7 @@ public partial class WindowTests
 		}
 	}
 
-	// J83: a price cell asks the server for its flag, and the flag sends the purchase to the native SDK.
+	// A price cell asks the server for its flag, and the flag sends the purchase to the native SDK.
 	// The SDK never answers, and the server stand-in sends no balance: no ingots arrive.
 	[Fact]
 	public void APayClickGoesToTheSdkAndBringsNoGoldByItself()
@@ -166,7 +166,7 @@ public partial class WindowTests
 		}
 	}
 
-	// J84: a finger on a monster (on the map's tap layer, where the main camera shows it) walks the role to it and
+	// A finger on a monster (on the map's tap layer, where the main camera shows it) walks the role to it and
 	// attacks it with the base skill; the server's hit brings its hp to 0 and it dies.
 	[Fact]
 	public void AMonsterTheRoleAttacksDiesOfTheServersHit()
@@ -202,7 +202,7 @@ public partial class WindowTests
 		}
 	}
 
-	// J84: a money drop at the role's feet is picked up at once (the bag has room); the server's yes flies it to the role.
+	// A money drop at the role's feet is picked up at once (the bag has room); the server's yes flies it to the role.
 	[Fact]
 	public void ADropAtTheRolesFeetIsPickedUp()
 	{
@@ -225,7 +225,7 @@ public partial class WindowTests
 		}
 	}
 
-	// J84: the server's hit that leaves the role at 0 hp shows the death window and the main window's 0 hp; its button
+	// The server's hit that leaves the role at 0 hp shows the death window and the main window's 0 hp; its button
 	// asks to revive at the safe point, and the server's revive brings the role back and closes the window.
 	[Fact]
 	public void TheDeathWindowsButtonRevivesTheRole()
@@ -253,7 +253,7 @@ public partial class WindowTests
 		}
 	}
 
-	// J84, J36: a transfer the player asks for goes to the server (10400118), which moves the role with its scene push
+	// A transfer the player asks for goes to the server (10400118), which moves the role with its scene push
 	// (80400101): the world loads that map, places the role at the point sent and tells the server it has entered
 	// (10400108). A second push brings the role back.
 	[Fact]
