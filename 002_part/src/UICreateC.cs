@@ -72,8 +72,7 @@ public class UICreateC
 	/// </summary>
 	public static T create<T>(GameObject p,float x = 0,float y = 0) where T : Component{
 		GameObject gameObject=createGameObject(p,x,y,0);
-		T newT=gameObject.AddComponent<T>();
-		return newT;
+		return gameObject.AddComponent<T>();
 	}
 			
 	
