@@ -1,4 +1,4 @@
-// PureMVC part written from its callers (missing from the project's copy): notification names mapped to command types.
+// PureMVC part with only what the game calls: notification names mapped to command types.
 using System;
 using System.Collections.Generic;
 using PureMVC.Interfaces;

@@ -1,4 +1,4 @@
-// PureMVC part written from its callers (missing from the project's copy): the proxies by name.
+// PureMVC part with only what the game calls: the proxies by name.
 using System.Collections.Generic;
 using PureMVC.Interfaces;
 

@@ -1,4 +1,4 @@
-// PureMVC part written from its callers (missing from the project's copy): the mediators and who hears which notification.
+// PureMVC part with only what the game calls: the mediators and who hears which notification.
 using System.Collections.Generic;
 using PureMVC.Interfaces;
 using PureMVC.Patterns;

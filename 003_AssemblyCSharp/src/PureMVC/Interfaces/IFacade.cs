@@ -1,4 +1,4 @@
-// PureMVC part written from its callers (missing from the project's copy): what a Notifier reaches through its Facade.
+// PureMVC part with only what the game calls: what a Notifier reaches through its Facade.
 namespace PureMVC.Interfaces
 {
     public interface IFacade : INotifier

@@ -1,4 +1,4 @@
-// PureMVC part written from its callers (missing from the project's copy): what the View asks of a mediator.
+// PureMVC part with only what the game calls: what the View asks of a mediator.
 using System.Collections.Generic;
 namespace PureMVC.Interfaces
 {

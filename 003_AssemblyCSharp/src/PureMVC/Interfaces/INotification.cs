@@ -1,4 +1,4 @@
-// PureMVC part written from its callers (missing from the project's copy): the message a notifier sends.
+// PureMVC part with only what the game calls: the message a notifier sends.
 namespace PureMVC.Interfaces
 {
     /// <summary>

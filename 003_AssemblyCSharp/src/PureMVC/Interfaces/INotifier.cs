@@ -1,4 +1,4 @@
-// PureMVC part written from its callers (missing from the project's copy): what Notifier offers.
+// PureMVC part with only what the game calls: what Notifier offers.
 namespace PureMVC.Interfaces
 {
     public interface INotifier

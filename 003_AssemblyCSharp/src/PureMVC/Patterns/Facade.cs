@@ -1,4 +1,4 @@
-// PureMVC part written from its callers (missing from the project's copy): the facade every Notifier sends through.
+// PureMVC part with only what the game calls: the facade every Notifier sends through.
 using System;
 using PureMVC.Core;
 using PureMVC.Interfaces;

@@ -1,4 +1,4 @@
-// PureMVC part written from its callers (missing from the project's copy): base class of every *Mediator.
+// PureMVC part with only what the game calls: base class of every *Mediator.
 using System.Collections.Generic;
 using PureMVC.Interfaces;
 

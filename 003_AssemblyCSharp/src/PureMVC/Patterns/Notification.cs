@@ -1,4 +1,4 @@
-// PureMVC part written from its callers (missing from the project's copy): the notification Facade sends.
+// PureMVC part with only what the game calls: the notification Facade sends.
 using PureMVC.Interfaces;
 
 namespace PureMVC.Patterns

@@ -1,4 +1,4 @@
-// PureMVC part written from its callers (missing from the project's copy): one entry of the View's observer lists.
+// PureMVC part with only what the game calls: one entry of the View's observer lists.
 using System;
 using PureMVC.Interfaces;
 

@@ -1,4 +1,4 @@
-// PureMVC part written from its callers (missing from the project's copy): base class of every *Proxy.
+// PureMVC part with only what the game calls: base class of every *Proxy.
 using PureMVC.Interfaces;
 
 namespace PureMVC.Patterns
