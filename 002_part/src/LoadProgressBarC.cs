@@ -88,8 +88,8 @@ public class LoadProgressBarC : UnityEngine.MonoBehaviour
         transform.localScale = UnityEngine.Vector3.one * scale;
 
         // Create the background
-        UnityEngine.GameObject go3 = gameObject;
-        bg = NGUITools.AddWidget<UISlicedSprite>(go3);
+        UnityEngine.GameObject barGo = gameObject;
+        bg = NGUITools.AddWidget<UISlicedSprite>(barGo);
         bg.name = "Background";
         bg.pivot = UIWidget.Pivot.Left;
         bg.atlas = MyUISettings.atlasAutoUpdate;
@@ -98,7 +98,7 @@ public class LoadProgressBarC : UnityEngine.MonoBehaviour
         bg.transform.localScale = UnityEngine.Vector3.one;
         bg.SetDimensions(605, 39);
         // Create the foreground
-        fg = NGUITools.AddWidget<UISlicedSprite>(go3);
+        fg = NGUITools.AddWidget<UISlicedSprite>(barGo);
         fg.name = "Foreground";
         fg.pivot = UIWidget.Pivot.Left;
         fg.atlas = MyUISettings.atlasAutoUpdate;
@@ -107,14 +107,14 @@ public class LoadProgressBarC : UnityEngine.MonoBehaviour
         fg.transform.localScale = UnityEngine.Vector3.one;
         fg.SetDimensions(_value, 15);
 
-        UnityEngine.GameObject go5 = UICreateC.createGameObject(go3, 0, 0, 0);
-        maskpl = go5.AddComponent<UIPanel>();
+        UnityEngine.GameObject maskGo = UICreateC.createGameObject(barGo, 0, 0, 0);
+        maskpl = maskGo.AddComponent<UIPanel>();
         maskpl.clipping = UIDrawCall.Clipping.SoftClip;
         maskpl.clipRange = new UnityEngine.Vector4(507, 0, 900, 50);
         maskpl.clipSoftness = new UnityEngine.Vector2(2, 2);
         maskpl.clipOffset = UnityEngine.Vector2.zero;
         // Tip background
-        tipBg = UICreateC.createUISprite(go5, "progressBar_tip4", 0, 0, null, MyUISettings.atlasAutoUpdate);
+        tipBg = UICreateC.createUISprite(maskGo, "progressBar_tip4", 0, 0, null, MyUISettings.atlasAutoUpdate);
         tipBg.name = "tipBg";
         tipBg.pivot = UIWidget.Pivot.Right;
         tipBg.spriteName = "progressBar_tip4";
@@ -122,7 +122,7 @@ public class LoadProgressBarC : UnityEngine.MonoBehaviour
         tipBg.transform.localScale = UnityEngine.Vector3.one;
         tipBg.SetDimensions(132, 104);
         tipBg.depth = 2;
-        label = NGUITools.AddWidget<UILabel>(go3);
+        label = NGUITools.AddWidget<UILabel>(barGo);
         label.fontSize = 25;
         label.bitmapFont = MyUISettings.font;
         label.pivot = UIWidget.Pivot.Center;
