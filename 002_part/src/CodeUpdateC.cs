@@ -54,7 +54,7 @@ public class CodeUpdateC : MonoBehaviour
 
     private int loadLocalDllMaxcount = 5;
 
-    private int LocalServer = 8;
+    private int loadServerVersionMaxCount = 8;
 
     private int loadLacalMaxCount = 5;
 
@@ -341,7 +341,7 @@ public class CodeUpdateC : MonoBehaviour
         dll_local_url = UrlManagerC.ResourcesRootPath(string.Empty) + "/";
         this.loadLocalDllMaxcount = 5;
         loadInlayVersionMaxCount = 5;
-        LocalServer = 8;
+        loadServerVersionMaxCount = 8;
         loadDllMaxCount = 5;
         loadLacalMaxCount = 5;
         Invoke("delayLoad", 0.5f);
@@ -383,10 +383,10 @@ public class CodeUpdateC : MonoBehaviour
         else if (this.loadServerVersionWww != null && this.loadServerVersionWww.error != null)
         {
             loadServerVersionWww = null;
-            this.LocalServer--;
-            if (this.LocalServer <= 0)
+            this.loadServerVersionMaxCount--;
+            if (this.loadServerVersionMaxCount <= 0)
             {
-                this.LocalServer = 8;
+                this.loadServerVersionMaxCount = 8;
                 base.StopCoroutine("loadServerVersionScript");
                 TipDialog.Show("您的网络不给力，点击【重连】继续连接游戏", new VoidCallback(this.loadServerVersion),null, "重连", "取消",0,0);
                 yield break;
@@ -629,12 +629,12 @@ public class CodeUpdateC : MonoBehaviour
         if (this.loadServerVersionWww != null && ((Time.realtimeSinceStartup - this.loadFileTime) > SERVER_VERSION_TIMEOUT))
         {
             UnityEngine.Debug.Log("load server version error!");
-            this.LocalServer--;
-            if (this.LocalServer <= 0)
+            this.loadServerVersionMaxCount--;
+            if (this.loadServerVersionMaxCount <= 0)
             {
                 this.loadServerVersionWww.Dispose();
                 this.loadServerVersionWww = null;
-                this.LocalServer = 8;
+                this.loadServerVersionMaxCount = 8;
                 base.StopCoroutine("loadServerVersionScript");
                 TipDialog.Show("您的网络不给力，点击【重连】继续连接游戏", new VoidCallback(this.loadServerVersion), null, "重连", "取消",0,0);
             }
