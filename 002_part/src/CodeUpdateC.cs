@@ -158,7 +158,7 @@ public class CodeUpdateC : MonoBehaviour
             this.packageUrl = UrlManagerC.GetInlayFilePath("unPackageVersion.txt");
             this.serverVersionPath = UrlManagerC.GetServerFilePath("/version_android.txt");
             UnityEngine.Debug.Log(serverVersionPath);
-            LoadingScreenC.getInstance().show(2, 100);
+            LoadingScreenC.getInstance().show(LoadingScreenC.CODE_UPDATE, 100);
             LoadingScreenC.getInstance().setPrgress("正在检查程序更新", 0);
             if (!Directory.Exists(UrlManagerC.ResourcesRootPath(string.Empty)))
             {
