@@ -684,7 +684,7 @@ namespace AssemblyCSharp
             ExitEffect effect = ThingUtil.getThingById(50L) as ExitEffect;
             if (effect != null)
                 if(GlobalVar.hooking)
-                GlobalVar.player.moveToObject (new Vector2 ((float)effect.data.px, (float)effect.data.py), RolePlayer.SCENE);
+                GlobalVar.player.moveToObject (new Vector2 (effect.data.px, effect.data.py), RolePlayer.SCENE);
         }
 
 		/// <summary>

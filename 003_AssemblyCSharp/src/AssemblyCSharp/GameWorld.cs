@@ -433,7 +433,7 @@ namespace AssemblyCSharp
 		{
 			// Runs once the map file has loaded. mapData must be the instance made in sceneChange
 			// for this scene.
-			mapData.read((byte[])param.byteArr, true);
+			mapData.read(param.byteArr, true);
 			MapResource.getInstace().addMapData(mapData);
 			MapUtil.mapData = mapData;
 			dataLoadCompleteHandler();

@@ -88,7 +88,7 @@ namespace AssemblyCSharp
 			}
 
 			if (activityInput==null) {
-				activityInput = (TextInput)UICreate.createInput (this.gameObject, 570, -514, 250, 30);
+				activityInput = UICreate.createInput (this.gameObject, 570, -514, 250, 30);
 				activityInput.styleName = "GiftInput";
 				activityInput.name = "activityInput";
 				activityInput.setDepth (1);

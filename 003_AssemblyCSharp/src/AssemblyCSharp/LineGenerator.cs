@@ -89,13 +89,13 @@ namespace AssemblyCSharp
 		{
 			if (this.steep != 0)
 			{
-				point.x = (float)this.x0;
-				point.y = (float)this.y0;
+				point.x = this.x0;
+				point.y = this.y0;
 			}
 			else
 			{
-				point.x = (float)this.y0;
-				point.y = (float)this.x0;
+				point.x = this.y0;
+				point.y = this.x0;
 			}
 			// The final point is returned once and i is pushed past dx so that hasNext ends.
 			if (this.i == this.dx)

@@ -83,8 +83,8 @@ namespace AssemblyCSharp
         /// </summary>
         public static void updateScreen()
         {
-            screenImageRow = (int)Math.Ceiling((double)V_height / (double)sliceHeight);
-            screenImageCol = (int)Math.Ceiling((double)V_width / (double)sliceWidth);
+            screenImageRow = (int)Math.Ceiling((double)V_height / sliceHeight);
+            screenImageCol = (int)Math.Ceiling((double)V_width / sliceWidth);
         }
 
         /// <summary>
@@ -96,15 +96,15 @@ namespace AssemblyCSharp
             width = mapData.gridWidth;
             height = mapData.gridHeight;
 
-            cellWidth = (int)mapData.cellWidth;
+            cellWidth = mapData.cellWidth;
 
-            cellHeight = (int)mapData.cellHeight;
-            screenImageRow = (int)Math.Ceiling((double)V_height / (double)sliceHeight);
-            screenImageCol = (int)Math.Ceiling((double)V_width / (double)sliceWidth);
+            cellHeight = mapData.cellHeight;
+            screenImageRow = (int)Math.Ceiling((double)V_height / sliceHeight);
+            screenImageCol = (int)Math.Ceiling((double)V_width / sliceWidth);
 
             // Image grid counts round up, so a partly covered slice still counts as one image.
-            imageCol = (int)Math.Ceiling((double)width / (double)sliceWidth);
-            imageRow = (int)Math.Ceiling((double)height / (double)sliceHeight);
+            imageCol = (int)Math.Ceiling((double)width / sliceWidth);
+            imageRow = (int)Math.Ceiling((double)height / sliceHeight);
 
             // SceneRange reads M_width and M_height, which this method does not set, so they must
             // already be valid.
@@ -179,7 +179,7 @@ namespace AssemblyCSharp
 			}
 
             // Half the cell diagonal; with 30 by 30 cells this is about 21.21.
-            cellLen = Math.Sqrt(Math.Pow((double)cellWidth, 2) + Math.Pow((double)cellHeight, 2)) / 2.0;
+            cellLen = Math.Sqrt(Math.Pow(cellWidth, 2) + Math.Pow(cellHeight, 2)) / 2.0;
             // Indexed by direction 0 to 8: index 0 means no move, then odd indices alternate cell
             // height and width, and even ones use cellLen.
             walkStepDistance = new double[]{

@@ -59,8 +59,8 @@ namespace AssemblyCSharp
                 {
                     double times = dis / (float)MapConfig.cellWidth;
                     int time = (int)Math.Ceiling(times);
-                    float xv = ((float)MapConfig.cellWidth / (float)dis) * (((Vector2)paths[i + 1]).x - ((Vector2)paths[i]).x);
-                    float yv = ((float)MapConfig.cellWidth / (float)dis) * (((Vector2)paths[i + 1]).y - ((Vector2)paths[i]).y);
+                    float xv = ((float)MapConfig.cellWidth / dis) * (((Vector2)paths[i + 1]).x - ((Vector2)paths[i]).x);
+                    float yv = ((float)MapConfig.cellWidth / dis) * (((Vector2)paths[i + 1]).y - ((Vector2)paths[i]).y);
                     for (int j = 0; j < time; j++)
                     {
                         Vector2 v = new Vector2();

@@ -226,11 +226,11 @@ namespace AssemblyCSharp
                 case 0:
                     NewBieWindow.bgColor.a = 0.5882353f;
                     AppFacade.getInstance().SendNotification("hideAllMainPanel",1);//再下一步的时候隐藏其他菜单
-                    ShowGuiding((INewBieButton)GlobalVar.mainPanel.GetPlayerHeadImg(), GuideUpgrade,0, MainWinUtil.flashShowTime);
+                    ShowGuiding(GlobalVar.mainPanel.GetPlayerHeadImg(), GuideUpgrade,0, MainWinUtil.flashShowTime);
                     break;
                 case 1:
                     curGuideFun = "equipupgrade";
-                    ShowGuiding((INewBieButton)ExpPanel.getInstance().GetIcon("Equip"), null, 0, MainWinUtil.flashShowTime);
+                    ShowGuiding(ExpPanel.getInstance().GetIcon("Equip"), null, 0, MainWinUtil.flashShowTime);
                     break;
             }
         }
@@ -491,7 +491,7 @@ namespace AssemblyCSharp
                 case 0:
                     NewBieWindow.bgColor.a = 0.5882353f;
                     AppFacade.getInstance().SendNotification("hideAllMainPanel",1);
-                    ShowGuiding((INewBieButton)GlobalVar.mainPanel.GetPlayerHeadImg(), GuidePet,0, MainWinUtil.flashShowTime);
+                    ShowGuiding(GlobalVar.mainPanel.GetPlayerHeadImg(), GuidePet,0, MainWinUtil.flashShowTime);
                     break;
                 case 1:
                     // 指向宠物按钮
@@ -502,7 +502,7 @@ namespace AssemblyCSharp
                     btn = ExpPanel.getInstance().getBtnByName("ExpPet");
                     btn.gameObject.SetActive(true);
                     ExpPanel.getInstance().refreshPos();
-                    ShowGuiding((INewBieButton)ExpPanel.getInstance().GetIcon("Pack"), null, 0, MainWinUtil.flashShowTime);
+                    ShowGuiding(ExpPanel.getInstance().GetIcon("Pack"), null, 0, MainWinUtil.flashShowTime);
                     break;
                 case 2:
                     callBack = GuideOver;
@@ -546,10 +546,10 @@ namespace AssemblyCSharp
                     curGuideFun = "skill";
                     NewBieWindow.bgColor.a = 0.5882353f;
                     AppFacade.getInstance().SendNotification("hideAllMainPanel",1);
-                    ShowGuiding((INewBieButton)GlobalVar.mainPanel.GetPlayerHeadImg(), GuideUpgradeSkill,0, MainWinUtil.flashShowTime);
+                    ShowGuiding(GlobalVar.mainPanel.GetPlayerHeadImg(), GuideUpgradeSkill,0, MainWinUtil.flashShowTime);
                     break;
                 case 1:
-                    ShowGuiding((INewBieButton)ExpPanel.getInstance().GetIcon("Role"), GuideUpgradeSkill, 0, MainWinUtil.flashShowTime);
+                    ShowGuiding(ExpPanel.getInstance().GetIcon("Role"), GuideUpgradeSkill, 0, MainWinUtil.flashShowTime);
                     break;
             }
 
@@ -592,12 +592,12 @@ namespace AssemblyCSharp
                 case 0:
                     NewBieWindow.bgColor.a = 0.5882353f;
                     AppFacade.getInstance().SendNotification("hideAllMainPanel",1);
-                    ShowGuiding((INewBieButton)GlobalVar.mainPanel.GetPlayerHeadImg(), GuideToTab,0, MainWinUtil.flashShowTime);
+                    ShowGuiding(GlobalVar.mainPanel.GetPlayerHeadImg(), GuideToTab,0, MainWinUtil.flashShowTime);
                     break;
                 case 1:
                     // Here flag holds the module icon name that GuideToTab(string...) set, not a
                     // guide keyword.
-                    ShowGuiding((INewBieButton)ExpPanel.getInstance().GetIcon(flag), null,0, MainWinUtil.flashShowTime);
+                    ShowGuiding(ExpPanel.getInstance().GetIcon(flag), null,0, MainWinUtil.flashShowTime);
                     break;
             }
 

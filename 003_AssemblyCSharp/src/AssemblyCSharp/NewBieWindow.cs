@@ -227,7 +227,7 @@ public class NewBieWindow : MonoBehaviour
 				// read its world position.
 				int tdx = (int)targetGo.transform.localPosition.x + (int)targetGo.transform.GetComponent<BoxCollider> ().center.x;
 				int tdy = (int)targetGo.transform.localPosition.y + (int)targetGo.transform.GetComponent<BoxCollider> ().center.y;
-				GameObject temp = UICreate.createGameObject (targetGo.transform.parent.gameObject, (int)tdx, (int)tdy, 0);
+				GameObject temp = UICreate.createGameObject (targetGo.transform.parent.gameObject, tdx, tdy, 0);
 				Vector3 clPos = temp.transform.position;
 				posLocal += this.transform.InverseTransformPoint (clPos);
                 GameObject.Destroy(temp);

@@ -162,7 +162,7 @@ namespace AssemblyCSharp
 				nameLabel.transform.localPosition = new Vector3 (65 + lvLabel.localSize.x + 2, -40);
 				// Example: hp 3 of maxHp 500 gives 0.6%, which truncates to 0 and is raised to 1.
 				// The label reads "0%" only when hp is exactly 0.
-				int hp = (int)((float)(data as AnData).hp / (float)(data as AnData).maxHp * 100);
+				int hp = (int)((float)(data as AnData).hp / (data as AnData).maxHp * 100);
 				hp = hp < 1 ? 1 : hp;
 				hp = hp > 100 ? 100 : hp;
 				bloodLabel.text = ((data as AnData).hp == 0 ? "0" : hp.ToString ()) + "%";
@@ -205,7 +205,7 @@ namespace AssemblyCSharp
 		public void setHpData( AnData data )
 		{
 			// Same clamp as refreshData, but with no zero case here: hp 0 is shown as "1%".
-			int hp = (int)((float)data.hp / (float)data.maxHp * 100);
+			int hp = (int)((float)data.hp / data.maxHp * 100);
 			hp = hp < 1 ? 1 : hp;
 			hp = hp > 100 ? 100 : hp;
 			bloodLabel.text = hp.ToString () + "%";

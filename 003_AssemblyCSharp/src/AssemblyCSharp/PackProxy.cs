@@ -67,8 +67,8 @@ namespace AssemblyCSharp
                 int goldToCopper = lack_copper == 0 ? 1000 : 1000;
                 // lack_copper of 0 means the bound copper is the shortfall. This same test selects
                 // money_type in sendRefrectMsg.
-                string type = lack_copper == 0 ? (LanUtil.getValue(100581) as string) : (LanUtil.getValue(101213) as string);
-                string str = String.Format((LanUtil.getValue(101226) as string), need_gold, need_gold * goldToCopper) + type;
+                string type = lack_copper == 0 ? LanUtil.getValue(100581) : LanUtil.getValue(101213);
+                string str = String.Format(LanUtil.getValue(101226), need_gold, need_gold * goldToCopper) + type;
                 bool val = true;
                 // The popup appears unless the "pack_copper_not_enough" key is present and true.
                 // An absent or false key shows it, and a true key sends the request straight away.
@@ -76,7 +76,7 @@ namespace AssemblyCSharp
                 {
                     NoMoreTipsWindow.boxShow = true;
                     NoMoreTipsWindow.showPopup("pack_copper_not_enough", str,
-                        sendRefrectMsg, null, (LanUtil.getValue(100205) as string), (LanUtil.getValue(101227) as string));
+                        sendRefrectMsg, null, LanUtil.getValue(100205), LanUtil.getValue(101227));
                     // Clears this flag only when the popup is shown. In the direct-send branch it
                     // stays as it was.
                     petUtils.isPlayingSoulEffect = false;
@@ -160,7 +160,7 @@ namespace AssemblyCSharp
                 List<PackUpdateVO> list = new List<PackUpdateVO>();
                 for (int i = 0; i < msg.item_set.Count; i++)
                 {
-                    ProtoItem mItem = msg.item_set[i] as ProtoItem;
+                    ProtoItem mItem = msg.item_set[i];
 
                     data = new PackUpdateVO(0, 0, null, 0, 0);
                     // Every entry gets the requested item_index, not the index of its own item.

@@ -32,12 +32,12 @@ namespace AssemblyCSharp
             lblBattle.pivot = UIWidget.Pivot.Center;
             lblBattle.transform.localPosition = new Vector3(61, -3);
 
-            UISprite btn = UICreate.createUISprite(gameObject, "chatInput", 178, 0, onAccept, (UIAtlas)null);
+            UISprite btn = UICreate.createUISprite(gameObject, "chatInput", 178, 0, onAccept, null);
             btn.depth = 1;
             btn.SetDimensions(84, 34);
             UICreate.createNormalLabel(btn.gameObject, "同 意", -23, 9, 100, 30, 20).depth = 2;
 
-            btn = UICreate.createUISprite(gameObject, "chatInput", 268, 0, onRefuse, (UIAtlas)null);
+            btn = UICreate.createUISprite(gameObject, "chatInput", 268, 0, onRefuse, null);
             btn.depth = 1;
             btn.SetDimensions(84, 34);
             UICreate.createNormalLabel(btn.gameObject, "拒 绝", -23, 9, 100, 30, 20).depth = 2;

@@ -29,7 +29,7 @@ public class Pet : AnimalPlayer, IFollower
 		// after the avatar exists.
 		go = UICreate.createGameObject(this._avatar.transform.Find("root/name").gameObject, 0, 0, 0);
 		go.name = "petNameAndTitle";
-		titleAndname = (PetTitleAndName)go.AddComponent<PetTitleAndName>();
+		titleAndname = go.AddComponent<PetTitleAndName>();
 		this.go.transform.localPosition = Vector3.zero;
 		this.go.transform.rotation = Direction2D.TITLE_RATATION;
 	}

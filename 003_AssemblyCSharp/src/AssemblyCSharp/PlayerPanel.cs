@@ -445,7 +445,7 @@ namespace AssemblyCSharp
 		/// <param name="data"></param>
 		public void GetBloodInfo(BloodPoolData data)
 		{
-			int percent = (int)((float)data.currentHp / (float)data.MaxHp * 100);
+			int percent = (int)((float)data.currentHp / data.MaxHp * 100);
 		}
 		
 		public void UseMedicine()

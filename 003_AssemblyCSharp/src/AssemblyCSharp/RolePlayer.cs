@@ -258,7 +258,7 @@ namespace AssemblyCSharp
 				len = ids.Count;
 				i = 0;
 				for (; i < len; i++) {
-					point = ids[i] as ThingPlayer;
+					point = ids[i];
 
 					if (MathUtil.getDistanceByTwoPoint (point.currentPoint, GlobalVar.player.currentPoint) > 200) {
 						//滑出
@@ -292,7 +292,7 @@ namespace AssemblyCSharp
 				len = ids.Count;
 				i = 0;
 				for (; i < len; i++) {
-					point = ids[i] as ThingPlayer;
+					point = ids[i];
 					// have counts how many times the nearest candidate improved while scanning in
 					// id order, so have == 1 means the first point was nearest and have == 2 the
 					// second; each picks a different crossing direction.
@@ -336,7 +336,7 @@ namespace AssemblyCSharp
 				len = ids.Count;
 				i = 0;
 				for (; i < len; i++) {
-					point = ids[i] as ThingPlayer;
+					point = ids[i];
 					// Outside the world boss scene, touching any jump point within 100 triggers
 					// the jump to its end coordinates.
 					if (MathUtil.getDistanceByTwoPoint (point.currentPoint, GlobalVar.player.currentPoint) < 100) {

@@ -36,8 +36,8 @@ namespace AssemblyCSharp
 				
 			    // The camera centre is kept half a view from each edge; y adds 100 at the top and
 			    // gives 200 more room at the bottom.
-			    cameraRange.xMin = (int)((MapConfig.M_width + 1) / 2);
-				cameraRange.yMin = (int)(MapConfig.M_height / 2+100);
+			    cameraRange.xMin = (MapConfig.M_width + 1) / 2;
+				cameraRange.yMin = MapConfig.M_height / 2+100;
 				cameraRange.xMax = map.width - cameraRange.xMin;
 				cameraRange.yMax = map.height - cameraRange.yMin+200;
 			}

@@ -287,9 +287,9 @@ namespace AssemblyCSharp
                 Hashtable hashtable = new Hashtable();
                 Proto11401602 data = PackUtil.OperData as Proto11401602;
                 hashtable["item_id"] = data.item_id.ToString();
-                hashtable["shop_type"] = (int)data.shop_type;
-                hashtable["buy_amount"] = (int)data.buy_amount;
-                hashtable["pay_type"] = (int)data.pay_type;
+                hashtable["shop_type"] = data.shop_type;
+                hashtable["buy_amount"] = data.buy_amount;
+                hashtable["pay_type"] = data.pay_type;
                 PackUtil.useGold = 1;
                 this.sBuyNpcShopItem(hashtable);
             }

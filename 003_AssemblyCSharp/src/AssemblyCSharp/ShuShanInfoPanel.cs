@@ -130,7 +130,7 @@ namespace AssemblyCSharp
 
 			int len = curFloorInfo.Count;
 			for(int i = 0;i < len;i++){
-				ProtoShusanBoss proto =curFloorInfo[i] as ProtoShusanBoss;
+				ProtoShusanBoss proto =curFloorInfo[i];
 				if(proto == null){
 					break;
 				}

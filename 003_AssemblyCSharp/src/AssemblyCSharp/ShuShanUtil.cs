@@ -50,7 +50,7 @@ namespace AssemblyCSharp
 			int len = bossList.Count;
 			for(int i = 0;i < len;i++)
 			{
-				boss = bossList[i] as ProtoShusanBoss;
+				boss = bossList[i];
 				if(boss != null && boss.boss_id == bossID && boss.aim_role != null)
 				{
 					return boss.aim_role.role_id;
@@ -66,7 +66,7 @@ namespace AssemblyCSharp
 			int len = bossList.Count;
 			for(int i = 0;i < len;i++)
 			{
-				boss = bossList[i] as ProtoShusanBoss;
+				boss = bossList[i];
 				if(boss != null && boss.boss_sort == bossSort)
 				{
 					return boss;

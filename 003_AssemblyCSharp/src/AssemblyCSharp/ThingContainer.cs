@@ -172,7 +172,7 @@ namespace AssemblyCSharp
 						','
 					});
 					// rotation is "x,y,z" in integer degrees; fewer than three parts throws.
-					scData.rotation = new Vector3((float)int.Parse(array[0]), (float)int.Parse(array[1]), (float)int.Parse(array[2]));
+					scData.rotation = new Vector3(int.Parse(array[0]), int.Parse(array[1]), int.Parse(array[2]));
 				}
 				if (@int == 1)
 				{

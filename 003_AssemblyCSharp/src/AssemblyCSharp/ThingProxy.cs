@@ -192,9 +192,9 @@ namespace  AssemblyCSharp
 			// This reuses the open alert when there is one, so repeated hits refresh a single
 			// panel instead of stacking new ones.
 			if (AttackedAlert.instance == null)
-				UICreate.create<AttackedAlert> (DataUtils.getMainUIGo, 0, 0, 0).setData (proto as Proto.Proto80400383);
+				UICreate.create<AttackedAlert> (DataUtils.getMainUIGo, 0, 0, 0).setData (proto);
 			else
-				AttackedAlert.instance.setData (proto as Proto.Proto80400383);
+				AttackedAlert.instance.setData (proto);
 
 		}
 
@@ -867,7 +867,7 @@ namespace  AssemblyCSharp
 				// The player id is switched from src_role_id to role_id in the other-players
 				// container.
 				case 7:	// 角色ID变化
-					src_role_id = (long)proto.src_role_id;
+					src_role_id = proto.src_role_id;
 					ThingUtil.getAllOtherThingPlayer().changePlayerId(src_role_id, role_id);		
 				    break;	
                 case 8://角色等级变化
@@ -1018,12 +1018,12 @@ namespace  AssemblyCSharp
 					// scene 60100, but the warehouse unlock still runs.
 					if(proto.level > PlayerData.getInstance().data.lvl)
 					{
-						PlayerData.getInstance().data.lvl = (int)proto.level;
+						PlayerData.getInstance().data.lvl = proto.level;
 						if (MapConfig.currSceneId != "60100")
 						{
 							AudioUtil.playLevelUp();//【加入升级音效】
 							FunctionNotice.Instance.LevelUp (proto.level);
-							SDKInterface.UpdateLevel((int)proto.level);
+							SDKInterface.UpdateLevel(proto.level);
                             if (ButtonList.instance != null)
                                 ButtonList.instance.ReSetBtnColor();
                             EffectAlert.show("GUI_levelup");
@@ -1350,12 +1350,12 @@ namespace  AssemblyCSharp
 				AnimalPlayer player = ThingUtil.getThingById(proto.mover_id) as AnimalPlayer;
 				if(player != null && player.animationControl != null)
 				{
-					Vector2 point = new Vector2 ((float)proto.pixel_x, (float)proto.pixel_y);
+					Vector2 point = new Vector2 (proto.pixel_x, proto.pixel_y);
                     // The local player's logical position is snapped to the rush target before the
                     // animation plays.
                     if (player == GlobalVar.player)
                     {
-                        GlobalVar.player._currentPoint = new Vector2((float)proto.pixel_x, (float)proto.pixel_y);
+                        GlobalVar.player._currentPoint = new Vector2(proto.pixel_x, proto.pixel_y);
 
                         GlobalVar.player.updateSceneXY();
                     }

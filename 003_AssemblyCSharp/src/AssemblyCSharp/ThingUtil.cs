@@ -196,7 +196,7 @@ namespace AssemblyCSharp
                     pet = new MyPet();
                 }
                 pet.data = data;
-                UserPlayer main = getThingById((long)data.ownerId) as UserPlayer;
+                UserPlayer main = getThingById(data.ownerId) as UserPlayer;
                 if (main != null)
                 {
                     main.CallOutPet(pet);
@@ -206,7 +206,7 @@ namespace AssemblyCSharp
             else
             {
                 pet.data = data;
-                UserPlayer main = getThingById((long)data.ownerId) as UserPlayer;
+                UserPlayer main = getThingById(data.ownerId) as UserPlayer;
                 if (main != null)
                 {
                     main.CallOutPet(pet);
