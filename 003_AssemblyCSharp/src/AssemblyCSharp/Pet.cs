@@ -142,8 +142,8 @@ public class Pet : AnimalPlayer, IFollower
 	{
 		if (this._avatar == null)
 			return;
-		var basss = this._avatar.transform.Find("root/name");
-		effectImage = UICreate.create<UIAtlasSimpleBg>(basss.gameObject, 0, 0, 0.5f);
+		var nameNode = this._avatar.transform.Find("root/name");
+		effectImage = UICreate.create<UIAtlasSimpleBg>(nameNode.gameObject, 0, 0, 0.5f);
 		effectImage.name = "effectImage";
 		effectImage.MakePixelPerfect();
 		effectImage.Url = UrlManager.ModuleAtlasPath("petEffects", effectId, "uiatlas");
