@@ -92,8 +92,7 @@ namespace AssemblyCSharp
 
         private static ArrayList getPath(Vector2 startPoint, Vector2 endPoint)
         {
-            ArrayList paths = nav.FindPath(startPoint, endPoint);
-            return paths;
+            return nav.FindPath(startPoint, endPoint);
         }
 
         /// <summary>

@@ -50,8 +50,7 @@ namespace AssemblyCSharp {
 				int dis = (int)UnityEngine.Vector2.Distance(vo.currentPoint,RolePlayer.getInstance().currentPoint);
 				if (vo.data is AnData) data.Add(new SortVO(vo.data as AnData,dis));
 			}
-			SortClass fSC = new SortClass();
-			data.Sort(fSC);
+			data.Sort(new SortClass());
 			_lastSort = DateTime.Now;
 		}
 

@@ -283,14 +283,12 @@ namespace AssemblyCSharp
 
         public static ThingPlayer getThingById(long id)
         {
-            ThingPlayer tp = _map.get(id.ToString());
-            return tp;
+            return _map.get(id.ToString());
         }
 
         public static UserPlayer getUserPlayerById(long id)
         {
-            UserPlayer tp = _map.getUserPlayer(id.ToString());
-            return tp;
+            return _map.getUserPlayer(id.ToString());
         }
 
         /// <summary>
