@@ -25,7 +25,7 @@ namespace AssemblyCSharp
                 int part = MountEquipUtil.getPart(vo.id);
                 EquipVO mEquip;
                 if (MountEquipUtil.mountEquipDic.TryGetValue(part, out mEquip)
-                   && vo.packType != 7
+                   && vo.packType != PackCategory.MOUNT_EQUIP_PACK
                    && type != 5
                    && type != 1)
                 {
@@ -45,7 +45,7 @@ namespace AssemblyCSharp
 
             else if (vo is EquipVO
              && Convert.ToInt32(vo.id) / 1000000 != 103
-                  && vo.packType != 1)
+                  && vo.packType != PackCategory.EQUIP_PACK)
             {
                 int part = ToolUtil.getEquipsPart(vo.id);
                 EquipVO mEquip;

@@ -117,7 +117,7 @@ namespace AssemblyCSharp
                 EquipVO equipVO = MoreUtil.PackVo(item.id.ToString()) as EquipVO;
                 // packType 7 marks the item as worn mount gear.
                 equipVO = equipVO.getInstanceEquipVo(equipVO, item.id.ToString());
-                equipVO.packType = 7; // 设置装备位置
+                equipVO.packType = PackCategory.MOUNT_EQUIP_PACK; // 设置装备位置
                 equipVO.index = item.index;
                 equipVO.counts = item.amount;
                 equipVO.bind = item.bind;
@@ -157,7 +157,7 @@ namespace AssemblyCSharp
             {
                 equipVO = MoreUtil.PackVo(item.id.ToString()) as EquipVO;
                 equipVO = equipVO.getInstanceEquipVo(equipVO, item.id.ToString());
-                equipVO.packType = 7; // 设置装备位置
+                equipVO.packType = PackCategory.MOUNT_EQUIP_PACK; // 设置装备位置
                 equipVO.index = item.index;
                 equipVO.counts = item.amount;
                 equipVO.bind = item.bind;

@@ -71,7 +71,7 @@ namespace AssemblyCSharp {
 					bg.setSize(PackUtil.packBgSize,PackUtil.packBgSize);//背景是方的
 					
 					
-					bg.packType = 2;
+					bg.packType = PackCategory.BAG_PACK;
 					bg.bgType = 1;	//其他地方就是多于格子背景
 					bg.setLocation(cell_x,cell_y, -1.5f);
 					//设置对应列表的DragPanelContents

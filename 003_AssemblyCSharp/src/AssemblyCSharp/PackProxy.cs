@@ -348,7 +348,7 @@ namespace AssemblyCSharp
                     // Pack type 2 is the bag. Each bag equipment item gets a single-piece,
                     // inactive suit record built from its template color and use level, so the
                     // views can compare it with the suits worn.
-                    if (item.packType == 2)//打开背包时生成更新表
+                    if (item.packType == PackCategory.BAG_PACK)//打开背包时生成更新表
                     {
                         ProtoSuit suit = new ProtoSuit();
                         ToolVO t = MoreUtil.PackVo(item.id);
@@ -701,7 +701,7 @@ namespace AssemblyCSharp
                         equip.luckValue = mItem.equipment.luck_value;
                         SetEquipWashInfo(equip, mItem.equipment);
                         update.equipData = equip;
-                        if (update.packType == 2)
+                        if (update.packType == PackCategory.BAG_PACK)
                         {
                             ProtoSuit suit = new ProtoSuit();
                             ToolVO t = MoreUtil.PackVo(update.id);
