@@ -57,7 +57,7 @@ namespace AssemblyCSharp
 			// 1024x768: 768 / (768*960/1024) = 768/720 ≈ 1.067.
 			if (((double)(Screen.width) / Screen.height) >= 1.5)
 			{
-				GlobalVar.scaleRatio = Screen.height / (float)640;
+				GlobalVar.scaleRatio = Screen.height / 640f;
 			}
 			else
 			{
