@@ -12,7 +12,7 @@ namespace AssemblyCSharp
 		
 		private Vector2 terminal;
 		
-		private int steep;
+		private int notSteep;
 		
 		private int dy;
 		
@@ -60,7 +60,7 @@ namespace AssemblyCSharp
 			// them back.
 			if (this.dy > this.dx)
 			{
-				this.steep = 0;
+				this.notSteep = 0;
 				int num2 = this.x0;
 				this.x0 = this.y0;
 				this.y0 = num2;
@@ -73,7 +73,7 @@ namespace AssemblyCSharp
 			}
 			else
 			{
-				this.steep = 1;
+				this.notSteep = 1;
 			}
 			// Error term starts at 2*dy - dx.
 			this.e = (this.dy << 1) - this.dx;
@@ -87,7 +87,7 @@ namespace AssemblyCSharp
 		
 		public Vector2 next(Vector2 point, int dist = 1)
 		{
-			if (this.steep != 0)
+			if (this.notSteep != 0)
 			{
 				point.x = this.x0;
 				point.y = this.y0;
