@@ -53,7 +53,7 @@ public class AutoUpdate : MonoBehaviour {
 		AutoUpdateUtil.isIgnoreUpdateBgResource = SDKPlatform.IsPackageAll;
 
 		Style.init();
-		Screen.sleepTimeout = (int)SleepTimeout.NeverSleep;
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 		Application.backgroundLoadingPriority = ThreadPriority.High;
 		AutoUpdateUtil.isUpdating = true;
 		AudioManager.removeAllSound (true);
@@ -338,7 +338,7 @@ public class AutoUpdate : MonoBehaviour {
 						userStr = strTempArr[0];
 						configMD5Str = strTempArr[1];
 
-						if(((string)strTempArr[2]).ToString() != ""){
+						if(strTempArr[2].ToString() != ""){
 							configFileSize = Convert.ToInt32(strTempArr[2]);
 						}else{
 							continue;
@@ -357,7 +357,7 @@ public class AutoUpdate : MonoBehaviour {
 						if(!AutoUpdateUtil.allFilesInlayDic.ContainsKey(userStr)){
 							isHasThisFile = true;
 						}else{
-							if(((AutoUpdateVo)AutoUpdateUtil.allFilesInlayDic[userStr]).md5 != configMD5Str){
+							if(AutoUpdateUtil.allFilesInlayDic[userStr].md5 != configMD5Str){
 								isHasThisFile = true;
 							}
 						}
@@ -369,7 +369,7 @@ public class AutoUpdate : MonoBehaviour {
 							vo.version = AutoUpdateUtil.versionResourceServer;
 						}
 					}else{
-						if(((AutoUpdateVo)AutoUpdateUtil.allFilesDic[userStr]).md5 != configMD5Str){
+						if(AutoUpdateUtil.allFilesDic[userStr].md5 != configMD5Str){
 							vo = new AutoUpdateVo();
 							vo.file = userStr;
 							vo.md5 = configMD5Str;
@@ -549,7 +549,7 @@ public class AutoUpdate : MonoBehaviour {
 		yield return this.StartCoroutine(SaveServerFilesToLocale(serverUrl, localUrl, true, vo));
 		currentLoadingLabel.text = Lang.getValue("105007")+serverUrl;
 		if(isUpdateAnew){
-			barValue = ((float)currentLoadIndex + (float)lastCurrentIndexAnew) / (float)lastTotalIndexAnew;
+			barValue = ((float)currentLoadIndex + lastCurrentIndexAnew) / lastTotalIndexAnew;
 		}else{
 			barValue = currentLoadIndex / (float) fileLoadLength;
 		}

@@ -657,8 +657,8 @@ public class BossBasePanel : MonoBehaviour, ITabbed
 
         ProtoBossVO work = proto_boss_list[0];
         now_id = work.BossSort;
-        bossSingle = (int)work.BossSort;
-        SetLabel((int)work.color);
+        bossSingle = work.BossSort;
+        SetLabel(work.color);
 
         this.object_list = new List<object>();
         for (int i = 0; i < proto_boss_list.Count; i ++)
@@ -782,7 +782,7 @@ public class BossBasePanel : MonoBehaviour, ITabbed
             lbl_need.color = Color.white;
         lbl_cishu.text = string.Format(LanUtil.getValue(107807), mm1.lefttime, JsonUtil.getString(bossConfig, string.Format("{0}.leftTime", mm1.BossSort)));
         lbl_shutdown.text = mm1.last_role_name;
-        SetLabel((int)mm1.color);
+        SetLabel(mm1.color);
 
         FrameTimerManager.getTimer ().remove (OnSecondTimer);
         int cur_time = InfoVO.Instance.time_tick + mm1.born_time - GlobalVar.cur_tick;
@@ -911,7 +911,7 @@ public class BossBasePanel : MonoBehaviour, ITabbed
     {
         for (int i = 0; i < proto_boss_list.Count; i++)
         {
-            ProtoBossVO mm = proto_boss_list[i] as ProtoBossVO;
+            ProtoBossVO mm = proto_boss_list[i];
             if (mm.BossSort == now_id)
             {
                 this.now_index = i;

@@ -125,7 +125,7 @@ public class BossHeadPanel
 	}
 	public void setLocation(int x, int y, int z = 0)
 	{
-		this.content.gameObject.transform.localPosition = new Vector3((float)x, (float)y, (float)z);
+		this.content.gameObject.transform.localPosition = new Vector3(x, y, z);
 	}
 	public void setVisible(bool isVisible)
 	{

@@ -119,7 +119,7 @@ public class BossInfoPrefabs : MonoBehaviour
         bossblood.text = currentBossMaxBlood + " /" + currentBossMaxBlood;
 
         //初始血量
-        float blood = (float)data.hp;
+        float blood = data.hp;
         // A dead boss on first display shows layer count zero and hides the top bar instead of
         // dividing into it.
         if (blood == 0)
@@ -130,7 +130,7 @@ public class BossInfoPrefabs : MonoBehaviour
         }
         else
         {
-            numSprite.spriteName = "lifeBarNum" + (int)Math.Ceiling(blood / (float)currentBloodEach);
+            numSprite.spriteName = "lifeBarNum" + (int)Math.Ceiling(blood / currentBloodEach);
             setCurrentBlood(data.hp);
         }       
     }

@@ -86,7 +86,7 @@ public class BottomMenuNode
 	{
 		// Moves left by half the width so the bar is centred on p; the width is only set in
 		// update, so the bar is centred once it has been unfolded.
-		this.content.transform.localPosition = p + new Vector3((float)(-this.bg.width / 2), 0f, 0f);
+		this.content.transform.localPosition = p + new Vector3(-this.bg.width / 2, 0f, 0f);
 	}
 	public void setVisible(bool b)
 	{
@@ -119,7 +119,7 @@ public class BottomMenuNode
 			this.content.transform.Find(text).gameObject.SetActive(this.isOpen(text));
 			// Slots are 100 apart starting at 50, and only open icons use one. Example: with rank
 			// closed, friend is at 50 and achievement at 150, and the background is 200 wide.
-			this.content.transform.Find(text).GetComponent<CustomInlayButton>().setLocation((float)(num * 100) + 50f, 0f, -10f);
+			this.content.transform.Find(text).GetComponent<CustomInlayButton>().setLocation(num * 100 + 50f, 0f, -10f);
 			if (this.isOpen(text))
 			{
 				num++;

@@ -41,7 +41,7 @@ public class ChangeLifeSkillWindow : Window
 		
 		btnClose.gameObject.SetActive(false);
 		
-		(eo as UISprite).spriteName = "defaultBaseboard5";
+		eo.spriteName = "defaultBaseboard5";
 		
 		skill_sprite = UICreate.createUIAtlasSimpleBg(this.gameObject, UrlManager.ModuleAtlasPath("skill", "411100004", "uiatlas"), 90, -97, 75, 75);
 		skill_sprite.setLocation(93.4f, -111, 0);

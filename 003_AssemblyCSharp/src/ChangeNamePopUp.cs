@@ -157,7 +157,7 @@ public class ChangeNamePopUp : Popup
 	public static ChangeNamePopUp getInstance() {
 		if (instance == null) {
 			GameObject go = new GameObject();
-			instance	=  go.AddComponent<ChangeNamePopUp>() as ChangeNamePopUp;
+			instance	=  go.AddComponent<ChangeNamePopUp>();
 		}
 		return instance;
 	}

@@ -179,6 +179,6 @@ public class ChatInfoList:BasePanel
 		
 		if (bgImage != null)
 			bgImage = null ;
-		Destroy(gameObject as UnityEngine.Object);
+		Destroy(gameObject);
 	}
 }

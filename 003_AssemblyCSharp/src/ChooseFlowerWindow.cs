@@ -32,8 +32,8 @@ public class ChooseFlowerWindow : Window
 		flower3.setValue(200001006);
 		flower3.price = 999;
 
-		((UISprite)eo).atlas = MyUISettings.atlas;
-		((UISprite)eo).spriteName = "defaultBaseboard7";
+		eo.atlas = MyUISettings.atlas;
+		eo.spriteName = "defaultBaseboard7";
 	}
 	
 

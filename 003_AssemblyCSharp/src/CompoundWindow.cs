@@ -415,7 +415,7 @@ public class CompoundWindow : Window
             }
             materialLabel.text = "";
             clickData = body as CompoundData;
-            ToolVO vo = MoreUtil.getVoById(clickData.id.ToString()) as ToolVO;
+            ToolVO vo = MoreUtil.getVoById(clickData.id.ToString());
             vo.bind = clickData.bind;
             previewImage.Value = vo;
             nameLabel.text = ToolUtil.getItemNameWithColor(vo);

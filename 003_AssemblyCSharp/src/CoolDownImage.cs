@@ -76,7 +76,7 @@ public class CoolDownImage : DragAbleImage
                 // The mask fill is the fraction of time remaining, e.g. 3 of 10 seconds gives 0.3.
                 // A totalTime of 0 makes this a float divide by zero, giving infinity or NaN
                 // rather than an exception.
-                masktexture.fillAmount = ((float)remainTime) / ((float)totalTime);
+                masktexture.fillAmount = ((float)remainTime) / totalTime;
                 cooling = true;
                 destoryUnuseEffect();//正在冷却，就吧万能跳跃特效干掉
 

@@ -53,7 +53,7 @@ public class CoolDownManager
             item.elapsedTime += TIME_DELAY;
 
             // Integer progress, e.g. elapsed 7 of total 15 gives 0.466, so percent 46.
-            tempFloat = (int)item.elapsedTime * 1.0f / (int)item.totalTime;
+            tempFloat = item.elapsedTime * 1.0f / item.totalTime;
 
             tempPercent = (int)(tempFloat * 100);
 
@@ -78,7 +78,7 @@ public class CoolDownManager
                     tempIndex = item.totalTime - item.elapsedTime;
                 }
             }
-            notifyColls(item.id, tempPercent, tempIndex, (int)item.totalTime);
+            notifyColls(item.id, tempPercent, tempIndex, item.totalTime);
             
         }
 
@@ -173,7 +173,7 @@ public class CoolDownManager
             // Remaining 5 of 15 gives elapsed 10 and percent 66.
             tempVo.elapsedTime = tempVo.totalTime - remainTime;
             tempVo.totalTime = tempVo.totalTime;
-            float tempFloat = (int)tempVo.elapsedTime * 1.0f / (int)tempVo.totalTime;
+            float tempFloat = tempVo.elapsedTime * 1.0f / tempVo.totalTime;
             tempVo.percent = (int)(tempFloat * 100);
             if (tempVo.percent > 100) tempVo.percent = 100;
 

@@ -69,7 +69,7 @@ public class CreateRole : MonoBehaviour {
 
         // Below a 3:2 aspect ratio (for example 4:3, which is 1.33), the background height is
         // stretched to the full screen height. Otherwise it is a fixed 1136x640.
-        if (((float)Screen.width / (float)Screen.height) < 1.5f)
+        if (((float)Screen.width / Screen.height) < 1.5f)
         {
             //UI背景图
             bg = UICreate.createSimpleBg(gameObject, UrlManager.GetImagesPath("loading/role_bg.jpg"), 0, 0, 1136, (int)(this.top - bottom), 0);
@@ -107,8 +107,8 @@ public class CreateRole : MonoBehaviour {
         txtInput.maxBytes = 12;
 		txtInput.GetComponent<UILabel>().bitmapFont = MyUISettings.font;
 		txtInput.transform.parent.localScale = new Vector3(this.scale, this.scale, this.scale);
-		txtInput.transform.parent.localPosition = new Vector3(0, (float)(int)(bottom + 60));
-		txtInput.gameObject.GetComponent<BoxCollider>().size = new Vector3((float)(int)(130 * this.scale), (float)(int)(50 * this.scale));
+		txtInput.transform.parent.localPosition = new Vector3(0, (int)(bottom + 60));
+		txtInput.gameObject.GetComponent<BoxCollider>().size = new Vector3((int)(130 * this.scale), (int)(50 * this.scale));
 	
         // Layer 8 is set on this object and its direct children only. Deeper descendants keep
         // their own layer.
@@ -123,7 +123,7 @@ public class CreateRole : MonoBehaviour {
         btnBack.SetDimensions(102, 66);
         btnBack.spriteName = "back_btn";
 
-        btnBack.transform.localPosition = new Vector3((float)(int)(this.left + 80), (float)(int)(this.top - 35), 0);
+        btnBack.transform.localPosition = new Vector3((int)(this.left + 80), (int)(this.top - 35), 0);
 
         UIEventListener.Get(btnRandom.gameObject).onClick = this.onRandom;
         UIEventListener.Get(btnRandom.gameObject).onPress = this.onRandomPress;
@@ -150,7 +150,7 @@ public class CreateRole : MonoBehaviour {
             isInit = true;
         }
 
-        btnStart.transform.localPosition = new Vector3((float)(int)(right - 130), (float)(int)(bottom + 60), 0);
+        btnStart.transform.localPosition = new Vector3((int)(right - 130), (int)(bottom + 60), 0);
         ConfigManager.getInstance().init();
 	}
 

@@ -478,7 +478,7 @@ public class CurrentMapPanel : BasePanel
 		if (mapData != null)
 		{
 			// Returns -1 when no grid is loaded, or when x lies past the end of the row.
-			int[] row = mapData.gridData[y] as int[];
+			int[] row = mapData.gridData[y];
 			if (row != null && row.Length > x)
 			{
 				return row[x];
@@ -648,7 +648,7 @@ public class CurrentMapPanel : BasePanel
 	 public void resizeMiniMap(GameObject obj)
 	{
 		//计算传过来的小地图最适合的显示大小
-		float scale = (float)490 / (float)mapImage.MainTexture.width;
+		float scale = 490f / mapImage.MainTexture.width;
 		if (mapImage.MainTexture.height * scale > 426)
 		{
 			scale = scale * (426f / mapImage.MainTexture.height / scale);

@@ -237,7 +237,7 @@ public class CutePetProxy:Proxy
                         minForce = cvo.beast_force;
                         minIndex = i;
                     }
-					MountAndPetDataCenter._petDetailInfoDic[(long)cvo.beast_id] = cvo;
+					MountAndPetDataCenter._petDetailInfoDic[cvo.beast_id] = cvo;
 					
 					list.Add(cvo);
 					
@@ -482,7 +482,7 @@ public class CutePetProxy:Proxy
 		{
 			if(((ByteCode)bc).getErrorCode() == 0 )
 			{
-				ProtoBeastSkill info = (EatUtil.selectSkillVo as PetSkillInfoVO).petskillInfo;
+				ProtoBeastSkill info = EatUtil.selectSkillVo.petskillInfo;
 				
 			}
 			
@@ -542,7 +542,7 @@ public class CutePetProxy:Proxy
 				
 				// If a skill is selected, its entry is replaced by the server copy with the same
 				// skill_id so the selected skill shows fresh data.
-				PetSkillInfoVO vo = (PetSkillInfoVO)EatUtil.selectSkillVo;
+				PetSkillInfoVO vo = EatUtil.selectSkillVo;
 				
 				for(int i=0;i<skillCount;++i)
 				{

@@ -14,7 +14,7 @@ public class DailyTaskWindow : Window
 
     protected override void OnStart()
     {
-        ((UIWidget)eo).depth = -2;
+        eo.depth = -2;
         InitUI();
         // The mediator is registered before the request goes out so the reply has a listener.
         AppFacade.getInstance().RegisterMediator(new DailyTaskMediator(this));
@@ -40,8 +40,8 @@ public class DailyTaskWindow : Window
         buttonList.setSelected();
 
         bg = UICreate.createUISprite(imageContain, "defaultBaseboard2", 500f, -325f, null, null, 0);
-        ((UIWidget)bg).SetDimensions(940, 488);
-        ((UIWidget)bg).depth = -1;
+        bg.SetDimensions(940, 488);
+        bg.depth = -1;
 
         // Touches the singleton so it exists before the mediator's reply arrives.
         DailyTaskUtil.GetInstance();

@@ -109,7 +109,7 @@ public class DragonRoadResult : Popup
         base.OnLaterStart();
         // Offsets the popup by half its size, e.g. 350x219 gives (-175, 109), so the
         // top-left-pivoted background sits centred.
-        this.gameObject.transform.localPosition = new Vector3((float)(-w / 2), (float)(h / 2), -200.0f);
+        this.gameObject.transform.localPosition = new Vector3(-w / 2, h / 2, -200.0f);
     }
 
 	public void showWindow (){

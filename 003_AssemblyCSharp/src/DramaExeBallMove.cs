@@ -88,8 +88,8 @@ public class DramaExeBallMove {
             }
             else
             {
-                _x = (nextPoint.x - curPoint.x) / (float)max;
-                _y = (nextPoint.y - curPoint.y) / (float)max;
+                _x = (nextPoint.x - curPoint.x) / max;
+                _y = (nextPoint.y - curPoint.y) / max;
             }
         }
         curPoint.x += _x;

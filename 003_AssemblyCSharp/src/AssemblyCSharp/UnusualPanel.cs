@@ -19,7 +19,7 @@ namespace AssemblyCSharp
 			list = new List<DivineCellItem>();
 			if(unusualBg==null)
 			{
-				unusualBg = UICreate.createUISprite(gameObject, "defaultBaseboard5", (float)138, (float)-112, null);
+				unusualBg = UICreate.createUISprite(gameObject, "defaultBaseboard5", 138, -112, null);
 				unusualBg.SetDimensions(220, 186);
 				
 			}

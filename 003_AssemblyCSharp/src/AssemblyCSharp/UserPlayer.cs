@@ -968,9 +968,9 @@ namespace AssemblyCSharp {
 			if (usData.defaultCid != null)
 				model_src = usData.career + "0001";
 			else if (usData.fashionList.ContainsKey (ToolUtil.PART_CLOTH))
-				model_src = (usData.fashionList [ToolUtil.PART_CLOTH] as EquipVO).srcCid;
+				model_src = usData.fashionList [ToolUtil.PART_CLOTH].srcCid;
 			else if (usData.equipList.ContainsKey (ToolUtil.PART_CLOTH))
-				model_src = (usData.equipList [ToolUtil.PART_CLOTH] as EquipVO).srcCid;
+				model_src = usData.equipList [ToolUtil.PART_CLOTH].srcCid;
 			else
 				model_src = usData.career + "0001";
 
@@ -1058,7 +1058,7 @@ namespace AssemblyCSharp {
 					LabelImage.transform.rotation = Direction2D.TITLE_RATATION;
 					LabelImage.SetDimensions (169, 47);
 					UISpriteData data = LabelImage.GetAtlasSprite ();
-					float scale = (float)data.height / (float)data.width;
+					float scale = (float)data.height / data.width;
 					LabelImage.transform.localScale = new Vector3 (1, 1, 1);
 
 					if (usData.roleId != PlayerData.getInstance ().data.roleId && SettingData.getInstance ().VoData.isShieldRoleTitle || usData.roleId == PlayerData.getInstance ().data.roleId && SettingData.getInstance ().VoData.isShieldSelfEffect) {
@@ -1302,7 +1302,7 @@ namespace AssemblyCSharp {
 				obj = mount.transform.FindChild(name);
 			}
 			if (obj != null)
-				((Animator)obj.gameObject.GetComponent<Animator>()).enabled = is_hide;
+				obj.gameObject.GetComponent<Animator>().enabled = is_hide;
         }
 
 
@@ -1812,7 +1812,7 @@ namespace AssemblyCSharp {
                 if( 30001 == usData.sceneId){
                     if (usData.titleList.ContainsKey(ToolUtil.PART_TITLE))
                     {
-                        TitleVo titleVo = (TitleVo)usData.titleList[ToolUtil.PART_TITLE];
+                        TitleVo titleVo = usData.titleList[ToolUtil.PART_TITLE];
                         if (PlayerData.getInstance().data.titleList.ContainsKey(ToolUtil.PART_TITLE))
                         {
                             if (titleVo.id == 1000060 && PlayerData.getInstance().data.titleList[ToolUtil.PART_TITLE].id == 1000060)

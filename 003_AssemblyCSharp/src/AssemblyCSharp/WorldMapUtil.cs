@@ -63,7 +63,7 @@ namespace AssemblyCSharp
 				endVo = null;
 			} else {
 				BaseVo nextVo = findMapPath(PlayerData.getInstance().data.sceneId,endVo.sceneId); // 下一地点的传送点
-				if(nextVo != null) GlobalVar.player.moveToObject((object)new Vector2(nextVo.posX,nextVo.posY),RolePlayer.SCENE);
+				if(nextVo != null) GlobalVar.player.moveToObject(new Vector2(nextVo.posX,nextVo.posY),RolePlayer.SCENE);
 			}
 		}
 
