@@ -111,15 +111,15 @@ public class BossBasePanel : MonoBehaviour, ITabbed
         if (is_load) {
             GameObject boss = boss_hs [now_id] as GameObject;
             
-            ProtoBossVO mm = object_list [GetNowIndex(now_id)] as ProtoBossVO;
+            ProtoBossVO bossVo = object_list [GetNowIndex(now_id)] as ProtoBossVO;
             
             // Removed before SetCountDown adds it again, so only one per-second callback is ever
             // ticking.
             FrameTimerManager.getTimer ().remove (OnSecondTimer);
             // The remaining seconds are time_tick + born_time - cur_tick. With 1000, 300 and 1200
             // that gives 100 seconds; zero or less means the boss is already up.
-            int cur_time = InfoVO.Instance.time_tick + mm.born_time - GlobalVar.cur_tick;
-            SetCountDown (cur_time, mm.BossId);
+            int cur_time = InfoVO.Instance.time_tick + bossVo.born_time - GlobalVar.cur_tick;
+            SetCountDown (cur_time, bossVo.BossId);
 
             if (getRefresh ()) {
                 SetRefresh (false);
@@ -317,10 +317,10 @@ public class BossBasePanel : MonoBehaviour, ITabbed
     /// </summary>
     void ShowWinerInfo(GameObject go)
     {
-        ProtoBossVO mm = object_list[GetNowIndex(now_id)] as ProtoBossVO;
-        if (mm.last_role_id != 0)
+        ProtoBossVO bossVo = object_list[GetNowIndex(now_id)] as ProtoBossVO;
+        if (bossVo.last_role_id != 0)
         {
-            OtherPlayerData.currentWantLookRoleID = mm.last_role_id;
+            OtherPlayerData.currentWantLookRoleID = bossVo.last_role_id;
             OtherPlayerData.lookType = 2;
             (boss_hs[now_id] as GameObject).gameObject.SetActive(false);
             AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("otherPlayerInfo", 0, 0, null));
@@ -434,20 +434,20 @@ public class BossBasePanel : MonoBehaviour, ITabbed
     /** 点击方法 */
     private void OnClickHandler(GameObject go)
     {   
-        // mm.color selects the entry path: 0 altar, 1 and 3 walk to a map point, 2 palace, 4 rank.
+        // bossVo.color selects the entry path: 0 altar, 1 and 3 walk to a map point, 2 palace, 4 rank.
         // floor is sent one-based while the color is zero-based, so color 2 sends floor 3.
-        ProtoBossVO mm = object_list[GetNowIndex(now_id)] as ProtoBossVO;
+        ProtoBossVO bossVo = object_list[GetNowIndex(now_id)] as ProtoBossVO;
 
-        InfoVO.now_floor = mm.color;
+        InfoVO.now_floor = bossVo.color;
         // Keeps the chosen floor across sessions.
-        PlayerPrefs.SetInt("floor", mm.color);
+        PlayerPrefs.SetInt("floor", bossVo.color);
         hs = new Hashtable();
-        hs.Add("boss_sort", mm.BossSort);
-        hs.Add("floor", mm.color + 1);
+        hs.Add("boss_sort", bossVo.BossSort);
+        hs.Add("floor", bossVo.color + 1);
 
         Dictionary<string, object> bossConfig = ConfigManager.getInstance().getMiniJson("boss") as Dictionary<string, object>;
 
-        if (mm.color == 0)
+        if (bossVo.color == 0)
         {
             // With none of item 204000001 in the bag, the prompt offers buy; otherwise it offers
             // open. Both send sEnterScene with hs.
@@ -461,28 +461,28 @@ public class BossBasePanel : MonoBehaviour, ITabbed
             }
         }
 
-        if (mm.color == 1)
+        if (bossVo.color == 1)
         { // 直接传送
 
-            AutoRouteVO work = new AutoRouteVO();
-            work.action = RolePlayer.SCENE;
-            work.sceneId = mm.scene_id;
-            work.absolute = new Vector2(mm.vec2pos.pixel_x, mm.vec2pos.pixel_y);
-            WorldMapUtil.endPoint = work;
+            AutoRouteVO route = new AutoRouteVO();
+            route.action = RolePlayer.SCENE;
+            route.sceneId = bossVo.scene_id;
+            route.absolute = new Vector2(bossVo.vec2pos.pixel_x, bossVo.vec2pos.pixel_y);
+            WorldMapUtil.endPoint = route;
             WorldMapUtil.moveTo(WorldMapUtil.endPoint);
         }
-        if (mm.color == 2)
+        if (bossVo.color == 2)
         { // 天道宫
             // Entry needs three things: State is not 2 (the same state that turns the level
             // requirement red), attempts remain, and packenough is 0. Each failure shows its own
             // message.
-            if (mm.State != 2)
+            if (bossVo.State != 2)
             {
-                if (mm.lefttime > 0)
+                if (bossVo.lefttime > 0)
                 {
-                    if (mm.packenough == 0)
+                    if (bossVo.packenough == 0)
                     {
-                    string aa = JsonUtil.getString(bossConfig, string.Format("{0}.needLevel",mm.BossSort));
+                    string needLevel = JsonUtil.getString(bossConfig, string.Format("{0}.needLevel",bossVo.BossSort));
 						AppFacade.getInstance().SendNotification("sEnterScene", hs);
                     }
                     else
@@ -501,20 +501,20 @@ public class BossBasePanel : MonoBehaviour, ITabbed
             }
           
         }
-        if (mm.color == 3)
+        if (bossVo.color == 3)
         { // 天庭花园
-            AutoRouteVO work = new AutoRouteVO();
-            work.action = RolePlayer.SCENE;
-            work.sceneId = mm.scene_id;
-            work.absolute = new Vector2(mm.vec2pos.pixel_x, mm.vec2pos.pixel_y);
+            AutoRouteVO route = new AutoRouteVO();
+            route.action = RolePlayer.SCENE;
+            route.sceneId = bossVo.scene_id;
+            route.absolute = new Vector2(bossVo.vec2pos.pixel_x, bossVo.vec2pos.pixel_y);
             // Only this path sets Target, so other code can read the destination after the move
             // starts.
-            Target = new Vector2(mm.vec2pos.pixel_x, mm.vec2pos.pixel_y);
-            WorldMapUtil.endPoint = work;
+            Target = new Vector2(bossVo.vec2pos.pixel_x, bossVo.vec2pos.pixel_y);
+            WorldMapUtil.endPoint = route;
             WorldMapUtil.moveTo(WorldMapUtil.endPoint);
         }
 
-        if (mm.color == 4)
+        if (bossVo.color == 4)
         {
             // Entry requires a vipType of at least 101. After the enter request the boss window
             // opens again.
@@ -655,17 +655,17 @@ public class BossBasePanel : MonoBehaviour, ITabbed
 
         }
 
-        ProtoBossVO work = proto_boss_list[0];
-        now_id = work.BossSort;
-        bossSingle = work.BossSort;
-        SetLabel(work.color);
+        ProtoBossVO firstBoss = proto_boss_list[0];
+        now_id = firstBoss.BossSort;
+        bossSingle = firstBoss.BossSort;
+        SetLabel(firstBoss.color);
 
         this.object_list = new List<object>();
         for (int i = 0; i < proto_boss_list.Count; i ++)
         {
             ProtoBossVO data = proto_boss_list[i];
             // Every entry is stamped with the first boss's id as the current selection.
-            data.now_id = work.BossSort;
+            data.now_id = firstBoss.BossSort;
             this.object_list.Add(data);
         }
 
@@ -679,9 +679,9 @@ public class BossBasePanel : MonoBehaviour, ITabbed
 		else{
 		dragList.dragable(true);
 		}
-        SelectBoss(work.BossSort);
+        SelectBoss(firstBoss.BossSort);
 
-        List<object> award_lt = JsonUtil.getMiniObject(bossConfig, string.Format("{0}.award", work.BossSort)) as List<object>;
+        List<object> award_lt = JsonUtil.getMiniObject(bossConfig, string.Format("{0}.award", firstBoss.BossSort)) as List<object>;
 
         // Builds a 3x2 grid of reward icons 86 units apart from (788, -345). The award list needs
         // at least six entries, and new ToolImage objects are created on each call.
@@ -711,8 +711,8 @@ public class BossBasePanel : MonoBehaviour, ITabbed
         }
 
         FrameTimerManager.getTimer ().remove (OnSecondTimer);
-        int cur_time = InfoVO.Instance.time_tick + work.born_time - GlobalVar.cur_tick;
-        SetCountDown (cur_time, work.BossId);
+        int cur_time = InfoVO.Instance.time_tick + firstBoss.born_time - GlobalVar.cur_tick;
+        SetCountDown (cur_time, firstBoss.BossId);
     }
 
     /// <summary>
@@ -741,24 +741,24 @@ public class BossBasePanel : MonoBehaviour, ITabbed
         // Only the matching cell is highlighted; all others are cleared.
         for (int i = 0; i < tempTileList.cellList.Count; i++)
         {
-            DragItem work = tempTileList.cellList[i] as DragItem;
-            if (id != work.id)
+            DragItem cell = tempTileList.cellList[i] as DragItem;
+            if (id != cell.id)
             {
-                work.ShowLight(false);
+                cell.ShowLight(false);
             }
             else
             {
-                work.ShowLight(true);
+                cell.ShowLight(true);
             }
         }
 
-        ProtoBossVO mm1 = object_list[GetNowIndex(id)] as ProtoBossVO;
+        ProtoBossVO bossVo = object_list[GetNowIndex(id)] as ProtoBossVO;
         Dictionary<string, object> bossConfig = ConfigManager.getInstance().getMiniJson("boss") as Dictionary<string, object>;
         string needLv = "";
         // Same tier/level split as in rEnterBossPage: 2010 shows tier 2 level 10.
-        if (JsonUtil.getString(bossConfig, string.Format("{0}.needLevel", mm1.BossSort)) != "")
+        if (JsonUtil.getString(bossConfig, string.Format("{0}.needLevel", bossVo.BossSort)) != "")
         {
-            int needLevel = Convert.ToInt32(JsonUtil.getString(bossConfig, string.Format("{0}.needLevel", mm1.BossSort)));
+            int needLevel = Convert.ToInt32(JsonUtil.getString(bossConfig, string.Format("{0}.needLevel", bossVo.BossSort)));
             int tier = needLevel / 1000;
             int level = needLevel % 1000;
             if (tier == 0)
@@ -771,36 +771,36 @@ public class BossBasePanel : MonoBehaviour, ITabbed
             needLv = "0";
         }
         
-        lbl_location.text = string.Format(LanUtil.getValue(107803), JsonUtil.getString(bossConfig, string.Format("{0}.location", mm1.BossSort)));
-        lbl_boss_level.text = string.Format(LanUtil.getValue(107804), JsonUtil.getString(bossConfig, string.Format("{0}.level", mm1.BossSort)));
-        lbl_time.text = JsonUtil.getString(bossConfig, string.Format("{0}.time", mm1.BossSort));
-        lbl_boss_need.text = string.Format(LanUtil.getValue(107805), JsonUtil.getString(bossConfig, string.Format("{0}.need", mm1.BossSort)));
+        lbl_location.text = string.Format(LanUtil.getValue(107803), JsonUtil.getString(bossConfig, string.Format("{0}.location", bossVo.BossSort)));
+        lbl_boss_level.text = string.Format(LanUtil.getValue(107804), JsonUtil.getString(bossConfig, string.Format("{0}.level", bossVo.BossSort)));
+        lbl_time.text = JsonUtil.getString(bossConfig, string.Format("{0}.time", bossVo.BossSort));
+        lbl_boss_need.text = string.Format(LanUtil.getValue(107805), JsonUtil.getString(bossConfig, string.Format("{0}.need", bossVo.BossSort)));
         lbl_need.text = string.Format(LanUtil.getValue(107806), needLv);
-        if (mm1.State == 2)
+        if (bossVo.State == 2)
             lbl_need.color = Color.red;
         else
             lbl_need.color = Color.white;
-        lbl_cishu.text = string.Format(LanUtil.getValue(107807), mm1.lefttime, JsonUtil.getString(bossConfig, string.Format("{0}.leftTime", mm1.BossSort)));
-        lbl_shutdown.text = mm1.last_role_name;
-        SetLabel(mm1.color);
+        lbl_cishu.text = string.Format(LanUtil.getValue(107807), bossVo.lefttime, JsonUtil.getString(bossConfig, string.Format("{0}.leftTime", bossVo.BossSort)));
+        lbl_shutdown.text = bossVo.last_role_name;
+        SetLabel(bossVo.color);
 
         FrameTimerManager.getTimer ().remove (OnSecondTimer);
-        int cur_time = InfoVO.Instance.time_tick + mm1.born_time - GlobalVar.cur_tick;
-        SetCountDown (cur_time, mm1.BossId);
+        int cur_time = InfoVO.Instance.time_tick + bossVo.born_time - GlobalVar.cur_tick;
+        SetCountDown (cur_time, bossVo.BossId);
 
 
         
         // This uses the award list cached in PresentList by rEnterBossPage and writes into the
         // icons it created, so rEnterBossPage must have run for this floor first.
-        List<object> award_lt = mm1.PresentList;
+        List<object> award_lt = bossVo.PresentList;
         int k=0;
         for (int m = 0; m < 2; m++)
         {
             for (int i = 0; i < 3; i++)
             {
-                string aa = JsonUtil.getString(award_lt[k], "id");
+                string itemId = JsonUtil.getString(award_lt[k], "id");
                 ToolVO tool = new ToolVO();
-                tool = MoreUtil.PackVo(aa);
+                tool = MoreUtil.PackVo(itemId);
                 tool.packType = 4;
                 ProtoSuit data = new ProtoSuit();
                 data.color = tool.color;
@@ -911,8 +911,8 @@ public class BossBasePanel : MonoBehaviour, ITabbed
     {
         for (int i = 0; i < proto_boss_list.Count; i++)
         {
-            ProtoBossVO mm = proto_boss_list[i];
-            if (mm.BossSort == now_id)
+            ProtoBossVO bossVo = proto_boss_list[i];
+            if (bossVo.BossSort == now_id)
             {
                 this.now_index = i;
                 return i;

@@ -13,7 +13,7 @@ public class CardEndTip : Window
 	private string[] cardName = new string[]{"special_card","extreme_card"};
 	private int type;
 	Button pay ;
-	UISprite bb;
+	UISprite baseboard;
 	UIAtlasSimpleBg women;
 	UIAtlasSimpleBg typeword;
 	UILabel lblName;
@@ -36,9 +36,9 @@ public class CardEndTip : Window
 		pay.setSize (125, 58);
 		pay.setDepth (2);
 		pay.onClick = (o)=>{AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("PayWindow"));};
-		bb = UICreate.createUISprite (gameObject, "defaultBaseboard5", 264, -119);
-		bb.SetDimensions (499, 210);
-		bb.depth = 1;
+		baseboard = UICreate.createUISprite (gameObject, "defaultBaseboard5", 264, -119);
+		baseboard.SetDimensions (499, 210);
+		baseboard.depth = 1;
 		women = UICreate.createUIAtlasSimpleBg (this.gameObject, UrlManager.ModuleAtlasPath ("fund", "women"), 119, -83, 1, 1, 0);
 		women.depth = 2;
 		// The image is chosen from type while initUI runs in OnStart, so a type set later in

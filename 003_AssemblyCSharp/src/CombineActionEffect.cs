@@ -97,14 +97,14 @@ internal class CombineActionEffect
 			if (t == null) p = _vo.targetPoint;
 			else p = t.currentPoint;
 		}
-		Quaternion qq;
+		Quaternion rotation;
 		if (_has_deriction) {
-			qq = Quaternion.Euler (new Vector3 (0, -self.direction, 0))*AssemblyCSharp.Direction2D.RIGHT;
+			rotation = Quaternion.Euler (new Vector3 (0, -self.direction, 0))*AssemblyCSharp.Direction2D.RIGHT;
 		} else {
-			qq = Quaternion.Euler (new Vector3 (0, -90, 0))*AssemblyCSharp.Direction2D.RIGHT;
+			rotation = Quaternion.Euler (new Vector3 (0, -90, 0))*AssemblyCSharp.Direction2D.RIGHT;
 		}
 		if (hang == 0) {
-			actionEffect1.avatar.transform.rotation = qq;
+			actionEffect1.avatar.transform.rotation = rotation;
 			actionEffect1.avatar.transform.localPosition = new Vector3 (p.x, 0, p.y);
 			actionEffect1.avatar.transform.localScale = Vector3.one;
 			for (int i = 0; i < _add_count; i++) {

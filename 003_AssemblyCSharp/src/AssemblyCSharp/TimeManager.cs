@@ -158,7 +158,7 @@ namespace AssemblyCSharp
 		//查找某个方法是否已经在计时器中
 		public static TimeVo hasFunc(TimeVo.TimeFunc func)
 		{
-			TimeVo va = null;
+			TimeVo found = null;
 			TimeVo vo;
 			int c = funcList.Count;
 			for(int i = 0 ; i < c ; i ++)
@@ -168,12 +168,12 @@ namespace AssemblyCSharp
 				// the same object matches.
 				if(vo.timeFunc == func)
 				{
-					va = vo;
+					found = vo;
 					break;
 				}
 			}
 
-			return va;
+			return found;
 		}
 		private static TimeManager instance;
 

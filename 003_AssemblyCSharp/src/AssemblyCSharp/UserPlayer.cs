@@ -785,17 +785,17 @@ namespace AssemblyCSharp {
 				weapon.renderer.material.color = temp;
 			if (mount != null) {
 				for (int i = 0; i < mount.transform.childCount; i++) {
-					Transform ats = mount.transform.GetChild (i);
-					if (ats != null && ats.renderer != null && ats.renderer.material != null) {
-						ats.renderer.material.color = temp;
+					Transform child = mount.transform.GetChild (i);
+					if (child != null && child.renderer != null && child.renderer.material != null) {
+						child.renderer.material.color = temp;
 					}
 				}
 			}
 			if (wingObj != null) {
 				for (int i = 0; i < wingObj.transform.childCount; i++) {
-					Transform ats = wingObj.transform.GetChild (i);
-					if (ats != null && ats.renderer != null && ats.renderer.material != null) {
-						ats.renderer.material.color = temp;
+					Transform child = wingObj.transform.GetChild (i);
+					if (child != null && child.renderer != null && child.renderer.material != null) {
+						child.renderer.material.color = temp;
 					}
 				}
 			}
@@ -830,19 +830,19 @@ namespace AssemblyCSharp {
 					Shader shader = Shader.Find ("ty/Transparent Gray");
 					shaderListAvatar = new List<Shader> ();
 					for (int i = 0; i < _avatar.transform.childCount; i++) {
-						Transform ats = _avatar.transform.GetChild (i);
-						if (ats != null && ats.renderer != null && ats.renderer.material != null) {
-							shaderListAvatar.Add (ats.renderer.material.shader);
-							ats.renderer.material.shader = shader;
+						Transform child = _avatar.transform.GetChild (i);
+						if (child != null && child.renderer != null && child.renderer.material != null) {
+							shaderListAvatar.Add (child.renderer.material.shader);
+							child.renderer.material.shader = shader;
 						}
 					}
 				}
 				else{
 					int n = 0;
 					for (int i = 0; i < _avatar.transform.childCount; i++) {
-						Transform ats = _avatar.transform.GetChild (i);
-						if (ats != null && ats.renderer != null && ats.renderer.material != null) {
-							ats.renderer.material.shader = shaderListAvatar[n++];
+						Transform child = _avatar.transform.GetChild (i);
+						if (child != null && child.renderer != null && child.renderer.material != null) {
+							child.renderer.material.shader = shaderListAvatar[n++];
 						}
 					}
 					shaderListAvatar = null;

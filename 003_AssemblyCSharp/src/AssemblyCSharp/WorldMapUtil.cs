@@ -23,18 +23,18 @@ namespace AssemblyCSharp
 
 		/** 转换坐标（世界坐标到小地图坐标） */
 		public static Vector2 getSmallMapPointByWorldPoint(object point,Vector2 origin,int sceneId) {
-			Dictionary<string, object> jf = config[sceneId.ToString()] as Dictionary<string, object>;
-			float width = Convert.ToInt32(JsonUtil.getString(jf, "size.width"));
-			float height = Convert.ToInt32(JsonUtil.getString(jf, "size.height"));
+			Dictionary<string, object> sceneConfig = config[sceneId.ToString()] as Dictionary<string, object>;
+			float width = Convert.ToInt32(JsonUtil.getString(sceneConfig, "size.width"));
+			float height = Convert.ToInt32(JsonUtil.getString(sceneConfig, "size.height"));
 			float mapWidth = miniMap.x;
 			float mapHeight = miniMap.y;
 			float wRadio = mapWidth / width;
 			float hRadio = mapHeight / height;
 			// Scales by minimap size over scene size. The y axis is flipped so that world y
 			// growing upward maps to screen y growing downward from origin.y.
-			int dvnX = (int)(wRadio * ((Vector2)point).x + origin.x);
-			int dvnY = (int)(-(hRadio * ((Vector2)point).y - origin.y));
-			return new Vector2(dvnX, dvnY);
+			int mapX = (int)(wRadio * ((Vector2)point).x + origin.x);
+			int mapY = (int)(-(hRadio * ((Vector2)point).y - origin.y));
+			return new Vector2(mapX, mapY);
 		}
 
 		/** 设置特殊目的地 */
