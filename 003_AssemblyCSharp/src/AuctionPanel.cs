@@ -160,8 +160,7 @@ public class AuctionPanel : MonoBehaviour, ITabbed
 		sortBg.name = "sortBg";
 
 		
-		List<object> arr1 = AssemblyCSharp.JsonUtil.getMiniObject(AuctionWindow.objData, "root.child") as List<object>;
-		mainDragList.setListData(arr1);
+		mainDragList.setListData(AssemblyCSharp.JsonUtil.getMiniObject(AuctionWindow.objData, "root.child") as List<object>);
 		IsCreated = true;
 		SendMsg();
 	}

@@ -337,8 +337,7 @@ public class CompoundWindow : Window
             //needItem需要多个道具的处理
             for (int j = 0; j < msg.item_list[i].need_item.Count; j++)
             {
-                ProtoPairObj obj = msg.item_list[i].need_item[j];
-                cData.needItem.Add(obj);
+                cData.needItem.Add(msg.item_list[i].need_item[j]);
             }
 
 

@@ -248,8 +248,7 @@ public class CutePetProxy:Proxy
 					{
 						currentPetId = cvo.beast_id;
 						
-						int mID = JsonUtil.getInt(MountEvolutionConfig.getPetConfig(), cvo.beast_sort.ToString()+".modelID");
-						petModerID = mID;
+						petModerID = JsonUtil.getInt(MountEvolutionConfig.getPetConfig(), cvo.beast_sort.ToString()+".modelID");
 					}
 						
 					

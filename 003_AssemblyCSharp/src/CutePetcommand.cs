@@ -194,8 +194,7 @@ public class MountAndPetDataCenter
         if (info != null)
         {
             currentSelectPet = id;
-            int sortId = JsonUtil.getInt(MountEvolutionConfig.getPetConfig(), info.beast_sort.ToString() + ".modelID");
-            currentSelectPetModel = sortId;
+            currentSelectPetModel = JsonUtil.getInt(MountEvolutionConfig.getPetConfig(), info.beast_sort.ToString() + ".modelID");
         }if (info != null){
         PetData data = new PetData();
         data.roleId = id;

@@ -126,8 +126,7 @@ public class DragonRoadResult : Popup
 		for (int i = 0; i < rewardList.Count; i++) {
 				// Rewards beyond four are not shown; slots without a reward are cleared.
 				if (i < count) {
-						ToolVO vo = DragonRoadUtil.rewardList [i];
-						rewardList [i].Value = vo;
+						rewardList [i].Value = DragonRoadUtil.rewardList [i];
 				} else {
 					rewardList[i].Value = null;
 				}

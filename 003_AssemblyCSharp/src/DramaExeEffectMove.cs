@@ -103,7 +103,6 @@ public class DramaExeEffectMove : IExeAction {
 	public int getDir(Vector2 p1,Vector2 p2)
 	{
 		double radians = MathUtil.getRadiansByPoint(p1, p2);
-		int dir=MapConfig.getDirectionByRadians(radians);
-		return dir;
+		return MapConfig.getDirectionByRadians(radians);
 	}
 }

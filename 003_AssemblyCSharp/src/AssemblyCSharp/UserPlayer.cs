@@ -96,8 +96,7 @@ namespace AssemblyCSharp {
         protected string SuffixOfRes(string prefabName)
         {
             Regex rx = new Regex(@"_[a-z]$");
-            string content = rx.Match(prefabName).ToString();
-            return content;
+            return rx.Match(prefabName).ToString();
         }
         
 		public override void loadBodyComplete (LoadParam param) {
