@@ -419,7 +419,7 @@ public class CompareItem : BasePanel{
         //异人合一
         if(tempVO.suitInfo!=null && tempVO.suitInfo.color>=4 && tempVO.suitInfo.level>=20)
         {
-            if (tempVO.packType == 1)
+            if (tempVO.packType == PackCategory.EQUIP_PACK)
             {
                 if (tempVO.color >= 4 && tempVO.use_lvl >= 20)
                 {
@@ -676,7 +676,7 @@ public class CompareItem : BasePanel{
         {
             if (IntensifyUtil.GetPropertyNameByPart(i) == this.ProType)
             {
-                if (tempVO.packType == 1)
+                if (tempVO.packType == PackCategory.EQUIP_PACK)
                 {
                     if (tempVO.suitInfo.upper_is_suit == 1)
                     {

@@ -76,7 +76,7 @@ public class CompareWindow : Window {
         removeDetail();
         // packType 7 selects the mount-equipment comparison; otherwise only EquipVO items whose id
         // divided by 1000000 is not 103 are compared, e.g. 103000001 / 1000000 = 103 is skipped.
-        if (_dressData.packType == 7)
+        if (_dressData.packType == PackCategory.MOUNT_EQUIP_PACK)
         {
             GameObject obj = new GameObject();
             this.meCompareTips = obj.AddComponent<MountEquipCompareItem>();

@@ -54,7 +54,7 @@ namespace AssemblyCSharp
 				gameObject.layer = loadImagePanel.layer;
 				gameObject.transform.parent = loadImagePanel.transform;
 				tempImg.setSize(PackUtil.packBgSize,PackUtil.packBgSize);			
-				tempImg.packType = 5;
+				tempImg.packType = PackCategory.WAREHOUSE_PACK;
 				tempImg.bgType = 1; 
 				tempImg.setLocation(bgX,bgY,-1.5f);
 				tempImg.gameObject.AddComponent<UIDragPanelContents>();
