@@ -26,41 +26,41 @@ public class ButtonGroup
     }
 
 
-    public void add(Component ponent)
+    public void add(Component component)
     {
         // Adding the same component twice is ignored, so reset visits each member once.
-        if (list.IndexOf(ponent) < 0) list.Add(ponent);
+        if (list.IndexOf(component) < 0) list.Add(component);
     }
 
-    public void reomve(Component ponent)
+    public void reomve(Component component)
     {
-        if (list.IndexOf(ponent) < 0) return;
-        list.Remove(ponent);
+        if (list.IndexOf(component) < 0) return;
+        list.Remove(component);
     }
     public void reset()
     {
 
-        Component ponent;
+        Component component;
         int count = list.Count;
         for (int i = 0; i < count; i++)
         {
-            ponent = list[i];
+            component = list[i];
             // Only these four types are cleared; other members are kept but left untouched.
-            if (ponent is Button)
+            if (component is Button)
             {
-                (ponent as Button).Selected = false;
+                (component as Button).Selected = false;
             }
-            if (ponent is CheckBox)
+            if (component is CheckBox)
             {
-                (ponent as CheckBox).Selected = false;
+                (component as CheckBox).Selected = false;
             }
-            if (ponent is CheckDots)
+            if (component is CheckDots)
             {
-                (ponent as CheckDots).Selected = false;
+                (component as CheckDots).Selected = false;
             }
-            if (ponent is TabButton)
+            if (component is TabButton)
             {
-                (ponent as TabButton).Selected = false;
+                (component as TabButton).Selected = false;
             }
         }
 

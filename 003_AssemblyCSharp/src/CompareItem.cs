@@ -260,9 +260,9 @@ public class CompareItem : BasePanel{
     /// dereferenced without a null check. Text for the grade line is appended with +=, so the panel
     /// is meant to be filled once per instance.
     /// </summary>
-    public void setDatas(ToolVO dressData,CompareWindow fw){
+    public void setDatas(ToolVO dressData,CompareWindow window){
         this._dressData= dressData;
-        this.Comparewin=fw;
+        this.Comparewin=window;
         if(!isCreate){isWaiting=true;return;}
         // containMAXHeight is not reset here. The offset starts from its current value, so calling
         // this again keeps moving further down.
@@ -461,24 +461,24 @@ public class CompareItem : BasePanel{
             upBtn.gameObject.SetActive(true);
             uiPanel.clipping=UIDrawCall.Clipping.SoftClip;
             //轨道的中心
-            int px=fw.w/2;
+            int px=window.w/2;
             // The collider covers the content from startY down to the full depth. For a depth of
             // 700, py = -(700+168)/2 = -434 and height = 700-168 = 532.
             int py=-(DataUtils.absInt(containMAXHeight)+startY)/2;
             int height=DataUtils.absInt(containMAXHeight)-startY;
-            int width=fw.w;
+            int width=window.w;
             //轨道的中心
             bc = uiPanel.gameObject.AddComponent<BoxCollider>();
             bc.center = new Vector3(px,py);
             bc.size = new Vector3(width,height);
             //显示窗口的高度
             containMAXHeight=-defaultHeight;
-            px=fw.w/2;
+            px=window.w/2;
             py=-(DataUtils.absInt(containMAXHeight)+startY)/2;
             height=DataUtils.absInt(containMAXHeight)-startY;
-            width=fw.w;
+            width=window.w;
             // Clip region for the 490 limit: center y = -(490+168)/2 = -329, height = 490-168 =
-            // 322, width = fw.w.
+            // 322, width = window.w.
             uiPanel.baseClipRegion=new Vector4(px,py,width,height);
             dragPanel = uiPanel.gameObject.AddComponent<UIDraggablePanel>();
             // Vector3.up restricts dragging to the vertical axis.
@@ -505,8 +505,8 @@ public class CompareItem : BasePanel{
         containMAXHeight-=35;
         // The window background takes the final depth. The inner board is 30 px narrower and 50 px
         // shorter.
-        fw.setBGsize(DataUtils.absInt(containMAXHeight));
-        bgSprite.SetDimensions(fw.w-30,DataUtils.absInt(containMAXHeight)-50);
+        window.setBGsize(DataUtils.absInt(containMAXHeight));
+        bgSprite.SetDimensions(window.w-30,DataUtils.absInt(containMAXHeight)-50);
         // Clears the stored arguments so a later initComponet run does not replay this call.
         Comparewin=null;
         _dressData=null;

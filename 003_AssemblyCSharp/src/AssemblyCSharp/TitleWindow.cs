@@ -14,7 +14,7 @@ namespace AssemblyCSharp
 		private Button btnConfirm;
 		private Button btnCancel;
 		public static TitleVo vo;
-		private UISprite Bb;
+		private UISprite baseboard;
 		private UILabel ps;
 		public static TitleWindow instance;
 		public static bool isShowing = false;
@@ -63,12 +63,12 @@ namespace AssemblyCSharp
 				btnConfirm.name = "btnConfirm";
 				btnConfirm.onClick = onConfirm;
 			}
-			if (Bb == null)
+			if (baseboard == null)
 			{
-				Bb = UICreate.createUISprite(content.transform.parent.gameObject, "defaultBaseboard2", 0, 0, null, null, 0);
-				Bb.pivot = UIWidget.Pivot.Top;
-				Bb.transform.localPosition = new Vector3(180, -14);
-				Bb.SetDimensions(336, 196);
+				baseboard = UICreate.createUISprite(content.transform.parent.gameObject, "defaultBaseboard2", 0, 0, null, null, 0);
+				baseboard.pivot = UIWidget.Pivot.Top;
+				baseboard.transform.localPosition = new Vector3(180, -14);
+				baseboard.SetDimensions(336, 196);
 			}
 			if (ps == null)
 			{
