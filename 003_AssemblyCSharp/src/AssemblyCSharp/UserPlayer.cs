@@ -1247,7 +1247,7 @@ namespace AssemblyCSharp {
 			}
         }
 
-        private void HideMountPoint(bool is_hide)
+        private void HideMountPoint(bool show)
         {
             if (JsonUtil.getMiniObject(MountEvolutionConfig.getConfig(), usData.mountsData.srcCid + ".point")!=null)
             {
@@ -1255,12 +1255,12 @@ namespace AssemblyCSharp {
                 for (int i=0;i<point.Count;i++)
                 {
                     List<object> objs = point[i] as List<object>;
-                    HidePoint((string)objs[0], (string)objs[1],is_hide);
+                    HidePoint((string)objs[0], (string)objs[1],show);
                 }
             }
         }
 
-		private void HidePoint(string pos, string name,bool is_hide)
+		private void HidePoint(string pos, string name,bool show)
 		{
             Transform obj;
 			if (pos == "")
@@ -1272,10 +1272,10 @@ namespace AssemblyCSharp {
 				obj = mount.transform.FindChild(name);
 			}
 			if (obj != null)
-				obj.gameObject.SetActive (is_hide);
+				obj.gameObject.SetActive (show);
 		}
 
-        private void HideAnimator(bool is_hide)
+        private void HideAnimator(bool show)
         {
             if (JsonUtil.getMiniObject(MountEvolutionConfig.getConfig(), usData.mountsData.srcCid + ".animator")!=null)
             {
@@ -1283,13 +1283,13 @@ namespace AssemblyCSharp {
                 for (int i=0;i<point.Count;i++)
                 {
                     List<object> objs = point[i] as List<object>;
-                    HideAnima((string)objs[0], (string)objs[1],is_hide);
+                    HideAnima((string)objs[0], (string)objs[1],show);
                 }
             }
         }
         
 
-        private void HideAnima(string point,string name,bool is_hide)
+        private void HideAnima(string point,string name,bool show)
         {
 			Transform obj;
 			if (point == "")
@@ -1301,7 +1301,7 @@ namespace AssemblyCSharp {
 				obj = mount.transform.FindChild(name);
 			}
 			if (obj != null)
-				obj.gameObject.GetComponent<Animator>().enabled = is_hide;
+				obj.gameObject.GetComponent<Animator>().enabled = show;
         }
 
 
