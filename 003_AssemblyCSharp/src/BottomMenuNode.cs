@@ -33,15 +33,15 @@ public class BottomMenuNode
 		this.bg.pivot = UIWidget.Pivot.Left;
 		for (int i = 0; i < this.icons.Count; i++)
 		{
-			string text = this.icons[i].Split(new char[]
+			string iconName = this.icons[i].Split(new char[]
 			{
 				':'
 			})[1];
 			// The icon name doubles as the GameObject name, which onClick and update look up.
-			CustomInlayButton inlayIcon = MainWinUtil.getInlayIcon(this.content, text, "expBtnNormal", "expBtnSelect", "", 78, 78, 0, 0, true);
+			CustomInlayButton inlayIcon = MainWinUtil.getInlayIcon(this.content, iconName, "expBtnNormal", "expBtnSelect", "", 78, 78, 0, 0, true);
 			inlayIcon.setDepth(1);
 			inlayIcon.onClick = new UIEventListener.VoidDelegate(this.onClick);
-			UISprite uISprite = UICreate.createUISprite(inlayIcon.gameObject, "icon_" + text, 0f, 0f, null, null, 0);
+			UISprite uISprite = UICreate.createUISprite(inlayIcon.gameObject, "icon_" + iconName, 0f, 0f, null, null, 0);
 			uISprite.depth = 2;
 		}
 	}
@@ -110,17 +110,17 @@ public class BottomMenuNode
 			{
 				':'
 			});
-			string name = array[0];
-			string text = array[1];
-			if (TipsIconVo.tipsStatue.ContainsKey(int.Parse(name)))
+			string tipModuleId = array[0];
+			string iconName = array[1];
+			if (TipsIconVo.tipsStatue.ContainsKey(int.Parse(tipModuleId)))
 			{
-				this.content.transform.Find(text).GetComponent<CustomInlayButton>().ShowTips(TipsIconVo.tipsStatue[int.Parse(name)] == 1);
+				this.content.transform.Find(iconName).GetComponent<CustomInlayButton>().ShowTips(TipsIconVo.tipsStatue[int.Parse(tipModuleId)] == 1);
 			}
-			this.content.transform.Find(text).gameObject.SetActive(this.isOpen(text));
+			this.content.transform.Find(iconName).gameObject.SetActive(this.isOpen(iconName));
 			// Slots are 100 apart starting at 50, and only open icons use one. Example: with rank
 			// closed, friend is at 50 and achievement at 150, and the background is 200 wide.
-			this.content.transform.Find(text).GetComponent<CustomInlayButton>().setLocation(num * 100 + 50f, 0f, -10f);
-			if (this.isOpen(text))
+			this.content.transform.Find(iconName).GetComponent<CustomInlayButton>().setLocation(num * 100 + 50f, 0f, -10f);
+			if (this.isOpen(iconName))
 			{
 				num++;
 			}
