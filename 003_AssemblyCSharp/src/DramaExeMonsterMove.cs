@@ -29,7 +29,7 @@ public class DramaExeMonsterMove {
 		target.data.px = (int)path.x;
 		target.data.py = (int)path.y;
 		target._currentPoint = path;
-		if ((object)target == (object)GlobalVar.player) {
+		if (target == GlobalVar.player) {
 			GlobalVar.player.updateSceneXY ();
 		}
 		if (onOver != null)
@@ -43,7 +43,7 @@ public class DramaExeMonsterMove {
 		target._currentPoint = path;
 		// z is fixed at 200.
 		target.avatar.transform.localPosition = new Vector3 (path.x, path.y, 200);
-		if ((object)target == (object)GlobalVar.player && data.moveCamera)
+		if (target == GlobalVar.player && data.moveCamera)
 			GlobalVar.player.updateSceneXY ();
 	}
 }

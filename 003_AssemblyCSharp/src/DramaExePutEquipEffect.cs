@@ -48,7 +48,7 @@ public class DramaExePutEquipEffect
 			String[] k = list[0].Split(',');
 			list.RemoveAt(0);
 			
-			GameObject g = UICreate.createGameObject(((Transform)GlobalVar.player.self.transform.Find("root/root_zhixing/name/Label")).gameObject,0,-30);
+			GameObject g = UICreate.createGameObject(GlobalVar.player.self.transform.Find("root/root_zhixing/name/Label").gameObject,0,-30);
 			UICreate.createUISprite(g,k[0],-80,0);
 			UICreate.createUISprite(g,"n+",-30,0,null,MyUISettings.number);
 			

@@ -98,11 +98,11 @@ public class DramaExeShuimu
 			if (gameList[i].avatar==null)
 				return;
 			
-			Image b = ((Transform)gameList[i].avatar.transform.GetChild(0)).GetComponent<Image>();
+			Image b = gameList[i].avatar.transform.GetChild(0).GetComponent<Image>();
 			if (b == null || b.MainTexture == null)
 				continue;
 			
-			UITexture a = ((Transform)((Transform)b.transform.GetChild(0)).transform).GetComponent<UITexture>();
+			UITexture a = b.transform.GetChild(0).transform.GetComponent<UITexture>();
 			Color c = a.color;
 			// Alpha climbs by 0.03 per tick; hitting exactly 1 wraps it back to 0.13, so it keeps
 			// pulsing.

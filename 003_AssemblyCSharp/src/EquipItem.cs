@@ -57,7 +57,7 @@ public class EquipItem : BasePanel
 
     public void initComponet()
     {
-        nameBg = UICreate.createUISprite(gameObject, "titleBg2", (int)(0 + 175), (int)(0 - 25), null, null, 0);
+        nameBg = UICreate.createUISprite(gameObject, "titleBg2", 0 + 175, 0 - 25, null, null, 0);
         nameBg.SetDimensions(300, 30);
         nameBg.name = "nameBg";
         nameBg.depth = 0;
@@ -68,7 +68,7 @@ public class EquipItem : BasePanel
         bgSprite.name = "bg";
         bgSprite.depth = 0;
 
-        itemNameText = UICreate.createLabel(gameObject, "", (int)(0 + 0), (int)(0 + 0), 100, 30, 20);
+        itemNameText = UICreate.createLabel(gameObject, "", 0 + 0, 0 + 0, 100, 30, 20);
         itemNameText.alignment = NGUIText.Alignment.Center;
         itemNameText.pivot = UIWidget.Pivot.Center;
         itemNameText.transform.localPosition = new Vector3(0 + 175, 0 - 25, 0);
@@ -79,23 +79,23 @@ public class EquipItem : BasePanel
         go = UICreate.createGameObject(gameObject, 0, 0, 0);
         itemImage = go.AddComponent<ToolImage>();
         go.name = "itemImage";
-        itemImage.setSize((int)PackUtil.packImageWidth, (int)PackUtil.packImageHeight);
-        itemImage.setLocation((int)(0 + 65), (int)(0 - 90), 0);
+        itemImage.setSize(PackUtil.packImageWidth, PackUtil.packImageHeight);
+        itemImage.setLocation(0 + 65, 0 - 90, 0);
         itemImage.setPackImageDepth(2);
         itemImage.showItemCount = false;
         itemImage.enable = false;
 
-        itemCareerLabel = UICreate.createLabel(gameObject, LanUtil.getValue(110290), (int)(0 + 0), (int)(0 + 0), 100, 30, 20);
+        itemCareerLabel = UICreate.createLabel(gameObject, LanUtil.getValue(110290), 0 + 0, 0 + 0, 100, 30, 20);
         itemCareerLabel.transform.localPosition = new Vector3(0 + 115, 0 - 70, 0);
         itemCareerLabel.name = "itemCareerLabel";
         itemCareerLabel.depth = 2;
 
-        itemLvlText = UICreate.createLabel(gameObject, "", (int)(0 + 0), (int)(0 + 0), 100, 30, 20);
+        itemLvlText = UICreate.createLabel(gameObject, "", 0 + 0, 0 + 0, 100, 30, 20);
         itemLvlText.transform.localPosition = new Vector3(0 + 115, 0 - 92, 0);
         itemLvlText.name = "itemLvlText";
         itemLvlText.depth = 2;
 
-        itemPartText = UICreate.createLabel(gameObject, "", (int)(0 + 0), (int)(0 + 0), 100, 30, 20);
+        itemPartText = UICreate.createLabel(gameObject, "", 0 + 0, 0 + 0, 100, 30, 20);
         itemPartText.transform.localPosition = new Vector3(0 + 115, 0 - 114, 0);
         itemPartText.name = "itemPartText";
         itemPartText.depth = 2;
@@ -120,7 +120,7 @@ public class EquipItem : BasePanel
         uiPanel.name = "UIPanel";
         uiPanel.depth = PopupUtil.getNewDepth();
         
-        itemGradeText = UICreate.createLabel(uiPanel.gameObject, "", (int)(0 + 0), (int)(0 + 0), 100, 30, 20);
+        itemGradeText = UICreate.createLabel(uiPanel.gameObject, "", 0 + 0, 0 + 0, 100, 30, 20);
         itemGradeText.pivot = UIWidget.Pivot.TopLeft;
         itemGradeText.overflowMethod = UILabel.Overflow.ResizeHeight;
         itemGradeText.SetDimensions(300, 0);
@@ -132,7 +132,7 @@ public class EquipItem : BasePanel
         separatorSprite2.SetDimensions(300, 4);
         separatorSprite2.name = "separatorSprite2";
 
-        itemProText = UICreate.createLabel(uiPanel.gameObject, "", (int)(0 + 0), (int)(0 + 0), 100, 30, 20);
+        itemProText = UICreate.createLabel(uiPanel.gameObject, "", 0 + 0, 0 + 0, 100, 30, 20);
         itemProText.pivot = UIWidget.Pivot.TopLeft;
         itemProText.overflowMethod = UILabel.Overflow.ResizeHeight;
         itemProText.SetDimensions(300, 0);
@@ -145,7 +145,7 @@ public class EquipItem : BasePanel
         separatorSprite3.gameObject.SetActive(false);
         separatorSprite3.name = "separatorSprite3";
 
-        itemSuperProText = UICreate.createLabel(uiPanel.gameObject, "", (int)(0 + 0), (int)(0 + 0), 100, 30, 20);
+        itemSuperProText = UICreate.createLabel(uiPanel.gameObject, "", 0 + 0, 0 + 0, 100, 30, 20);
         itemSuperProText.pivot = UIWidget.Pivot.TopLeft;
         itemSuperProText.overflowMethod = UILabel.Overflow.ResizeHeight;
         itemSuperProText.SetDimensions(300, 0);
@@ -159,7 +159,7 @@ public class EquipItem : BasePanel
         separatorSprite6.name = "separatorSprite6";
         separatorSprite6.gameObject.SetActive(false);
 
-        itemWashLabel = UICreate.createLabel(uiPanel.gameObject, "", (int)(0 + 0), (int)(0 + 0), 100, 30, 20);
+        itemWashLabel = UICreate.createLabel(uiPanel.gameObject, "", 0 + 0, 0 + 0, 100, 30, 20);
         itemWashLabel.pivot = UIWidget.Pivot.TopLeft;
         itemWashLabel.overflowMethod = UILabel.Overflow.ResizeHeight;
         itemWashLabel.SetDimensions(300, 0);
@@ -173,7 +173,7 @@ public class EquipItem : BasePanel
         separatorSprite4.name = "separatorSprite4";
         separatorSprite4.gameObject.SetActive(false);
 
-        itemInlayLabel = UICreate.createLabel(uiPanel.gameObject, "", (int)(0 + 0), (int)(0 + 0), 100, 30, 20);
+        itemInlayLabel = UICreate.createLabel(uiPanel.gameObject, "", 0 + 0, 0 + 0, 100, 30, 20);
         itemInlayLabel.pivot = UIWidget.Pivot.TopLeft;
         itemInlayLabel.SetDimensions(300, 0);
         itemInlayLabel.overflowMethod = UILabel.Overflow.ResizeHeight;
@@ -195,7 +195,7 @@ public class EquipItem : BasePanel
         suitBg.name = "suitBg";
         suitBg.gameObject.SetActive(false);
 
-        suitLabel = UICreate.createLabel(uiPanel.gameObject, "", (int)(0 + 0), (int)(0 + 0), 100, 30, 20);
+        suitLabel = UICreate.createLabel(uiPanel.gameObject, "", 0 + 0, 0 + 0, 100, 30, 20);
         suitLabel.pivot = UIWidget.Pivot.TopLeft;
         suitLabel.SetDimensions(288, 0);
         suitLabel.depth = 2;
@@ -204,20 +204,20 @@ public class EquipItem : BasePanel
         suitLabel.name = "suitLabel";
 
         //箭头遮罩
-        downBtn = UICreate.createCustomInlayButton(gameObject, "downBtn", "down", "down", "", (int)(0 + 945), (int)(0 - 90),
+        downBtn = UICreate.createCustomInlayButton(gameObject, "downBtn", "down", "down", "", 0 + 945, 0 - 90,
             new UIEventListener.VoidDelegate(this.OnBtnClick), "MyUISettings", true);
         downBtn.setDepth(2);
         downBtn.gameObject.SetActive(false);
         downBtn.setSize(30, 20);
 
-        upBtn = UICreate.createCustomInlayButton(gameObject, "upBtn", "up", "up", "", (int)(0 + 945), (int)(0 - 90),
+        upBtn = UICreate.createCustomInlayButton(gameObject, "upBtn", "up", "up", "", 0 + 945, 0 - 90,
             new UIEventListener.VoidDelegate(this.OnBtnClick), "MyUISettings", true);
         upBtn.setDepth(2);
         upBtn.gameObject.SetActive(false);
         upBtn.setSize(30, 20);
 
 
-        itemPriceText = UICreate.createLabel(gameObject, "", (int)(0 + 0), (int)(0 + 0), 100, 30, 20);
+        itemPriceText = UICreate.createLabel(gameObject, "", 0 + 0, 0 + 0, 100, 30, 20);
         itemPriceText.pivot = UIWidget.Pivot.TopLeft;
         itemPriceText.name = "itemPriceText";
 
@@ -444,7 +444,7 @@ public class EquipItem : BasePanel
                 itemInlayLabel.text += IntensifyUtil.switchProStringToName(ls[0].ToString()) + "：" + ls[1];
             }
 
-            containMAXHeight = containMAXHeight - ((int)24);
+            containMAXHeight = containMAXHeight - 24;
             separatorSprite5.gameObject.SetActive(true);
             separatorSprite5.transform.localPosition = new Vector3(0 + 175, 0 + containMAXHeight, 0);
         }

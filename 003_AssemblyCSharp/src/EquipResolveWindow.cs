@@ -726,7 +726,7 @@ public class ResolveResultWindow:Window {
 		BoxCollider boxColider= label.gameObject.AddComponent<BoxCollider> ();
 		boxColider.center = Vector3.zero;
 		boxColider.size = new Vector3(label.width,label.height);
-		((UIEventListener)label.gameObject.AddComponent <UIEventListener>()).onClick = delegate(GameObject go) {
+		label.gameObject.AddComponent <UIEventListener>().onClick = delegate(GameObject go) {
 			destroy();
 		};
 		label.transform.localPosition = new Vector3 (240, -180);

@@ -197,7 +197,7 @@ public class EquipWashWindow : Window
 			this.lockbtn = UICreate.createCustomInlayButton(this.lockObj, "lockbtn" + (i + 1), "unlock", "lock", string.Empty, 0, 0, null, "commonEquip", true);
 			this.lockbtn.onClick = new UIEventListener.VoidDelegate(this.onLockCheck);
 			this.lockbtn.onPress = new UIEventListener.BoolDelegate(this.OnLockPress);
-			this.lockbtn.setLocation(95f, (float)(-160 - i * 32), -10f);
+			this.lockbtn.setLocation(95f, -160 - i * 32, -10f);
 			this.lockbtn.setSize(30, 30);
 			this.lockbtn.isChangeState = true;
 			this.lockbtn.setEnable(true);
@@ -656,7 +656,7 @@ public class EquipWashWindow : Window
 		if (this.currentVo.id == this.currData["id"].ToString())
 		{
 			num = Convert.ToInt32(this.currData["luck_num"]);
-			this.expBar.setValue((long)num);
+			this.expBar.setValue(num);
 			this.expBar.setText(num + "/" + EquipWashConfig.batchValue);
 			this.is_special = (num >= EquipWashConfig.batchValue);
 			if (this.specialEffect != null)

@@ -80,7 +80,7 @@ public class ExpProgress : MonoBehaviour {
 		{
 			List<object> minijson = AssemblyCSharp.JsonUtil.getMiniObject (config,realLvl.ToString()) as List<object>;
 			long next_lvl_exp = long.Parse(minijson[0].ToString());
-			float progress = (float)AssemblyCSharp.PlayerData.getInstance().data.exp/(float)next_lvl_exp;
+			float progress = (float)AssemblyCSharp.PlayerData.getInstance().data.exp/next_lvl_exp;
 			// Progress is clamped at 1 so surplus experience never overruns the track. For
 			// example, 500 of 1000 gives 545 px.
 			float width = FULL_EXP_WIDTH*(progress>1?1:progress);
@@ -88,7 +88,7 @@ public class ExpProgress : MonoBehaviour {
 		}
 		else
 		{
-			pro.SetDimensions((int)FULL_EXP_WIDTH,7);
+			pro.SetDimensions(FULL_EXP_WIDTH,7);
 		}
 		
 	}

@@ -412,7 +412,7 @@ public class FECarMapIcon : MonoBehaviour {
 
     public void SetPosition(FECarInfoVO vo, Vector2 originPosition) {
         // Converts the world coordinates to small-map coordinates relative to `originPosition`.
-        Vector2 point = AssemblyCSharp.WorldMapUtil.getSmallMapPointByWorldPoint(new Vector2((int)vo.x, (int)vo.y), originPosition, 30401);
+        Vector2 point = AssemblyCSharp.WorldMapUtil.getSmallMapPointByWorldPoint(new Vector2(vo.x, vo.y), originPosition, 30401);
         // Raises the icon by half the image height so the bottom of the icon, not its centre, sits
         // on the mapped point.
         point.y += image.h/2;

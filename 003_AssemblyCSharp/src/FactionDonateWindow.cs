@@ -171,7 +171,7 @@ public class FactionDonateWindow : Window
         int realCount = 0;
         if (glodInput.text >= FactionUtil.donateGlodLeft)
         {
-            realCount = (int)FactionUtil.donateGlodLeft;
+            realCount = FactionUtil.donateGlodLeft;
         }
         else
         {
@@ -261,7 +261,7 @@ public class FactionDonateWindow : Window
             int realCount = 0;
             if (copperInput.text >= FactionUtil.donateCopperLeft)
             {
-                realCount = (int)FactionUtil.donateCopperLeft;
+                realCount = FactionUtil.donateCopperLeft;
             }
             else
             {

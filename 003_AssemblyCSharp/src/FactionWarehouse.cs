@@ -28,7 +28,7 @@ public class FactionWarehouse : Window
 		wareindexObj.transform.parent = content.transform;
 		warehouse = wareindexObj.AddComponent<FactionWarehouseContainer>();
 		warehouse.transform.localPosition = new Vector3(83, -103, 0);
-		warehouse.setDepth((int)getParentDepth() + 2);
+		warehouse.setDepth(getParentDepth() + 2);
 		warehouse.setPackItemsData(WAREHOUSE, 0, 0);
 		warehouse.setPackBg(new Vector4(180, -144, 460, 417));
 		warehouse.setName();
@@ -38,7 +38,7 @@ public class FactionWarehouse : Window
 		packindexObj.transform.parent = content.transform;
 		packContainer = packindexObj.AddComponent<PackListContainer>();
 		packContainer.transform.localPosition = new Vector3(552, -103, 0);
-		packContainer.setDepth((int)getParentDepth() + 2);
+		packContainer.setDepth(getParentDepth() + 2);
 		packContainer.setPackItemsData(PACK, 0, 0);
 		packContainer.setIsAllSale(false, false);
 		packContainer.setPackBg(new Vector4(180, -144, 460, 417));

@@ -444,7 +444,7 @@ public class FlauntEquip : BasePanel {
 			maxHeight = DataUtils.absInt(containMAXHeight);
 			containMAXHeight = -defaultHeight;
 			posXs = fw.w/2;
-			posYs = (int)-(DataUtils.absInt(containMAXHeight) + startY)/2;
+			posYs = -(DataUtils.absInt(containMAXHeight) + startY)/2;
 			widths = DataUtils.absInt(containMAXHeight) - startY;
 			heights = fw.w;	
 			uiPanel.baseClipRegion = new Vector4(posXs,posYs,heights,widths);

@@ -247,7 +247,7 @@ public class FlauntFashion : BasePanel
             containMAXHeight -= (int)itemlistDes.printedSize.y + 10;
 
 
-            separatorSprite2.transform.localPosition = new Vector3(175, (int)(containMAXHeight )+ 0.5f, 0);
+            separatorSprite2.transform.localPosition = new Vector3(175, containMAXHeight + 0.5f, 0);
 
             containMAXHeight -= 10;
 

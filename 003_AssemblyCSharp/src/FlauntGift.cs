@@ -211,7 +211,7 @@ public class FlauntGift : BasePanel
 
             containMAXHeight -= 10;
 
-            itemPriceText.transform.localPosition = new Vector3(98 + 22, (int)(containMAXHeight+2), 0);
+            itemPriceText.transform.localPosition = new Vector3(98 + 22, containMAXHeight+2, 0);
             moneySprite.transform.localPosition = new Vector3(175, containMAXHeight-5, 0);
 
 

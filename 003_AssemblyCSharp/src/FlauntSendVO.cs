@@ -11,5 +11,5 @@ public class FlauntSendVO
 	/// Defaults to a plain item; the window may later reclassify an item as gift or pet egg from
 	/// its tool type.
 	/// </summary>
-	public int type = (int)FlauntUtil.FLAUNT_ITEM;
+	public int type = FlauntUtil.FLAUNT_ITEM;
 }

@@ -215,7 +215,7 @@ public class FourXiangInfoPanel : MonoBehaviour
         if (leftCount <= 0)
             TimeManager.remove(onFresh);
         if (FubenStarPanel.instance != null)
-            FubenStarPanel.instance.setValue((float)leftCount / (float)total);
+            FubenStarPanel.instance.setValue((float)leftCount / total);
     }
     void OnDestroy()
     {

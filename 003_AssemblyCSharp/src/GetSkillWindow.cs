@@ -11,7 +11,7 @@ public class GetSkillWindow : Window
     /// Size of the window; OnStart centres myContent at w / 2 so children are laid out around the
     /// middle.
     /// </summary>
-    private int w = (int)552;private int h = (int)514;
+    private int w = 552;private int h = 514;
     private GameObject myContent;
     private GameObject moneyGroup;
     private GameObject starObj;

@@ -96,7 +96,7 @@ public class HttpHelper2
 					this.log("start");
 					while (num2 > 0)
 					{
-						num += (long)num2;
+						num += num2;
 						this.loadedSize += num2;
 						this.stream.Write(array, 0, num2);
 						this.stream.Flush();

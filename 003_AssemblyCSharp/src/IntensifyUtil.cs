@@ -323,10 +323,10 @@ using AssemblyCSharp;
 		}
 
 		//计算战斗力
-		tmp += (0.5f - (float)(equipVO.luckValue)/18)*(equipVO.attack_min+proChange["attack"]-(equipVO.attack_max+proChange["attack"]))+(float)equipVO.attack_max+proChange["attack"];
+		tmp += (0.5f - (float)(equipVO.luckValue)/18)*(equipVO.attack_min+proChange["attack"]-(equipVO.attack_max+proChange["attack"]))+equipVO.attack_max+proChange["attack"];
 		// Both defence values are ints, so the halving is integer division: 11 and 12 give 11. HP
 		// counts 1/50 and magic 1/100.
-		tmp += (equipVO.defence_min+proChange["defence"]+(equipVO.defence_max+proChange["defence"]))/2 + (float)(equipVO.hp+proChange["health"]) / 50f + (float)(equipVO.magic+proChange["magic"]) / 100f;
+		tmp += (equipVO.defence_min+proChange["defence"]+(equipVO.defence_max+proChange["defence"]))/2 + (equipVO.hp+proChange["health"]) / 50f + (equipVO.magic+proChange["magic"]) / 100f;
 		// Hit and dodge count double. Crit and toughness count once.
 		tmp += (equipVO.hit+proChange["hit"]) * 2 + (equipVO.dodge+proChange["dodge"]) * 2 + equipVO.crit+proChange["crit"] + equipVO.toughness+proChange["toughness"];
 		

@@ -138,7 +138,7 @@ public class IntensifyWindow : Window
 				label = UICreate.createLabel(content, LanUtil.getValue(100571),150,-190,100,30,20);
 				label.depth = 3;
 				label.name = "currentLabel";
-				currProText = UICreate.createLabel(content, (string)"",0,0,100,30,20);
+				currProText = UICreate.createLabel(content, "",0,0,100,30,20);
 				currProText.name = "currProText";
 				currProText.spacingY = 5;
 				currProText.pivot = UIWidget.Pivot.TopLeft;
@@ -148,7 +148,7 @@ public class IntensifyWindow : Window
 				label = UICreate.createLabel(content, LanUtil.getValue(100572),460,-190,100,30,20);
 				label.depth = 3;
 				label.name = "nextLabel";
-				nextProText = UICreate.createLabel(content, (string)"",0,0,100,30,20);
+				nextProText = UICreate.createLabel(content, "",0,0,100,30,20);
 				nextProText.name = "nextProText";
 				nextProText.spacingY = 5;
 				nextProText.alignment = NGUIText.Alignment.Left;

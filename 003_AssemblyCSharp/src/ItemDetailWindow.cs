@@ -543,7 +543,7 @@ using UnityEngine;
 	     for(int i = 0; i < btnArr.Count; i++)
 	     {
 	    	  Button btn =btnArr[i];
-		        btn.setLocation ((int)(w+btn.width/2), -(int)(i*(btn.height+10)), -10);
+		        btn.setLocation (w+btn.width/2, -(i*(btn.height+10)), -10);
 	     }
 	    }
 		
@@ -554,7 +554,7 @@ using UnityEngine;
 			onUse.setText(LanUtil.getValue("100218"));
 
 			onUse.setSize(buttonSize[0],buttonSize[1]);
-			onUse.setLocation ((int)(w/2), (int)(-h+onUse.height+20), -10);
+			onUse.setLocation (w/2, -h+onUse.height+20, -10);
 			onUse.onClick = onUseClick;
 			onUse.setDepth(1);
 			btnArr.Add(onUse);
@@ -1188,7 +1188,7 @@ using UnityEngine;
 					//装备部位
 					case 8:
 						sendVO.goods_id = System.Convert.ToInt32(_data.id);
-						sendVO.pack_type = (int) PackType.EQUIP_SITE;
+						sendVO.pack_type = PackType.EQUIP_SITE;
 						sendVO.index = _data.index;
 						sendVO.type = (int)GameCommonData.FlaunType.EQUIP;	//部位装备
 						break;

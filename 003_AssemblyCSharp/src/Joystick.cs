@@ -327,8 +327,8 @@ public class Joystick : MonoBehaviour
         }
         else
         {
-            pointVec2.x = (float)bgX + float.Parse((Math.Cos(L * Math.PI / 180) * halfTouchArea).ToString());
-            pointVec2.y = (float)bgY + float.Parse((Math.Sin(L * Math.PI / 180) * halfTouchArea).ToString());
+            pointVec2.x = bgX + float.Parse((Math.Cos(L * Math.PI / 180) * halfTouchArea).ToString());
+            pointVec2.y = bgY + float.Parse((Math.Sin(L * Math.PI / 180) * halfTouchArea).ToString());
             return pointVec2;
         }
     }
