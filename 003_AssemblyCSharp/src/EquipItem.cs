@@ -512,20 +512,20 @@ public class EquipItem : BasePanel
             // depth of 700, its center y is -(700+168)/2 = -434 and its height is 700-168 = 532.
             int boxx = fw.w / 2;
             int boxy = -(DataUtils.absInt(containMAXHeight) + startY) / 2;
-            int boxz = DataUtils.absInt(containMAXHeight) - startY;
+            int boxh = DataUtils.absInt(containMAXHeight) - startY;
             int boxw = fw.w;
             bc =uiPanel.gameObject.AddComponent<BoxCollider>();
             bc.center = new Vector3(boxx, boxy);
-            bc.size = new Vector3(boxw - 20, boxz);
+            bc.size = new Vector3(boxw - 20, boxh);
             // From here on the cursor is clamped to the visible window. The clip region uses 490:
             // center y -(490+168)/2 = -329 and height 322. Everything below, such as the price, is
             // then laid out under the window rather than under the full content.
             containMAXHeight = -defaultHeight;
             boxx = fw.w / 2;
             boxy = -(DataUtils.absInt(containMAXHeight) + startY) / 2;
-            boxz = DataUtils.absInt(containMAXHeight) - startY;
+            boxh = DataUtils.absInt(containMAXHeight) - startY;
             boxw = fw.w;
-            uiPanel.baseClipRegion = new Vector4(boxx, boxy, boxw, boxz);
+            uiPanel.baseClipRegion = new Vector4(boxx, boxy, boxw, boxh);
 
             //添加拖动插件
             dragPanel = uiPanel.gameObject.AddComponent<UIDraggablePanel>();

@@ -12,15 +12,15 @@ public class ErrorUtil
 	public static List<int> filterErrorCode;
 	static ErrorUtil ()
 	{
-		List<int> fEC = new List<int>();
-		fEC.Add(-1002);//{"-1002", "角色不存在"}
-		fEC.Add(-1205);//{"-1205", "英雄不存在"}
-		fEC.Add(-1209);//{"-1209", "英雄主将处于非空闲状态"}
-		fEC.Add(-1210);//{"-1210", "英雄不处于闲置状态中"}
-		fEC.Add(-1225);//{"-1225", "道具不存在"}
-		fEC.Add(-3001);//{"-3001", "玩家未拥有该技能"}
-		fEC.Add(-3002);//{"-3002", "主将非空闲状态"}
-		filterErrorCode = fEC;
+		List<int> codes = new List<int>();
+		codes.Add(-1002);//{"-1002", "角色不存在"}
+		codes.Add(-1205);//{"-1205", "英雄不存在"}
+		codes.Add(-1209);//{"-1209", "英雄主将处于非空闲状态"}
+		codes.Add(-1210);//{"-1210", "英雄不处于闲置状态中"}
+		codes.Add(-1225);//{"-1225", "道具不存在"}
+		codes.Add(-3001);//{"-3001", "玩家未拥有该技能"}
+		codes.Add(-3002);//{"-3002", "主将非空闲状态"}
+		filterErrorCode = codes;
 	}
 	public ErrorUtil ()
 	{

@@ -11,7 +11,7 @@ public class ExitTipsPopup : Window
 	public static ExitTipsPopup instance;
 	
 	private SimpleBg 		title;
-	private SimpleBg		mm;
+	private SimpleBg		tipsBg;
 	private ToolImage[] 	tool;
 	
 	
@@ -34,20 +34,20 @@ public class ExitTipsPopup : Window
 		title_up.depth = 0;
 		title_up.SetDimensions (574, 280);
 
-		mm = UICreate.createSimpleBg (content, UrlManager.GetImagesPath("others/exitTipsBg.png"), 40, -70, 446, 364);
-		// mm and title sit one depth above title_di so they draw over it.
-		mm.depth = title_di.depth + 1;
+		tipsBg = UICreate.createSimpleBg (content, UrlManager.GetImagesPath("others/exitTipsBg.png"), 40, -70, 446, 364);
+		// tipsBg and title sit one depth above title_di so they draw over it.
+		tipsBg.depth = title_di.depth + 1;
 
         title = UICreate.createSimpleBg(content, UrlManager.GetImagesPath("others/exitGameTitle.png"), 345, 15, 416, 62);
         title.depth = title_di.depth + 1;
 
-        UILabel ll = UICreate.createLabel(content, LanUtil.getValue(38), 180 , -40);
-        ll.depth = 3;
-        ll.fontSize = 23;
-        ll.applyGradient = true;
-        ll.effectStyle = UILabel.Effect.None;
-        ll.effectDistance = new Vector2(1f, 1f);
-        ll.gradientBottom = new Color(1, 206.0f / 255, 87.0f / 255);
+        UILabel lbl = UICreate.createLabel(content, LanUtil.getValue(38), 180 , -40);
+        lbl.depth = 3;
+        lbl.fontSize = 23;
+        lbl.applyGradient = true;
+        lbl.effectStyle = UILabel.Effect.None;
+        lbl.effectDistance = new Vector2(1f, 1f);
+        lbl.gradientBottom = new Color(1, 206.0f / 255, 87.0f / 255);
 
 		Button queding = UICreate.createButton (content, LanUtil.getValue(39), 203, -208, 125, 60);
         queding.setDepth(3);
@@ -115,10 +115,10 @@ public class ExitTipsPopup : Window
             title = null;
         }
 
-        if (mm != null)
+        if (tipsBg != null)
         {
-            mm.Unload();
-            mm = null;
+            tipsBg.Unload();
+            tipsBg = null;
         }
 
         if (tool != null)

@@ -485,8 +485,8 @@ public class FECarProxy : PureMVC.Patterns.Proxy {
     }
     
     public void SCarLeftTimeInfo() {
-        BaseCmd cmind = new BaseCmd(10100646);
-        connection.sendMsg(cmind);
+        BaseCmd cmd = new BaseCmd(10100646);
+        connection.sendMsg(cmd);
     }
 
     void RCarLeftTimeInfo(object data) {
@@ -497,8 +497,8 @@ public class FECarProxy : PureMVC.Patterns.Proxy {
     }
 
     public void SFactionExpressEnter() {
-        BaseCmd cmind = new BaseCmd(10400321);
-        connection.sendMsg(cmind);
+        BaseCmd cmd = new BaseCmd(10400321);
+        connection.sendMsg(cmd);
     }
 
 
@@ -510,8 +510,8 @@ public class FECarProxy : PureMVC.Patterns.Proxy {
 
     public void sFactionExpressCarInfo()
     {
-        BaseCmd cmind = new BaseCmd(10400323);
-        connection.sendMsg(cmind);
+        BaseCmd cmd = new BaseCmd(10400323);
+        connection.sendMsg(cmd);
     }
     void rFactionExpressCarInfo(object obj) {
          if(((ByteCode)obj).getErrorCode() == 0){

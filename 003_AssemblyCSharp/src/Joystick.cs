@@ -159,15 +159,15 @@ public class Joystick : MonoBehaviour
         box.enabled = able;
     }
 
-    private static bool el = false;
+    private static bool isLocked = false;
     /// <summary>
     /// 是否被锁定
     /// </summary>
     /// <value><c>true</c> if is location; otherwise, <c>false</c>.</value>
     public static bool isLocation
     {
-        get { return el; }
-        private set { el = value; }
+        get { return isLocked; }
+        private set { isLocked = value; }
     }
 
     /// <summary>
