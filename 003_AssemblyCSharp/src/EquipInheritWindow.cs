@@ -334,15 +334,15 @@ public class EquipInheritWindow : Window
 				list.Add(equipListData);
 			}
 		}
-		if(inheritVo.packType == 1)
+		if(inheritVo.packType == PackCategory.EQUIP_PACK)
 			AppFacade.getInstance().SendNotification("GET_EQUIP_ON_BODY",list);
-		else if(inheritVo.packType == 2)
+		else if(inheritVo.packType == PackCategory.BAG_PACK)
 			AppFacade.getInstance().SendNotification("GET_EQUIP_ON_PACK",list);
 	}
 
 	private void RefreshEquipData(EquipVO vo)
 	{
-		if(vo.packType == 1)
+		if(vo.packType == PackCategory.EQUIP_PACK)
 		{
 			List<object> list = new List<object>();
 			foreach(EquipVO voti in PlayerData.getInstance().data.equipList.Values)
@@ -351,7 +351,7 @@ public class EquipInheritWindow : Window
 			}
 			FilterData(list,vo);
 		}
-		else if(vo.packType == 2)
+		else if(vo.packType == PackCategory.BAG_PACK)
 		{
 			FilterData(PackListUtil.getInstance().GetEquipOnPack(),vo);
 		}
@@ -373,9 +373,9 @@ public class EquipInheritWindow : Window
 			}
 			
 		}
-		if(clickVo.packType == 1)
+		if(clickVo.packType == PackCategory.EQUIP_PACK)
 			AppFacade.getInstance().SendNotification("GET_EQUIP_ON_BODY",newListData);
-		else if(clickVo.packType == 2)
+		else if(clickVo.packType == PackCategory.BAG_PACK)
 			AppFacade.getInstance().SendNotification("GET_EQUIP_ON_PACK",newListData);
 	}
 
@@ -576,7 +576,7 @@ public class EquipInheritWindow : Window
 			for(int i=0;i<equipList.Count;i++)
 			{
 				// Assumes both slots are still filled; a cleared slot would make Value null here.
-				if(equipList[i].Value.packType == 1)
+				if(equipList[i].Value.packType == PackCategory.EQUIP_PACK)
 				{
 					equipList[i].Value = PlayerInfoUtil.equipList[equipList[i].Value.index];
 				}

@@ -732,7 +732,7 @@ public class EquipItem : BasePanel
             {
                 // packType 1 is the equipped view, where each worn slot is checked against the set
                 // rules. In other views only this item's own slot is coloured.
-                if (tempVO.packType == 1) //装备界面
+                if (tempVO.packType == PackCategory.EQUIP_PACK) //装备界面
                 {
                     if (tempVO.suitInfo.upper_is_suit == 1 || tempVO.suitInfo.count == 6)
                     {

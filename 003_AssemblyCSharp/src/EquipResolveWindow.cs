@@ -440,9 +440,9 @@ public class EquipResolveWindow:Window
 		for(int i = 0;i<equipList.Count;i++){
 			if(equipList[i].Value==null){
 				continue;
-			}else if(equipList[i].Value.packType == 1){
+			}else if(equipList[i].Value.packType == PackCategory.EQUIP_PACK){
 				bodyVoList.Add(equipList[i].Value);
-			}else if(equipList[i].Value.packType == 2){
+			}else if(equipList[i].Value.packType == PackCategory.BAG_PACK){
 				packVoList.Add(equipList[i].Value);
 			}
 		}

@@ -586,7 +586,7 @@ public class FactionWarehouseContainer : MonoBehaviour
             foreach (PackUpdateVO temp in vo.uList)
             {
                 packType = temp.packType;
-                if (packType != 2) continue;
+                if (packType != PackCategory.BAG_PACK) continue;
                 else
                 {
                     tmep = PackListUtil.getInstance().getData(temp.index);

@@ -510,7 +510,7 @@ using UnityEngine;
 					break;
 				case 24:
 					CreateInlay();	
-				if (_data.packType == 2)
+				if (_data.packType == PackCategory.BAG_PACK)
 					CreateCompound();
 					break;
 				case 22:
@@ -881,12 +881,12 @@ using UnityEngine;
 		{
 			
 			onInlayBtn= UICreate.createButton(content, "button", (0), (0),125,60);
-			if(_data.packType == 1)
+			if(_data.packType == PackCategory.EQUIP_PACK)
 			{
 				onInlayBtn.setText(LanUtil.getValue("107654"));//卸下
 				onInlayBtn.gameObject.name="unInlayBtn";
 			}
-			else if(_data.packType == 2)
+			else if(_data.packType == PackCategory.BAG_PACK)
 			{
 				onInlayBtn.setText(LanUtil.getValue("107653"));//镶嵌
 				onInlayBtn.gameObject.name="onInlayBtn";
