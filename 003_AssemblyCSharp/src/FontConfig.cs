@@ -17,8 +17,7 @@ public class FontConfig
 	/// </summary>
 	public static string makeColorStr(string str, string color = "FFFFFF")
 	{
-        string result = string.Format(LanUtil.getValue("100222"), color, str);
-		return result;
+		return string.Format(LanUtil.getValue("100222"), color, str);
 	}
 
 	/// <summary>
