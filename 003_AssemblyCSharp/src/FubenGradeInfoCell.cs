@@ -88,7 +88,7 @@ public class FubenGradeInfoCell: MonoBehaviour{
 		}
 	}
 	//设置关卡难度颜色
-	public string setColorLvl(){
+	public string getColorLvl(){
 		if (title.Equals(LanUtil.getValue("102375"))) {
 			return "3ecc22";//普通
 		}else if(title.Equals(LanUtil.getValue("102376"))){
@@ -114,9 +114,9 @@ public class FubenGradeInfoCell: MonoBehaviour{
 		//已经通关
 		if (PlayerData.getInstance().data.lvl >= lvl) {
 			if(str==0){
-				lblLvl.text = string.Format(LanUtil.getValue("110529"),setColorLvl(), id);
+				lblLvl.text = string.Format(LanUtil.getValue("110529"),getColorLvl(), id);
 			}else{
-				lblLvl.text = string.Format(LanUtil.getValue("110530"),setColorLvl(), str, id);
+				lblLvl.text = string.Format(LanUtil.getValue("110530"),getColorLvl(), str, id);
 			}
 			if(title.Equals(LanUtil.getValue("102375"))){
 				is_pass.spriteName="nortxt2";
