@@ -295,7 +295,7 @@ public class GetSkillWindow : Window
     {
         if (!canSend) return;
         var num = PackListUtil.getInstance().getVoInBag(needID.ToString()).counts;
-        if (!GetLevel())
+        if (!HasUnchosenRareBook())
         {
             ManyNoDelay();
         }
@@ -361,7 +361,7 @@ public class GetSkillWindow : Window
     private void ClickSingle(GameObject go)
     {
         if (!canSend) return;
-        if (!GetLevel())
+        if (!HasUnchosenRareBook())
         {
             SingleNoDelay();
         }
@@ -476,7 +476,7 @@ public class GetSkillWindow : Window
     /// True when a shown book has color 4 or above and no book has been chosen yet. The scan stops
     /// at the first item with no data.
     /// </summary>
-    public bool GetLevel()
+    public bool HasUnchosenRareBook()
     {
         bool tempB=false;
         if (itemList == null) return false;
