@@ -185,7 +185,7 @@ public class EquipInheritWindow : Window
 		CheckBox cb = go.GetComponent<CheckBox>();
 		if(GetSelectCount() == 1)
 		{
-			IsCanHandle();
+			UpdateCanHandle();
 			if(cb!=null && cb.Selected)
 			{
 				if(go.name == "1" && baseVo.intensifyLevel<=0)
@@ -204,7 +204,7 @@ public class EquipInheritWindow : Window
 		}
 		else
 		{
-			IsCanHandle();
+			UpdateCanHandle();
 		}
 	}
 
@@ -222,7 +222,7 @@ public class EquipInheritWindow : Window
 	/// The flag becomes true as soon as any selected property exists on the base item, e.g. only
 	/// luck above zero is enough; it stays unchanged if nothing is selected.
 	/// </summary>
-	private void IsCanHandle()
+	private void UpdateCanHandle()
 	{
 		for(int i=0;i<checkList.Count;i++)
 		{
