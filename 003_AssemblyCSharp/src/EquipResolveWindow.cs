@@ -223,12 +223,12 @@ public class EquipResolveWindow:Window
 				continue;
 			}else{
 				putCount ++;
-				if((equipList[i].Value as EquipVO).bind == 0){
+				if((equipList[i].Value as EquipVO).bind == ToolUtil.UN_BIND){
 					// Unbound pieces (bind 0) add their sysPrice to one output id and bind 2
 					// pieces to another. Any other bind value adds no price.
 					resultDic[205910002] = resultDic[205910002]+(equipList[i].Value as EquipVO).sysPrice;
 				}
-				if((equipList[i].Value as EquipVO).bind == 2){
+				if((equipList[i].Value as EquipVO).bind == ToolUtil.BINDED){
 					resultDic[205910001] = resultDic[205910001]+(equipList[i].Value as EquipVO).sysPrice;
 				}
 				for(int j = 0;j<intensifyItems.Count;j++){

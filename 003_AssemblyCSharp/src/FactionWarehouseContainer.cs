@@ -381,7 +381,7 @@ public class FactionWarehouseContainer : MonoBehaviour
         {
             if (!valuePair.Value.isEmpty)
             {
-                if (valuePair.Value.Value.bind == 2)
+                if (valuePair.Value.Value.bind == ToolUtil.BINDED)
                 {
                     valuePair.Value.initMasktexture();
                     setCellLock(valuePair.Value.index, true);
@@ -927,7 +927,7 @@ public class FactionWarehouseContainer : MonoBehaviour
         {
             if (!valuePair.Value.isEmpty)
             {
-                if (valuePair.Value.Value.bind == 2 || (valuePair.Value.Value as ToolVO).auction == 0)
+                if (valuePair.Value.Value.bind == ToolUtil.BINDED || (valuePair.Value.Value as ToolVO).auction == 0)
                 {
                     valuePair.Value.initMasktexture();
                     setCellLock(valuePair.Value.index, true);

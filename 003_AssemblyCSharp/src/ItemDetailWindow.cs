@@ -1010,7 +1010,7 @@ using UnityEngine;
 				// trade or the mail.
 				case 28:
 				// 个人存到帮派
-					if (_data.bind == 2)
+					if (_data.bind == ToolUtil.BINDED)
 						OperateAlert.getInstance().show(LanUtil.getValue(110057));
 					else if(ToolUtil.canPutInFactionWarehouse(_data.id))
 					{
@@ -1024,7 +1024,7 @@ using UnityEngine;
 				// 交易存入
 					if(!PutInAndTakeOut.isSingleItem(_data,"sPutInTrade"))
 					{
-						if (_data.bind != 2)			// 将绑定物品放入交易栏后 将显示非交易物品 并对具体物品进行相关处理
+						if (_data.bind != ToolUtil.BINDED)			// 将绑定物品放入交易栏后 将显示非交易物品 并对具体物品进行相关处理
 							PutInAndTakeOut.getInstance().showWindow(_data,"sPutInTrade",1,true);
 						else
 							OperateAlert.getInstance().show(LanUtil.getValue(110448));
@@ -1058,7 +1058,7 @@ using UnityEngine;
 						OperateAlert.getInstance().show(LanUtil.getValue(110109));
 					else if(!PutInAndTakeOut.isSingleItem(_data,"sTakeOutTrade"))
 					{
-						if (_data.bind != 2)
+						if (_data.bind != ToolUtil.BINDED)
 							PutInAndTakeOut.getInstance().showWindow(_data,"sTakeOutTrade",2,true);
 						else
 							OperateAlert.getInstance().show(LanUtil.getValue(110448));
@@ -1096,7 +1096,7 @@ using UnityEngine;
 		private void onWriteMailClick(GameObject gameObject)
 		{
 			//绑定物品不能赠送
-			if (_data.bind == 2)
+			if (_data.bind == ToolUtil.BINDED)
 			{
 				OperateAlert.getInstance().show(LanUtil.getValue(110020));
 				destroy();
