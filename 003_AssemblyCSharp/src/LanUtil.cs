@@ -77,7 +77,7 @@ public class LanUtil
     public static string StringProfile(params string[] arr)
     {
         StringBuilder sb3 = new StringBuilder();
-        int count = (int)arr.Length;
+        int count = arr.Length;
         for (int i = 0; i < count; ++i)
         {
             sb3.Append(arr[i]);
@@ -92,7 +92,7 @@ public class LanUtil
 	public static string formateStr(params string[] arr)
 	{
 		StringBuilder sb3 = new StringBuilder();
-		int count = (int)arr.Length;
+		int count = arr.Length;
 		for(int i = 0; i < count; ++i)
 		{
 			if(i == 0)

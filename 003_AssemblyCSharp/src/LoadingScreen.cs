@@ -105,7 +105,7 @@ public class LoadProgressBar : MonoBehaviour
 		label.width = 400;
 		// Overrides the width of 400 set just above. The label ends up _max (500) wide.
 		label.SetDimensions(_max, 40);
-		label.color = new Color32((byte)165, (byte)155, (byte)162, (byte)255);
+		label.color = new Color32(165, 155, 162, 255);
 		if (label.bitmapFont == null)
 		{
 			label.fontSize = 25;

@@ -184,7 +184,7 @@ public class LoginAinmation2 : MonoBehaviour
             int scale = 72;
             // On screens narrower than 3:2 the top and bottom bars grow to fill the height left
             // over by the 500-tall background. For example, a height of 768 gives bars of 134.
-            if (((float)Screen.width / (float)Screen.height) < 1.5f)
+            if (((float)Screen.width / Screen.height) < 1.5f)
                 scale = (Screen.height - 500) / 2;
             GameObject fg = new GameObject();
             fg.name = "fg";

@@ -82,7 +82,7 @@ class MESuitPropPanel : MonoBehaviour
         //根据装备模型得到套装的当前颜色
         foreach (EquipVO item in MountEquipUtil.mountEquipDic.Values)
         {
-            object value = item as EquipVO;
+            object value = item;
             if (color > (value as EquipVO).color)
                 color = (value as EquipVO).color;
         }
@@ -91,7 +91,7 @@ class MESuitPropPanel : MonoBehaviour
         // nextColorSuitNum end up twice the piece count; neither is read in this class.
         foreach (EquipVO item in MountEquipUtil.mountEquipDic.Values)
         {
-            object value = item as EquipVO;
+            object value = item;
             if ((value as EquipVO).color== color)
                 currColorSuitNum++;
             if ((value as EquipVO).color == color+1)
@@ -101,14 +101,14 @@ class MESuitPropPanel : MonoBehaviour
         // header.
         foreach (EquipVO item in MountEquipUtil.mountEquipDic.Values)
         {
-            object value = item as EquipVO;
+            object value = item;
             if ((value as EquipVO).color > color)
                 nextColorPlustSuitNum++;
         }
 
         foreach (EquipVO item in MountEquipUtil.mountEquipDic.Values)
         {
-            object value = item as EquipVO;
+            object value = item;
             if ((value as EquipVO).color == color)
                 currColorSuitNum++;
             if ((value as EquipVO).color == color + 1)

@@ -572,7 +572,7 @@ public class MallBuyWindow : Window
 		// quantity.
 		if (numInput.text > data.mallData.left_num && data.mallData.left_num > 0) {
 			OperateAlert.getInstance().show (string.Format (LanUtil.getValue(101029), data.mallData.left_num));
-			numInput.text = (int)data.mallData.left_num;
+			numInput.text = data.mallData.left_num;
 		}
 		
 		setTotalPrice ();
@@ -602,7 +602,7 @@ public class MallBuyWindow : Window
 		priceText.text=LanUtil.getValue("100309");
 		numInput.text =data.counts;
 		if (data.mallData.left_num > 0) {
-			numInput.setMax ((int)data.mallData.left_num);
+			numInput.setMax (data.mallData.left_num);
 		}
 		desLabel.text=data.des;
 		priceText.text=data.mallData.curr_price.ToString();
@@ -651,7 +651,7 @@ public class MallBuyWindow : Window
 				AppFacade.getInstance ().SendNotification ("buyInfo", hs);
 			// The gift-shop check comes after buyInfo is already sent, so a refused gift still
 			// leaves buyInfo set.
-			if(data.mallData.shop_type == (int)MallConfig.typeArr[MallConfig.GIFT_SHOP]){
+			if(data.mallData.shop_type == MallConfig.typeArr[MallConfig.GIFT_SHOP]){
 				if(!enough){
 					OperateAlert.getInstance().show(LanUtil.getValue("102216"));
 					return;
@@ -677,7 +677,7 @@ public class MallBuyWindow : Window
 	{
 		if (numInput.text > data.mallData.left_num && data.mallData.left_num > 0) {
 			OperateAlert.getInstance().show (string.Format (LanUtil.getValue(101029), data.mallData.left_num));
-			numInput.text = (int) data.mallData.left_num;
+			numInput.text = data.mallData.left_num;
 		}
 		//算算总价
 		setTotalPrice ();

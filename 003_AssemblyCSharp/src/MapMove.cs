@@ -92,16 +92,16 @@ public class MapMove
 	{
 		// Point on a circle of radius 300 (90000 = 300 squared): a = sqrt(300^2 - (y - b)^2) - x,
 		// so with x = y = 0 and b = 0, a = 300.
-		this.a = Mathf.Sqrt(90000f - (float)(this.y - this.b) * (float)(this.y - this.b)) - (float)this.x;
-		GlobalVar.map.parent.transform.localPosition = this.loc + new Vector3(this.a * (float)this.flag, this.b, 0f);
+		this.a = Mathf.Sqrt(90000f - (float)(this.y - this.b) * (float)(this.y - this.b)) - this.x;
+		GlobalVar.map.parent.transform.localPosition = this.loc + new Vector3(this.a * this.flag, this.b, 0f);
 		// Steps shrink to 0.2 near the ends so the motion slows where the arc turns.
 		if(DataUtils.absFloat(this.b) > 295f)
 		{
-			this.b -= (float)this.flag * 0.2f;
+			this.b -= this.flag * 0.2f;
 		}
 		else
 		{
-			this.b -= (float)this.flag;
+			this.b -= this.flag;
 		}
 		if(this.flag == 1)
 		{
@@ -125,15 +125,15 @@ public class MapMove
 
 	private void onMove2()
 	{
-		this.a = Mathf.Sqrt(90000f - (float)(this.x - this.b) * (float)(this.x - this.b)) - (float)this.y;
-		GlobalVar.map.parent.transform.localPosition = this.loc + new Vector3(this.b, this.a * (float)this.flag, 0f);
+		this.a = Mathf.Sqrt(90000f - (float)(this.x - this.b) * (float)(this.x - this.b)) - this.y;
+		GlobalVar.map.parent.transform.localPosition = this.loc + new Vector3(this.b, this.a * this.flag, 0f);
 		if(DataUtils.absFloat(this.b) > 295f)
 		{
-			this.b -= (float)this.flag * 0.2f;
+			this.b -= this.flag * 0.2f;
 		}
 		else
 		{
-			this.b -= (float)this.flag;
+			this.b -= this.flag;
 		}
 		if(this.flag == 1)
 		{
@@ -189,7 +189,7 @@ public class MapMove
 				this.flag = 1;
 			}
 		}
-		GlobalVar.map.parent.transform.localPosition = this.loc + new Vector3((float)this.x + this.a, (float)this.y + this.b + 300f, 0f);
+		GlobalVar.map.parent.transform.localPosition = this.loc + new Vector3(this.x + this.a, this.y + this.b + 300f, 0f);
 	}
 
 	/// <summary>

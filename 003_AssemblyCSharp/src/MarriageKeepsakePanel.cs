@@ -468,7 +468,7 @@ public class MarriageKeepsakePanel : MonoBehaviour,ITabbed
             // This only notifies the request. The purchase itself is sent from confirm, and only
             // if the player accepts the dialog.
             AppFacade.getInstance().SendNotification("sFubenAddTimes", table);
-            string msg = string.Format("是否消耗{0}元宝购买次数？", (object)data.buy_time_cost);
+            string msg = string.Format("是否消耗{0}元宝购买次数？", data.buy_time_cost);
             MyAlert.getInstance().showWindow(msg, confirm, "", null, 0, false, 24, 400, 250);
         }
     }
@@ -512,7 +512,7 @@ public class MarriageKeepsakePanel : MonoBehaviour,ITabbed
 
     void ConfirmDivorce()
     {
-        int total = (int)(PlayerData.getInstance().data.moneyData.copper + PlayerData.getInstance().data.moneyData.bind_coppper);
+        int total = PlayerData.getInstance().data.moneyData.copper + PlayerData.getInstance().data.moneyData.bind_coppper;
         AppFacade.getInstance().SendNotification("sDivorce");
         // Opens the marriage window with parameter 2 right after the divorce request.
         AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("GodsentMarriageWindow", 0, 2));
@@ -554,8 +554,8 @@ public class MarriageKeepsakePanel : MonoBehaviour,ITabbed
         int needCopper = JsonUtil.getInt(marryconsumetool, level + ".copper");
         // Spendable money is copper plus bound copper, narrowed to int for the comparison with
         // needCopper.
-        int hasMoney = (int)(PlayerData.getInstance().data.moneyData.copper + PlayerData.getInstance().data.moneyData.bind_coppper);
-        long value = (long)data.keepsake_progress;
+        int hasMoney = PlayerData.getInstance().data.moneyData.copper + PlayerData.getInstance().data.moneyData.bind_coppper;
+        long value = data.keepsake_progress;
         
         Dictionary<string, object> properties = ConfigManager.getInstance().getMiniJson("keepsakeproperties") as Dictionary<string, object>;
         Dictionary<string, object> keepsake = JsonUtil.getMiniObject(properties, data.keepsake_id.ToString()) as Dictionary<string, object>;

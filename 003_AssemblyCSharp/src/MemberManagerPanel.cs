@@ -41,7 +41,7 @@ public class MemberManagerPanel : AssemblyCSharp.FactionBasePanel
 			titleLabel.transform.localPosition = new Vector3(72,-33,0);
 			titleLabel.text = LanUtil.getValue(100714);
 			titleLabel.color = Color.white;
-			titleLabel.effectStyle = (UILabel.Effect)0;
+			titleLabel.effectStyle = UILabel.Effect.None;
 		}
 		if(dragList == null)
 		{

@@ -28,8 +28,8 @@ public class MixSkillPanel : Window {
         base.destroy();
         instance = null;
     }
-    private int w = (int)544;
-    private int h=(int)444;
+    private int w = 544;
+    private int h=444;
 
     public MixSkillPanel()
     {

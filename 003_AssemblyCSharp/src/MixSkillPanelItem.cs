@@ -39,7 +39,7 @@ public class MixSkillPanelItem : MonoBehaviour
 				for (int j = 0; j < 5; j++)
 				{
 					GameObject gameObject = UICreate.createGameObject(base.gameObject, 0f, 0f, 0f);
-					gameObject.transform.localPosition = new Vector3((float)((j - 2) * 100), (float)(-75 - i * 100));
+					gameObject.transform.localPosition = new Vector3((j - 2) * 100, -75 - i * 100);
 					MixMixItem mixMixItem = gameObject.AddComponent<MixMixItem>();
 					mixMixItem.Init();
 					mixMixItem.SetData(list[num4].ToString());
@@ -56,7 +56,7 @@ public class MixSkillPanelItem : MonoBehaviour
 				for (int k = 0; k < 5; k++)
 				{
 					GameObject gameObject = UICreate.createGameObject(base.gameObject, 0f, 0f, 0f);
-					gameObject.transform.localPosition = new Vector3((float)((k - 2) * 100), (float)(-75 - j * 100));
+					gameObject.transform.localPosition = new Vector3((k - 2) * 100, -75 - j * 100);
 					MixMixItem mixMixItem = gameObject.AddComponent<MixMixItem>();
 					mixMixItem.Init();
 					mixMixItem.SetData(list[num4].ToString());
@@ -69,7 +69,7 @@ public class MixSkillPanelItem : MonoBehaviour
 			for (int j = 0; j < num3; j++)
 			{
 				GameObject gameObject = UICreate.createGameObject(base.gameObject, 0f, 0f, 0f);
-				gameObject.transform.localPosition = new Vector3((float)((j - 2) * 100), (float)(-75 - i * 100));
+				gameObject.transform.localPosition = new Vector3((j - 2) * 100, -75 - i * 100);
 				MixMixItem mixMixItem = gameObject.AddComponent<MixMixItem>();
 				mixMixItem.Init();
 				mixMixItem.SetData(list[num4].ToString());

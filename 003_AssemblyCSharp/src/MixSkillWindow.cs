@@ -238,10 +238,10 @@ public class MixSkillWindow : Window
         {
             // Index Level in needName and needCount. Both lists must have an entry for every level
             // the config can yield.
-            this.lblTool.text = FontConfig.makeColorStr(this.toolVO.name, MixSkillWindow.QuasInt[(int)this.toolVO.color].ToString());
+            this.lblTool.text = FontConfig.makeColorStr(this.toolVO.name, MixSkillWindow.QuasInt[this.toolVO.color].ToString());
             Dictionary<string, object> dictionary = ConfigManager.getInstance().getMiniJson("petSkill") as Dictionary<string, object>;
-            string text = (JsonUtil.getMiniObject(dictionary, "needName") as List<object>)[(int)MixDataCenter.Instance.Level].ToString();
-            string text2 = (JsonUtil.getMiniObject(dictionary, "needCount") as List<object>)[(int)MixDataCenter.Instance.Level].ToString();
+            string text = (JsonUtil.getMiniObject(dictionary, "needName") as List<object>)[MixDataCenter.Instance.Level].ToString();
+            string text2 = (JsonUtil.getMiniObject(dictionary, "needCount") as List<object>)[MixDataCenter.Instance.Level].ToString();
             this.lblNeedTool.text = string.Format("需要材料:[00ff00]{0}x{1}[-]", text, text2);
         }
 		this.SetPackData();

@@ -326,7 +326,7 @@ public class MountEquipCompareItem : BasePanel
             separatorSprite6.gameObject.SetActive(true);
             for (int i = 0; i < tempVO.superInfo.Count; i++)
             {
-                EquipWashGroupVO groupVO = tempVO.superInfo[i] as EquipWashGroupVO;
+                EquipWashGroupVO groupVO = tempVO.superInfo[i];
                 itemSuperProText.text += HtmlUtil.Color(IntensifyUtil.switchProStringToName(groupVO.attribute_type) + ":", "00ff00")
                     + groupVO.currPro + "（" + groupVO.minPro + "-" + groupVO.maxPro + "）";
                 if (i < tempVO.superInfo.Count - 1)
@@ -352,7 +352,7 @@ public class MountEquipCompareItem : BasePanel
                 // indexes end the row with a newline. Example with 3 entries: "A  B\nC  ".
                 for (int i = 0; i < tempVO.washInfo.currWashInfo.Count; i++)
                 {
-                    EquipWashGroupVO groupVO = tempVO.washInfo.currWashInfo[i] as EquipWashGroupVO;
+                    EquipWashGroupVO groupVO = tempVO.washInfo.currWashInfo[i];
                     itemWashLabel.text += HtmlUtil.Color(IntensifyUtil.switchProStringToName(groupVO.attribute_type) + ":" + groupVO.currPro, ToolUtil.QuasInt[groupVO.color]);
                     if (i % 2 != 0)
                         itemWashLabel.text += "\n";

@@ -556,9 +556,9 @@ public class MountEquipItem: BasePanel
 						int showNumLower;
 						int showNumHigher;
 
-						showNumLower = (int)(tempEquip.intensifyLevel != 0 ? JsonUtil.getInt(config1, proOfPart[k] + "." + (tempEquip.intensifyLevel -1) + ".0") : 0);
+						showNumLower = tempEquip.intensifyLevel != 0 ? JsonUtil.getInt(config1, proOfPart[k] + "." + (tempEquip.intensifyLevel -1) + ".0") : 0;
 
-						showNumHigher = (int)(tempEquip.intensifyLevel != 0 ? JsonUtil.getInt(config1, proOfPart[k] + "." + (tempEquip.intensifyLevel -1)+ ".1") : 0);
+						showNumHigher = tempEquip.intensifyLevel != 0 ? JsonUtil.getInt(config1, proOfPart[k] + "." + (tempEquip.intensifyLevel -1)+ ".1") : 0;
 
 						if (proOfPart[k] == pro) {
 							if (DataUtils.absInt(showNumLower - showNumHigher) == 0)

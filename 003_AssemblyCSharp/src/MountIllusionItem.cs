@@ -77,9 +77,9 @@ public class MountIllusionItem : MonoBehaviour
 		{
 			// last_sec is split into days, hours and minutes. For example, 90061 s gives 1 day, 1
 			// hour, 1 minute.
-			int day = (int) data.last_sec/(3600*24);
-			int house = (int)data.last_sec/(3600)%24;
-			int minute = (int)data.last_sec/(60)%60;
+			int day = data.last_sec/(3600*24);
+			int house = data.last_sec/(3600)%24;
+			int minute = data.last_sec/(60)%60;
 			timeStr = string.Format(LanUtil.getValue(110752),day,house,minute);
 			timeStr = "[00ff00]" + timeStr + "[-]" ;
 		}

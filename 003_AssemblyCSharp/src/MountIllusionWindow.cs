@@ -277,7 +277,7 @@ public class MountIllusionWindow : Window {
         string effectUrl = UrlManager.ModelPath(id.ToString(), "mounts");
         currShowId = id;
         // setEffect runs once the model is created and replaces older models and effects.
-        mount = (UIEffect)UICreate.createEffect(content, effectUrl, 0, 0, 0,  setEffect);
+        mount = UICreate.createEffect(content, effectUrl, 0, 0, 0,  setEffect);
         mountList.Add(mount.gameObject);
         mountCleanList.Add(effectUrl);
         // Position, rotation and scale are read per skin from the config under keys of the form
@@ -381,7 +381,7 @@ public class MountIllusionWindow : Window {
             if (target == null) {
                 yield break;
             }
-            UIEffect ef = (UIEffect)UICreate.createEffect(target.gameObject, url);
+            UIEffect ef = UICreate.createEffect(target.gameObject, url);
             mountCleanList.Add(url);
             // The effect's rotation is zeroed so that it follows the bone's orientation.
             ef.transform.localEulerAngles = Vector3.zero;

@@ -11,7 +11,7 @@ public class MuLawDecoder
         muLawToPcmMap = new short[256];
         for (byte i = 0; i < 255; i++)
         {
-            muLawToPcmMap[(int)i] = MuLawDecoder.Decode(i);
+            muLawToPcmMap[i] = MuLawDecoder.Decode(i);
         }
     }
 

@@ -100,14 +100,14 @@ public class MyAlert : Window
 		MyAlert.desLabel.overflowMethod = UILabel.Overflow.ShrinkContent;
 		MyAlert.desLabel.SetDimensions(this.w - 65, MyAlert.txtHeight);
 		// A 200-high alert places the text 15 units higher than other sizes.
-		MyAlert.desLabel.transform.localPosition = new Vector3((float)(this.w / 2), (float)(((this.h == 200) ? -55 : -70) + MyAlert.txtYOffset), 0f);
+		MyAlert.desLabel.transform.localPosition = new Vector3(this.w / 2, ((this.h == 200) ? -55 : -70) + MyAlert.txtYOffset, 0f);
 		this.titlelabel = UICreate.createBlackLabel(this.content, string.Empty, 150, 23, 100, 30, 20);
 		this.titlelabel.name = "Titlelabel";
 		this.titlelabel.fontSize = 26;
 		this.titlelabel.text = MyAlert.titleStr;
 		this.titlelabel.pivot = UIWidget.Pivot.Center;
 		this.titlelabel.alignment = NGUIText.Alignment.Center;
-		this.titlelabel.transform.localPosition = new Vector3((float)(this.w / 2), 15f, 0f);
+		this.titlelabel.transform.localPosition = new Vector3(this.w / 2, 15f, 0f);
 		this.okBtn = UICreate.createButton(this.content, "button", 0, 0, 125, 60, 24);
 		this.okBtn.setText(MyAlert.OK_STR);
 		this.okBtn.setLocation(this.w / 2, -155, -10);
@@ -159,7 +159,7 @@ public class MyAlert : Window
 			this.updateReaderQ(this.ReaderQValue);
 		}
 		this.setPanelLocation(new Vector3(0f, 0f, -150f));
-		this.setLocation((float)(-this.w / 2), (float)(this.h / 2), -400f);
+		this.setLocation(-this.w / 2, this.h / 2, -400f);
 		this.z = -500;
 		this.okBtn.updateLabelZ(0f);
 		base.setParentDepth(PopupUtil.getNewDepth());

@@ -91,7 +91,7 @@ public class NewBieTransfer : Popup
 		base.OnLaterStart();
 		// Centers the window by shifting it left by half its width and up by half its height, e.g.
 		// 350x290 gives (-175, 145).
-		this.gameObject.transform.localPosition = new Vector3((float)(-this.w / 2), this.h / 2, 0);
+		this.gameObject.transform.localPosition = new Vector3(-this.w / 2, this.h / 2, 0);
 	}
 
 	public void showWindow(NewBieMapVo vo)

@@ -116,7 +116,7 @@ public class NoMoreTipsWindow : Window
 	{
 		base.OnLaterStart();
 		this.updateReaderQ(3460);
-		this.setLocation((float)(-this.w / 2), (float)(this.h / 2), -400f);
+		this.setLocation(-this.w / 2, this.h / 2, -400f);
 	}
 
 	private void init()
@@ -239,7 +239,7 @@ public class NoMoreTipsWindow : Window
 	public override void show()
 	{
 		base.show();
-		this.setLocation((float)(-this.w / 2), (float)(this.h / 2), -400f);
+		this.setLocation(-this.w / 2, this.h / 2, -400f);
 	}
 
 	public void setDesText(string str)

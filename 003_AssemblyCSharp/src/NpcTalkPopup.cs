@@ -645,17 +645,17 @@ public class NpcTalkPopup : Popup
         usData2.IsUI = true;
         usData2.dir = 0;
         playerModel = new ModelPlayer();
-        Vector3 vector = new Vector3(350f, -172f, (float)LAYER_3);
+        Vector3 vector = new Vector3(350f, -172f, LAYER_3);
         switch (PlayerData.getInstance().data.career)
         {
             case 1:
-                vector = new Vector3(344f, -120f, (float)LAYER_3);
+                vector = new Vector3(344f, -120f, LAYER_3);
                 break;
             case 2:
-                vector = new Vector3(339f, -121f, (float)LAYER_3);
+                vector = new Vector3(339f, -121f, LAYER_3);
                 break;
             case 3:
-                vector = new Vector3(344f, -148f, (float)LAYER_3);
+                vector = new Vector3(344f, -148f, LAYER_3);
                 break;
         }
         playerModel.init(base.gameObject, vector, new Vector3(10f, 180f, 0f), usData2, null, 2f);

@@ -53,7 +53,7 @@ public class OnBuyWindow :Window{
 
         #region 初始化背包物品信息
         GameObject itemImageObject = new GameObject();
-        itemImage = ((GameObject)itemImageObject).AddComponent<ToolImage>();
+        itemImage = itemImageObject.AddComponent<ToolImage>();
         itemImageObject.name = "itemImage";
         itemImageObject.transform.parent = content.transform;
         itemImage.setSize(PackUtil.packImageWidth, PackUtil.packImageHeight);

@@ -57,7 +57,7 @@ public class OnContinueWindow : Window
         titleLabel.fontSize = 22;
         #region 初始化背包物品信息
         GameObject itemImageObject = new GameObject();
-        itemImage = ((GameObject)itemImageObject).AddComponent<ToolImage>();
+        itemImage = itemImageObject.AddComponent<ToolImage>();
         itemImageObject.name = "itemImage";
         itemImage.ShowSingleGrid = true;
         itemImageObject.layer = content.layer;

@@ -62,7 +62,7 @@ public class OnSaleWindow : Window
         titleLabel.name = "titleLabel";
         #region 初始化背包物品信息
         GameObject itemImageObject = new GameObject();
-        itemImage = ((GameObject)itemImageObject).AddComponent<ToolImage>();
+        itemImage = itemImageObject.AddComponent<ToolImage>();
         itemImageObject.name = "itemImage";
         itemImage.ShowSingleGrid = true;
         itemImageObject.layer = content.layer;

@@ -26,7 +26,7 @@ public class OpenBoxTipsPanel : Window
 	{
 		string atlasUrl = UrlManager.ModuleAtlasPath ("openbox", "", "uiatlas");
 		atlasUrl = atlasUrl.Replace ("?", "");
-		LoadManager.getInstance ().LoadModuleResource (atlasUrl, loadAtlasSuccess, null, null, null, (int)LoadType.UIATLAS);
+		LoadManager.getInstance ().LoadModuleResource (atlasUrl, loadAtlasSuccess, null, null, null, LoadType.UIATLAS);
 		yield return 0;
 	}
 	

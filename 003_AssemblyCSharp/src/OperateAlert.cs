@@ -53,12 +53,12 @@ public class OperateAlert
         GameObject topCom = DataUtils.getAnchorUIGo;
         UIPanel uiPanel = NGUITools.AddChild<UIPanel>(DataUtils.TopCamera);
         uiPanel.name = "OperateAlert";
-        uiPanel.transform.localPosition = new Vector3(0, (float)startY, -3000);
+        uiPanel.transform.localPosition = new Vector3(0, startY, -3000);
         uiPanel.transform.localScale = Vector3.one;
         uiPanel.depth = 600;
         uiPanel.alpha = 0.0f;
         CreateOperateAlert(uiPanel.gameObject,message,false);
-        dic[uiPanel] = (float)DELAY;
+        dic[uiPanel] = DELAY;
         // The newest message goes in at index 0, so older ones have larger indexes and higher
         // resting slots.
         txts.Insert(0, uiPanel);
@@ -126,7 +126,7 @@ public class OperateAlert
 
                 if (tran.localPosition.y >= endY + i * space)
 				{
-					txts[i].transform.localPosition = new Vector3(0f, (float)(endY + i * space), -300);
+					txts[i].transform.localPosition = new Vector3(0f, endY + i * space, -300);
 				}
 
 			}

@@ -136,7 +136,7 @@ public class OtherIconPanel
 		{
 			if (this.iconList[i].gameObject.activeSelf)
 			{
-				Vector2 v = new Vector3((float)(-125 + (this.IconWidth + this.IconPadding) * (num % 4)), (float)(40 - num / 4 * 80), 0f);
+				Vector2 v = new Vector3(-125 + (this.IconWidth + this.IconPadding) * (num % 4), 40 - num / 4 * 80, 0f);
 				this.iconList[i].setLocation(v.x, v.y, -10f);
 				this.bg.SetDimensions(325, 100 + num / 4 * 80);
 				num++;
@@ -147,7 +147,7 @@ public class OtherIconPanel
 	{
 		// Initial spot uses the total count and -120, not the -125 used by ResetAllIconPos;
 		// IconOpenSwitch below repositions everything at once.
-		Vector2 vector = new Vector3((float)(-120 + (this.IconWidth + this.IconPadding) * (this.iconList.Count % 4)), (float)(40 - this.iconList.Count / 4 * 80), 0f);
+		Vector2 vector = new Vector3(-120 + (this.IconWidth + this.IconPadding) * (this.iconList.Count % 4), 40 - this.iconList.Count / 4 * 80, 0f);
 		this.bg.SetDimensions(325, 100 + this.iconList.Count / 4 * 80);
 		CustomInlayButton inlayIcon = MainWinUtil.getInlayIcon(this.content, name, "icon_" + name, "click_Mask", "", this.IconWidth, this.IconHeight, (int)vector.x, (int)vector.y, true);
 		inlayIcon.setDepth(5);
@@ -190,7 +190,7 @@ public class OtherIconPanel
 	}
 	public void SetLocation(int x, int y, int z = 0)
 	{
-		this.content.gameObject.transform.localPosition = new Vector3((float)x, (float)y, (float)z);
+		this.content.gameObject.transform.localPosition = new Vector3(x, y, z);
 	}
 	protected bool isEnoughLv(int lv)
 	{

@@ -65,7 +65,7 @@ public class OtherPlayerInfoPanel : MonoBehaviour
             packImage.name = LanUtil.StringProfile(new string[] { equipImage, i.ToString() });
             packImage.layer = gameObject.layer;
             packImage.transform.parent = gameObject.transform;
-            image.setSize((int)PackUtil.packImageWidth, (int)PackUtil.packImageHeight);
+            image.setSize(PackUtil.packImageWidth, PackUtil.packImageHeight);
             image.setLocation(btnPos[i - 1, 0], btnPos[i - 1, 1], 0);
             image.setPackImageDepth(5);
             image.showItemCount = false;

@@ -748,7 +748,7 @@ public class PackListContainerClone :MonoBehaviour
 		PackImage pi;
 		foreach (PackUpdateVO vo1 in vo.uList)
 		{
-			pvo = vo1 as PackUpdateVO;
+			pvo = vo1;
 			packType = pvo.packType;
 			// Only ADD updates with packType 2 are handled in place. A new item with no visible
 			// cell forces a full refresh. Other update types reduce the count and refresh only
@@ -1265,7 +1265,7 @@ public class PackListContainerClone :MonoBehaviour
 		{
 			// The cell is brought forward in z so the guide highlight draws over its neighbours.
 			pack.transform.localPosition += new Vector3(0, 0, -90);
-			NewBieUtil.ShowGuiding(pack, (VoidCallback)null, 1, 0.01f);
+			NewBieUtil.ShowGuiding(pack, null, 1, 0.01f);
 		}
 	}
 	
