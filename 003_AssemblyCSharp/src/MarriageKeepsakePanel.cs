@@ -102,8 +102,8 @@ public class MarriageKeepsakePanel : MonoBehaviour,ITabbed
             leftSprite.gameObject.SetActive(false);
             // NGUI delivers clicks only to objects with a collider, so the portrait needs this box
             // to receive onClick.
-            BoxCollider dd = leftSprite.gameObject.AddComponent<BoxCollider>();
-            dd.size = new Vector3(80, 80);
+            BoxCollider box = leftSprite.gameObject.AddComponent<BoxCollider>();
+            box.size = new Vector3(80, 80);
             UIEventListener.Get(leftSprite.gameObject).onClick = delegate (GameObject g)
             {
                 // The left portrait always shows the local player, so it uses the player's own
@@ -119,8 +119,8 @@ public class MarriageKeepsakePanel : MonoBehaviour,ITabbed
             rightSprite.name = "rightSprite";
             rightSprite.SetDimensions(80, 80);
             rightSprite.gameObject.SetActive(false);
-            BoxCollider dd = rightSprite.gameObject.AddComponent<BoxCollider>();
-            dd.size = new Vector3(80, 80);
+            BoxCollider box = rightSprite.gameObject.AddComponent<BoxCollider>();
+            box.size = new Vector3(80, 80);
             UIEventListener.Get(rightSprite.gameObject).onClick = delegate (GameObject g)
             {
                 // A click can come before the first SetData, when there is no partner id yet.
@@ -135,8 +135,8 @@ public class MarriageKeepsakePanel : MonoBehaviour,ITabbed
         {
             intimacyImage = UICreate.createUISprite(gameObject, "red", 198, -107, null, uiAtlas);
             intimacyImage.name = "intimacyImage";
-            BoxCollider dd = intimacyImage.gameObject.AddComponent<BoxCollider>();
-            dd.size = new Vector3(80, 80);
+            BoxCollider box = intimacyImage.gameObject.AddComponent<BoxCollider>();
+            box.size = new Vector3(80, 80);
             UIEventListener.Get(intimacyImage.gameObject).onClick = delegate (GameObject g)
             {
                 MarryUtil.selectedUserId = this.data.partner_id;
@@ -439,11 +439,11 @@ public class MarriageKeepsakePanel : MonoBehaviour,ITabbed
         // the heart named "3" reads the "4.defence", "4.tenacity" and "4.dodge" entries of this
         // keepsake.
         String def = JsonUtil.getString(keepsake, (int.Parse(g.name) + 1) + ".defence");
-        String stre = JsonUtil.getString(keepsake, (int.Parse(g.name) + 1) + ".tenacity");
+        String tenacity = JsonUtil.getString(keepsake, (int.Parse(g.name) + 1) + ".tenacity");
         String dodeg = JsonUtil.getString(keepsake, (int.Parse(g.name) + 1) + ".dodge");
         string header = "增加角色{0}{1}点\n";
         string message = string.Format("1、" + header, LanUtil.getValue(100511), def) +
-                         string.Format("2、" + header, LanUtil.getValue(100514), stre) +
+                         string.Format("2、" + header, LanUtil.getValue(100514), tenacity) +
                          string.Format("3、" + header, LanUtil.getValue(100516), dodeg);
         TipsPanel.getInstance().ShowWindow(message,"属性加成",300,200,20);
     }
@@ -561,14 +561,14 @@ public class MarriageKeepsakePanel : MonoBehaviour,ITabbed
         Dictionary<string, object> keepsake = JsonUtil.getMiniObject(properties, data.keepsake_id.ToString()) as Dictionary<string, object>;
         // Stats shown on the keepsake icon come from the next level's row: level 2 shows row "3".
         String def = JsonUtil.getString(keepsake, (data.keepsake_level + 1) + ".defence");
-        String stre = JsonUtil.getString(keepsake, (data.keepsake_level + 1) + ".tenacity");
+        String tenacity = JsonUtil.getString(keepsake, (data.keepsake_level + 1) + ".tenacity");
         String dodeg = JsonUtil.getString(keepsake, (data.keepsake_level + 1) + ".dodge");
 
         ToolVO _temp = MoreUtil.PackVo(data.keepsake_id.ToString());
         PackInfoVO current = PackListUtil.getInstance().getDragInfoVO(consumeId);
         toolVo = MoreUtil.PackVo(consumeId);
 
-        KeepsakeVO k = new KeepsakeVO(def, stre, dodeg, _temp);
+        KeepsakeVO k = new KeepsakeVO(def, tenacity, dodeg, _temp);
         keepsakeSprite.Value = k;
         keepsakeNameLabel.text = _temp.name;
         keepsakelevellbl.text = "+" + data.keepsake_level.ToString();

@@ -122,11 +122,11 @@ public class NewbieTime : MonoBehaviour
 
 	private void initWeaponEffect (AssemblyCSharp.LoadParam param)
 	{
-		int dd = param.url.LastIndexOf ("/");
-		int se = param.url.LastIndexOf (".");
+		int slashIndex = param.url.LastIndexOf ("/");
+		int dotIndex = param.url.LastIndexOf (".");
 		// Takes the asset name from the URL, between the last '/' and the last '.'; e.g.
 		// "a/b/nan_WP_01_1.unity3d" gives "nan_WP_01_1".
-		string url = param.url.Substring (dd + 1, se - dd - 1);
+		string url = param.url.Substring (slashIndex + 1, dotIndex - slashIndex - 1);
 		// The weapon may be gone by the time a load finishes; the bundle is still released.
 		if (wea == null) {
 			AssemblyCSharp.LoadManager.getInstance ().removeResource (param.url);

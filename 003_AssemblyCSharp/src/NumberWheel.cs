@@ -105,15 +105,15 @@ public class NumberWheel : Window
     {
         // Splits the maximum into digits, e.g. 347 gives 3, 4 and 7, and scrolls each wheel to its
         // digit.
-        int HNum = maxNumber / 100;
-        int SNum = maxNumber % 100 / 10;
-        int ANum = maxNumber % 100 % 10;
+        int hundreds = maxNumber / 100;
+        int tens = maxNumber % 100 / 10;
+        int units = maxNumber % 100 % 10;
         if (leftPanel != null)
-            SpringPanel.Begin(uipLeft.gameObject, new Vector3(30, 5 + 80 * HNum, 0), 15f);
+            SpringPanel.Begin(uipLeft.gameObject, new Vector3(30, 5 + 80 * hundreds, 0), 15f);
         if (middlePanel != null)
-            SpringPanel.Begin(uipMiddle.gameObject, new Vector3(125, 5 + 80 * SNum, 0), 15f);
+            SpringPanel.Begin(uipMiddle.gameObject, new Vector3(125, 5 + 80 * tens, 0), 15f);
         if (rightPanel != null)
-            SpringPanel.Begin(uipRight.gameObject, new Vector3(215, 5 + 80 * ANum, 0), 15f);
+            SpringPanel.Begin(uipRight.gameObject, new Vector3(215, 5 + 80 * units, 0), 15f);
         // The wheel opens on the maximum, so confirming without dragging returns maxNumber.
         NumberWheel.selectValue = maxNumber;
     }
@@ -181,7 +181,7 @@ public class NumberWheel : Window
         middleGrid.transform.parent = middlePanel.transform;
         middleGrid.transform.localPosition = new Vector3(0f, -30, -1);
         middleGrid.transform.localScale = Vector3.one;
-        UICenterOnChild cocLeft = middleGrid.AddComponent<UICenterOnChild>();
+        UICenterOnChild cocMiddle = middleGrid.AddComponent<UICenterOnChild>();
         UIScrollView uipScrollmiddle = middlePanel.GetComponent<UIScrollView>();
         uipScrollmiddle.onDragFinished = (UIScrollView.OnDragFinished)Delegate.Combine(uipScrollmiddle.onDragFinished, new UIScrollView.OnDragFinished(DragFinishedEvent));
 
@@ -211,7 +211,7 @@ public class NumberWheel : Window
         rightGrid.transform.parent = rightPanel.transform;
         rightGrid.transform.localPosition = new Vector3(0f, -30, -1);
         rightGrid.transform.localScale = Vector3.one;
-        UICenterOnChild cocLeft = rightGrid.AddComponent<UICenterOnChild>();
+        UICenterOnChild cocRight = rightGrid.AddComponent<UICenterOnChild>();
         UIScrollView uipScrollRight = rightPanel.GetComponent<UIScrollView>();
         uipScrollRight.onDragFinished = (UIScrollView.OnDragFinished)Delegate.Combine(uipScrollRight.onDragFinished, new UIScrollView.OnDragFinished(DragFinishedEvent));
 
@@ -267,25 +267,25 @@ public class NumberWheel : Window
         float currentM = DataUtils.absFloat(tran2.localPosition.y);
         Transform tran3 = rightPanel.transform;
         float currentR = DataUtils.absFloat(tran3.localPosition.y);
-        int LH = 0, MS = 0, RA = 0, num = 0;
+        int hundreds = 0, tens = 0, units = 0, num = 0;
         for (int i = 0; i < 10; i++)
         {
             // A wheel counts as resting on digit i when its y is within 5 of 5 + 80 * i; a wheel
             // that matches nothing reads as 0.
             if (DataUtils.absFloat(DataUtils.absInt((5 + 80 * i)) - currentL) < 5f)
             {
-                LH = i;
+                hundreds = i;
             }
             if (DataUtils.absFloat(DataUtils.absInt((5 + 80 * i)) - currentM) < 5f)
             {
-                MS = i;
+                tens = i;
             }
             if (DataUtils.absFloat(DataUtils.absInt((5 + 80 * i)) - currentR) < 5f)
             {
-                RA = i;
+                units = i;
             }
         }
-        num = LH * 100 + MS * 10 + RA;
+        num = hundreds * 100 + tens * 10 + units;
         NumberWheel.selectValue = num;
         // A value above the maximum is clamped, e.g. max 250 with 3-9-9 picked gives 250;
         // minNumber is not applied.
