@@ -679,7 +679,7 @@ public class MountEquipCompareItem : BasePanel
                     // 4, level of at least 20, the set's color, and a level that is at least the
                     // set level or equal to it depending on is_min_level. For any other packType,
                     // only this item's own part is colored.
-                    if (tempVO.packType == 1)
+                    if (tempVO.packType == PackCategory.EQUIP_PACK)
                     {
                         if (tempVO.suitInfo.upper_is_suit == 1)
                         {

@@ -645,7 +645,7 @@ public class MountEquipItem: BasePanel
 		for (int i =1; i < ToolUtil.partLabel.Length; i++) {
 			//可穿装备是否和强化属性一致
 			if (IntensifyUtil.GetPropertyNameByPart(i) == ProType) {
-				if (tempVO.packType == 1) {
+				if (tempVO.packType == PackCategory.EQUIP_PACK) {
 					if (tempVO.suitInfo.upper_is_suit == 1 || tempVO.suitInfo.count == 6) {
 						str += FontConfig.makeColorStr(ToolUtil.partLabel[i], ToolUtil.QuasInt[color]) + " ";
 					}else {

@@ -100,7 +100,7 @@ public class PackCellImage : PackImage
     {
         // Pack type 2 with a locked cell asks the server for unlock info, marking the request as
         // coming from a click.
-        if (packType == 2 && bgType.Equals((int)BGType.UNUSE))
+        if (packType == PackCategory.BAG_PACK && bgType.Equals((int)BGType.UNUSE))
         {
             Hashtable hash = new Hashtable();
             hash.Add("packType", 2);
@@ -110,7 +110,7 @@ public class PackCellImage : PackImage
             destoryUnuseEffect();
             AudioUtil.playClickBtnSound();
         }
-        if (packType == 5&& bgType.Equals((int)BGType.UNUSE))
+        if (packType == PackCategory.WAREHOUSE_PACK&& bgType.Equals((int)BGType.UNUSE))
         {
             // Pack type 5 unlocks the warehouse only for cell type 22; cell type 27 shows a
             // message instead.

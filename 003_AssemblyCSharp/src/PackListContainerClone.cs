@@ -756,7 +756,7 @@ public class PackListContainerClone :MonoBehaviour
 			switch (vo.type)
 			{
 			case UpdateConfig.ADD:
-				if (packType != 2)
+				if (packType != PackCategory.BAG_PACK)
 					continue;
 				toolVo = PackListUtil.getInstance().getData(pvo.index);
 				if (toolVo == null)

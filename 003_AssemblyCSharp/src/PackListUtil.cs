@@ -386,7 +386,7 @@ public class PackListUtil
 	public void updateCount(IToolVO vo)
 	{
 		// Only packType 2 items at an index from 1 up to the table size are applied.
-		if(_packList == null || _packList.Count < vo.index || vo.index <= 0 || vo.packType != 2)return;
+		if(_packList == null || _packList.Count < vo.index || vo.index <= 0 || vo.packType != PackCategory.BAG_PACK)return;
 		IToolVO iVo = _packList[vo.index] as IToolVO;
 		if(iVo == null){
 			_packList[vo.index] = vo;
