@@ -67,8 +67,7 @@ using AssemblyCSharp;
 	}
 
 	private List<object> GetFubenGrade(){
-		List<object> data=JsonUtil.getMiniObject(config,string.Format("{0}.grade",configId)) as List<object>;
-		return data;
+		return JsonUtil.getMiniObject(config,string.Format("{0}.grade",configId)) as List<object>;
 	}
 	/// <summary>
 	/// 需要战力
@@ -85,8 +84,7 @@ using AssemblyCSharp;
 	/// <returns></returns>
 	private List<object> GetAward(int level)
 	{
-		List<object> awardList=JsonUtil.getMiniObject(config, string.Format("{0}.awardUI.{1}", configId,level))as List<object>;
-		return awardList;
+		return JsonUtil.getMiniObject(config, string.Format("{0}.awardUI.{1}", configId,level))as List<object>;
 	}
 	
 	/// <summary>

@@ -515,14 +515,12 @@ public class PackListUtil
 		if(hasTotalCopper >= needBindCopper)
 			return 0;
 		
-		int needGold = needBindCopper - hasTotalCopper;
+		int lackCopper = needBindCopper - hasTotalCopper;
 		
 		float goldToCopper = JsonUtil.getInt(IntensifyConfig.getConfig(),"money_exchange_rate.gold_to_bind_copper") * 1.0f;
 		
 		// Rate is made float so the division keeps its fraction before rounding up; a zero rate
 		// would give infinity here.
-		int buyCopper = (int)System.Math.Ceiling(needGold / goldToCopper);
-		
-		return buyCopper;
+		return (int)System.Math.Ceiling(lackCopper / goldToCopper);
 	}
 }
