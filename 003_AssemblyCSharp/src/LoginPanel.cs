@@ -10,9 +10,9 @@ public class LoginPanel : MonoBehaviour
         // The UI is scaled to a 960×640 design. Wide screens fit the height and narrower screens
         // fit the width, so the whole layout stays visible.
         if ((double)Screen.width / Screen.height >= 1.5)
-            GlobalVar.scaleRatio = Screen.height / (float)640;
+            GlobalVar.scaleRatio = Screen.height / 640f;
         else
-            GlobalVar.scaleRatio = Screen.width / (float)960;
+            GlobalVar.scaleRatio = Screen.width / 960f;
         SimpleBg bg = UICreate.createSimpleBg(this.gameObject, "", 0, 0, (int)(Screen.width / GlobalVar.scaleRatio), (int)(Screen.height / GlobalVar.scaleRatio), 0);
         bg.Url = UrlManager.GetImagesPath("loading/login_bg.jpg");
         bg.depth = -1;
