@@ -79,8 +79,7 @@ public class MailDataCenter {
 		noRead.Clear();
 		allMail.Clear();
 		int havelength=mailList.Count;
-		defaultSort df=new defaultSort();
-		mailList.Sort(df);
+		mailList.Sort(new defaultSort());
 		for(int i=0;i<havelength;i++){
 			if(mailList[i].has_read==1){
 				haveRead.Add(mailList[i]);
@@ -91,8 +90,7 @@ public class MailDataCenter {
 		// Unread keep the newest-first order; read mail is re-sorted below so ones with
 		// attachments come first.
 		allMail.AddRange(noRead);
-		defaultSortHaveRead d=new defaultSortHaveRead();
-		haveRead.Sort(d);
+		haveRead.Sort(new defaultSortHaveRead());
 		allMail.AddRange(haveRead);
 		
 	}
@@ -209,8 +207,7 @@ public class MailDataCenter {
 		haveRead.Clear();
 		noRead.Clear();
 		int havelength=allMail.Count;
-		defaultSort df=new defaultSort();
-		allMail.Sort(df);
+		allMail.Sort(new defaultSort());
 		for(int i=0;i<havelength;i++){
 			if(allMail[i].has_read==1){
 				haveRead.Add(allMail[i]);
