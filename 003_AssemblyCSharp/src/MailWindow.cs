@@ -252,7 +252,7 @@ public class MailWindow : Window
 		setPage(index);
 		DragFinishedEvent();	
 	}
-	private MailItemPrb mpg;
+	private MailItemPrb mailItem;
 	private GameObject tempmailItemPanel;
 	/// <summary>
 	/// The first allNum existing items are reused with new data, and only the extra mails get new
@@ -279,8 +279,8 @@ public class MailWindow : Window
 		int tempHeight;
 		for(int i=0;i<newNum;i++){
 			if(i<allNum){//刷新邮件数据
-				mpg= MailItemPrbList[i].GetComponent<MailItemPrb>();
-				mpg.setData(newList[i]);
+				mailItem= MailItemPrbList[i].GetComponent<MailItemPrb>();
+				mailItem.setData(newList[i]);
 				// This keeps the last page as the parent, so mails appended after the reused ones
 				// fill the partly used last page before a new page is started.
 				tempmailItemPanel = MailPageList[MailPageList.Count-1];
@@ -313,8 +313,8 @@ public class MailWindow : Window
 					item.transform.parent = tempmailItemPanel.transform;
 					item.transform.localPosition = new Vector3 (-196,338,-1);	
 					item.transform.localScale = Vector3.one;
-					mpg= item.GetComponent<MailItemPrb>();
-					mpg.setData(newList[i]);
+					mailItem= item.GetComponent<MailItemPrb>();
+					mailItem.setData(newList[i]);
 					MailItemPrbList.Add(item);
 					
 				}else{
@@ -332,8 +332,8 @@ public class MailWindow : Window
 					}
 					item.transform.parent = tempmailItemPanel.transform;
 					item.transform.localPosition = new Vector3 (-196,338-90*tempHeight,-1);
-					mpg = item.GetComponent<MailItemPrb>();
-					mpg.setData(newList[i]);
+					mailItem = item.GetComponent<MailItemPrb>();
+					mailItem.setData(newList[i]);
 					item.transform.localScale = Vector3.one;	
 					MailItemPrbList.Add(item);
 				}		
