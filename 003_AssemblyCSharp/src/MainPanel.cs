@@ -316,9 +316,9 @@ public class MainPanel
             playerPanel.showVip(show);
         }
 
-        public void hideTaskAndTeam(bool isHide = false)
+        public void hideTaskAndTeam(bool isShow = false)
         {
-            taskAndTeamPanel.show(isHide);
+            taskAndTeamPanel.show(isShow);
         }
 
         //npc血量刷新
@@ -515,9 +515,9 @@ public class MainPanel
         }
 
         //隐藏任务和队伍面板
-        public void hideTaskTeam(bool hide)
+        public void hideTaskTeam(bool isShow)
         {
-            taskAndTeamPanel.show(hide);
+            taskAndTeamPanel.show(isShow);
         }
 
         //隐藏挂机面板图标
