@@ -74,7 +74,7 @@ public class PanicBuyingCell : DragListCell
         }
         ToolVO vo = new ToolVO();
         // The new ToolVO made just above is replaced by the one built from the item id.
-        vo = (ToolVO)MoreUtil.PackVo(t.item_id.ToString());
+        vo = MoreUtil.PackVo(t.item_id.ToString());
         vo.bind = t.item_bind;
         img.showItemCount=false;
         img.Value = vo;

@@ -42,7 +42,7 @@ public class PauseAndExit : MonoBehaviour
 
 	public void ShowNewbie()
 	{
-		NewBieUtil.ShowGuiding((INewBieButton)btnExit, null, 0, MainWinUtil.flashShowTime);
+		NewBieUtil.ShowGuiding(btnExit, null, 0, MainWinUtil.flashShowTime);
 	}
 
 	private void onPause(GameObject go)

@@ -84,7 +84,7 @@ public class PayWindow : Window
         LeftIngotLabel = UICreate.createLabel(this.content,string.Format(LanUtil.getValue(102514),0));
         LeftIngotLabel.gameObject.name = "LeftIngotLabel";
         LeftIngotLabel.effectStyle = UILabel.Effect.None;
-        LeftIngotLabel.color = new Color32((byte)125, (byte)0, (byte)0, (byte)255);
+        LeftIngotLabel.color = new Color32(125, 0, 0, 255);
 		LeftIngotLabel.pivot = UIWidget.Pivot.Right;
         LeftIngotLabel.text = string.Format(LanUtil.getValue(102514), PlayerData.getInstance().data.moneyData.gold);
 		LeftIngotLabel.transform.localPosition = new Vector3 (584, -520, 0);

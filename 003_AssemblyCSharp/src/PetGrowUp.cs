@@ -148,14 +148,14 @@ public class PetGrowUp:MonoBehaviour,ITabbed
 		growUpProgress.name="growUpProgress";
 
 		GameObject upGO = new GameObject();
-		currentGrowUpGO = upGO.AddComponent<PetGrowUpItem>() as PetGrowUpItem;
+		currentGrowUpGO = upGO.AddComponent<PetGrowUpItem>();
 		upGO.transform.parent = content.transform;
 		upGO.transform.localPosition = new Vector3(145f,-105,-1);
 		upGO.name = "leftGrowPanel";
 		upGO.transform.localScale = Vector3.one;
 
 		GameObject downGO = new GameObject();
-		nextGrowUpGO = downGO.AddComponent<PetGrowUpItem>() as PetGrowUpItem;
+		nextGrowUpGO = downGO.AddComponent<PetGrowUpItem>();
 		downGO.transform.parent = content.transform;
 		downGO.transform.localPosition = new Vector3(545f,-105,-1);
 		downGO.name = "rightGrowPanel";

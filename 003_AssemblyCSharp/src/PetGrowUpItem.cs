@@ -130,7 +130,7 @@ public class PetGrowUpItem: BasePanel
 			_pro = JsonUtil.getMiniObject(objData,(_lvl - 1)+ ".property") as List<object>;
 		};
 		// The pet must already be in _petDetailInfoDic under vo.petID, or this lookup throws.
-		Proto.ProtoBaseBeastInfo info = (Proto.ProtoBaseBeastInfo )MountAndPetDataCenter._petDetailInfoDic[vo.petID];
+		Proto.ProtoBaseBeastInfo info = MountAndPetDataCenter._petDetailInfoDic[vo.petID];
 		int _growUpValue = JsonUtil.getInt(MountEvolutionConfig.getPetConfig(), vo.petTypeID + ".growUpValue");
 		// nameColorValue returns -1 when beast_growth is below every aptitude threshold, and
 		// indexing nameColor with -1 throws.

@@ -54,9 +54,9 @@ public class PetSkillCell2 : DragListCell
             bgCollider.size = new Vector3(100, 100, 1);
             bgCollider.center = new Vector3(0, 0, -1.3f);
             forbiddenIcon = UICreate.createUISprite(this.gameObject, "petSkillLockBG", 0, 0, null, null, 0);
-            (forbiddenIcon as UIWidget).SetDimensions(61, 61);
+            forbiddenIcon.SetDimensions(61, 61);
             forbiddenIcon.gameObject.SetActive(false);
-            (forbiddenIcon as UIWidget).depth = 3;
+            forbiddenIcon.depth = 3;
             created = true;
         }
         // SetBoxSize must run before createChildren for the custom collider centre to take effect.

@@ -347,7 +347,7 @@ public class PlayerDeadWindow3:Window
 		toolImg = UICreate.create<ToolImage>(content, 87, -116, 0);
 		toolImg.Value = MoreUtil.PackVo("200000016");
 		toolImg.setSize(PackUtil.packImageWidth, PackUtil.packImageHeight);
-		toolImg.cellType = (int)(CellType.DEAD);
+		toolImg.cellType = CellType.DEAD;
 		toolImg.showItemCount = false;
 		// The item icon is hidden for a point-only revive.
 		toolImg.gameObject.SetActive (revialType != 1);

@@ -42,7 +42,7 @@ public class PlayerInfoPanel : MonoBehaviour
 			packImage.name = "equipImage" + i;
 			packImage.layer = gameObject.layer;
 			packImage.transform.parent = transform;
-			image.setSize((int)PackUtil.packImageWidth, (int)PackUtil.packImageHeight);
+			image.setSize(PackUtil.packImageWidth, PackUtil.packImageHeight);
 			image.setLocation(btnPos[i - 1, 0], btnPos[i - 1, 1], 0);
 			image.setPackImageDepth(5);
 			image.showItemCount = false;

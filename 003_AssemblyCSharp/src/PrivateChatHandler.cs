@@ -146,7 +146,7 @@ public class PrivateChatHandler : MonoBehaviour
 		//state recover
 		foreach(string pkey in chatMsgData.FriendImageDic.Keys)
 		{
-			GameObject go = chatMsgData.FriendImageDic[pkey] as GameObject;
+			GameObject go = chatMsgData.FriendImageDic[pkey];
 			if(go!=null){
 				go.GetComponent<PrivateChatTabPre>().setSelect(false);
 			}
@@ -176,7 +176,7 @@ public class PrivateChatHandler : MonoBehaviour
 		foreach(KeyValuePair<string,GameObject> kv in msgPanelDic)
 		{
 			// Every panel key must also be in FriendImageDic, or this lookup throws.
-			PrivateChatTabPre tab = (chatMsgData.FriendImageDic[kv.Key] as GameObject).GetComponent<PrivateChatTabPre>();
+			PrivateChatTabPre tab = chatMsgData.FriendImageDic[kv.Key].GetComponent<PrivateChatTabPre>();
 			if(kv.Key!=id)
 			{
 				tab.setSelect(false);

@@ -148,7 +148,7 @@ public class ProPanel : MonoBehaviour {
 			Dictionary<string,object>percentData = JsonUtil.getMiniObject(subConfigData,"percent") as Dictionary<string,object>;
 			if(percentData != null){
 				foreach ( KeyValuePair<string,object> kvp in percentData ){
-					KeyValuePair<string,object> p = (KeyValuePair<string,object>)kvp;
+					KeyValuePair<string,object> p = kvp;
 					//只有为0的才不显示
 					if(System.Convert.ToInt32(p.Value) == 0)continue;
 					proStr += LanUtil.StringProfile(new string[5]{
@@ -182,7 +182,7 @@ public class ProPanel : MonoBehaviour {
 				percentData = JsonUtil.getMiniObject(subConfigData1,"percent") as Dictionary<string,object>;
 				if(percentData != null){
 					foreach ( KeyValuePair<string,object> kvp in percentData ){
-						KeyValuePair<string,object> p = (KeyValuePair<string,object>)kvp;
+						KeyValuePair<string,object> p = kvp;
 						if(System.Convert.ToInt32(p.Value) == 0)continue;
 						nextProStr += LanUtil.StringProfile(new string[5]{
 							IntensifyUtil.switchProStringToName(p.Key),LanUtil.getValue("100556")," + ",(p.Value).ToString(),"%\n"});

@@ -16,8 +16,8 @@ public class QuenchingCommand : SimpleCommand
 	
 	override public void Execute(INotification notification)
 	{
-		object sendObj = notification.Body as System.Object;
-		string sendName = notification.Name as System.String;
+		object sendObj = notification.Body;
+		string sendName = notification.Name;
 		switch (sendName)
 		{
 		case "sQuenchingItem":

@@ -27,7 +27,7 @@ public class RankModelPanel : MonoBehaviour {
 	public void setPeopleModel(UsData showData){
 		disposeAll();
 		content = UICreate.createGameObject(base.gameObject ,0 ,0 ,0);
-		((UnityEngine.Object)content).name = "guys";
+		content.name = "guys";
 		content.transform.localPosition = new Vector3 (196 ,-270 ,0);
 		modelData = showData;
 		modelData.IsUI = true;

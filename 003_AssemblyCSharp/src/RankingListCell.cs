@@ -53,32 +53,32 @@ public class RankingListCell : DragListCell {
 			                                           UrlManager.ModuleAtlasPath("ranking", "rankListBoard", "uiatlas"),
 													   178,-25 ,175 , -20 );
 		boadSprite.GetComponent<UISprite>().SetDimensions(430, 3, 0);
-		((UnityEngine.Object)boadSprite).name = "itemBg";
+		boadSprite.name = "itemBg";
 		
 		selectSprite = UICreate.createUISprite(base.gameObject ,"cellSelect" ,175 ,0 );
 		selectSprite.GetComponent<UISprite>().SetDimensions(438, 42, 1);
-		((UnityEngine.Object)selectSprite).name = "selectBg";
+		selectSprite.name = "selectBg";
 		selectSprite.active = false;
 		hangLabel = UICreate.createLabel (base.gameObject ,"",0,0 );
 		hangLabel.transform.localPosition = new Vector3 (-10 ,-2,0);
-		((UnityEngine.Object)hangLabel).name = "hangLabel";
+		hangLabel.name = "hangLabel";
 		hangLabel.depth = 2;
 		
 		nameLabel = UICreate.createLabel (base.gameObject ,"",0,0 );
 		nameLabel.pivot = UIWidget.Pivot.Center;
-		((UnityEngine.Object)nameLabel).name = "nameLabel";
+		nameLabel.name = "nameLabel";
 		nameLabel.depth = 2;
 		nameLabel.transform.localPosition = new Vector3 (90,-2,0);
 		
 		fightingLabel = UICreate.createLabel (base.gameObject ,"",0,0 );
 		fightingLabel.pivot = UIWidget.Pivot.Center;
 		fightingLabel.depth = 2;
-		((UnityEngine.Object)fightingLabel).name = "fightingLabel";
+		fightingLabel.name = "fightingLabel";
 		
 		factionForce = UICreate.createLabel (base.gameObject ,"",0,0 );
 		factionForce.pivot = UIWidget.Pivot.Center;
 		factionForce.depth = 2;
-		((UnityEngine.Object)factionForce).name = "factionForce";
+		factionForce.name = "factionForce";
 		factionForce.transform.localPosition = new Vector3 (325,-2,0);
 		factionForce.gameObject.SetActive(false);
 

@@ -134,7 +134,7 @@ public class SAOneLinePanel : BasePanel
             // IsOpenedFunction allows it.
             if (!string.IsNullOrEmpty(link) && (MainWinUtil.IsOpenedFunction(link, true) || link == "PayWindow"))
             {
-                AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam((string)link, 0, 0));
+                AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam(link, 0, 0));
             }
         }
     }

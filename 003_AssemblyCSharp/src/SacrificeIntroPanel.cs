@@ -37,7 +37,7 @@ public class SacrificeIntroPanel : Window
 		this.titleLabel.text = SacrificeIntroPanel.titleString;
 		this.titleLabel.pivot = UIWidget.Pivot.Center;
 		this.titleLabel.alignment = NGUIText.Alignment.Center;
-		this.titleLabel.transform.localPosition = new Vector3((float)(this.w / 2), 15f, 0f);
+		this.titleLabel.transform.localPosition = new Vector3(this.w / 2, 15f, 0f);
 		this.okBtn = UICreate.createButton(this.content, "button", 0, 0, 0x7D, 0x3C, 24);
 		// Uses MyAlert.OK_STR when it is not empty, so the caption can follow whatever the last
 		// alert set.

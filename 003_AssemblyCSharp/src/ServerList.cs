@@ -215,7 +215,7 @@ public class ServerList  : MonoBehaviour
 
 	void initUI(GameObject go)
 	{
-		lstServer = (TileList)UICreate.createTileList(serverContainer.content.gameObject, 0, 0);
+		lstServer = UICreate.createTileList(serverContainer.content.gameObject, 0, 0);
 		lstServer.setCell<ServerLIstCell>();
 		lstServer.maxPerLine = 2;
 		lstServer.delay =1;
@@ -324,7 +324,7 @@ public class ServerList  : MonoBehaviour
 			sp.gameObject.name = zList [i].ToString();
 			UILabel lbl = UICreate.createNormalLabel (sp.gameObject, dic_zone [zList [i].ToString ()].ToString (), 0, 0, 260, 30, 20, 1);
 			lbl.name = "label";
-			lbl.color = new Color32 ((byte)130, (byte)196, (byte)255, 255);
+			lbl.color = new Color32 (130, 196, 255, 255);
 			lbl.effectStyle = UILabel.Effect.None;
 			lbl.pivot = UIWidget.Pivot.Center;
 			lbl.transform.localPosition = Vector3.zero;
@@ -439,9 +439,9 @@ public class ServerList  : MonoBehaviour
 	}
 
 	void setClip(){
-		zoneContainer.dragPanel.transform.localPosition = new Vector3 (130, (int)(-27 + Math.Max(selectZoneIndex-7,0) * 52), 0); 
+		zoneContainer.dragPanel.transform.localPosition = new Vector3 (130, -27 + Math.Max(selectZoneIndex-7,0) * 52, 0); 
 		zoneContainer.content.clipOffset = new Vector2 (-130, -27);
-		zoneContainer.content.clipRange = new Vector4 (130, (int)(- 170 - Math.Max(selectZoneIndex-7,0) * 52),zoneContainer.w , zoneContainer.h);
+		zoneContainer.content.clipRange = new Vector4 (130, - 170 - Math.Max(selectZoneIndex-7,0) * 52,zoneContainer.w , zoneContainer.h);
 
 		serverContainer.content.clipOffset = new Vector2(5, -77);
 		serverContainer.content.clipRange = new Vector4 (62, -80, serverContainer.w, serverContainer.h);
@@ -540,7 +540,7 @@ public class ServerList  : MonoBehaviour
 			}else
 			{
 				zoneBg[i].spriteName = "zone_default";
-				zoneBg[i].transform.FindChild("label").GetComponent<UILabel>().color = new Color32((byte)130, (byte)196, (byte)255, (byte)255);
+				zoneBg[i].transform.FindChild("label").GetComponent<UILabel>().color = new Color32(130, 196, 255, 255);
 			}
 			zoneBg[i].MakePixelPerfect();
 		}

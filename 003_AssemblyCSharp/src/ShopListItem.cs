@@ -148,7 +148,7 @@ public class ShopListItem : DragListCell
             this.itemPriceText.gameObject.SetActive(true);
             this.materialText.transform.localPosition = new Vector3(80f, -95f, 0f);
             // Reputation is divided as a long, and the quotient is cast back to int.
-            this.itemData.counts = (int)(PlayerData.getInstance().data.moneyData.reputation / ((long)this.itemData.reputation));
+            this.itemData.counts = (int)(PlayerData.getInstance().data.moneyData.reputation / this.itemData.reputation);
             if (this.itemData.counts <= 0)
             {
                 this.itemData.counts = 1;

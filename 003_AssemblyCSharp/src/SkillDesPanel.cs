@@ -71,7 +71,7 @@ public class SkillDesPanel : MonoBehaviour
             this.lblEffect[i] = UICreate.createLabel(base.gameObject, LanUtil.getValue(0x14), 0, 0, 100, 30, 0x14);
             this.lblEffect[i].overflowMethod = UILabel.Overflow.ResizeHeight;
             this.lblEffect[i].pivot = UIWidget.Pivot.TopLeft;
-            this.lblEffect[i].transform.localPosition = new Vector3((float)x, (float)posYs[i]);
+            this.lblEffect[i].transform.localPosition = new Vector3(x, posYs[i]);
             this.lblEffect[i].SetDimensions(300, 4);
             this.lblEffect[i].name = "efffect" + i;
             this.lblEffect[i].fontSize = fontSize;
@@ -85,12 +85,12 @@ public class SkillDesPanel : MonoBehaviour
             separator[i].name = "separator" + i;
         }
         this.lblCost = UICreate.createLabel(base.gameObject, "", 0, 0, 100, 30, 0x14);
-        this.lblCost.transform.localPosition = new Vector3((float)x, -79);
+        this.lblCost.transform.localPosition = new Vector3(x, -79);
         this.lblCost.name = "cost";
         this.lblCost.fontSize = fontSize;
         this.levelInfo = UICreate.createLabel(base.gameObject, "label", 0, 0, 100, 30, 0x14);
         this.levelInfo.pivot = UIWidget.Pivot.TopLeft;
-        this.levelInfo.transform.localPosition = new Vector3((float)x, -263f);
+        this.levelInfo.transform.localPosition = new Vector3(x, -263f);
         UILabel label = UICreate.createNormalLabel(this.levelInfo.gameObject, LanUtil.getValue(101715), -2, -90);
         label.fontSize = 18;
         label.overflowMethod = UILabel.Overflow.ResizeFreely;

@@ -220,7 +220,7 @@ public class SkillWindow:Window
 		
 		if (pageShowList != null) {
 			for (int i = 0, len = pageShowList.Count; i < len; i++) {
-				GameObject pageItem = pageShowList[i] as GameObject;
+				GameObject pageItem = pageShowList[i];
 				if( pageItem != null ){
 					GameObject.Destroy( pageItem );
 					pageItem = null;
@@ -258,7 +258,7 @@ public class SkillWindow:Window
 	private void onClickArrowsHandler (GameObject go)
 	{
 		// Uses the button's GameObject name to tell left from right.
-		ActivityIcon icon = go.GetComponent<CustomInlayButton> () as ActivityIcon;
+		ActivityIcon icon = go.GetComponent<CustomInlayButton> ();
 		switch (icon.name) {
 		case "rightArrows":
 			// Page numbers stay clamped to the range 1 to totalPage; stepping past either end

@@ -43,14 +43,14 @@ public class StartPanel : MonoBehaviour
         // Screens at 3:2 or wider scale by height against 640, and narrower ones by width against
         // 960. For example, 1920x1080 (about 1.78) gives a ratio of 1080/640 = 1.6875.
         if (((float)Screen.width / Screen.height) >= 1.5f)
-            GlobalVar.scaleRatio = ((float)Screen.height) / 640.0f;
+            GlobalVar.scaleRatio = Screen.height / 640.0f;
         else
-		    GlobalVar.scaleRatio = ((float)Screen.width) / 960.0f;
+		    GlobalVar.scaleRatio = Screen.width / 960.0f;
 		
 		// This is the screen height in design units over 640. For a width-scaled 4:3 screen of
 		// 1024x768, scaleRatio is about 1.0667 and fRatio = 768/1.0667/640 = 1.125, so the
 		// background is 1140/1.125 ≈ 1013 units wide.
-		float fRatio = ((float)Screen.height)/GlobalVar.scaleRatio/640.0f;
+		float fRatio = Screen.height/GlobalVar.scaleRatio/640.0f;
 		bg = UICreate.createSimpleBg(gameObject, "", 0, 0, (int)(1140.0f / fRatio), (int)(Screen.height / GlobalVar.scaleRatio), 0);
 		bg.Url = UrlManager.GetImagesPath("loading/login_bg.jpg");
 		bg.depth = -1;

@@ -100,7 +100,7 @@ public class SwornPanel : MonoBehaviour, ITabbed {
 		lblEmotionValue.name = "lblFriendshipValue";
 		lblEmotionValue.effectStyle = UILabel.Effect.None;
 		lblEmotionValue.spacingY = 7;
-		lblEmotionValue.color = new Color32((byte)37,(byte)41,(byte)34,(byte)255);
+		lblEmotionValue.color = new Color32(37,41,34,255);
 
 		Button btnEmotionProp = UICreate.createButton(this.gameObject,LanUtil.getValue(110707),337,-231,125,60,24);
 		btnEmotionProp.name = "btnEmotionProp";
