@@ -311,13 +311,13 @@ public class PetSkillCell2 : DragListCell
 		base.showEffect (show);
 		if(dragPanelCon ==null ||  dragPanelCon.draggablePanel == null)return;
 		
-		int xx = (int)dragPanelCon.draggablePanel.gameObject.transform.localPosition.x;
-		xx = Mathf.Abs(xx);
+		int viewLeft = (int)dragPanelCon.draggablePanel.gameObject.transform.localPosition.x;
+		viewLeft = Mathf.Abs(viewLeft);
 		
-		int xx2 = xx + 525;
+		int viewRight = viewLeft + 525;
 		// child item x
-		int xx3 = (int)this.gameObject.transform.localPosition.x+50;
-		if(xx < xx3 && xx3 < xx2) SetEffectActive(true);
+		int cellCentre = (int)this.gameObject.transform.localPosition.x+50;
+		if(viewLeft < cellCentre && cellCentre < viewRight) SetEffectActive(true);
 		else SetEffectActive(false);
 	}
 }

@@ -67,8 +67,8 @@ public class ServerList  : MonoBehaviour
 		} else {
 			AssemblyCSharp.GlobalVar.scaleRatio =  Screen.width / 960f;	
 		}
-		float dd =Screen.height/AssemblyCSharp.GlobalVar.scaleRatio/640;
-		bg = UICreate.createSimpleBg(this.gameObject,UrlManager.GetImagesPath("loading/login_bg.jpg"),0,0,(int)(1140f/dd),(int)(Screen.height/AssemblyCSharp.GlobalVar.scaleRatio),0f);
+		float heightRatio =Screen.height/AssemblyCSharp.GlobalVar.scaleRatio/640;
+		bg = UICreate.createSimpleBg(this.gameObject,UrlManager.GetImagesPath("loading/login_bg.jpg"),0,0,(int)(1140f/heightRatio),(int)(Screen.height/AssemblyCSharp.GlobalVar.scaleRatio),0f);
 		bg.loadOverFun = InitUI;
 		bg.depth = -1;
 		login_effect = UICreate.createEffect(gameObject,UrlManager.ModelPath("GUI_loadingPlane04","effects/loading"),0f,0f,0f);
@@ -382,10 +382,10 @@ public class ServerList  : MonoBehaviour
 		Invoke("setClip",0.1f);
 		Invoke("setClip",0.5f);
 		//默认选择第一个正常状态的服务器
-		int jj = 0;
-		for (; jj < zoneDic [select].Count; jj++) {
-			if (JsonUtil.getInt (zoneDic [select] [jj], "status") == 1) {
-				selectCell.setValue (zoneDic [select] [jj]);
+		int firstNormalIndex = 0;
+		for (; firstNormalIndex < zoneDic [select].Count; firstNormalIndex++) {
+			if (JsonUtil.getInt (zoneDic [select] [firstNormalIndex], "status") == 1) {
+				selectCell.setValue (zoneDic [select] [firstNormalIndex]);
 				break;
 			}
 		}
@@ -393,27 +393,27 @@ public class ServerList  : MonoBehaviour
 		//同开服时间中选择在线人数最少的，或者默认服
 		int min_value = 99999;
 		object defaultConfig = null;
-		for (int jj2 = 0; jj2 < zoneDic[select].Count; jj2++)
+		for (int j = 0; j < zoneDic[select].Count; j++)
 		{
-			if (JsonUtil.getInt (zoneDic[select][jj2], "status") == 1)
+			if (JsonUtil.getInt (zoneDic[select][j], "status") == 1)
 			{
-				if (JsonUtil.getString (zoneDic[select][jj2], "open_time") == JsonUtil.getString (zoneDic[select][jj], "open_time"))
+				if (JsonUtil.getString (zoneDic[select][j], "open_time") == JsonUtil.getString (zoneDic[select][firstNormalIndex], "open_time"))
 				{
-					if (JsonUtil.getInt (zoneDic[select][jj2], "online") < min_value)
+					if (JsonUtil.getInt (zoneDic[select][j], "online") < min_value)
 					{
-						min_value = JsonUtil.getInt (zoneDic[select][jj2], "online");
-						selectCell.setValue (zoneDic[select][jj2]);
+						min_value = JsonUtil.getInt (zoneDic[select][j], "online");
+						selectCell.setValue (zoneDic[select][j]);
 					}
 				}
 			}
-			if (JsonUtil.getInt (zoneDic[select][jj2], "default") == 1)
+			if (JsonUtil.getInt (zoneDic[select][j], "default") == 1)
 			{
-				defaultConfig = zoneDic[select][jj2];
+				defaultConfig = zoneDic[select][j];
 				break;
 			}
 		}
 
-		if (jj == zoneDic[select].Count && jj != 0)
+		if (firstNormalIndex == zoneDic[select].Count && firstNormalIndex != 0)
 		{
 			selectCell.setValue (zoneDic[select][0]);
 		}
@@ -421,11 +421,11 @@ public class ServerList  : MonoBehaviour
 		if (defaultConfig != null)selectCell.setValue (defaultConfig);	
 		string flag = "flag";
 		string sign = PlayerPrefs.GetString ("selectServer");
-		for (int jj3 = 0; jj3 < zoneDic[select].Count; jj3++)
+		for (int j = 0; j < zoneDic[select].Count; j++)
 		{
-			if(sign == JsonUtil.getString (zoneDic[select][jj3], flag))
+			if(sign == JsonUtil.getString (zoneDic[select][j], flag))
 			{
-				selectCell.setValue(zoneDic[select][jj3]);
+				selectCell.setValue(zoneDic[select][j]);
 				break;
 			}
 		}

@@ -285,8 +285,8 @@ public class SkillWindow:Window
 	{
 		// Example: page 3 gives -(2*580)-30 = -1190. The -30 is added on top of the grid's initial
 		// x of -25.
-		int xx = -((currentPage-1)*pageWidth)-30;
-		iTween.MoveTo (skillGrid.gameObject, iTween.Hash ("position", new Vector3 (xx, -40f, 0f), "time", 0.4f,"islocal",true));
+		int targetX = -((currentPage-1)*pageWidth)-30;
+		iTween.MoveTo (skillGrid.gameObject, iTween.Hash ("position", new Vector3 (targetX, -40f, 0f), "time", 0.4f,"islocal",true));
 		
 		changePage (currentPage - 1);
 	}
