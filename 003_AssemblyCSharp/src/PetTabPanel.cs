@@ -286,8 +286,7 @@ public class PetTabPanel : MonoBehaviour {
 			return null;
 		}
 		if(index >= 0 && index < content.transform.childCount) {
-			GameObject g = content.transform.GetChild(index).gameObject;
-			return g;
+			return content.transform.GetChild(index).gameObject;
 		}
 		return null;
 	}
@@ -312,8 +311,6 @@ public class PetTabPanel : MonoBehaviour {
 	}
 	
 	private void layoutTitle() {
-		float hh = tabOffset;
-		
 		for(int i = 0;i<tabContent.transform.childCount;i++) {
 			Transform t = tabContent.transform.GetChild(i);
 			TabButton b = t.GetComponent<TabButton>();

@@ -36,8 +36,7 @@ public class ServingActivityUtil
 	{
 		if (canRepeatActIdList == null)
 		{
-			object ss = ServingActivityConfig.getConfig();
-			canRepeatActIdList = JsonUtil.getMiniObject(ss , "repeatAward") as List<object>;
+			canRepeatActIdList = JsonUtil.getMiniObject(ServingActivityConfig.getConfig(), "repeatAward") as List<object>;
 		}
 		return canRepeatActIdList.Contains((long)currActivityData.first_type);
 	}

@@ -331,8 +331,7 @@ public class SkillWindow:Window
 		bool equipped = SkillDataCenter.HasEquipped (skillID);
 		SkillListCell skillItem = null;
 
-		bool Success = skillDic.TryGetValue(skillID, out skillItem);
-		if ( Success ) {
+		if ( skillDic.TryGetValue(skillID, out skillItem) ) {
 			skillItem.Equip ( equipped );
 		}
 

@@ -106,8 +106,7 @@ public class SwornWindow : Window
     {
         // The notice state for key 1045 is read directly, so the key must exist in tipsStatue or
         // the lookup throws.
-        bool result = TipsIconVo.tipsStatue[1045] != 0; ;
-        if (result)
+        if (TipsIconVo.tipsStatue[1045] != 0)
         {
             // The icon is created only once, so repeated calls while the tip stays active do not
             // add duplicate sprites.
