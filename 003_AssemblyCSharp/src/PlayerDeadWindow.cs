@@ -295,7 +295,7 @@ public class PlayerDeadWindow3:Window
 	private UISprite Bg;
 	private UISprite titleBg;
 	private UILabel lbl_revival;
-	private int revialType = 1;
+	private int revialType = POINT;
 	/// <summary>
 	/// A second counter shown in lblCount. It runs separately from time.
 	/// </summary>
@@ -350,7 +350,7 @@ public class PlayerDeadWindow3:Window
 		toolImg.cellType = CellType.DEAD;
 		toolImg.showItemCount = false;
 		// The item icon is hidden for a point-only revive.
-		toolImg.gameObject.SetActive (revialType != 1);
+		toolImg.gameObject.SetActive (revialType != POINT);
 
 		// The item count is read once, when the window is built.
 		UILabel itemCount = UICreate.createLabel (toolImg.gameObject, PackListUtil.getInstance ().getDragInfoVO ((200000016).ToString ()).counts.ToString (), 0, 0, 100, 30, 20);
@@ -445,7 +445,7 @@ public class PlayerDeadWindow3:Window
 		// SetType positions safeBtn, revialBtn, lblSpend and lblCount, so it must run after they
 		// are all created.
 		SetType ();
-		if(revialType == 1)
+		if(revialType == POINT)
 		{
 			revialBtn.setText (LanUtil.getValue("107269"));
 			lblSpend.text = "";
@@ -682,7 +682,7 @@ public class PlayerDeadWindow3:Window
 			{
 				AppFacade.getInstance ().SendNotification ("sFubenExit");
 			}
-			else if(revialType == 2)
+			else if(revialType == TOOL)
 				onRevial(null);
 			else
 				pointRevial ();
