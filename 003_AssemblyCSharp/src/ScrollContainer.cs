@@ -41,7 +41,7 @@ public class ScrollContainer : MonoBehaviour {
 		bar.backgroundWidget.SetDimensions(6,h,1);
 		BoxCollider c1=bar.backgroundWidget.gameObject.AddComponent<BoxCollider>();
 		// Colliders on both bar sprites let the scrollbar take clicks and drags.
-		c1.center=new Vector3(0,(float)-0.5,1);
+		c1.center=new Vector3(0,-0.5f,1);
 	
 		bar.foregroundWidget=NGUITools.AddWidget<UISlicedSprite>(bar.gameObject);
 		(bar.foregroundWidget as UISprite).atlas=MyUISettings.atlas;
@@ -51,7 +51,7 @@ public class ScrollContainer : MonoBehaviour {
 		bar.alpha=1;
 		bar.gameObject.SetActive(_isShowBar);
 		BoxCollider c=bar.foregroundWidget.gameObject.AddComponent<BoxCollider>();
-		c.center=new Vector3(0,(float)-0.5,0);
+		c.center=new Vector3(0,-0.5f,0);
 		go=new GameObject("panel");
 		go.layer=this.gameObject.layer;
 		go.transform.parent=this.gameObject.transform;
