@@ -17,7 +17,7 @@ public class PeakTeamCell : MonoBehaviour
     private UISprite tipsIcon;
     private UISprite plusIcon;
     private GameObject model;
-    private bool showEmpty = true;
+    private bool hasMember = true;
     public bool isLeader = false;
     public int apply_amount = 0;
     public ProtoRoleInfo data;
@@ -56,7 +56,7 @@ public class PeakTeamCell : MonoBehaviour
 
         // isEmpty and setData may be called before Start. Here the UI catches up with the state
         // they stored.
-        isEmpty(showEmpty);
+        isEmpty(hasMember);
         if (data != null)
         {
             setData(data);
@@ -69,7 +69,7 @@ public class PeakTeamCell : MonoBehaviour
     /// </summary>
     public void isEmpty(bool b)
     {
-        showEmpty = b;       
+        hasMember = b;       
         // Before initUI runs, only the flag is stored.
         if (lblTeamName == null)
             return;
