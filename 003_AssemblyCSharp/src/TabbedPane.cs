@@ -218,7 +218,7 @@ public class TabbedPane : MonoBehaviour
     {
         if (index >= 0 && index < tabContent.transform.childCount)
         {
-            onChange(tabContent.transform.GetChild(index).gameObject as GameObject);
+            onChange(tabContent.transform.GetChild(index).gameObject);
         }
     }
 

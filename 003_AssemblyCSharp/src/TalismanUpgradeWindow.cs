@@ -122,8 +122,8 @@ public class TalismanUpgradeWindow : Window
         fightLb.fontSize = 28;
         fightLb.spacingX = 2;
         fightLb.applyGradient = true;
-        fightLb.gradientTop = new Color32((byte)240, (byte)232, (byte)85, (byte)255);
-        fightLb.gradientBottom = new Color32((byte)218, (byte)141, (byte)30, (byte)255);
+        fightLb.gradientTop = new Color32(240, 232, 85, 255);
+        fightLb.gradientBottom = new Color32(218, 141, 30, 255);
         fightLb.name = "fightLb";
         fightLb.depth = 1;
 

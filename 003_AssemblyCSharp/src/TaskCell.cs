@@ -285,7 +285,7 @@ public class TaskCell : ListCell
 				case 201:
 				case 202:
 				case 203:
-					thingSrc = "fuben_icon_" + (int)(value.fubenID / 100) + "00";	
+					thingSrc = "fuben_icon_" + (value.fubenID / 100) + "00";	
 					break;
 				case 205:
 				case 206:

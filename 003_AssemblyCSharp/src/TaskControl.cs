@@ -165,12 +165,12 @@ public class TaskControl : EventDispatcher {
 	public bool hasTask(int type) {
 		TaskVO task;
 		foreach (TaskVO vo in acceptList) {
-			task = vo as TaskVO;
+			task = vo;
 			if (task.type == type)
 				return true;
 		}
 		foreach (TaskVO vo in acceptedList) {
-			task = vo as TaskVO;
+			task = vo;
 			if (task.type == type)
 				return true;
 		}
@@ -181,12 +181,12 @@ public class TaskControl : EventDispatcher {
 	public bool hasTrialTask() {
 		TaskVO task;
 		foreach (TaskVO vo in acceptList) {
-			task = vo as TaskVO;
+			task = vo;
 			if (task.trial_lvl != 0)
 				return true;
 		}
 		foreach (TaskVO vo in acceptedList) {
-			task = vo as TaskVO;
+			task = vo;
 			if (task.trial_lvl != 0)
 				return true;
 		}
@@ -204,12 +204,12 @@ public class TaskControl : EventDispatcher {
 		TaskVO task;
 		NGUIDebug.Log("acceptList---------");
 		foreach(TaskVO vo in acceptList) {
-			task = vo as TaskVO;
+			task = vo;
 			NGUIDebug.Log(task.id+":"+task.state);
 		}
 		NGUIDebug.Log("acceptedList---------");
 		foreach(TaskVO vo in acceptedList) {
-			task = vo as TaskVO;
+			task = vo;
 			NGUIDebug.Log(task.id+":"+task.state);
 		}
 	}

@@ -13,7 +13,7 @@ public class TaskUpdateActioner
 	private static TaskUpdateActioner instance;
 	public TaskUpdateActioner()
 	{
-		facade = AppFacade.getInstance () as AppFacade;
+		facade = AppFacade.getInstance ();
 	}
 	private static TaskUpdateVO data;
 	private int lastAcceptedTaskID;

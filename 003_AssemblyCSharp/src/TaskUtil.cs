@@ -55,7 +55,7 @@ public class TaskUtil
 		NodeValue value;
 		int num = vo.childList.Count;
 		for (int i = 0; i < num; i++) {
-			value = vo.childList [i] as NodeValue;
+			value = vo.childList [i];
 			// A node whose value is 0 falls back to the config value. Every node gets the type and
 			// logo of condition 0.
 			if (value.value == 0)

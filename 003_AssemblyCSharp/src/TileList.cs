@@ -380,7 +380,7 @@ public class TileList : UIGrid
             float cellY = 0;
             for (var i = 0; i < cellList.Count; i++)
             {
-                cellX = cellWidth * (i % 5) + (int)(i / maxNumBypage) *cellWidth*perRowCounts;
+                cellX = cellWidth * (i % 5) + (i / maxNumBypage) *cellWidth*perRowCounts;
                 cellY = - cellHeight * (i / 5 % maxPerLine);
                 cellList[i].transform.localPosition = new Vector3(cellX, cellY);
             }

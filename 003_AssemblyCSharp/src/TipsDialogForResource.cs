@@ -41,7 +41,7 @@ public class TipsDialogForResource : MonoBehaviour
 		
 		BoxCollider boxCollider = base.gameObject.AddComponent<BoxCollider>();
 		// A full-screen collider catches clicks so they do not reach the UI beneath the dialog.
-		boxCollider.size = new Vector3((float)Screen.width, (float)Screen.height, 1f);
+		boxCollider.size = new Vector3(Screen.width, Screen.height, 1f);
 		this.dialogBg = UICreate.createUISprite(base.gameObject, "cellbg1", 0, 0, null, MyUISettings.atlasAutoUpdate, 0);
 		this.dialogBg.SetDimensions(400, 250);
 		this.dialogBg.depth = 0;
@@ -66,7 +66,7 @@ public class TipsDialogForResource : MonoBehaviour
 		int num = (this.btnNum == 2) ? -70 : 0;
 		this.btn1 = UICreate.createButton(base.gameObject, this.btnLabel1, 0, 0, 104, 52, 24);
 		this.btn1.name = "Button1";
-		this.btn1.transform.localPosition = new Vector3((float)num, -70f, 0f);
+		this.btn1.transform.localPosition = new Vector3(num, -70f, 0f);
 		this.btn1.setDepth(2);
 		this.btn1.onClick = new UIEventListener.VoidDelegate(this.OnButtonClick);
 		this.btn1.atlas = MyUISettings.atlasAutoUpdate;

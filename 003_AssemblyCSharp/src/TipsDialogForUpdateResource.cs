@@ -54,7 +54,7 @@ public class TipsDialogForUpdateResource : MonoBehaviour
 		// A screen-sized collider catches touches so nothing behind the dialog can be clicked
 		// while it is open.
 		BoxCollider boxCollider = base.gameObject.AddComponent<BoxCollider>();
-		boxCollider.size = new Vector3((float)Screen.width, (float)Screen.height, 1f);
+		boxCollider.size = new Vector3(Screen.width, Screen.height, 1f);
 		this.dialogBg = UICreate.createUISprite(base.gameObject, "cellbg1", 0f, 0f, null, MyUISettings.atlasAutoUpdate, 0);
 		this.dialogBg.SetDimensions(400, 250);
 		this.dialogBg.depth = 0;
@@ -78,7 +78,7 @@ public class TipsDialogForUpdateResource : MonoBehaviour
 		int num = (this.btnNum != 2) ? 0 : -70;
 		this.btn1 = UICreate.createButton(base.gameObject, this.btnLabel1, 0, 0, 104, 52,24);
 		this.btn1.name = "Button1";
-		this.btn1.transform.localPosition = new Vector3((float)num, -70f, 0f);
+		this.btn1.transform.localPosition = new Vector3(num, -70f, 0f);
 		this.btn1.setDepth(2);
 		this.btn1.onClick = new UIEventListener.VoidDelegate(this.OnButtonClick);
 		this.btn1.atlas = MyUISettings.atlasAutoUpdate;

@@ -279,7 +279,7 @@ public class ToolUtil
 			type=getPropsType(id);
 			if(type>0)
 			{
-				type=(int)(type+DRUG);
+				type=type+DRUG;
 			}
 			break;
 		}

@@ -546,7 +546,7 @@ public class TrainingWindow  : Window
 	{
 		if(i < FrameTimer.DEFAULT_FRAME_RATE)
 		{
-			rate = ((float)(i++))/((float)(FrameTimer.DEFAULT_FRAME_RATE));
+			rate = ((float)(i++))/(FrameTimer.DEFAULT_FRAME_RATE);
 			// Example: last 100, new 160, 30 frames, frame 15. rate = 0.5, so the label shows 130
 			// +30. At the end the gain tends to 0.
 			lblLingqi.text = string.Format(LanUtil.getValue(108010)+"[00ff00]+{1}[-]",lastLingqi + (int)(rate*(lingqiNum-lastLingqi)),(int)((1-rate)*(lingqiNum-lastLingqi)));

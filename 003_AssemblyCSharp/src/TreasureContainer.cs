@@ -593,9 +593,9 @@ public class TreasureContainer : MonoBehaviour
         {
             foreach (PackUpdateVO p in vo.uList)
             {
-                pVo = p as PackUpdateVO;
+                pVo = p;
                 type = pVo.packType;
-                if (type == (int)PackType.Treasure)
+                if (type == PackType.Treasure)
                 {
                     PLUUpdateItem updateItem = new PLUUpdateItem();
                     updateItem.data = pVo;
@@ -621,7 +621,7 @@ public class TreasureContainer : MonoBehaviour
         {
             foreach (PackUpdateVO p in vo.uList)
             {
-                pVo = p as PackUpdateVO;
+                pVo = p;
                 (TreasureUtil.treasureStock[pVo.index] as IToolVO).counts -= pVo.count;
                 if ((TreasureUtil.treasureStock[pVo.index] as IToolVO).counts <= 0) TreasureUtil.treasureStock[pVo.index]  = null;
 
@@ -857,7 +857,7 @@ public class TreasureContainer : MonoBehaviour
         if (bgArr == null) return;
         foreach (KeyValuePair<string, PackCellImage> item in bgArr)
         {
-            tempBG = item.Value as PackCellImage;
+            tempBG = item.Value;
             if (tempBG.index == index)
             {
                 tempBG.money = cost;

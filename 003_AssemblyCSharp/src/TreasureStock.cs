@@ -31,7 +31,7 @@ public class TreasureStock : Window
 		go.name = "treasureContainer";
 		go.layer = content.layer;
 		go.transform.parent = content.transform;							
-		(treasureContainer as MonoBehaviour).transform.localPosition = new Vector3(83.0f, -103.0f, 0.0f);
+		treasureContainer.transform.localPosition = new Vector3(83.0f, -103.0f, 0.0f);
 		treasureContainer.StartPositionX = -2.0f;
 		treasureContainer.EndPositionX = 1.3f;
 		treasureContainer.setDepth(getParentDepth() + 2);
@@ -48,7 +48,7 @@ public class TreasureStock : Window
 		go2.name = "packContainer";
 		go2.layer = content.layer;
 		go2.transform.parent = content.transform;
-		(packContainer as MonoBehaviour).transform.localPosition = new Vector3(552f, -103.0f, 0.0f);
+		packContainer.transform.localPosition = new Vector3(552f, -103.0f, 0.0f);
 		packContainer.StartPositionX = -2.0f;
 		packContainer.EndPositionX = 1.3f;
 		packContainer.setDepth(getParentDepth() + 2);

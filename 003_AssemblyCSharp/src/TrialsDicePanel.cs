@@ -223,7 +223,7 @@ public class TrialsDicePanel : MonoBehaviour
 		// Id is kept because showTips reads the reward table after delivery.
 		taskId = TaskCell.Instance.value.id;
 		AppFacade.getInstance().SendNotification("sDeliverTask",TaskCell.Instance.value.id);
-		((UIPanel)transform.parent.gameObject.GetComponent<UIPanel>()).depth = 5;
+		transform.parent.gameObject.GetComponent<UIPanel>().depth = 5;
 		Invoke("showTips",1);
 	}
 	

@@ -130,7 +130,7 @@ public class UpdateResourceBackground  {
 		updateConfig = configStr.Split('\n');
 		// Line 0 of the server list is the comma-separated order of types. Every other line is
 		// file,md5,size,type,... and is only read when it has more than four fields.
-		string[] orderList = ((string)updateConfig[0]).Split(',');
+		string[] orderList = updateConfig[0].Split(',');
 		orderArr = orderList;
 		isLoadServerOver = true;
 		loadLocalAndServerOver();
@@ -167,7 +167,7 @@ public class UpdateResourceBackground  {
 					fileUrl =stringArr[0];
 					md5 = stringArr[1];
 					size = System.Convert.ToInt32(stringArr[2]);
-					type = ((string)stringArr[3]).ToString();
+					type = stringArr[3].ToString();
 					// Adds up every listed size, including files already up to date. The progress
 					// figures below depend on this total.
 					allResourceSize += size;
@@ -196,7 +196,7 @@ public class UpdateResourceBackground  {
 			// Queues files by type in server order. Types missing from orderArr are never
 			// downloaded.
 			for(int m=0;m<orderArr.Length;m++){
-				string fileTypeStr = (string)orderArr[m];
+				string fileTypeStr = orderArr[m];
 				// 当陆续通过解压实现加载的时候 文件到这里出误 故修改
 				fileTypeStr =fileTypeStr.Replace("\n","");
 				fileTypeStr =fileTypeStr.Replace("\r","");
@@ -512,7 +512,7 @@ public class UpdateResourceBackground  {
 			// _loaderSize is added to both sides after a refresh. Example: loader 200, current
 			// 100, total 400 gives 300/600 = 50%. A zero total is replaced by 1 to avoid dividing
 			// by zero.
-			return (100f*((float)(_currentLoadSize+ _loaderSize))/(_totalLoadSize == 0 ? 1 : (_totalLoadSize+ _loaderSize)));
+			return (100f*(_currentLoadSize+ _loaderSize)/(_totalLoadSize == 0 ? 1 : (_totalLoadSize+ _loaderSize)));
 		}
 	}
    private static void onConfirmContinue()

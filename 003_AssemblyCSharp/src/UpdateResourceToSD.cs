@@ -380,7 +380,7 @@ public class UpdateResourceToSD : MonoBehaviour {
 	private void checkLoadFinish(){
 		// A zero fileLoadLength gives NaN here, but that case only reaches this through
 		// BeginLoadFileMultithreading.
-		barValue = (float)currentLoadIndex/(float)fileLoadLength;
+		barValue = (float)currentLoadIndex/fileLoadLength;
 		if(currentLoadIndex>=fileLoadLength){
             saveVerionToFile(true);
 		}
@@ -432,7 +432,7 @@ public class UpdateResourceToSD : MonoBehaviour {
 	private IEnumerator LoadMapImage(string serverUrl,string localUrl,string type="",AutoUpdateVo vo=null){
 	    yield return StartCoroutine(SaveServerFilesToLocale(serverUrl,localUrl,true,type,vo));
 		currentLoadingLabel.text =Lang.getValue("105027")+ serverUrl;
-		barValue = (float)currentLoadIndex / (float)fileLoadLength;	
+		barValue = (float)currentLoadIndex / fileLoadLength;	
 		progressBar.sliderValue = barValue;	
 		int per = (int)Mathf.Ceil(barValue * 100);
 		if(per>100)per=100;

@@ -93,7 +93,7 @@ public class WAAwardCell : XTableViewCell {
         // e.g. the third icon is at -153 + 150 = -3.
         for (int i = vo.rewardList.Count, index = 0; index < i; index++)
         {
-            ToolVO tool = vo.rewardList[index] as ToolVO;
+            ToolVO tool = vo.rewardList[index];
             ToolImage img = UICreate.create<ToolImage>(gameObject);
             img.setPackImageDepth(NGUITools.CalculateNextDepth(gameObject) + BaseDepth);
             img.setSize(PackUtil.packImageWidth, PackUtil.packImageHeight);

@@ -454,7 +454,7 @@ public class WarehouseContainer : MonoBehaviour
 		bool isReset = false;
 		if(vo.type == UpdateConfig.ADD){
 			foreach(PackUpdateVO info in vo.uList){
-				PackUpdateVO updateVO = info as PackUpdateVO;
+				PackUpdateVO updateVO = info;
 				packType = updateVO.packType;
 				if(packType != 5)continue;
 				PLUUpdateItem item = new PLUUpdateItem();

@@ -60,7 +60,7 @@ public class WarehouseWindow : Window ,ICoolDown
 				warehouse.EndPositionX = 1.3f;
 				// Both containers sit two depth levels above the parent so they draw over the
 				// window background.
-				warehouse.setDepth ((int) getParentDepth () + 2);
+				warehouse.setDepth (getParentDepth () + 2);
 				warehouse.setPackItemsData (WAREHOUSE, 0, 0);
 				warehouse.setWarehouse ();
 				
@@ -77,7 +77,7 @@ public class WarehouseWindow : Window ,ICoolDown
 				packContainer.transform.localPosition = new Vector3 (552, -103,0);
 				packContainer.StartPositionX = -2;
 				packContainer.EndPositionX = 1.3f;
-				packContainer.setDepth ((int) getParentDepth () + 2);
+				packContainer.setDepth (getParentDepth () + 2);
 				packContainer.setPackItemsData (PACK, 0, 0);
 				packContainer.setIsAllSale(false,false);
 				packContainer.setPackBg (new Vector4 (180, -144, 460, 417));

@@ -53,7 +53,7 @@ public class Window : Popup
 		this.OnStart();
 		// Anchors the window so its centre sits at the parent origin; for w=400, h=250 that is
 		// (-200, 125).
-		this.setLocation((float)(-this.w / 2), (float)(this.h / 2), -10f);
+		this.setLocation(-this.w / 2, this.h / 2, -10f);
 		this.OnLaterStart();
 		base.transform.localScale = Vector3.one;
 	}
@@ -73,22 +73,22 @@ public class Window : Popup
 		if (MainWinUtil.isContainExpPanel(base.gameObject.name))
 		{
 			this.bgPos = new Vector2(12f, -54f);
-			this.btnClose.transform.localPosition = new Vector3((float)this.w, -88f, -0.01f);
-			this.setLocation((float)(-this.w / 2 + 20), (float)(this.h / 2 + 45), -10f);
+			this.btnClose.transform.localPosition = new Vector3(this.w, -88f, -0.01f);
+			this.setLocation(-this.w / 2 + 20, this.h / 2 + 45, -10f);
 		}
 		else
 		{
 			if (this.w == 974 && this.h == 535)
 			{
 				this.bgPos = new Vector2(12f, -54f);
-				this.btnClose.transform.localPosition = new Vector3((float)this.w, -88f, -0.01f);
-				this.setLocation((float)(-this.w / 2 - 20), (float)(this.h / 2 + 45), -10f);
+				this.btnClose.transform.localPosition = new Vector3(this.w, -88f, -0.01f);
+				this.setLocation(-this.w / 2 - 20, this.h / 2 + 45, -10f);
 			}
 			else
 			{
 				this.bgPos = Vector2.zero;
-				this.setLocation((float)(-this.w / 2), (float)(this.h / 2), -10f);
-				this.btnClose.transform.localPosition = new Vector3((float)this.w, -40f, -0.01f);
+				this.setLocation(-this.w / 2, this.h / 2, -10f);
+				this.btnClose.transform.localPosition = new Vector3(this.w, -40f, -0.01f);
 			}
 		}
 		this.setCloseBtnDepth(base.getParentDepth() + 2);
@@ -223,7 +223,7 @@ public class Window : Popup
 			this.titleL.effectColor = Color.white;
 		}
 		this.btnClose.gameObject.SetActive(true);
-		this.btnClose.transform.localPosition = new Vector3((float)(this.w - 10), -20f, -0.01f);
+		this.btnClose.transform.localPosition = new Vector3(this.w - 10, -20f, -0.01f);
 		// Assigning rather than adding the handler replaces any close handler left by a window
 		// that used the same frame earlier.
 		this.btnClose.onClick = new UIEventListener.VoidDelegate(this.onClose);
@@ -354,9 +354,9 @@ public class Window : Popup
 	/// </summary>
 	protected void changeSize()
 	{
-		this.btnClose.transform.localPosition = new Vector3((float)(this.w - 10), -20f, -0.01f);
+		this.btnClose.transform.localPosition = new Vector3(this.w - 10, -20f, -0.01f);
 		this.bg.SetDimensions(this.w, this.h);
-		this.titleS.transform.localPosition = new Vector3((float)(this.w / 2 + 10), -60f, 0f);
+		this.titleS.transform.localPosition = new Vector3(this.w / 2 + 10, -60f, 0f);
 		this.titleS.SetDimensions(this.w + 15, 50);
 		this.isChangeSize = false;
 	}

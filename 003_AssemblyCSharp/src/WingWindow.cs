@@ -37,7 +37,7 @@ public class WingWindow : Window
     private void InitUI()
     {
         GameObject list = new GameObject("ButtonList");
-        ButtonList buttonList = list.AddComponent<ButtonList>() as ButtonList;
+        ButtonList buttonList = list.AddComponent<ButtonList>();
         list.layer = content.layer;
         list.transform.parent = content.transform;
         buttonList.gameObject.transform.localPosition = new Vector3(-146, -54);

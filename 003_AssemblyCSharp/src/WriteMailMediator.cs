@@ -29,7 +29,7 @@ public class WriteMailMediator : Mediator
         list.Add("sClickFriendItem");
         list.Add("rSendMail");
         list.Add("sPutItemInMail");
-        return list as IList<string>;
+        return list;
     }
 
     public override void HandleNotification(INotification notification)

@@ -27,8 +27,8 @@ public class XScrollBar : MonoBehaviour
 		foreBox = foreground.gameObject.AddComponent<BoxCollider>();
 	
 		scrollBar = gameObject.AddComponent<UIScrollBar>();
-		scrollBar.foregroundWidget = foreground.GetComponent<UIWidget>() as UIWidget;
-		scrollBar.backgroundWidget = background.GetComponent<UIWidget>() as UIWidget;
+		scrollBar.foregroundWidget = foreground.GetComponent<UIWidget>();
+		scrollBar.backgroundWidget = background.GetComponent<UIWidget>();
         scrollBar.fillDirection = UIProgressBar.FillDirection.TopToBottom;
 		scrollBar.value = 0f;
 		// Starts at the top with a thumb one tenth of the track; the scroll view resizes it later.

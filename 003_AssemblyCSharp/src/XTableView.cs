@@ -36,7 +36,7 @@ using AssemblyCSharp;
 		{	
 			cellType = typeof(T);
 			
-			panel = UICreate.create<UIPanel>(this.gameObject, 0f, 0f, 0f) as UIPanel;
+			panel = UICreate.create<UIPanel>(this.gameObject, 0f, 0f, 0f);
 			panel.clipping = UIDrawCall.Clipping.SoftClip;
 			panel.baseClipRegion = new Vector4(0, 0, panelWidth, panelHeight);
             panel.depth = PopupUtil.getNewDepth();
@@ -45,7 +45,7 @@ using AssemblyCSharp;
 			scrollView.movement = UIScrollView.Movement.Vertical;
 			scrollView.name = "ScrollView";
 
-			grid = UICreate.create<UIGrid>(panel.gameObject, 0f, 0f, 0f) as UIGrid;
+			grid = UICreate.create<UIGrid>(panel.gameObject, 0f, 0f, 0f);
 			grid.name = "Grid";
 			grid.arrangement = UIGrid.Arrangement.Vertical;
             grid.cellWidth = panelWidth - MarginOfCellWidth;
@@ -53,7 +53,7 @@ using AssemblyCSharp;
 			
 			// The scrollbar sits on the panel's right edge, shortened by 15 so it fits inside the
 			// clip.
-			xScrollBar = UICreate.create<XScrollBar>(this.gameObject, panelWidth/2, 0f, 0f) as XScrollBar;
+			xScrollBar = UICreate.create<XScrollBar>(this.gameObject, panelWidth/2, 0f, 0f);
 			xScrollBar.name = "XScrollBar";
 			xScrollBar.CreateSubviews();
 			xScrollBar.SetSize(ScrollBarWidth, panelHeight - MarginOfScrollBarHeight);

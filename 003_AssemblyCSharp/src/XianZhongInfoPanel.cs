@@ -85,7 +85,7 @@ public class XianZhongInfoPanel : MonoBehaviour
 		_gridGameObject.transform.localScale = Vector3.one;
 		_gridGameObject.transform.localPosition = new Vector3 (0f, 30f, 0f);
 		_gridGameObject.name = "grid";
-		this.lblGrid = _gridGameObject.AddComponent<UIGrid> () as UIGrid;
+		this.lblGrid = _gridGameObject.AddComponent<UIGrid> ();
 		this.lblGrid.cellWidth = 100f;
 		this.lblGrid.cellHeight = 25f;
 		this.lblGrid.arrangement = UIGrid.Arrangement.Vertical;

@@ -283,7 +283,7 @@ public class ZhuXianInfoPanel : MonoBehaviour
 		}
 		if ((FuBenUtil.isZhanYaoFuBen () || FuBenUtil.isZhenMoFuben()) && FubenStarPanel.instance != null) {
 			// Progress is the remaining fraction, so 30 of 120 seconds left gives 0.25.
-			FubenStarPanel.instance.setValue ((float)leftCount / (float)data.total_sec);
+			FubenStarPanel.instance.setValue ((float)leftCount / data.total_sec);
 		}
 	}
 

@@ -52,7 +52,7 @@ public class ZipUtil
 		
 	public static byte[] UnDecryption(byte[] data){
 			byte[] result = new byte[data.Length+1];
-			result[0] = (byte)1;
+			result[0] = 1;
 			for(int j = 1; j<=data.Length;j++)result[j] = data[j-1];
 			return result;
 	}	
