@@ -269,8 +269,7 @@ public class TabbedPane : MonoBehaviour
             return null;
         }
         if (index >= 0 && index < content.transform.childCount) {
-            GameObject result = content.transform.GetChild(index).gameObject;
-            return result;
+            return content.transform.GetChild(index).gameObject;
         }
         return null;
     }

@@ -640,8 +640,7 @@ public class UICreate
         public static T create<T>(GameObject p, float x = 0, float y = 0, float z = 0) where T : Component
         {
             GameObject go = createGameObject(p, x, y,z);
-            T com = go.AddComponent<T>();
-            return com;
+            return go.AddComponent<T>();
         }
         /// <summary>
         /// 创建音量控制按键

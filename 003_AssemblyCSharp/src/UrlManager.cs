@@ -365,8 +365,7 @@ public class UrlManager
     public static string GetMapPath(string folder, string fileName)
     {
 
-        string newPath = GetRealResourcesRootPath(FIX_MAPS + FIX_SLANT + folder + FIX_SLANT + fileName);
-        return newPath;
+        return GetRealResourcesRootPath(FIX_MAPS + FIX_SLANT + folder + FIX_SLANT + fileName);
     }
 
     /// <summary>
@@ -450,19 +449,16 @@ public class UrlManager
     public static string GetHeadPath(int career, int gender, bool isBig)
     {
         string tIsBig = (isBig ? FIX_PNG_B : FIX_PNG);
-        string newPath = GetRealResourcesRootPath(FIX_IMAGES + FIX_U + career + gender + tIsBig);
-        return newPath;
+        return GetRealResourcesRootPath(FIX_IMAGES + FIX_U + career + gender + tIsBig);
     }
 
     public static string GetNpcHead(long id)
     {
-        string newPath = GetRealResourcesRootPath(FIX_IMAGES + FIX_ICON + id + FIX_PNG);
-        return newPath;
+        return GetRealResourcesRootPath(FIX_IMAGES + FIX_ICON + id + FIX_PNG);
     }
 
     public static string GetPetHeadPath(string petID)
     {
-        string newPath = GetRealResourcesRootPath(FIX_IMAGES + FIX_PET_ICON + petID + FIX_PNG);
-        return newPath;
+        return GetRealResourcesRootPath(FIX_IMAGES + FIX_PET_ICON + petID + FIX_PNG);
     }
 }

@@ -209,8 +209,7 @@ public class VerticalTabbedPane : MonoBehaviour
         }
         else if (index >= 0 && index < (content.transform.childCount))
         {
-            GameObject panel = content.transform.GetChild(index).gameObject;
-            return panel;
+            return content.transform.GetChild(index).gameObject;
         }
         else
         {

@@ -18,8 +18,7 @@ public class WelcomeMediator : Mediator
 	}
 	
 	public override IList<string> ListNotificationInterests() {
-		IList<string> list = new List<string>();
-		return list;
+		return new List<string>();
 	}
 	
 	public override void HandleNotification(INotification notification)

@@ -67,8 +67,7 @@ public class ZipUtil
 	}
 	
 	public static Stream BytesToStream(byte[] bytes){
-		Stream stream = new MemoryStream(bytes);
-		return stream;
+		return new MemoryStream(bytes);
 	}
 		
 		private static void checkNext()
