@@ -776,11 +776,11 @@ public class TreasureContainer : MonoBehaviour
         if (page > 0)
         {
             // Clears the range of the page given as argument.
-            int beb = (page - 1) * perPageNum;
+            int start = (page - 1) * perPageNum;
             int end = page * perPageNum;
 
             string id;
-            for (int a = beb; a < end && a < bgArr.Count; a++)
+            for (int a = start; a < end && a < bgArr.Count; a++)
             {
                 id = LanUtil.StringProfile(bgStr, a.ToString());
                 if (bgArr.ContainsKey(id)) bgArr[id].Value = null;             

@@ -276,11 +276,11 @@ public class UICreate
         public static ProgressBar createProgressBar(GameObject p)
         {
 			GameObject go = new GameObject ();
-			ProgressBar foc = go.AddComponent<ProgressBar> ();
+			ProgressBar bar = go.AddComponent<ProgressBar> ();
 			go.name = "myprogressbar";
 			go.layer = p.layer;
 			go.transform.parent = p.transform;
-			return foc;
+			return bar;
 			
 		}
 		//x y 默认锚点

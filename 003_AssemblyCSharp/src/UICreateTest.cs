@@ -65,8 +65,8 @@ public class UICreateTest : MonoBehaviour
         if (Time.realtimeSinceStartup - t > 5f)
         {
             float fTime = (Time.realtimeSinceStartup - t) % 5f;
-            float tttt = (Time.realtimeSinceStartup - t);
-            if(tttt>5f)
+            float elapsed = (Time.realtimeSinceStartup - t);
+            if(elapsed>5f)
             {
                 t = Time.realtimeSinceStartup + 10000;
             }
