@@ -168,14 +168,14 @@ public class TaskCell : ListCell
 			lastTaskID = value.id;
 			currentTaskState = value.state;
 			switch (currentTaskState) {
-			case 2: //可接
-			case 4:
+			case TaskConfig.ACCEPT: //可接
+			case TaskConfig.DELIVER:
 					//可提交，
 				{
 					LoadObjectsByTaskType ("talk");
 					break;
 				}
-			case 3:
+			case TaskConfig.ACCEPTED:
 				{
 					nextTaskID = value.postcondition;
 					// Only the first child task decides the icon, so childList must hold at least

@@ -91,7 +91,7 @@ public class TaskCell2 : MonoBehaviour {
         // exist.
         if (lblTitle == null)
             return;
-        if (data.state == 1) {
+        if (data.state == TaskConfig.UNACCEPT) {
             int lvl = data.taskLvl;
             // Levels above 1000 hold two parts, e.g. 3015 gives 3 and 15.
             if (lvl > 1000)

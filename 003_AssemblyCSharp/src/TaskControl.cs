@@ -62,7 +62,7 @@ public class TaskControl : EventDispatcher {
 			if(tmpTaskVO==null || npcState==null) {
 				return;
 			}
-			if(vo.state ==TaskVO.STATE_ACCEPT || vo.state ==1) {
+			if(vo.state ==TaskVO.STATE_ACCEPT || vo.state ==TaskConfig.UNACCEPT) {
 				npcState.updateNPCState(tmpTaskVO.acceptNPC,vo.state);
 			}
 			else {

@@ -121,7 +121,7 @@ public class TaskPanel : MonoBehaviour
 		TaskUpdateVO vo = evt.data as TaskUpdateVO;
 		if(cells.ContainsKey(vo.id))
 		{
-			if(PlayerData.getInstance().data.lvl>=32 && PlayerData.getInstance().data.lvl<45 && cells[vo.id].data.type==1)
+			if(PlayerData.getInstance().data.lvl>=32 && PlayerData.getInstance().data.lvl<45 && cells[vo.id].data.type==TaskConfig.TRUCK)
 				Invoke("checkTask",1);
 			Destroy (cells[vo.id].gameObject);
 			cells.Remove(vo.id);
@@ -156,7 +156,7 @@ public class TaskPanel : MonoBehaviour
 			if(listData[i]!=null)
 			{
 				TaskVO vo = listData[i] as TaskVO;
-				if(vo.type==1 && vo.state!=1)
+				if(vo.type==TaskConfig.TRUCK && vo.state!=TaskConfig.UNACCEPT)
 				{	
 					return;
 				}
@@ -214,7 +214,7 @@ public class TaskPanel : MonoBehaviour
 	private void delay()
 	{
 		if(!GlobalVar.isDramaing && TaskControl.getInstance().getTaskVO(taskId)!=null && TaskControl.getInstance().getTaskVO(taskId).trial_lvl==0
-		&&TaskControl.getInstance().getTaskVO(taskId).type!=2)
+		&&TaskControl.getInstance().getTaskVO(taskId).type!=TaskConfig.BRANCH)
 		{
 			if(MoveUtil.canMove())
 			{
@@ -245,11 +245,11 @@ public class TaskPanel : MonoBehaviour
 		mouse.gameObject.SetActive(false);
 		tick=0;
 		TaskVO task=TaskControl.getInstance().getTaskVO(int.Parse(g.transform.name));
-		if(task.traceVO.openStr!=null && task.state == 3)
+		if(task.traceVO.openStr!=null && task.state == TaskConfig.ACCEPTED)
 		{
 			AppFacade.getInstance().SendNotification("menuOpen",new ModuleParam(task.traceVO.openStr.Split(',')[0],task.traceVO.openStr.Split(',').Length>1 ? int.Parse(task.traceVO.openStr.Split(',')[1]) :0));
 			return;
-		}else if(task.isFuben && task.fubenID!=0 && task.state == 3)
+		}else if(task.isFuben && task.fubenID!=0 && task.state == TaskConfig.ACCEPTED)
 		{
 			AppFacade.getInstance().SendNotification("sDramaFubenStart",task.fubenID);
 			return;

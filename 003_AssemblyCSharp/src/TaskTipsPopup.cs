@@ -41,7 +41,7 @@ public class TaskTipsPopup : Popup {
 			TaskVO vo = item;
 			// Tasks that can be accepted are searched first, and only the first match is used.
 			// Accepted tasks are searched only when nothing matched.
-			if(vo.type == 3 || vo.type == 5){
+			if(vo.type == TaskConfig.ROUTINE || vo.type == TaskConfig.TRIAL){
 				tid = vo.id;
 				break;
 			}
@@ -49,7 +49,7 @@ public class TaskTipsPopup : Popup {
 		if(tid==0){
 			foreach (TaskVO item in TaskControl.getInstance().acceptedList) {
 				TaskVO vo = item;
-				if(vo.type == 3 || vo.type == 5){
+				if(vo.type == TaskConfig.ROUTINE || vo.type == TaskConfig.TRIAL){
 					tid = vo.id;
 					break;
 				}

@@ -40,7 +40,7 @@ public class TaskUpdateActioner
 		
 		switch(tState)
 		{
-			case 2://可接
+			case TaskConfig.ACCEPT://可接
 				if(!isFirst)
 					NewBieUtil.AcceptTask(tid);
 				if(tid == 100100011)
@@ -59,7 +59,7 @@ public class TaskUpdateActioner
 					new DramaExeFly().start();
 				}
 				break;
-			case 3://已接
+			case TaskConfig.ACCEPTED://已接
 				// The accepted-task hook fires only once per task id in a row, so repeated updates
 				// for the same task are ignored.
 				if((lastAcceptedTaskID == tid) == false && !isFirst)
@@ -77,7 +77,7 @@ public class TaskUpdateActioner
 				if(tid==100100053)
 					new DramaExeFuben3().start();
 				break;
-			case 4://完成
+			case TaskConfig.DELIVER://完成
 				if(!isFirst)
 					NewBieUtil.FinishTask(tid);
 				if(TaskControl.getInstance ().getTaskVO (tid).trial_lvl==0 && MapUtil.isBaseScene(0))

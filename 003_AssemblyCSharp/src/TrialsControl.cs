@@ -29,7 +29,7 @@ public class TrialsControl
 			UICreate.create<TrialsConfirmPanel>(DataUtils.getMainUIGo);
 		}else{
 			trialsInfo = UICreate.create<TrialsInfoPanel>(DataUtils.getMainUIGo);
-			if(task.state == 4){
+			if(task.state == TaskConfig.DELIVER){
 				trialsInfo.isFinish = true;
 			}
 		}
