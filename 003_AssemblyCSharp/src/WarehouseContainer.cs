@@ -456,7 +456,7 @@ public class WarehouseContainer : MonoBehaviour
 			foreach(PackUpdateVO info in vo.uList){
 				PackUpdateVO updateVO = info;
 				packType = updateVO.packType;
-				if(packType != 5)continue;
+				if(packType != PackCategory.WAREHOUSE_PACK)continue;
 				PLUUpdateItem item = new PLUUpdateItem();
 				item.data = updateVO;
 				newVO =  PackListUtil.getInstance().fillProp(item);
