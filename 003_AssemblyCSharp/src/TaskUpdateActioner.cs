@@ -27,7 +27,7 @@ public class TaskUpdateActioner
 	 */
 	public static void onUpdate(int tid,int tState,string type)
 	{
-		getInstance ();
+		ensureInstance ();
 		instance._onUpdate (tid, tState, type);
 	}
 	/// <summary>
@@ -142,7 +142,7 @@ public class TaskUpdateActioner
 	
 	private bool isFindThing = false;
 	private int findTime = 0;
-	private static void getInstance()
+	private static void ensureInstance()
 	{
 		if(instance == null)
 			instance = new TaskUpdateActioner();
