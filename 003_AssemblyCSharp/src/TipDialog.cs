@@ -89,7 +89,7 @@ public class TipDialog : MonoBehaviour
 		
 		//确定
 		int offsetX = btnNum == 2 ? -70 : 0;
-		btn1 = UICreate.createButton(gameObject, btnLabel1, (int)0f, (int)0f, 125, 60, 24);
+		btn1 = UICreate.createButton(gameObject, btnLabel1, 0, 0, 125, 60, 24);
 		btn1.name="Button1";
 		btn1.transform.localPosition = new Vector3 (offsetX, -70, 0);
 		btn1.setDepth(2);
@@ -97,7 +97,7 @@ public class TipDialog : MonoBehaviour
 		btn1.atlas = MyUISettings.atlasAutoUpdate;
 		
 		if (btnNum == 2) {
-			btn2=UICreate.createButton(gameObject, btnLabel2, (int)0f, (int)0f, 125, 60, 24);
+			btn2=UICreate.createButton(gameObject, btnLabel2, 0, 0, 125, 60, 24);
 			btn2.onClick = OnButtonClick;
 			btn2.name="Button2";
 			btn2.setDepth(2);

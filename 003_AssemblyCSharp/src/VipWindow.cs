@@ -448,7 +448,7 @@ public class VipWindow:Window
 				isWaiting = false;
 			}
 			// Re-sets the list position with z -10 after 0.8 s, once the list has laid itself out.
-			Invoke("updatePos",(float)0.8);
+			Invoke("updatePos",0.8f);
 		}
 		
 		void updatePos()

@@ -101,7 +101,7 @@ public class XPagePointView : MonoBehaviour {
         float pos = 0;
         if (count % 2 == 0)
         {
-            pos = (itemIndex - count / 2) * Space + (float) 15;
+            pos = (itemIndex - count / 2) * Space + 15f;
             
         }
         else
