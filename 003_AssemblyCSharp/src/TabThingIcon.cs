@@ -106,7 +106,7 @@ public class TabThingIcon:MonoBehaviour{
 	private SortVO getBossOrPlayer(){
 		// When monsters are in range, only players that can be attacked are chosen; bosses always
 		// win.
-		bool worked=hasMonster();
+		bool monsterInRange=hasMonster();
 		bool first= tabIndex==0;
 		for(; tabIndex < TabThing.getInstance().data.Count; tabIndex++){
 			SortVO so=TabThing.getInstance().data[tabIndex] as SortVO;
@@ -117,7 +117,7 @@ public class TabThingIcon:MonoBehaviour{
 						return so;
 					else
 					{
-						if(worked){//先选怪，再选人
+						if(monsterInRange){//先选怪，再选人
 							if(GlobalVar.fight.canAttack(ThingUtil.getThingById(so.id),0))return so;
 						}else{
 							return so;

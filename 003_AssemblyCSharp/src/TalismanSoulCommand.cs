@@ -9,22 +9,22 @@ public class TalismanSoulCommand : PureMVC.Patterns.SimpleCommand
 		string name = notification.Name;
 		
 		// Every case relies on the proxy being registered under TalismanSoulProxy.NAME.
-		TalismanSoulProxy idiProxy = Facade.RetrieveProxy(TalismanSoulProxy.NAME) as TalismanSoulProxy;
+		TalismanSoulProxy proxy = Facade.RetrieveProxy(TalismanSoulProxy.NAME) as TalismanSoulProxy;
 		
 		switch(name)
 		{
 			case "sGetTalismanSoulInfo":
-				idiProxy.sGetTalismanInfo();
+				proxy.sGetTalismanInfo();
 				break;
 			case "sActivityTalismanSoul":
 				// The body must be a boxed int here; any other type throws on the cast.
-				idiProxy.sActivityTalisman((int)obj);
+				proxy.sActivityTalisman((int)obj);
 				break;
 			case "sSoulTalisman":
-				idiProxy.sSoulTailsman(obj);
+				proxy.sSoulTailsman(obj);
 				break;
 			case "sChangeTalisman":
-				idiProxy.sChangeTalisman(obj);
+				proxy.sChangeTalisman(obj);
 				break;
 		}
 	}

@@ -42,8 +42,8 @@ public class TileList : UIGrid
 
         // Clicks are received on the parent object, not on each cell; the click point is turned
         // into a cell index.
-        UIEventListener lpuie = UIEventListener.Get(transform.parent.gameObject);
-        lpuie.onClick = onClick;
+        UIEventListener listener = UIEventListener.Get(transform.parent.gameObject);
+        listener.onClick = onClick;
 
 
         if (selectSpriteName != null)

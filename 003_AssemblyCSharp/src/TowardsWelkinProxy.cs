@@ -221,17 +221,17 @@ public class TowardsWelkinProxy : PureMVC.Patterns.Proxy {
             TowardsWelkinVO.rankingData = new List<object>();
             for (int i = 0; i < rankinglength; i++) {
                 ProtoCQRank p = data.rank_info[i];
-                RankingData quest = new RankingData();
-                quest.rank = p.rank;
-                quest.id = p.role_id;
-                quest.name = p.role_name;
-                quest.score = p.score;
-                quest.time = p.fight_time;
-                TowardsWelkinVO.rankingData.Add(quest);
+                RankingData ranking = new RankingData();
+                ranking.rank = p.rank;
+                ranking.id = p.role_id;
+                ranking.name = p.role_name;
+                ranking.score = p.score;
+                ranking.time = p.fight_time;
+                TowardsWelkinVO.rankingData.Add(ranking);
 
                 // myRank stays at its previous value when self_rank matches no listed entry, e.g.
                 // when the player is unranked.
-                if (quest.rank == data.self_rank) TowardsWelkinVO.myRank = quest;
+                if (ranking.rank == data.self_rank) TowardsWelkinVO.myRank = ranking;
             }
             AppFacade.getInstance().SendNotification("r_GetWelkinRankInfo");
         }

@@ -186,13 +186,13 @@ public class TypeWord : MonoBehaviour
 		}
 		// Reads speak[offset] before the length test, so offset must be below speak.Length.
 		if (drama.speak [offset] == '/'&&offset+3<=drama.speak.Length) {
-			char doubt = drama.speak [offset + 1];
+			char tens = drama.speak [offset + 1];
 			char t = drama.speak[offset+2];
-			if(doubt>='0'&&doubt<='3'
-			   &&t>='0'&&t<='9'&&int.Parse(doubt+""+t)<=37){
-				Regex reg = new Regex ("/" + doubt +t);
+			if(tens>='0'&&tens<='3'
+			   &&t>='0'&&t<='9'&&int.Parse(tens+""+t)<=37){
+				Regex reg = new Regex ("/" + tens +t);
 				Vector2 v = label.lastPrintedSize (drama.speak.Substring (0, offset));
-				UISprite sprite = UICreate.createUISprite (face, "chatEmoticon"+doubt+t,0,0,null ,MyUISettings.atlas2);
+				UISprite sprite = UICreate.createUISprite (face, "chatEmoticon"+tens+t,0,0,null ,MyUISettings.atlas2);
 				sprite.SetDimensions(25, 25);
 				sprite.depth = 2;
 				sprite.pivot = UIWidget.Pivot.TopLeft;
