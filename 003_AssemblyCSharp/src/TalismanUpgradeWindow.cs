@@ -322,7 +322,7 @@ public class TalismanUpgradeWindow : Window
         }
 
         //技能属性
-        int alter = 0;
+        int percent = 0;
         int value = 0;
         // At skill level 0 the description reads detail entry 0, the same entry as level 1, so a
         // locked skill previews its first level. From level 1 up the entry is skillLvl - 1.
@@ -330,20 +330,20 @@ public class TalismanUpgradeWindow : Window
         {
             skillLvlLabel.text = "";
             // Mathf.Abs makes a negative effect display as a positive number in the description.
-            alter = Mathf.Abs(JsonUtil.getInt(TalismanData.SkillConfig(), data.skillId + ".detail." + data.skillLvl + ".effect.0.percent"));
+            percent = Mathf.Abs(JsonUtil.getInt(TalismanData.SkillConfig(), data.skillId + ".detail." + data.skillLvl + ".effect.0.percent"));
             value = Mathf.Abs(JsonUtil.getInt(TalismanData.SkillConfig(), data.skillId + ".detail." + data.skillLvl + ".effect.0.value"));
         }
         else
         {
             skillLvlLabel.text = "Lv" + data.skillLvl;
-            alter = Mathf.Abs(JsonUtil.getInt(TalismanData.SkillConfig(), data.skillId + ".detail." + (data.skillLvl - 1) + ".effect.0.percent"));
+            percent = Mathf.Abs(JsonUtil.getInt(TalismanData.SkillConfig(), data.skillId + ".detail." + (data.skillLvl - 1) + ".effect.0.percent"));
             value = Mathf.Abs(JsonUtil.getInt(TalismanData.SkillConfig(), data.skillId + ".detail." + (data.skillLvl - 1) + ".effect.0.value"));
         }
 
         string str = JsonUtil.getString(TalismanData.SkillConfig(), data.skillId + ".reMark");
         // The description text from config uses {0} for the percent and {1} for the flat value,
         // both shown in green.
-        skillDes.text = string.Format(str, "[00FF00]" + alter + "%[-]", "[00FF00]" + value + "[-]");
+        skillDes.text = string.Format(str, "[00FF00]" + percent + "%[-]", "[00FF00]" + value + "[-]");
 
         skillIcon.Url = UrlManager.ModuleAtlasPath("skill", data.skillId.ToString());
         talismanName.Url = UrlManager.ModuleAtlasPath("talisman", "name_" + data.id);
