@@ -36,14 +36,14 @@ public class UICreateTest : MonoBehaviour
         return m(1,"aaa") + str;
     }
 
-    bool button = false;
+    bool listCreated = false;
 
 
     // Update is called once per frame
     void Update()
     {
         // The flag makes the list build a single time, on the first frame, not every frame.
-        if (!button)
+        if (!listCreated)
         {
             GameObject go = DataUtils.getMainUIGo;
             List list = UICreate.createList(go);
@@ -57,7 +57,7 @@ public class UICreateTest : MonoBehaviour
             list.setListData<object>(dataList);
             list.onSelectionChange = OnSelectionChange;
 
-            button = true;
+            listCreated = true;
         }
 
         // Once more than 5 seconds have passed, t is pushed 10000 seconds ahead, so this branch is

@@ -549,17 +549,17 @@ public class VipWindow:Window
 		/// </summary>
 		void setCurrentSelectItem()
 		{
-			bool fg = false;
+			bool found = false;
 			foreach(ProtoVipGift vg in VipDataCenter.vipInfo.vip_gift)
 			{
 				if(vg.vip_type <= VipDataCenter.vipInfo.vipType && vg.isHasGift == 1)
 				{
 					changeInfo(vg.vip_type,true);
-					fg = true;
+					found = true;
 					break;
 				}
 			}
-			if(!fg)
+			if(!found)
 			{
 				changeInfo(VipDataCenter.vipInfo.vipType,false);
 			}
