@@ -88,7 +88,7 @@ public class TipsDialogForUpdateResource : MonoBehaviour
 			this.btn2.onClick = new UIEventListener.VoidDelegate(this.OnButtonClick);
 			this.btn2.name = "Button2";
 			this.btn2.setDepth(2);
-			this.btn2.transform.localPosition = new Vector3((float)(-(float)num), -70f, 0f);
+			this.btn2.transform.localPosition = new Vector3(-num, -70f, 0f);
 			this.btn2.atlas = MyUISettings.atlasAutoUpdate;
 		}
 		// Style 1 stacks the buttons vertically at 200x45 and adds a close sprite at the top-right

@@ -231,7 +231,7 @@ public class Window : Popup
 		this.content.layer = gameObject.layer;
 		this.content.transform.parent = gameObject.transform;
 		// Content starts below the title strip, 50 units down.
-		this.content.transform.localPosition = new Vector3(0f, (float)(-(float)this.titleSpriteHeight), 0f);
+		this.content.transform.localPosition = new Vector3(0f, -this.titleSpriteHeight, 0f);
 		this.content.transform.localScale = new Vector3(1f, 1f, 1f);
 		this.imageContain = UICreate.createGameObject(base.gameObject, 0f, 0f, 0f);
 		this.imageContain.name = "bgImagePanel";
