@@ -288,9 +288,7 @@ public class ToolUtil
 	
 	public static Color32 getPropsColor(int color)
 	{
-		Color32 co=Quas[color];
-
-		return co;
+		return Quas[color];
 	}
 	
 	
