@@ -27,7 +27,7 @@ public class AIFuBenListCell : DragListCell
 		base.createChildren ();
 
 		boadSprite = UICreate.createUISprite(this.gameObject,"cellSelect",60,0);
-		UISprite sprite = boadSprite.GetComponent<UISprite> () as UISprite;
+		UISprite sprite = boadSprite.GetComponent<UISprite> ();
 		sprite.SetDimensions (576, 50);
 		boadSprite.name = "itemBg";
 		// Nearly transparent rather than hidden, so the row keeps a visible hit area; 1 marks the

@@ -351,7 +351,7 @@ public class AIFuBenRankWindow : Window
         int i = 0;
         int j = rewardList.Count;
         for (i = 0; i < j; i++) {
-            LockImage image = (LockImage)rewardList[i];
+            LockImage image = rewardList[i];
             if (image != null) {
                 image.Clean();
                 Destroy(image);

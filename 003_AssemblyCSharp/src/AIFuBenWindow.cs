@@ -303,12 +303,12 @@ public class AIFuBenWindow : Window
 			// layout lists hold slot 3 as the front (scale 1, lowest Y). index counts from 1 and
 			// button i shows dungeon i+1, so slot = (i - index + 4) mod 7. Example: with index 4,
 			// button 3 gives 3 and button 0 gives (0-4+4) = 0.
-			int pos=(int)(i - AIFuBenData.getInstance().index + 11) % 7;
+			int pos=(i - AIFuBenData.getInstance().index + 11) % 7;
 			// On later calls the existing seven buttons are only moved and rescaled. The sprite
 			// name from i stays bound to the same button, so only the slot changes.
 			if(isInitialed)
 			{	
-				InlayButtonForAIFuBen inlayBtn=fubenBtnList[i] as InlayButtonForAIFuBen;
+				InlayButtonForAIFuBen inlayBtn=fubenBtnList[i];
 				
 				inlayBtn.setScale(new Vector3(fubenBtnScaleList[pos],fubenBtnScaleList[pos],1f));
 				inlayBtn.setLocation(fubenBtnPosXList[pos],fubenBtnPosYList[pos],-3);
@@ -356,7 +356,7 @@ public class AIFuBenWindow : Window
 			UISprite modelIcon;
 			if(isInitialed)
 			{
-				modelIcon=fubenModelBtnList[i] as UISprite;
+				modelIcon=fubenModelBtnList[i];
 				
 				UIEventListener inputListener=UIEventListener.Get(modelIcon.gameObject);
 				// When the lists already exist, a difficulty's click handler and color are toggled
@@ -636,7 +636,7 @@ public class AIFuBenWindow : Window
 		AIFuBenData af=AIFuBenData.getInstance();
 		for(int i=0;i<num;i++)
 		{
-			modelIcon=fubenModelBtnList[i] as UISprite;
+			modelIcon=fubenModelBtnList[i];
 			
 			modelBgSprite.enabled=false;
 			if(af.mybest_difficuty>=i)

@@ -88,7 +88,7 @@ public class AchievementPopup : MonoBehaviour
 		UIEventListener listener = UIEventListener.Get(parent);
 		listener.onClick = openAchWindow;
 
-		itemBg = UICreate.createUISprite(parent,"achievementtipsBg",(float)(0),0);
+		itemBg = UICreate.createUISprite(parent,"achievementtipsBg",0,0);
 		itemBg.SetDimensions(300,110);
 		itemBg.gameObject.name = "tipsBg";
 		itemBg.depth = 1;

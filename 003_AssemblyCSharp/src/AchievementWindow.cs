@@ -273,7 +273,7 @@ public class AchievementWindow : Window
 			
 			// AchievementListBall builds its widgets in Start and reads data later, so data has to
 			// be assigned here before that runs.
-			AchievementListBall _ctrl = cellObj.AddComponent<AchievementListBall>() as AchievementListBall;
+			AchievementListBall _ctrl = cellObj.AddComponent<AchievementListBall>();
 			_ctrl.data = v[i];
 			
 			cellObj.transform.parent = _mtf;

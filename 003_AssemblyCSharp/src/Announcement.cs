@@ -39,7 +39,7 @@ public class Announcement: BasePanel
 
     private void InitUI()
     {
-        PerPanel = gameObject.AddComponent<UIPanel>() as UIPanel;
+        PerPanel = gameObject.AddComponent<UIPanel>();
         PerPanel.depth = depth;
 		  
 		GameObject items = new GameObject("Items");
@@ -72,7 +72,7 @@ public class Announcement: BasePanel
         contentLabel.spacingY = 5;
         contentLabel.depth = 2;
         contentLabel.name = "ContentLabel";
-        UIPanel panel = contentLabel.gameObject.AddComponent<UIPanel>() as UIPanel;
+        UIPanel panel = contentLabel.gameObject.AddComponent<UIPanel>();
         panel.depth = depth + 5;
         panel.clipping = UIDrawCall.Clipping.SoftClip;
         // The body is soft-clipped to this region and dragged vertically only; dragging is off

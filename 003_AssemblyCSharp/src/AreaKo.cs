@@ -30,7 +30,7 @@ public class AreaKo : Popup
 	protected override void OnLaterStart()
 	{
 		base.OnLaterStart();
-		base.gameObject.transform.localPosition = new Vector3((float)(-this.w / 2), (float)(this.h / 2), 0f);
+		base.gameObject.transform.localPosition = new Vector3(-this.w / 2, this.h / 2, 0f);
 	}
 
 	public void showWindow(bool win)

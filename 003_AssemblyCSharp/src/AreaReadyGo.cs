@@ -39,7 +39,7 @@ public class AreaReadyGo : Popup
 		this.go = UICreate.createSimpleBg(base.gameObject, UrlManager.GetImagesPath("area/go.png"), 397, -255, 294, 207, 0f);
 		this.go.setLocation(83f, -114f, 0f);
 		this.go.depth = 2;
-		(this.go as Component).gameObject.SetActive(false);
+		this.go.gameObject.SetActive(false);
 		this.updateUI();
 	}
 
@@ -48,7 +48,7 @@ public class AreaReadyGo : Popup
 		base.OnLaterStart();
 		// Centers the popup: with w = 251 and h = 219 the offset is (-125, 109), because integer
 		// division drops the half pixel.
-		base.gameObject.transform.localPosition = new Vector3((float)(-this.w / 2), (float)(this.h / 2), 0f);
+		base.gameObject.transform.localPosition = new Vector3(-this.w / 2, this.h / 2, 0f);
 	}
 
 	public void showWindow()
@@ -63,8 +63,8 @@ public class AreaReadyGo : Popup
 
 	private void goNext()
 	{
-		(this.go as Component).gameObject.SetActive(true);
-		(this.ready as Component).gameObject.SetActive(false);
+		this.go.gameObject.SetActive(true);
+		this.ready.gameObject.SetActive(false);
 		base.Invoke("clean", 1f);
 	}
 

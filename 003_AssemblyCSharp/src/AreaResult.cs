@@ -84,7 +84,7 @@ public class AreaResult : Popup
 	protected override void OnLaterStart()
 	{
 		base.OnLaterStart();
-		base.gameObject.transform.localPosition = new Vector3((float)(-this.w / 2), (float)(this.h / 2), -250f);
+		base.gameObject.transform.localPosition = new Vector3(-this.w / 2, this.h / 2, -250f);
 	}
 
 	/// <summary>
@@ -148,9 +148,9 @@ public class AreaResult : Popup
 		}
 		if (this.awardPanel != null && this.rankPanel != null)
 		{
-			(this.awardPanel as Component).gameObject.SetActive(this._sceneId != 30102);
-			(this.rankPanel as Component).gameObject.SetActive(this._sceneId != 30102);
-			(this.desclabel as Component).gameObject.SetActive(this._sceneId == 30102);
+			this.awardPanel.gameObject.SetActive(this._sceneId != 30102);
+			this.rankPanel.gameObject.SetActive(this._sceneId != 30102);
+			this.desclabel.gameObject.SetActive(this._sceneId == 30102);
 		}
 	}
 
@@ -214,7 +214,7 @@ public class AreaResult : Popup
 		if (AreaResult.instance == null)
 		{
 			GameObject gameObject = new GameObject();
-			AreaResult.instance = (gameObject.AddComponent<AreaResult>() as AreaResult);
+			AreaResult.instance = gameObject.AddComponent<AreaResult>();
 			gameObject.name = "AreaResult";
 			gameObject.transform.localScale = Vector3.one;
 			gameObject.transform.localPosition = Vector3.zero;

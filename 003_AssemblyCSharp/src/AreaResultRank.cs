@@ -28,11 +28,11 @@ public class AreaResultRank : MonoBehaviour
 	{
 		this.beStrong = UICreate.createUIAtlasSimpleBg(base.gameObject, UrlManager.ModuleAtlasPath("area", "beStrong", "uiatlas"), -58, -4, 1, 1, 0f);
 		this.beStrong.depth = NGUITools.CalculateNextDepth(base.gameObject) + this.baseDepth;
-		(this.beStrong as Component).gameObject.SetActive(false);
-		BoxCollider refer = (this.beStrong as Component).gameObject.AddComponent<BoxCollider>();
+		this.beStrong.gameObject.SetActive(false);
+		BoxCollider refer = this.beStrong.gameObject.AddComponent<BoxCollider>();
 		// Adds a collider so NGUI click events reach the sprite.
 		refer.size = new Vector2(63f, 73f);
-		UIEventListener.Get((this.beStrong as Component).gameObject).onClick = new UIEventListener.VoidDelegate(this.OnBeStrongButtonDidClick);
+		UIEventListener.Get(this.beStrong.gameObject).onClick = new UIEventListener.VoidDelegate(this.OnBeStrongButtonDidClick);
 		this.rankSprite = UICreate.createUIAtlasSimpleBg(base.gameObject, UrlManager.ModuleAtlasPath("area", "paiming_win", "uiatlas"), -100, 0, 1, 1, 0f);
 		this.rankSprite.name = "rankSprite";
 		this.rankSprite.depth = NGUITools.CalculateNextDepth(base.gameObject) + this.baseDepth;
@@ -60,21 +60,21 @@ public class AreaResultRank : MonoBehaviour
 	{
 		if (rankChange == 0)
 		{
-			(this.arrowSprite as Component).gameObject.SetActive(false);
-			(this.rankImage as Component).gameObject.SetActive(false);
-			(this.upImage as Component).gameObject.SetActive(false);
+			this.arrowSprite.gameObject.SetActive(false);
+			this.rankImage.gameObject.SetActive(false);
+			this.upImage.gameObject.SetActive(false);
 			if (success)
 			{
-				(this.beStrong as Component).gameObject.SetActive(false);
-				(this.rankSprite as Component).gameObject.SetActive(true);
+				this.beStrong.gameObject.SetActive(false);
+				this.rankSprite.gameObject.SetActive(true);
 				this.rankSprite.Url = UrlManager.ModuleAtlasPath("area", "paiming_bubian", "uiatlas");
 				this.rankSprite.transform.localPosition = Vector3.zero;
 			}
 			else
 			{
-				(this.beStrong as Component).gameObject.SetActive(true);
-				(this.rankSprite as Component).gameObject.SetActive(false);
-				(this.rankImage as Component).gameObject.SetActive(true);
+				this.beStrong.gameObject.SetActive(true);
+				this.rankSprite.gameObject.SetActive(false);
+				this.rankImage.gameObject.SetActive(true);
 				// The sprite is updated while hidden, so a later SetData that shows it starts from
 				// the lose image.
 				this.rankSprite.Url = UrlManager.ModuleAtlasPath("area", "paiming_lose", "uiatlas");
@@ -86,11 +86,11 @@ public class AreaResultRank : MonoBehaviour
 		}
 		else
 		{
-			(this.arrowSprite as Component).gameObject.SetActive(true);
-			(this.beStrong as Component).gameObject.SetActive(false);
-			(this.rankImage as Component).gameObject.SetActive(true);
-			(this.upImage as Component).gameObject.SetActive(true);
-			(this.rankSprite as Component).gameObject.SetActive(true);
+			this.arrowSprite.gameObject.SetActive(true);
+			this.beStrong.gameObject.SetActive(false);
+			this.rankImage.gameObject.SetActive(true);
+			this.upImage.gameObject.SetActive(true);
+			this.rankSprite.gameObject.SetActive(true);
 			this.rankSprite.Url = UrlManager.ModuleAtlasPath("area", "paiming_win", "uiatlas");
 			this.rankSprite.transform.localPosition = new Vector3(-109f, 0f, 0f);
 			this.rankImage.setNum(rank, string.Empty);

@@ -1238,12 +1238,12 @@ namespace AssemblyCSharp
 			if (root == null) return;
 			data.px = (int)pos.x;
 			data.py = (int)pos.y;
-			_currentPoint = new Vector2((int)data.px, (int)data.py);
+			_currentPoint = new Vector2(data.px, data.py);
 			targetTilePoint = _currentPoint;
 			stopWalking ();
 			Hashtable args = new Hashtable ();
 			args.Add ("time", delay);
-			args.Add ("position", new Vector3 ((int)data.px, 0, (int)data.py));
+			args.Add ("position", new Vector3 (data.px, 0, data.py));
 			if (rushCallBackName != null) args.Add ("oncomplete", rushCallBackName);
 			args.Add ("islocal", true);
 			iTween.MoveTo (root, args);
@@ -1435,7 +1435,7 @@ namespace AssemblyCSharp
 								material.SetFloat("_RimWidth", time * MAX_RIM_WIDTH / delay[changeType]);
 								// Scales the rim colour toward black together with the width, so
 								// the red fades out rather than cutting off.
-								material.SetColor("_RimColor", (float) time * hurtColor[changeType] / delay[changeType]);
+								material.SetColor("_RimColor", time * hurtColor[changeType] / delay[changeType]);
 							}
 						}
 						else{

@@ -354,8 +354,8 @@ public class BossInfoPanel:MonoBehaviour
 	{
 		for (int i = 0; i < updateList.Count; i++) {
 			for (int j = 0; j < cacheList.Count; j++) {
-				ProtoBossVO vo1 = updateList [i] as ProtoBossVO;
-				ProtoBossVO vo2 = cacheList [j] as ProtoBossVO;
+				ProtoBossVO vo1 = updateList [i];
+				ProtoBossVO vo2 = cacheList [j];
 				if (vo2.BossSort == vo1.BossSort) {
 					if (vo1.BossId != vo2.BossId) {
 						return true;
@@ -386,7 +386,7 @@ public class BossInfoPanel:MonoBehaviour
 		}
 		if (isRefresh) {
 			for (int i = 0; i < updateList.Count; i++) {
-				ProtoBossVO tempVO = updateList [i] as ProtoBossVO;
+				ProtoBossVO tempVO = updateList [i];
 				taskBossList.Add (new TaskBossVO (tempVO.BossName, tempVO.born_time, new Vector2 (tempVO.vec2pos.pixel_x, tempVO.vec2pos.pixel_y), tempVO.scene_id, tempVO.BossLevel));
 			}
 			for (int i = 0; i<taskBossList.Count; i++) {

@@ -46,7 +46,7 @@ namespace AssemblyCSharp{
 			// A list longer than ten entries would run past imageList. Slots beyond the list's
 			// count keep whatever value they held before.
 			for(int i=0; i<chestArr.Count; i++){
-				imageList[i].Value = chestArr[i] as ToolVO;
+				imageList[i].Value = chestArr[i];
 			}
 		}
 		

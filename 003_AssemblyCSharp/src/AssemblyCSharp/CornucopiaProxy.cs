@@ -86,7 +86,7 @@ class CornucopiaProxy : Proxy
 			for(int i = 0; i < len; i++)
 			{
 				info = msg.goods_speed[i];
-				speedDic[info.id] = (float)info.speed;
+				speedDic[info.id] = info.speed;
 				valueDic[info.id] = info.value;
 			}
 			// The speed and value tables are replaced as a whole, so a type missing from this
@@ -228,7 +228,7 @@ class CornucopiaProxy : Proxy
 			for(int i = 0; i < len; i++)
 			{
 				info = msg.goods_speed[i];
-				speedDic[info.id] = (float)info.speed;
+				speedDic[info.id] = info.speed;
 				valueDic[info.id] = info.value;
 			}
 			CornucopiaUtil.speedDic = speedDic;

@@ -309,7 +309,7 @@ public class CornucopiaUtil
 				// The render queue is raised to 3500 and the particles are shrunk so the effect
 				// draws over the UI and fits the panel scale.
 				node.renderer.material.renderQueue = 3500;
-				ParticleSystem system = node.GetComponent<ParticleSystem>() as ParticleSystem;
+				ParticleSystem system = node.GetComponent<ParticleSystem>();
 				if (system != null)
 				{
 					system.startSize = 0.1f;

@@ -46,7 +46,7 @@ namespace AssemblyCSharp
                 var vo = itemListDic[i];
                 // Config key is the item id, a dot, then "color". Only Platinum items count as
                 // unusual.
-                if (JsonUtil.getInt(PackConfig.getConfig(), vo.id + ".color") == (int)ColorType.Platinum)
+                if (JsonUtil.getInt(PackConfig.getConfig(), vo.id + ".color") == ColorType.Platinum)
                 {
                     list.Add(vo);
                 }

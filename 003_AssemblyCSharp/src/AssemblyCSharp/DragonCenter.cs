@@ -269,7 +269,7 @@ public class DragonCenter : BasePanel
 	/// </summary>
 	private void updateMoney()
 	{
-		DragonRoadUtil.cdMoney = (int)(Mathf.Ceil((float)DragonRoadUtil.cdTime / (float)DragonRoadUtil.cdBase) * DragonRoadUtil.cdRate);
+		DragonRoadUtil.cdMoney = (int)(Mathf.Ceil((float)DragonRoadUtil.cdTime / DragonRoadUtil.cdBase) * DragonRoadUtil.cdRate);
 	}
 	/// <summary>
 	/// Ticks once a second. At zero it stops itself and grants cdHp once.
@@ -309,7 +309,7 @@ public class DragonCenter : BasePanel
 		geCount = geCountArr.Count;
 		for(int i = 0; i < geCount;i++)
 		{
-			UIAtlasSimpleBg vo = (UIAtlasSimpleBg)geCountArr[i];
+			UIAtlasSimpleBg vo = geCountArr[i];
 			vo.data = (int)vo.data - 1;
 			if((int)vo.data <=0)
 			{
@@ -444,7 +444,7 @@ public class DragonCenter : BasePanel
 		
 		if(DragonRoadUtil.currentPosIndex < DragonRoadUtil.currentList.Count && DragonRoadUtil.currentPosIndex >= 0)
 		{
-			DragonVo vo = (DragonVo)DragonRoadUtil.currentList[DragonRoadUtil.currentPosIndex];
+			DragonVo vo = DragonRoadUtil.currentList[DragonRoadUtil.currentPosIndex];
 			if(vo.type == 6 || (vo.type == 9 && vo.randomType == 6))
 			{
                 tips.text = string.Format(LanUtil.getValue(102709), DragonRoadUtil.currentList[DragonRoadUtil.currentPosIndex].value);
@@ -474,12 +474,12 @@ public class DragonCenter : BasePanel
 		{
 			if(i < count)
 			{
-				ToolVO vo =   (ToolVO)DragonRoadUtil.rewardList[i];
-				LockImage  image = (LockImage)rewardList[i];
+				ToolVO vo =   DragonRoadUtil.rewardList[i];
+				LockImage  image = rewardList[i];
 				image.Value = vo;
 				
 			}else{
-				LockImage  image = (LockImage)rewardList[i];
+				LockImage  image = rewardList[i];
 				image.Value = null;
 			}
 		}
@@ -681,7 +681,7 @@ public class DragonCenter : BasePanel
 		if(DragonRoadUtil.isPass31)
 		{
 			DragonRoadUtil.isPass31 = false;
-			addReward(((DragonBoatCellItem)(getItemByIndex(31))).getMydata().vo, 31);
+			addReward(getItemByIndex(31).getMydata().vo, 31);
 			if(DragonRoadUtil.currentRound >= DragonRoadUtil.totalRound)
 			{
 				gameOver();
@@ -714,7 +714,7 @@ public class DragonCenter : BasePanel
         DragonBoatCellItem item = getItemByIndex(index);
         if (item == null)
             return;
-		DragonVo vo = (DragonVo)item.getMydata();
+		DragonVo vo = item.getMydata();
 		if(vo == null || vo.type == 4 || vo.type == 5) return;
 
 		vo.type = type;
@@ -740,7 +740,7 @@ public class DragonCenter : BasePanel
 					targetIndex -= 32;
 				}
 				po =  getPosByIndex(targetIndex);
-				po.z = (float)targetIndex;
+				po.z = targetIndex;
 				walkingArr.Add(po);
 			}
 		}
@@ -752,7 +752,7 @@ public class DragonCenter : BasePanel
 			for(int i = DragonRoadUtil.currentPosIndex - 1; i >= _endIndex ; i--)
 			{
 				po =  getPosByIndex(i);
-				po.z = (float)i;
+				po.z = i;
 				walkingArr.Add(po);
 			}
 		}
@@ -771,7 +771,7 @@ public class DragonCenter : BasePanel
             DragonBoatCellItem item = getItemByIndex(randomIndex);
             if (item == null)
                 return;
-            DragonVo vo = (DragonVo)item.getMydata();
+            DragonVo vo = item.getMydata();
             vo.type = 3;
 			vo.value = 0;
 			item.setMyData(vo);
@@ -786,7 +786,7 @@ public class DragonCenter : BasePanel
 	private DragonBoatCellItem getItemByIndex(int index)
 	{
 		if(index >=cellItemList.Count ) return null; else
-			return (DragonBoatCellItem)cellItemList[index];
+			return cellItemList[index];
 	}
 	/// <summary>
 	/// Called repeatedly by InvokeRepeating; each call pops one step off walkingArr. The z of each
@@ -798,7 +798,7 @@ public class DragonCenter : BasePanel
 
 		if(walkingArr.Count > 0 )
 		{
-			Vector3 obj = (Vector3)walkingArr[0];
+			Vector3 obj = walkingArr[0];
 			lastPos = obj;
 			walkingArr.RemoveAt(0);
 			// Skips the (0, 0) sentinel produced for an index outside the loop.
@@ -807,7 +807,7 @@ public class DragonCenter : BasePanel
 				if(isForward)  updateAllRoundData(false, (int)obj.z);
 				if(obj.z == 31)
 				{
-					addReward(((DragonBoatCellItem)(getItemByIndex( 31))).getMydata().vo,31);
+					addReward(getItemByIndex( 31).getMydata().vo,31);
                     if (DragonRoadUtil.currentRound >= DragonRoadUtil.totalRound)
                     {
                         gameOver();
@@ -873,7 +873,7 @@ public class DragonCenter : BasePanel
 		
 		if(geEffectList.Count > 0)
 		{
-			vo = (UIAtlasSimpleBg)geEffectList[0];
+			vo = geEffectList[0];
 			geEffectList.RemoveAt(0);
 		}else{
 			vo = UICreate.createUIAtlasSimpleBg(this.gameObject, UrlManager.ModuleAtlasPath("dragonRoad", "foot", "uiatlas"), 0, 0, 38, 40, 0f);
@@ -1080,7 +1080,7 @@ public class DragonCenter : BasePanel
 				
 		for(int i =0; i <DragonRoadUtil.rewardList.Count; i++ ) {
 			
-			rVo = (ToolVO)DragonRoadUtil.rewardList[i];
+			rVo = DragonRoadUtil.rewardList[i];
 			if(rVo == null) continue;			
 			if(rVo.id == vo.id && rVo.bind == vo.bind)
 			{
@@ -1149,7 +1149,7 @@ public class DragonCenter : BasePanel
 			int len = rewardList.Count;
 			for(int i = 0; i <len; i++)
 			{
-				image = (LockImage)rewardList[i];
+				image = rewardList[i];
 				image.Clean();
 			}
 			rewardList.Clear();

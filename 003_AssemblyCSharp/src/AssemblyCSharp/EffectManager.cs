@@ -194,7 +194,7 @@ namespace AssemblyCSharp
 		public void playBaseBuff(BaseBuffData baseBuffData){
 			string eId = baseBuffData.src_id.ToString();
 			BaseBuff b = createBaseBuff(eId,baseBuffData.id);
-			b.play(null,1f,new Vector2((float)baseBuffData.x,(float)baseBuffData.y));
+			b.play(null,1f,new Vector2(baseBuffData.x,baseBuffData.y));
 			AudioUtil.playWorldBossSound (eId);
 		}
 		public void hideBaseBuff(int id,string eId){
@@ -214,7 +214,7 @@ namespace AssemblyCSharp
 		public void playSkillToBuff(BaseBuffData baseBuffData){
 			string eId = baseBuffData.src_id.ToString();
 			SkillBuff b = createSkillBuff(eId,baseBuffData.id);
-			b.play(null,1f,new Vector2((float)baseBuffData.x,(float)baseBuffData.y));
+			b.play(null,1f,new Vector2(baseBuffData.x,baseBuffData.y));
 		}
 		//主角 buff列表,主角buff
 		public void playPlayerBuff(ThingPlayer self,PlayerBuffData baseBuffData){

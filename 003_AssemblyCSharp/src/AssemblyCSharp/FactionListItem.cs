@@ -41,7 +41,7 @@ namespace AssemblyCSharp
 				indexLabel.name = "indexLabel";
 				indexLabel.transform.localPosition = new Vector3(-3,-2,0);
 				indexLabel.depth = NGUITools.CalculateNextDepth( gameObject);
-				indexLabel.effectStyle = (UILabel.Effect)0;
+				indexLabel.effectStyle = UILabel.Effect.None;
 			}
 			if(nameLabel == null)
 			{
@@ -50,7 +50,7 @@ namespace AssemblyCSharp
 				nameLabel.name = "nameLabel";
 				nameLabel.transform.localPosition = new Vector3(60,-2,0);
 				nameLabel.depth = NGUITools.CalculateNextDepth( gameObject);
-				nameLabel.effectStyle = (UILabel.Effect)0;
+				nameLabel.effectStyle = UILabel.Effect.None;
 			}
 			if(lvLabel == null)
 			{
@@ -59,7 +59,7 @@ namespace AssemblyCSharp
 				lvLabel.name = "lvLabel";
 				lvLabel.transform.localPosition = new Vector3(193,-2,0);
 				lvLabel.depth = NGUITools.CalculateNextDepth( gameObject);
-				lvLabel.effectStyle = (UILabel.Effect)0;
+				lvLabel.effectStyle = UILabel.Effect.None;
 			}
 			if(countLabel == null)
 			{
@@ -68,7 +68,7 @@ namespace AssemblyCSharp
 				countLabel.name = "countLabel";
 				countLabel.transform.localPosition = new Vector3(404,-2,0);
 				countLabel.depth = NGUITools.CalculateNextDepth( gameObject);
-				countLabel.effectStyle = (UILabel.Effect)0;
+				countLabel.effectStyle = UILabel.Effect.None;
 			}
 			if(fightingLabel == null)
 			{
@@ -77,7 +77,7 @@ namespace AssemblyCSharp
 				fightingLabel.name = "fightingLabel";
 				fightingLabel.transform.localPosition = new Vector3(480,-2,0);
 				fightingLabel.depth = NGUITools.CalculateNextDepth( gameObject);
-				fightingLabel.effectStyle = (UILabel.Effect)0;
+				fightingLabel.effectStyle = UILabel.Effect.None;
 			}
 			if(leaderNameLabel == null)
 			{
@@ -86,7 +86,7 @@ namespace AssemblyCSharp
 				leaderNameLabel.name = "leaderNameLabel";
 				leaderNameLabel.transform.localPosition = new Vector3(255,-2,0);
 				leaderNameLabel.depth = NGUITools.CalculateNextDepth( gameObject);
-				leaderNameLabel.effectStyle = (UILabel.Effect)0;
+				leaderNameLabel.effectStyle = UILabel.Effect.None;
 			}
 			if(inBtn == null)
 			{
@@ -99,7 +99,7 @@ namespace AssemblyCSharp
 				// Lets a drag that starts on the button still scroll the list.
 				inBtn.gameObject.AddComponent<UIDragPanelContents>();
 				inBtn.setDepth(NGUITools.CalculateNextDepth(gameObject));
-				inBtn.effectStyle((UILabel.Effect)0,new Color(96f/255,36f/255,0,1));
+				inBtn.effectStyle(UILabel.Effect.None,new Color(96f/255,36f/255,0,1));
 			}
 			base.createChildren();
 		}

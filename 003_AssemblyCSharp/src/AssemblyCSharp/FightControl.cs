@@ -145,7 +145,7 @@ namespace AssemblyCSharp
 				{
 					
 					if(targetPlayer is AnimalPlayer){
-						if(!canAttack(targetPlayer as AnimalPlayer))
+						if(!canAttack(targetPlayer))
 						{
 							// A target that may no longer be attacked is dropped, so later timer
 							// calls return early.
@@ -155,7 +155,7 @@ namespace AssemblyCSharp
 					
 						// Out of range, the target is kept and this call returns, so a later call
 						// can fire once the character has moved closer.
-						if(!isInAttackRange((targetPlayer as AnimalPlayer).currentPoint))
+						if(!isInAttackRange(targetPlayer.currentPoint))
 						{
 							return;
 						}

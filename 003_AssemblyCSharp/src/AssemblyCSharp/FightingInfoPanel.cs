@@ -290,16 +290,16 @@ public class FightingInfoPanel : UnityEngine.MonoBehaviour
 	public void updateData() {
 		data = FactionFightingUtil.fightingData;
 		// Max HP of zero or less is treated as 1 to avoid dividing by zero.
-		int a1 = (data.aMaxHp <= 0) ? 1 : (int)data.aMaxHp;
-		int b1 = (data.bMaxHp <= 0) ? 1 : (int)data.bMaxHp;
+		int a1 = (data.aMaxHp <= 0) ? 1 : data.aMaxHp;
+		int b1 = (data.bMaxHp <= 0) ? 1 : data.bMaxHp;
 		// Bars may not exist yet if data arrives before Start.
 		if (mpBar == null || mpBar2 == null) return;
-		mpBar.setFillAmount((float)data.aHp/(float)a1);
-		mpBar2.setFillAmount((float)data.bHp/(float)b1);
+		mpBar.setFillAmount((float)data.aHp/a1);
+		mpBar2.setFillAmount((float)data.bHp/b1);
 		
 		if (hpBar == null || hpBar2 == null) return;
-		hpBar.setFillAmount((float)data.aMp/(float)data.aMaxMp);
-		hpBar2.setFillAmount((float)data.bMp/(float)data.bMaxMp);
+		hpBar.setFillAmount((float)data.aMp/data.aMaxMp);
+		hpBar2.setFillAmount((float)data.bMp/data.bMaxMp);
 		
 		persent1.text = ShowPersent(data.aHp,data.aMaxHp);
 		persent2.text = ShowPersent(data.bHp,data.bMaxHp);

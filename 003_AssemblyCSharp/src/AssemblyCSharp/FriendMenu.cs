@@ -73,7 +73,7 @@ namespace AssemblyCSharp
  		/// </summary>
  		protected override void OnStart()
 		{
-			uiPanel=this.gameObject.AddComponent<UIPanel>() as UIPanel;
+			uiPanel=this.gameObject.AddComponent<UIPanel>();
 			uiPanel.widgetsAreStatic=true;
 			this.gameObject.name="FriendMenu";
 			setDepth(depth);
