@@ -106,8 +106,8 @@ public class AchievementPopup : MonoBehaviour
 		// Disables the parent's collider so taps go to this notice.
 		Transform parT = parent.transform.parent;
 		if (parT != null) {
-			BoxCollider newC= parT.transform.GetComponent<BoxCollider>();
-			if (newC != null) newC.enabled = false;
+			BoxCollider parentCollider= parT.transform.GetComponent<BoxCollider>();
+			if (parentCollider != null) parentCollider.enabled = false;
 		}
 
 		bgUIPanel = parent.AddComponent<UIPanel>();

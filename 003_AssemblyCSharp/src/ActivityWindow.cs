@@ -538,16 +538,16 @@ public class ActivityWindow : Window
 	///如果内容可拖动，则增加拖动范围
 	private bool canDragableIfFits()
 	{
-		bool bool1 = true;
+		bool canDrag = true;
 		
 		// Dragging is allowed only when the content reaches past the visible height. Example:
 		// detailY -400 gives 379, which is not below 362, so dragging is on. detailY -300 gives
 		// 279, so dragging is off.
 		if(-(detailY+21) < 362f)
 		{
-			bool1 = false;
+			canDrag = false;
 		}
-		return bool1;
+		return canDrag;
 	}
 	
 	///添加进入按钮

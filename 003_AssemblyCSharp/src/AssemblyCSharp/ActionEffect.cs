@@ -32,8 +32,8 @@ namespace AssemblyCSharp
 			// Hang 0 places the effect at the attacker's position, facing the attacker's
 			// direction.
 			if (hang == 0) {
-				Quaternion qq = Quaternion.Euler (new Vector3 (0, -self.direction, 0))*Direction2D.RIGHT;
-				avatar.transform.rotation = qq;
+				Quaternion rotation = Quaternion.Euler (new Vector3 (0, -self.direction, 0))*Direction2D.RIGHT;
+				avatar.transform.rotation = rotation;
 				avatar.transform.localPosition = self.avatar.transform.localPosition;
 			} else if (hang == 4) {
 				var player = self as UserPlayer;

@@ -42,10 +42,10 @@ namespace AssemblyCSharp
 				if (target is Vector2) {
 				} else if (target is ThingPlayer) {
 					ThingPlayer targetPlayer = target as ThingPlayer;
-					Quaternion qq = Quaternion.Euler (new Vector3 (0, -self.direction, 0))*Direction2D.RIGHT;
+					Quaternion rotation = Quaternion.Euler (new Vector3 (0, -self.direction, 0))*Direction2D.RIGHT;
 		
 					avatar.transform.rotation = new Quaternion(0,0,0,0);
-					avatar.transform.rotation = qq;
+					avatar.transform.rotation = rotation;
 					// Ground-plane mapping: the 2D point's y becomes world z.
 					avatar.transform.localPosition = new Vector3 (self.currentPoint.x, 0, self.currentPoint.y);
 					avatar.transform.localScale = new Vector3(scale, scale, scale);

@@ -170,9 +170,9 @@ namespace AssemblyCSharp
         public static byte[] unGZipByte(byte[] info)
         {
             MemoryStream outBuffer = new MemoryStream();  //解压缩所用的缓冲区  
-            MemoryStream aa = new MemoryStream(info); //装有压缩后数据的流  
+            MemoryStream compressedStream = new MemoryStream(info); //装有压缩后数据的流  
 
-            Stream zipStream = new GZipInputStream(aa);  //装饰器模式 相当于过滤器 用来包装 装有压缩后数据的流  
+            Stream zipStream = new GZipInputStream(compressedStream);  //装饰器模式 相当于过滤器 用来包装 装有压缩后数据的流  
             // The first decompressed byte is read and discarded, so the returned array never
             // contains it.
             zipStream.ReadByte();
@@ -194,7 +194,7 @@ namespace AssemblyCSharp
                     break;
                 }
             }
-            aa.Close();  //关闭流  
+            compressedStream.Close();  //关闭流  
             zipStream.Close();
 
             return outBuffer.ToArray();

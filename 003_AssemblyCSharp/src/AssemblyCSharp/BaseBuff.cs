@@ -44,19 +44,19 @@ namespace AssemblyCSharp
 
 			if (target != null) {
 				if (target is Vector2) {
-					Quaternion qq;
+					Quaternion rotation;
 					if (eId == SkillConst.DYHH) {
-						qq = Quaternion.Euler (new Vector3 (0, 0, self.direction+90));
+						rotation = Quaternion.Euler (new Vector3 (0, 0, self.direction+90));
 					} else if (SkillConst.SKILL_SPEC.IndexOf (eId) != -1) { //特效方向修正
-						qq = Quaternion.Euler (new Vector3 (337, 331, 191));
+						rotation = Quaternion.Euler (new Vector3 (337, 331, 191));
 					} else {
 						if (_has_deriction) {
-							qq = Quaternion.Euler (new Vector3 (0, -self.direction, 0))*Direction2D.RIGHT;
+							rotation = Quaternion.Euler (new Vector3 (0, -self.direction, 0))*Direction2D.RIGHT;
 						} else {
-							qq = Quaternion.Euler (new Vector3 (0, -90, 0))*Direction2D.RIGHT;
+							rotation = Quaternion.Euler (new Vector3 (0, -90, 0))*Direction2D.RIGHT;
 						}
 					}
-					avatar.transform.rotation = qq;
+					avatar.transform.rotation = rotation;
 					// Only Vector2 targets are placed; for any other target the effect stays
 					// inactive.
 					avatar.transform.localPosition = new Vector3 (((Vector2)target).x, 0, ((Vector2)target).y);

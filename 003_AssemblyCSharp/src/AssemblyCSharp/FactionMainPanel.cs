@@ -395,9 +395,9 @@ namespace AssemblyCSharp
             // created, nothing is shown.
             if (menuPanel == null && FactionUtil.isLeaderOrAssistant())
             {
-                GameObject gge = new GameObject();
-                menuPanel = gge.AddComponent<FactionMenu>();
-                gge.transform.parent = gameObject.transform;
+                GameObject menuGo = new GameObject();
+                menuPanel = menuGo.AddComponent<FactionMenu>();
+                menuGo.transform.parent = gameObject.transform;
                 menuPanel.setLocation(555, -160, -10);
                 menuPanel.name = "FactionMenu";
                 menuPanel.transform.localScale = new Vector3(1,1,1);

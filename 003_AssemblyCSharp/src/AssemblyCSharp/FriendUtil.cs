@@ -93,7 +93,7 @@ public class FriendUtil
 		/// Scans the whole list even after a match. Entries that are not FriendVO are skipped.
 		/// </summary>
 		public static bool isFriend(long id){
-		bool isEd = false;
+		bool found = false;
 		List<object> li = PlayerData.getInstance ().data.friendList. friendList;
 
 			if (li != null) {
@@ -103,12 +103,12 @@ public class FriendUtil
 				for (int i = 0; i < n; i++) {
 					j=li[i] as FriendVO;
 					if (j != null && j.id == id) {
-						isEd = true;
+						found = true;
 					}
 				
 				}
 			}
-		return isEd;
+		return found;
 	}
 
 
@@ -171,7 +171,7 @@ public class FriendUtil
 	}
 
 	public static bool isBlack(long id){
-		bool isEd = false;
+		bool found = false;
 		List<object> li = PlayerData.getInstance ().data.friendList. blackList;
 		if (li != null) {
 			int n = li.Count;
@@ -179,12 +179,12 @@ public class FriendUtil
 			for (int i = 0; i < n; i++) {
 				j = li[i] as FriendVO;
 				if (j != null && j.id == id) {
-					isEd = true;
+					found = true;
 				}
 				
 			}
 		}
-		return isEd;
+		return found;
 	}
 
 	/// <summary>
