@@ -105,8 +105,7 @@ public class ConfigManager
             }
         }
         gzip.Close();
-        string code = new UTF8Encoding(true).GetString(ms.ToArray());
-        return code;
+        return new UTF8Encoding(true).GetString(ms.ToArray());
     }
 
     public byte[] unGZipByte(byte[] info)

@@ -455,8 +455,7 @@ namespace AssemblyCSharp
 				// A pooled instance without an avatar is dropped, and a new one is built instead.
 				if (ret.avatar != null) return ret;
 			}
-			SkillBuff r=new SkillBuff(eId,sId);
-			return r;
+			return new SkillBuff(eId,sId);
 		}
 		
 		public void returnSkillBuff(SkillBuff e_obj){
