@@ -148,7 +148,7 @@ public class Joystick : MonoBehaviour
         {
             FrameTimerManager.getTimer("default").add(3, 1, AssemblyCSharp.HookControl.Instance.Resume, null);
         }
-        if (!GlobalVar.player.isMove() && GlobalVar.player.actionState == 1)
+        if (!GlobalVar.player.isMove() && GlobalVar.player.actionState == EntityCfg.ENTITY_STATE_WALK)
         {
             GlobalVar.player.stopMove();
         }

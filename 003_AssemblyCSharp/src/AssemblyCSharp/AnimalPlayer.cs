@@ -1314,7 +1314,7 @@ namespace AssemblyCSharp
 			// to smoke, and any other dead entity replays the die action.
 			if (isDead) {
 				if (anData.deadType == 2)return;
-				if (actionState == 4 && data.kind == AnKind.MONSTER)
+				if (actionState == EntityCfg.ENTITY_STATE_DIE && data.kind == AnKind.MONSTER)
 					PlayDeadSmoke();
 				else animationControl.SetAction (4, 1, false);
 			} else {

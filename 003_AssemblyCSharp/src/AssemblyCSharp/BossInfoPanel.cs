@@ -333,7 +333,7 @@ public class BossInfoPanel:MonoBehaviour
 
 	public void JudgeSkillOver ()
 	{
-		if (GlobalVar.player.actionState == 0) {
+		if (GlobalVar.player.actionState == EntityCfg.ENTITY_STATE_STAND) {
 			GoToExit ();
 			FrameTimerManager.getTimer ("default").remove (JudgeSkillOver);
 		}

@@ -136,7 +136,7 @@ namespace AssemblyCSharp
 				float time = (float)Time.realtimeSinceStartup;
 				// An idle character (actionState 0) cannot still be waiting on a queued attack, so
 				// the queue is cleared so it does not block the next send.
-				if (_player.actionState == 0 && _player.nextAttackVO != null) {
+				if (_player.actionState == EntityCfg.ENTITY_STATE_STAND && _player.nextAttackVO != null) {
 					_player.nextAttackVO = null;
 					_player.anData.attacking = null;
 				}
