@@ -262,7 +262,7 @@ public class AchievementWindow : Window
 		UIGrid uiGrid = Grid.AddComponent<UIGrid>();
 		uiGrid.arrangement = UIGrid.Arrangement.Horizontal;
 		uiGrid.cellWidth = 116f;
-		Transform _mtf = Grid.transform;
+		Transform gridTransform = Grid.transform;
         Vector3 sz = new Vector3(90, 100, 0);
 		// One badge per entry in v, in the same order as achieve_type. This is why ballList[i] is
 		// indexed by the achieve_type position elsewhere.
@@ -276,7 +276,7 @@ public class AchievementWindow : Window
 			AchievementListBall _ctrl = cellObj.AddComponent<AchievementListBall>();
 			_ctrl.data = v[i];
 			
-			cellObj.transform.parent = _mtf;
+			cellObj.transform.parent = gridTransform;
 			cellObj.transform.localScale = Vector3.one;
 			BoxCollider _boxCollider = cellObj.AddComponent<BoxCollider>();
 			_boxCollider.size = sz;
@@ -337,7 +337,7 @@ public class AchievementWindow : Window
 		CreateBallList(retList);
 		// The default selection is the first category. This throws if achieve_type is empty.
 		int temp = Convert.ToInt32(achieveType[0]);
-		bool isFind1 = true;
+		bool needSearch = true;
 		// A category preset in AchievementUtil.currType takes precedence and is consumed, reset to
 		// -1, so it applies only once. It also suppresses the search for a claimable category
 		// below.
@@ -345,7 +345,7 @@ public class AchievementWindow : Window
 		{
 			temp = AchievementUtil.currType;
 			AchievementUtil.currType = -1;	
-			isFind1 = false;
+			needSearch = false;
 		}
 		// Without a preset, the first category that has a claimable reward (status 1) is selected.
 		// setListData is called with false so that it only tests for rewards without filling the
@@ -355,10 +355,10 @@ public class AchievementWindow : Window
 			_tempType = Convert.ToInt32(achieveType[i]);
 			if(setListData(_tempType, false))
 			{
-				if(isFind1)
+				if(needSearch)
 				{
 					temp = _tempType;
-					isFind1 = false;
+					needSearch = false;
 					ballList[i].setBgLight(true);
 					break;
 				}
