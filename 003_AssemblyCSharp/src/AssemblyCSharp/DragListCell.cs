@@ -74,7 +74,7 @@ namespace AssemblyCSharp
         /// <summary>
         /// Requires createChildren to have run; dragPanelCon is null before that.
         /// </summary>
-        public virtual void isAllowRoll(bool isAllow = true)
+        public virtual void setAllowRoll(bool isAllow = true)
         {
             if (isAllow)
             {
