@@ -37,13 +37,13 @@ namespace AssemblyCSharp
         /// Cached copies of the last setData arguments, so a call made before Start has built the
         /// labels is replayed once initUI runs.
         /// </summary>
-        private int _str1 = 0;      // 时间
-        private string _str2 = "";  // boss名
-        private string _str3 = "";  // 怪物信息
+        private int _leftSeconds = 0;      // 时间
+        private string _bossName = "";  // boss名
+        private string _monsterInfo = "";  // 怪物信息
         /// <summary>
         /// Difficulty mode 0, 1 or 2; any other value shows an empty difficulty name.
         /// </summary>
-        private int _str4 = 0;      // 模版
+        private int _mode = 0;      // 模版
 
         /// <summary>
         /// Creates the panel under the main UI on first use at local position (25, 396, 0); later
@@ -125,21 +125,21 @@ namespace AssemblyCSharp
             }
             // Replays whatever setData stored before the labels existed; with no earlier call this
             // shows zero time and empty names.
-            setData(_str1, _str2, _str3,_str4);
+            setData(_leftSeconds, _bossName, _monsterInfo,_mode);
         }
 
         /// <summary>
         /// 设置各个模块值
         /// </summary>
-        public void setData(int indexStr, string nameStr, string valueStr, int mode)
+        public void setData(int leftSeconds, string nameStr, string valueStr, int mode)
         {
             // Set before the null checks, so isShow is true even when called before Start and no
             // label is updated yet.
             isShow = true;
-            _str1 = indexStr;
-            _str2 = nameStr;
-            _str3 = valueStr;
-            _str4 = mode;
+            _leftSeconds = leftSeconds;
+            _bossName = nameStr;
+            _monsterInfo = valueStr;
+            _mode = mode;
             if (this.type != null)
             {
                 type.text = string.Format(LanUtil.getValue("110561"), getValue(mode));
@@ -148,7 +148,7 @@ namespace AssemblyCSharp
             {
                 // The seconds are rendered through transSeconds5 into the localised time format
                 // string.
-                this.timeTxt.text = string.Format(LanUtil.getValue("104806"), TimeTransform.getInstance().transSeconds5(_str1));
+                this.timeTxt.text = string.Format(LanUtil.getValue("104806"), TimeTransform.getInstance().transSeconds5(_leftSeconds));
                 // Cancel first so a second setData does not start a second one-second repeat and
                 // count down twice as fast.
                 CancelInvoke("onTimeFrame");
@@ -192,12 +192,12 @@ namespace AssemblyCSharp
         /// negative and the label keeps showing zero after expiry.
         /// </summary>
         void onTimeFrame() {
-            _str1--;
-            if (_str1 <= 0)
+            _leftSeconds--;
+            if (_leftSeconds <= 0)
             {
-                _str1 = 0;
+                _leftSeconds = 0;
             }
-            this.timeTxt.text = string.Format(LanUtil.getValue("104806"), TimeTransform.getInstance().transSeconds5(_str1));
+            this.timeTxt.text = string.Format(LanUtil.getValue("104806"), TimeTransform.getInstance().transSeconds5(_leftSeconds));
         }
 
         /// <summary>
