@@ -157,7 +157,7 @@ public class AIFuBenRankWindow : Window
 
 		// The layout is authored for 1136 x 640, so scaling by screen size over those numbers
 		// stretches it to fill the screen; a 2272-wide screen gives an x scale of 2.
-		gameObject.transform.localScale = new Vector3 ((float)GlobalVar.fullScreenWidth/1136, (float)GlobalVar.fullScreenHeight/640, 1f);
+		gameObject.transform.localScale = new Vector3 (GlobalVar.fullScreenWidth/1136, GlobalVar.fullScreenHeight/640, 1f);
 
 		setMyRankData ();
 	}

@@ -163,10 +163,10 @@ public class AchievementPopup : MonoBehaviour
 			float curr = AchievementUtil.uiPanelDic[panel];
 			curr--;
 			// Alpha follows the counter over the last 10 frames, e.g. 5 gives 0.5.
-			if ((float)curr <= 10) panel.alpha = (float)curr * 0.1f;
+			if (curr <= 10) panel.alpha = curr * 0.1f;
 			AchievementUtil.uiPanelDic[panel] = curr;
 			
-			if (curr <= 0 || (float)panel.alpha <= 0)
+			if (curr <= 0 || panel.alpha <= 0)
 			{
 				AchievementUtil.uiPanelDic.Remove(panel);
 				AchievementUtil.objList[i].destroy();

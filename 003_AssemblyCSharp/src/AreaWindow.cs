@@ -101,7 +101,7 @@ public class AreaWindow:Window
 			setCloseBtnDepth(getParentDepth()+1);
 			// The layout is authored for 1136x640 and scaled to the real screen. For example,
 			// 1280x720 gives about 1.127 by 1.125.
-			gameObject.transform.localScale = new Vector3((float)GlobalVar.fullScreenWidth / 1136f, (float)GlobalVar.fullScreenHeight / 640f, 1f);
+			gameObject.transform.localScale = new Vector3(GlobalVar.fullScreenWidth / 1136f, GlobalVar.fullScreenHeight / 640f, 1f);
 			// The close button's x is multiplied by the horizontal scale so it stays near the
 			// right edge.
 			btnClose.gameObject.transform.localPosition = new Vector3(1123 * gameObject.transform.localScale.x,  -63,0);
@@ -298,7 +298,7 @@ public class AreaWindow:Window
 		AppFacade.getInstance().SendNotification("lRefreshAreaMainIcon",false);
 		AppFacade.getInstance().SendNotification("sGetAreaInfo");
 
-		this.gameObject.transform.localScale = new Vector3((float)GlobalVar.fullScreenWidth / 1136f, (float)GlobalVar.fullScreenHeight / 640f, 1f);
+		this.gameObject.transform.localScale = new Vector3(GlobalVar.fullScreenWidth / 1136f, GlobalVar.fullScreenHeight / 640f, 1f);
 		// After a 2 second delay, shows one queued win-streak announcement every 5 seconds.
 		InvokeRepeating("showDoubleKillInfo", 2, 5);
 		

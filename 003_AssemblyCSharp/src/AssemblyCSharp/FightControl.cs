@@ -133,7 +133,7 @@ namespace AssemblyCSharp
 					// skills use index 0.
 					_lastTime = JsonUtil.getFloat (_last_skillData, "last_time." + ((isBase)? (_attack_step - 1) :0));
 				}
-				float time = (float)Time.realtimeSinceStartup;
+				float time = Time.realtimeSinceStartup;
 				// An idle character (actionState 0) cannot still be waiting on a queued attack, so
 				// the queue is cleared so it does not block the next send.
 				if (_player.actionState == EntityCfg.ENTITY_STATE_STAND && _player.nextAttackVO != null) {

@@ -45,7 +45,7 @@ public class FightingInfoPanel : UnityEngine.MonoBehaviour
 
 		// Scales the 1136-wide layout to the screen width. For example, a 1136 screen gives 1.0
 		// and 1704 gives 1.5.
-		float winScale = (float)GlobalVar.fullScreenWidth / 1136f;
+		float winScale = GlobalVar.fullScreenWidth / 1136f;
          
         this.content.transform.localScale = new UnityEngine.Vector3(winScale, winScale, 1.0f);
 		this.content.transform.localPosition = new UnityEngine.Vector3(0,fightingY,0);
