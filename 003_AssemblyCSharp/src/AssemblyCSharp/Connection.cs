@@ -237,22 +237,22 @@ class Connection : IConnection {
 		} 
 		
 		try {
-			byte[] rb = new byte[4096];
+			byte[] receiveBuffer = new byte[4096];
 			
 			// Checking Available first keeps Receive from blocking the frame when nothing has
 			// arrived.
 			if(socket.Connected && socket.Available > 0){
-				int dataLength = socket.Receive(rb,4096,SocketFlags.None);
+				int dataLength = socket.Receive(receiveBuffer,4096,SocketFlags.None);
 				// Receive returning 0 means the peer closed the link.
 				if(dataLength <= 0){
 					socket.Close ();
 					return;
 				}
-				byte[] nrb = new byte[dataLength];
-				Array.Copy(rb,0,nrb,0,dataLength);
+				byte[] receivedBytes = new byte[dataLength];
+				Array.Copy(receiveBuffer,0,receivedBytes,0,dataLength);
 				// Bytes are appended before splitting, so a frame spread over several reads is
 				// joined before it is queued.
-				buffer.pushByteArray(nrb);
+				buffer.pushByteArray(receivedBytes);
 				List<byte[]> barray = buffer.split();
 				if(barray == null){
 					return ;
