@@ -16,14 +16,12 @@ namespace AssemblyCSharp
 
 		public int getTypeId ()
 		{
-				byte[] hts = getHead ();
-				return BitConverter.ToInt32 (hts, 0);
+				return BitConverter.ToInt32 (getHead (), 0);
 		}
 
 		public int getErrorCode ()
 		{
-				byte[] hts = getHead ();
-				return BitConverter.ToInt32 (hts, 4);
+				return BitConverter.ToInt32 (getHead (), 4);
 		}
 
 		public byte[] getHead ()
