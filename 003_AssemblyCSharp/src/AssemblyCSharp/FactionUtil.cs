@@ -269,9 +269,9 @@ namespace AssemblyCSharp
 		{
 			if(guardList == null)
 				return;
-			int leg = guardList.Count;
+			int len = guardList.Count;
 			ThingPlayer thing;
-			for(int i=0;i<leg;i++)
+			for(int i=0;i<len;i++)
 			{
 				thing = guardList[i];
 				// Entries may be null; they are skipped, not removed.

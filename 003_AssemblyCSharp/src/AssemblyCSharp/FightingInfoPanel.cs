@@ -37,11 +37,11 @@ public class FightingInfoPanel : UnityEngine.MonoBehaviour
 	
 	void Start()
 	{
-		UnityEngine.GameObject wind = DataUtils.getMainPanelGo;
+		UnityEngine.GameObject mainPanelGo = DataUtils.getMainPanelGo;
 		content = new UnityEngine.GameObject();
 		this.content.name = "FightingInfoPanel";
-		this.content.layer = wind.layer;
-		this.content.transform.parent = wind.transform;
+		this.content.layer = mainPanelGo.layer;
+		this.content.transform.parent = mainPanelGo.transform;
 
 		// Scales the 1136-wide layout to the screen width. For example, a 1136 screen gives 1.0
 		// and 1704 gives 1.5.
