@@ -98,10 +98,10 @@ namespace AssemblyCSharp
 				if (target is Vector2) {
 				} else if (target is ThingPlayer) {
 					ThingPlayer targetPlayer = target as ThingPlayer;
-					Quaternion qq = Quaternion.Euler (new Vector3 (0, -self.direction, 0))*Direction2D.RIGHT;
+					Quaternion rotation = Quaternion.Euler (new Vector3 (0, -self.direction, 0))*Direction2D.RIGHT;
 
 					avatar.transform.rotation = new Quaternion(0,0,0,0);
-					avatar.transform.rotation = qq;
+					avatar.transform.rotation = rotation;
 					avatar.transform.localPosition = new Vector3 (targetPlayer.currentPoint.x, targetPlayer.currentPoint.y, 0);
 					avatar.SetActive (true);
 				}

@@ -35,10 +35,10 @@ namespace AssemblyCSharp
                         return;
                     }
 
-					Quaternion qq = Quaternion.Euler (new Vector3 (0, -90, 0))*Direction2D.RIGHT;
+					Quaternion rotation = Quaternion.Euler (new Vector3 (0, -90, 0))*Direction2D.RIGHT;
 
 					avatar.transform.rotation = new Quaternion (0, 0, 0, 0);
-					avatar.transform.rotation = qq;
+					avatar.transform.rotation = rotation;
 					avatar.transform.localPosition = new Vector3 (targetPlayer.avatar.transform.localPosition.x, targetPlayer.avatar.transform.localPosition.y, targetPlayer.avatar.transform.localPosition.z);
 					avatar.transform.localScale = new Vector3(scale, scale, scale);
 					avatar.SetActive (true);
