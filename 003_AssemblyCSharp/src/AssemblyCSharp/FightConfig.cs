@@ -38,8 +38,8 @@ namespace AssemblyCSharp
 				}
 				// The distance is cut to an int before the comparison, so a distance of 5.9 counts
 				// as 5.
-				int i = (int)Vector2.Distance(t.currentPoint, target);// 计算距离
-				if (i > dis)
+				int distance = (int)Vector2.Distance(t.currentPoint, target);// 计算距离
+				if (distance > dis)
 				{
 					continue;
 				}
