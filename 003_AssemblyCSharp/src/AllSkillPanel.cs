@@ -19,7 +19,7 @@ public class AllItem : MonoBehaviour
 	public void Init()
 	{
 		petCell = gameObject.AddComponent<PetSkillCell2> ();
-		petCell.isCreateEffect (false);
+		petCell.setCreateEffect (false);
 
 		// Needs the grandparent to hold the UIDraggablePanel, so dragging an icon scrolls the
 		// catalogue.

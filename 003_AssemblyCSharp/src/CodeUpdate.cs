@@ -28,7 +28,7 @@ public class CodeUpdate : MonoBehaviour
     private int loadInlayVersionMaxCount = 10;
     private float loadFileTime = 0f;
     private int loadLocalDllMaxcount = 5;
-    private int LocalServer = 10;
+    private int loadServerVersionMaxCount = 10;
     private int loadLacalMaxCount = 5;
     private int loadDllMaxCount = 5;
     private WWW loadInlayVersionWww;
@@ -276,7 +276,7 @@ public class CodeUpdate : MonoBehaviour
         dll_local_url = UrlManager.ResourcesRootPath("") + "/";
         loadLocalDllMaxcount = 5;
         loadInlayVersionMaxCount = 10;
-        LocalServer = 10;
+        loadServerVersionMaxCount = 10;
         loadDllMaxCount = 5;
         loadLacalMaxCount = 5;
         Invoke("delayLoad", 1f);
@@ -314,8 +314,8 @@ public class CodeUpdate : MonoBehaviour
         else
         {
             loadServerVersionWww = null;
-            LocalServer--;
-            if (LocalServer <= 0)
+            loadServerVersionMaxCount--;
+            if (loadServerVersionMaxCount <= 0)
             {
                 loadLocalDllVersion();
             }
@@ -528,8 +528,8 @@ public class CodeUpdate : MonoBehaviour
         {
             if (Time.realtimeSinceStartup - loadFileTime > SERVER_VERSION_TIMEOUT)
             {
-                LocalServer--;
-                if (LocalServer <= 0)
+                loadServerVersionMaxCount--;
+                if (loadServerVersionMaxCount <= 0)
                 {
                     loadServerVersionWww.Dispose();
                     loadServerVersionWww = null;

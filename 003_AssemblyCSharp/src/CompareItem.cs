@@ -536,7 +536,7 @@ public class CompareItem : BasePanel{
         string result = "";
         if (IntensifyConfig.getConfig() != null)
         {
-            IntensifyUtil.getProString();
+            IntensifyUtil.initIntensifyProArray();
             config = JsonUtil.getMiniObject(IntensifyConfig.getConfig(), "1") as Dictionary<string, object>;
             // refine_result is a list of entries, one per equipment part. The loop stops at the
             // first entry whose equip_part matches.

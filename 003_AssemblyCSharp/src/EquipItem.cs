@@ -593,7 +593,7 @@ public class EquipItem : BasePanel
         Dictionary<string, object> config ;
         if (IntensifyConfig.getConfig() != null)
         {
-            IntensifyUtil.getProString();
+            IntensifyUtil.initIntensifyProArray();
             config = JsonUtil.getMiniObject(IntensifyConfig.getConfig(), "1") as Dictionary<string, object>;
             List<object> keys = JsonUtil.getMiniObject(config, "refine_result") as List<object>;
             //遍历不同占卜分组的所有部位

@@ -500,7 +500,7 @@ public class FlauntEquip : BasePanel {
 		
 		string scoreStr = "";
 		if (IntensifyConfig.getConfig () != null) {
-			IntensifyUtil.getProString ();
+			IntensifyUtil.initIntensifyProArray ();
 			Dictionary<string, object> dic = JsonUtil.getMiniObject(IntensifyConfig.getConfig(),"1") as Dictionary<string, object>;
 			
 			// Only the config entries whose equip_part matches this item are used. The level index

@@ -580,7 +580,7 @@ public class FlauntMountEquip : BasePanel
         string str = "";
         if (IntensifyConfig.getConfig() != null)
         {
-            IntensifyUtil.getProString();
+            IntensifyUtil.initIntensifyProArray();
             Dictionary<string, object> dictionary = JsonUtil.getMiniObject(IntensifyConfig.getConfig(), "1")
                 as Dictionary<string, object>;
             int count = (JsonUtil.getMiniObject(dictionary, "refine_result") as List<object>).Count;

@@ -96,7 +96,7 @@ public class FubenFailTip : MonoBehaviour {
 	//equip计算
 	private double equipDetail(ToolVO tempVO)
 	{
-		IntensifyUtil.getProString();
+		IntensifyUtil.initIntensifyProArray();
 		double fightEquip = 0;
 		EquipVO equip = tempVO as EquipVO;
 		Dictionary<string, object> dic = JsonUtil.getMiniObject(IntensifyConfig.getConfig() ,"1")as Dictionary<string,object>;

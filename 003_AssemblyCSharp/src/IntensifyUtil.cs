@@ -9,7 +9,7 @@ using AssemblyCSharp;
 	}
 
 	public static List<List<string>> intensifyProArray;
-	public static void getProString(){
+	public static void initIntensifyProArray(){
 		// The table is built lazily on the first call and reused after that. Each entry lists the
 		// stats enhanced for one equipment part.
 		if(intensifyProArray==null){
@@ -251,14 +251,14 @@ using AssemblyCSharp;
 		
 		Dictionary<string,object> intensifyConfig = JsonUtil.getMiniObject(IntensifyConfig.getConfig(),"1") as Dictionary<string,object>;
 		// This must run before intensifyProArray is indexed below.
-		getProString();
+		initIntensifyProArray();
 		int num = (JsonUtil.getMiniObject(intensifyConfig,"refine_result") as List<object>).Count;
 		for (int i = 0; i < num; i++) {
 			if(JsonUtil.getInt(intensifyConfig,"refine_result."+i+".equip_part")==equipVO.part){
 				
 				Dictionary<string,object> dic = JsonUtil.getMiniObject(intensifyConfig,"refine_result."+i) as Dictionary<string,object>;
 				// The list is indexed by part minus one, so parts must run from 1 to 12, matching
-				// the twelve groups built in getProString.
+				// the twelve groups built in initIntensifyProArray.
 				List<string> pros = intensifyProArray[equipVO.part-1];
 				
 				for (int j = 0; j < pros.Count; j++) {

@@ -94,7 +94,7 @@ public class IntensifyWindow : Window
 		{
 			setSize (974,535);
 				gameObject.name = "equipintensify";
-				IntensifyUtil.getProString ();
+				IntensifyUtil.initIntensifyProArray ();
 				// Without config the window stays without controls. Later handlers that touch them
 				// would fail.
 				if (IntensifyConfig.getConfig () == null) return;

@@ -537,7 +537,7 @@ public class MountEquipCompareItem : BasePanel
         string str = "";
          if (IntensifyConfig.getConfig() != null)
             {
-                IntensifyUtil.getProString();
+                IntensifyUtil.initIntensifyProArray();
                 Dictionary<string, object> conf = JsonUtil.getMiniObject(IntensifyConfig.getConfig(), "1") as Dictionary<string, object>;
                 List<object> list = JsonUtil.getMiniObject(conf, "refine_result") as List<object>;
                 int num = list.Count;

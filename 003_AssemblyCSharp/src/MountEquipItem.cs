@@ -540,7 +540,7 @@ public class MountEquipItem: BasePanel
 		string str = "";
 		if (IntensifyConfig.getConfig() != null) {
 			
-			IntensifyUtil.getProString();
+			IntensifyUtil.initIntensifyProArray();
 			config = JsonUtil.getMiniObject(IntensifyConfig.getConfig(),"1") as Dictionary<string,object>;
 			
 			int keyCount = (JsonUtil.getMiniObject(config,"refine_result")as List<object>).Count;

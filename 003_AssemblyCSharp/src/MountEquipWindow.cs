@@ -356,8 +356,8 @@ public class MountEquipWindow : Window
     /// <summary>
     /// 隐藏影响的挂载点上的特效或动画
     /// </summary>
-    /// <param name="is_hide"></param>
-    private void HideAnimator(bool is_hide)
+    /// <param name="show"></param>
+    private void HideAnimator(bool show)
     {
         if (JsonUtil.getMiniObject(MountEvolutionConfig.getConfig(), this.currentMountShape + ".animator") != null)
         {
@@ -365,12 +365,12 @@ public class MountEquipWindow : Window
             for (int i = 0; i < pointArray.Count; i++)
             {
                 List<object> point = pointArray[i] as List<object>;
-                this.HideAnima((string)point[0], (string)point[1], is_hide);
+                this.HideAnima((string)point[0], (string)point[1], show);
             }
         }
     }
 
-    private void HideMountPoint(bool is_hide)
+    private void HideMountPoint(bool show)
     {
         if (JsonUtil.getMiniObject(MountEvolutionConfig.getConfig(), this.currentMountShape + ".point") != null)
         {
@@ -378,7 +378,7 @@ public class MountEquipWindow : Window
             for (int i = 0; i < pointArray.Count; i++)
             {
                 List<object> point = pointArray[i] as List<object>;
-                this.HidePoint((string)point[0], (string)point[1], is_hide);
+                this.HidePoint((string)point[0], (string)point[1], show);
             }
         }
     }
@@ -388,8 +388,8 @@ public class MountEquipWindow : Window
     /// </summary>
     /// <param name="pos"></param>
     /// <param name="name"></param>
-    /// <param name="is_hide"></param>
-    private void HidePoint(string pos, string name, bool is_hide)
+    /// <param name="show"></param>
+    private void HidePoint(string pos, string name, bool show)
     {
         Transform point;
         // Both branches search only the direct children of the model root, so pos has no effect.
@@ -402,10 +402,10 @@ public class MountEquipWindow : Window
             point = this.mountGo.transform.FindChild(name);
         }
         if (point != null)
-            point.gameObject.SetActive(is_hide);
+            point.gameObject.SetActive(show);
     }
 
-    private void HideAnima(string point, string name, bool is_hide)
+    private void HideAnima(string point, string name, bool show)
     {
         Transform anima;
         if (point == "")
@@ -417,7 +417,7 @@ public class MountEquipWindow : Window
             anima = this.mountGo.transform.FindChild(name);
         }
         if (anima != null)
-            anima.gameObject.GetComponent<Animator>().enabled = is_hide;
+            anima.gameObject.GetComponent<Animator>().enabled = show;
     }
 
     public void loadMountEffect(LoadParam param)

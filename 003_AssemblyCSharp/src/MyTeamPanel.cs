@@ -127,11 +127,11 @@ public class MyTeamPanel : MonoBehaviour
             btnDissolve.gameObject.SetActive(PeakVSData.isLeader);
 
             cell1.apply_amount = cell2.apply_amount = cell3.apply_amount = data.apply_amount;
-            // isEmpty receives true when the slot has a member, so with two members cell3 is the
+            // setHasMember receives true when the slot has a member, so with two members cell3 is the
             // only slot that gets false.
-            cell1.isEmpty(data.teamer_info.Count > 0);
-            cell2.isEmpty(data.teamer_info.Count > 1);
-            cell3.isEmpty(data.teamer_info.Count > 2);
+            cell1.setHasMember(data.teamer_info.Count > 0);
+            cell2.setHasMember(data.teamer_info.Count > 1);
+            cell3.setHasMember(data.teamer_info.Count > 2);
             if (data.teamer_info.Count > 0) cell1.setData(data.teamer_info[0]);
             if (data.teamer_info.Count > 1) cell2.setData(data.teamer_info[1]);
             if (data.teamer_info.Count > 2) cell3.setData(data.teamer_info[2]);

@@ -54,9 +54,9 @@ public class PeakTeamCell : MonoBehaviour
         bc.center = new Vector3(21, -121, 0);
         bc.size = new Vector3(143, 283, 0);
 
-        // isEmpty and setData may be called before Start. Here the UI catches up with the state
+        // setHasMember and setData may be called before Start. Here the UI catches up with the state
         // they stored.
-        isEmpty(hasMember);
+        setHasMember(hasMember);
         if (data != null)
         {
             setData(data);
@@ -67,7 +67,7 @@ public class PeakTeamCell : MonoBehaviour
     /// Passing true shows a member and false shows an empty slot. Only the leader sees the plus
     /// button, and sees the request count only when it is not zero.
     /// </summary>
-    public void isEmpty(bool b)
+    public void setHasMember(bool b)
     {
         hasMember = b;       
         // Before initUI runs, only the flag is stored.

@@ -67,7 +67,7 @@ public class PetSkillCell2 : DragListCell
 
     }
 
-    public void isCreateEffect(bool isCreate)
+    public void setCreateEffect(bool isCreate)
     {
         isEffect = isCreate;
     }

@@ -10,7 +10,7 @@ internal class VendettaRecordItem : DragListCell
 	private VendettaRecordListCell[] cellList = new VendettaRecordListCell[6];
 	protected override void setData(object obj)
 	{
-		this.er.gameObject.SetActive(false);
+		this.blackBg.gameObject.SetActive(false);
 		List<Proto.ProtoKiller> _data = obj as List<Proto.ProtoKiller>;
 		int px = -160;
 		int py = 0;

@@ -9,7 +9,7 @@ namespace AssemblyCSharp
 
         protected BoxCollider bgCollider;
         private float bgColliderCenterZ = 1.0f;
-        protected UISprite er;
+        protected UISprite blackBg;
         protected UIDragPanelContents dragPanelCon;
         public DragListCell()
         {
@@ -37,19 +37,19 @@ namespace AssemblyCSharp
             
             if (isHorizontalPage)
             {
-                er = UICreate.createUISprite(gameObject, "black_bg", 0, 0);
-                er.name = "bg";
-                er.atlas = MyUISettings.atlas;
-                er.type = UISprite.Type.Sliced;
-                er.spriteName = "black_bg";
-                er.pivot = UIWidget.Pivot.Center;
+                blackBg = UICreate.createUISprite(gameObject, "black_bg", 0, 0);
+                blackBg.name = "bg";
+                blackBg.atlas = MyUISettings.atlas;
+                blackBg.type = UISprite.Type.Sliced;
+                blackBg.spriteName = "black_bg";
+                blackBg.pivot = UIWidget.Pivot.Center;
                 // Nearly transparent so the background is invisible but still gives the cell a
                 // visible area across the whole page.
-                er.color = new Color(0.01f, 0,0,0.1f);
+                blackBg.color = new Color(0.01f, 0,0,0.1f);
                 // Depth -1 keeps the background behind the cell's other widgets.
-                er.depth = -1;
-                er.SetDimensions((int)this.w, (int)this.h);
-                er.transform.localPosition = new Vector3(bgColliderCenter.x, bgColliderCenter.y, 0);
+                blackBg.depth = -1;
+                blackBg.SetDimensions((int)this.w, (int)this.h);
+                blackBg.transform.localPosition = new Vector3(bgColliderCenter.x, bgColliderCenter.y, 0);
             }
 
             dragPanelCon = this.gameObject.AddComponent<UIDragPanelContents>();

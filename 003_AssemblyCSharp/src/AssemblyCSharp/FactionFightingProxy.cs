@@ -313,9 +313,9 @@ public class FactionFightingProxy : Proxy
             FactionFightingUtil.fightingData.bSex = proto.second_role.role_sex;
             FactionFightingUtil.fightingData.bForce = proto.second_role.role_force;
             FactionFightingUtil.fightingData.bCarrer = proto.second_role.role_career;
-            // Must run after fightingData is filled: isInFightingScene sets up the fight scene
+            // Must run after fightingData is filled: updateFightingScene sets up the fight scene
             // only when fightingData is non-null.
-            FactionFightingUtil.isInFightingScene();
+            FactionFightingUtil.updateFightingScene();
             AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("faction", 0,2));
         }
     }

@@ -32,7 +32,7 @@ public class FactionFightingUtil
     /// Called on fight entry; does setup for scene 30102 and teardown elsewhere, then reopens the
     /// entry window in scene 30101.
     /// </summary>
-    public static void isInFightingScene()
+    public static void updateFightingScene()
     {
         // Both checks are needed: being in scene 30102 without a bout record still goes to the
         // teardown branch.

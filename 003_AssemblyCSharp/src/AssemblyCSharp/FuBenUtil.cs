@@ -154,7 +154,7 @@ namespace AssemblyCSharp
 			else if(sceneId == FIGHTING_SCENE || sceneId == FIGHTING_READY_SCENE)
 			{
 				isInFactionFighting = true;
-				FactionFightingUtil.isInFightingScene();
+				FactionFightingUtil.updateFightingScene();
 				AppFacade.getInstance().SendNotification("showMiniMap",false);
 				if(sceneId == FIGHTING_READY_SCENE)
 				{

@@ -37,11 +37,11 @@ namespace AssemblyCSharp
 						targetPlayer = target as ThingPlayer;
 					}
 
-					Quaternion qq; 
+					Quaternion rotation; 
 					if (_has_deriction) {
-						qq = Quaternion.Euler (new Vector3 (0, -self.direction, 0))*Direction2D.RIGHT;
+						rotation = Quaternion.Euler (new Vector3 (0, -self.direction, 0))*Direction2D.RIGHT;
 					} else {
-						qq = Quaternion.Euler (new Vector3 (0, -90, 0))*Direction2D.RIGHT;
+						rotation = Quaternion.Euler (new Vector3 (0, -90, 0))*Direction2D.RIGHT;
 					}
 
 					if (hang == 1) {
@@ -61,7 +61,7 @@ namespace AssemblyCSharp
 					// The rotation is set after parenting so that it applies to the attached
 					// effect.
 					avatar.transform.rotation = new Quaternion(0, 0, 0, 0);
-					avatar.transform.rotation = qq;
+					avatar.transform.rotation = rotation;
 					avatar.transform.localScale = new Vector3(scale, scale, scale);
 					avatar.SetActive (true);
 				}

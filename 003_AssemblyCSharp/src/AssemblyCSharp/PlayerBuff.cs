@@ -47,9 +47,9 @@ namespace AssemblyCSharp
 			_loadToPlay = false;
 
 			if (hang == 0) {
-				Quaternion qq = Quaternion.Euler (new Vector3 (0, -self.direction, 0))*Direction2D.RIGHT;
+				Quaternion rotation = Quaternion.Euler (new Vector3 (0, -self.direction, 0))*Direction2D.RIGHT;
 				avatar.transform.rotation = new Quaternion(0,0,0,0);
-				avatar.transform.rotation = qq;
+				avatar.transform.rotation = rotation;
 				avatar.transform.localPosition = new Vector3 (self.currentPoint.x, 0, self.currentPoint.y);
 			} else {
 				avatar.transform.parent = self.avatar.transform;

@@ -45,8 +45,8 @@ namespace AssemblyCSharp
 					// Detaches from any earlier parent, since pooled instances may have been
 					// attached to the camera before.
 					avatar.transform.parent = null;
-					Quaternion qq = Quaternion.Euler (new Vector3 (0, -self.direction, 0))*Direction2D.RIGHT;
-					avatar.transform.rotation = qq;
+					Quaternion rotation = Quaternion.Euler (new Vector3 (0, -self.direction, 0))*Direction2D.RIGHT;
+					avatar.transform.rotation = rotation;
 					avatar.transform.localPosition = new Vector3 (((Vector2)target).x, 0, ((Vector2)target).y);
 					avatar.transform.localScale = new Vector3(scale, scale, scale);
 					avatar.SetActive (true);
