@@ -195,7 +195,7 @@ public class MECompoundWindow : Window
 		Hashtable dict = MountEquipUtil.getPackMountEquip();
 		foreach(int index in compoundIndexList){
 			EquipVO equip = dict[index] as EquipVO;
-			if(equip.bind == 2)
+			if(equip.bind == ToolUtil.BINDED)
 				return true;
 		}
 		return false;

@@ -75,7 +75,7 @@ public class PackImage : CoolDownImage
         {
             this.openDetail();            
         }
-        else if (cellType == 29 && Value.bind ==2)
+        else if (cellType == 29 && Value.bind == ToolUtil.BINDED)
         {
             OperateAlert.getInstance().show(LanUtil.getValue(110448));
         }

@@ -481,7 +481,7 @@ public class PackListContainer : MonoBehaviour
             {
                
                 // bind value 2 marks the items that get masked and locked for this window type.
-                if (entry.Value.Value.bind == 2)
+                if (entry.Value.Value.bind == ToolUtil.BINDED)
                 {
                     entry.Value.initMasktexture();
                     setCellLock(entry.Value.index, true);
@@ -1071,7 +1071,7 @@ public class PackListContainer : MonoBehaviour
             {
                 // For auction (window type 1), bound items with bind 2 and items with auction 0
                 // are masked and locked. All other items are unlocked.
-                if (entry.Value.Value.bind == 2 
+                if (entry.Value.Value.bind == ToolUtil.BINDED 
                  || (entry.Value.Value as ToolVO).auction == 0)
                 {
                     entry.Value.initMasktexture();

@@ -541,7 +541,7 @@ public class PackListContainerClone :MonoBehaviour
 			if (!dict.Value.isEmpty)
 			{
 				// In trade mode, items with bind value 2 are masked and locked.
-				if (dict.Value.Value.bind == 2)
+				if (dict.Value.Value.bind == ToolUtil.BINDED)
 				{
 					dict.Value.initMasktexture();
 					setCellLock(dict.Value.index , true);
@@ -1202,7 +1202,7 @@ public class PackListContainerClone :MonoBehaviour
 			{
 				// Auction listing locks items with bind value 2 as well as those with an auction
 				// flag of 0.
-				if (dict.Value.Value.bind == 2 || ((ToolVO)(dict.Value.Value)).auction == 0)
+				if (dict.Value.Value.bind == ToolUtil.BINDED || ((ToolVO)(dict.Value.Value)).auction == 0)
 				{
 					dict.Value.initMasktexture();
 					setCellLock(dict.Value.index, true);

@@ -331,7 +331,7 @@ public class QuenchingWindow : Window
 
         // Only packType 2 items narrow the list and count toward removeEquip, which is capped at
         // four.
-        if (vo.packType == 2 && removeEquip.Count < 4)
+        if (vo.packType == PackCategory.BAG_PACK && removeEquip.Count < 4)
 		{
 			AddToLeft(vo);
 		}

@@ -470,7 +470,7 @@ public class  ToolImage : UIAtlasImage, IToolImage
         if (bindImage != null)
         {
             // The bound marker shows only when the VO's bind value is exactly 2.
-            bindImage.gameObject.SetActive(_value.bind == 2);
+            bindImage.gameObject.SetActive(_value.bind == ToolUtil.BINDED);
         }        
     }
     

@@ -404,7 +404,7 @@ public class TreasureContainer : MonoBehaviour
         {
             if (!item.Value.isEmpty)
             {
-                if (item.Value.Value.bind == 2)
+                if (item.Value.Value.bind == ToolUtil.BINDED)
                 {
                     item.Value.initMasktexture(); //灰色
                     setCellLock(item.Value.index, true);
@@ -915,7 +915,7 @@ public class TreasureContainer : MonoBehaviour
         {           
             if (!item.Value.isEmpty)
             {
-                if (item.Value.Value.bind == 2 || ((item.Value.Value as ToolVO).auction == 0))
+                if (item.Value.Value.bind == ToolUtil.BINDED || ((item.Value.Value as ToolVO).auction == 0))
                 {
                     item.Value.initMasktexture(); //灰色
                     setCellLock(item.Value.index, true);

@@ -427,10 +427,10 @@ public class UpgradeEquipWindow : Window
         tempVO.suitInfo = currEquip.suitInfo;//剑骨信息
         // Super info is reread from the live equipped slot (packType 1) or bag slot (packType 2)
         // rather than taken from currEquip.
-        if(tempVO.packType == 1){
+        if(tempVO.packType == PackCategory.EQUIP_PACK){
             if (PlayerInfoUtil.equipList.ContainsKey(tempVO.index)) //升级的是人物身上的装备
                 tempVO.superInfo = PlayerInfoUtil.equipList[tempVO.index].superInfo;
-        }else if(tempVO.packType == 2)
+        }else if(tempVO.packType == PackCategory.BAG_PACK)
             if(PackListUtil.getInstance().getData(tempVO.index) as EquipVO != null) //升级的是背包里的装备
                 tempVO.superInfo = (PackListUtil.getInstance().getData(tempVO.index) as EquipVO).superInfo;
         currEquip = tempVO;

@@ -296,7 +296,7 @@ public class WarehouseContainer : MonoBehaviour
 	{
 		foreach(KeyValuePair<string,PackImage> cell in cellList){
 			if(!cell.Value.isEmpty){
-				if(cell.Value.Value.bind == 2){
+				if(cell.Value.Value.bind == ToolUtil.BINDED){
 					cell.Value.initMasktexture();
 					setCellLock(cell.Value.index,true);
 				}else setCellLock(cell.Value.index,false);
@@ -753,7 +753,7 @@ public class WarehouseContainer : MonoBehaviour
 			if(!cell.Value.isEmpty){
 				// Bind type 2 and items that cannot be auctioned are masked and locked for the
 				// auction sale window, which is type 1.
-				if(cell.Value.Value.bind == 2 || (cell.Value.Value as ToolVO).auction == 0){					
+				if(cell.Value.Value.bind == ToolUtil.BINDED || (cell.Value.Value as ToolVO).auction == 0){					
 					cell.Value.initMasktexture();
 					setCellLock(cell.Value.index,true);
 				}else{

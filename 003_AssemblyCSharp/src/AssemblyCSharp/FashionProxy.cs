@@ -210,7 +210,7 @@ namespace AssemblyCSharp
 				{
 					item = fList[i];
 					vo = new PackUpdateVO(0, 0, null, 0, 0);
-					vo.packType = 3;
+					vo.packType = PackCategory.FASHION_PACK;
 					vo.index = item.index;
 					vo.id = item.id.ToString();
 					vo.count = item.amount;
