@@ -60,7 +60,7 @@ public class JobTests3
 		}
 	}
 
-	// The pet window asks for the player's pets and lists them by name.
+	// The pet window asks for the player's pets and lists them by name; a mix the server refuses shows no success.
 	[Fact]
 	public void ThePetWindowListsThePlayersPets()
 	{
@@ -74,6 +74,13 @@ public class JobTests3
 			link.Write(51400502, 0, r);
 			Popup w = ModuleConfig.getInstance().getModule("cutePet", false);
 			link.PollUntil(() => ShowsPart(w, "Fluffy")); // in the colour of its aptitude
+
+			// A mix the server refuses opens no success window, and the mix window may send again.
+			Open("MixSkillWindow");
+			MixSkillWindow.instance.canSend = false; // as a press of mix leaves it
+			link.Write(51400512, 5, null);
+			link.PollUntil(() => { Frame(); return MixSkillWindow.instance.canSend; });
+			Assert.Null(GameObject.Find("MixSuccess"));
 		}
 	}
 

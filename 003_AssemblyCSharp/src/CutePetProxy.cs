@@ -1007,6 +1007,12 @@ public class CutePetProxy:Proxy
 		
 		public void rMixSkill(object bc)
 		{
+			// On an error no effect or success window is shown, and the window may send again.
+			if(((ByteCode)bc).getErrorCode() != 0)
+			{
+				if(MixSkillWindow.instance!= null)MixSkillWindow.instance.canSend = true;
+				return;
+			}
 			Proto51400512 proto = MsgUtil.unSerialize(((ByteCode)bc).getBody(),typeof(Proto51400512)) as Proto51400512;
 			
 			if(MixSkillWindow.instance!= null)

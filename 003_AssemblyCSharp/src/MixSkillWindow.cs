@@ -52,7 +52,8 @@ public class MixSkillWindow : Window
 
     /// <summary>
     /// Cleared when a merge request is sent so a second click cannot send again before the first is
-    /// handled. Nothing shown sets it back to true.
+    /// handled. The mix reply sets it back to true: at once on an error, else when the success
+    /// window opens.
     /// </summary>
     public bool canSend = true;
 
