@@ -60,11 +60,14 @@ public class JobTests3
 		}
 	}
 
-	// The pet window asks for the player's pets and lists them by name; a mix the server refuses shows no success.
+	// The pet window asks for the player's pets and lists them by name; a mix or fuse buy the server refuses changes nothing.
 	[Fact]
 	public void ThePetWindowListsThePlayersPets()
 	{
 		Config("pet", "petNumberLimit", new Dictionary<string, object> { { "lvlArr", new List<object> { 1L } }, { "numberArr", new List<object> { 3L } }, { "maxNumber", 6L } });
+		Config("item", "2010008", new Dictionary<string, object> { { "name", "Fuse pill" }, { "color", 1L } });
+		Dictionary<string, object> pill = new Dictionary<string, object> { { "id", 2010008L }, { "exp", 10L }, { "count", 1L }, { "price", 5L } };
+		Config("pet", "fuseTool", new List<object> { pill, pill, pill });
 		using (ConnectionTests.Link link = Start())
 		{
 			Open("cutePet");
@@ -81,6 +84,17 @@ public class JobTests3
 			link.Write(51400512, 5, null);
 			link.PollUntil(() => { Frame(); return MixSkillWindow.instance.canSend; });
 			Assert.Null(GameObject.Find("MixSuccess"));
+			// A fuse buy the server refuses leaves the bar as the last reply set it.
+			PetFuseAddWindow.petId = 5;
+			Open("UpdateFuse");
+			Popup fuse = ModuleConfig.getInstance().getModule("UpdateFuse", false);
+			link.Write(51400522, 0, new Proto51400522 { beast_id = 5, conbine_value = 30, total_value = 100 });
+			link.PollUntil(() => Shows(fuse, "30/100"));
+			int heard = 0;
+			MsgUtil.addEventListener("51400522", delegate (object bc) { heard++; });
+			link.Write(51400522, 5, null);
+			link.PollUntil(() => heard == 1);
+			Assert.True(Shows(fuse, "30/100"));
 		}
 	}
 

@@ -862,6 +862,8 @@ public class CutePetProxy:Proxy
 		{
 			// The fuse window data updates the add window, the progress bar and whichever fuse
 			// slot holds this pet, then copies the new force into both the cache and the pet list.
+			// An error reply changes nothing.
+			if(((ByteCode)bc).getErrorCode() != 0) return;
 			Proto51400522 proto = MsgUtil.unSerialize(((ByteCode)bc).getBody(),typeof(Proto51400522)) as Proto51400522;
 			if(PetFuseAddWindow.instance != null)PetFuseAddWindow.instance.SetData(proto);
 			
