@@ -952,6 +952,7 @@ public class CutePetProxy:Proxy
 		
 		public void rGetSkillLuckData(object bc)
 		{
+			if(((ByteCode)bc).getErrorCode() != 0) return;
 			Proto51400513 proto = MsgUtil.unSerialize(((ByteCode)bc).getBody(),typeof(Proto51400513)) as Proto51400513;
 			
 			if(GetSkillWindow.instance!=null)GetSkillWindow.instance.SetLuckData(proto);
@@ -1043,6 +1044,7 @@ public class CutePetProxy:Proxy
 		
 		public void rGetSkill(object bc)
 		{
+			if(((ByteCode)bc).getErrorCode() != 0) return;
 			Proto51400504 proto = MsgUtil.unSerialize(((ByteCode)bc).getBody(),typeof(Proto51400504)) as Proto51400504;
 			
 			if(PetSkillPanel.instance != null)PetSkillPanel.instance.PlayEffect(proto.skill_id);
