@@ -107,6 +107,22 @@ public class LoginTests : IDisposable
 		Assert.Equal("127.0.0.1", JsonUtil.getString(ServerList.selectCell.data, "server_addr"));
 		Assert.Equal(StandInWeb.Server.GatewayPort, JsonUtil.getInt(ServerList.selectCell.data, "server_port"));
 		Assert.Equal("lister", ServerConfig.userID);
+
+		// In each tip dialog, a button whose callback shows the next tip leaves that tip open; its own button closes it.
+		void chain(Action<VoidCallback> show, Func<bool> open)
+		{
+			show(delegate { show(null); });
+			PlayerLoop.RunFrames(3);
+			click(GameObject.Find("Button1"));
+			PlayerLoop.RunFrames(3);
+			Assert.True(open());
+			click(GameObject.Find("Button1"));
+			PlayerLoop.RunFrames(3);
+		}
+		chain(c => TipDialog.Show("tip", c), TipDialog.IsOpen);
+		chain(c => TipsDialogForAutoUpdate.Show("tip", c), TipsDialogForAutoUpdate.IsOpen);
+		chain(c => TipsDialogForUpdateResource.Show("tip", c), TipsDialogForUpdateResource.IsOpen);
+		chain(c => TipsDialogForResource.Show("tip", c), TipsDialogForResource.IsOpen);
 	}
 
 	[Fact]

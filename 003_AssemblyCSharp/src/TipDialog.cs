@@ -145,11 +145,13 @@ public class TipDialog : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Every click, including the close sprite, plays the sound, runs at most one callback and
-	/// destroys the dialog.
+	/// Every click, including the close sprite, plays the sound, destroys the dialog and then runs
+	/// at most one callback, so a callback may show the next dialog.
 	/// </summary>
 	void OnButtonClick (GameObject go) {
 		AudioUtil.playClickBtnSound ();
+		style = 0;
+		destory ();
 		switch (go.name) {
 		case "Button1":
 			if (btnCallBack1!=null)
@@ -160,8 +162,6 @@ public class TipDialog : MonoBehaviour
 				btnCallBack2();
 			break;
 		}
-		style = 0;
-		destory ();
 	}
 
 	/// <summary>

@@ -144,11 +144,15 @@ public class TipsDialogForAutoUpdate : MonoBehaviour
 
 	/// <summary>
 	/// The close sprite, named "close", runs no callback but still resets the style and closes the
-	/// dialog.
+	/// dialog. The dialog is closed before a callback runs, so a callback may show the next dialog.
 	/// </summary>
 	private void OnButtonClick(GameObject go)
 	{
 		AudioUtil.playClickBtnSound();
+		// Style is static, so it is reset here so the next dialog opens in the default layout
+		// unless set again.
+		TipsDialogForAutoUpdate.style = 0;
+		TipsDialogForAutoUpdate.destory();
 		string text = go.name;
 		if (text == "Button1")
 		{
@@ -164,10 +168,6 @@ public class TipsDialogForAutoUpdate : MonoBehaviour
 				this.btnCallBack2();
 			}
 		}
-		// Style is static, so it is reset here so the next dialog opens in the default layout
-		// unless set again.
-		TipsDialogForAutoUpdate.style = 0;
-		TipsDialogForAutoUpdate.destory();
 	}
 
 	/// <summary>

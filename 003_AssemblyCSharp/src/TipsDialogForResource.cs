@@ -127,12 +127,14 @@ public class TipsDialogForResource : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Any click, including the close sprite, runs the matching callback, then resets style and
-	/// closes the dialog.
+	/// Any click, including the close sprite, resets style and closes the dialog, then runs the
+	/// matching callback, which may show the next dialog.
 	/// </summary>
 	private void OnButtonClick(GameObject go)
 	{
 		AudioUtil.playClickBtnSound();
+		TipsDialogForResource.style = 0;
+		TipsDialogForResource.destory();
 
 		string name = go.name;
 		if (name != null)
@@ -155,8 +157,6 @@ public class TipsDialogForResource : MonoBehaviour
 				}
 			}
 		}
-		TipsDialogForResource.style = 0;
-		TipsDialogForResource.destory();
 	}
 
 	/// <summary>

@@ -143,11 +143,15 @@ public class TipsDialogForUpdateResource : MonoBehaviour
 
 	/// <summary>
 	/// The close sprite, named "close", runs no callback but still resets the style and closes the
-	/// dialog.
+	/// dialog. The dialog is closed before a callback runs, so a callback may show the next dialog.
 	/// </summary>
 	private void OnButtonClick(GameObject go)
 	{
 		AudioUtil.playClickBtnSound();
+		// Style is static, so it is reset here so the next dialog opens in the default layout
+		// unless set again.
+		TipsDialogForUpdateResource.style = 0;
+		TipsDialogForUpdateResource.destory();
 		string text = go.name;
 		if (text == "Button1")
 		{
@@ -163,10 +167,6 @@ public class TipsDialogForUpdateResource : MonoBehaviour
 				this.btnCallBack2();
 			}
 		}
-		// Style is static, so it is reset here so the next dialog opens in the default layout
-		// unless set again.
-		TipsDialogForUpdateResource.style = 0;
-		TipsDialogForUpdateResource.destory();
 	}
 
 	/// <summary>
