@@ -55,7 +55,7 @@ public class JobTests10
 		}
 	}
 
-	// The other player's yes opens the trade window on their name; locking and closing it go to the server.
+	// The other player's yes opens the trade window on their name; locking and closing it go to the server, an item is not used meanwhile.
 	[Fact]
 	public void AnAcceptedTradeOpensTheTradeWindowAndLocks()
 	{
@@ -72,8 +72,12 @@ public class JobTests10
 			link.PollUntil(() => Shows(w, "Trading with Bob"));
 			Press(w, b => b.label != null && b.label.text == "Lock");
 			link.Read(11402405);
+			Config("item", "2010004", new Dictionary<string, object> { { "name", "Herb" }, { "color", 1L } });
+			PackUtil.getInstance().useThing(MoreUtil.PackVo("2010004")); // no item is used while trading
 			w.destroy(); // closing it calls the trade off
-			link.Read(11402407);
+			int type;
+			while ((type = link.Read().type) != 11402407)
+				Assert.NotEqual(11400106, type);
 		}
 	}
 

@@ -258,9 +258,12 @@ public class PackUtil
     /// <param name="data">Data.</param>
     private bool isJump(IToolVO data)
     {
-        // This only shows a notice; the item-use checks below still run while a trade is open.
+        // No item is used or opens its window while a trade is open; only the notice shows.
         if(TradeUtil.inTrade)
+        {
             OperateAlert.getInstance().show(LanUtil.getValue(110115));
+            return true;
+        }
         int _lvl = PlayerData.getInstance().data.lvl;
         if (data is ToolVO)//如果是道具
         {
