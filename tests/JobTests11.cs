@@ -168,6 +168,9 @@ public class JobTests11
 			won.left_times = 4;
 			link.Write(51401705, 0, won);
 			link.PollUntil(() => Shows(w, "4/5") && Shows(w, "101207*4"));
+			link.Write(51401701, 0, r); // the board sent again: still one set of six slots
+			link.PollUntil(() => Shows(w, "5/5"));
+			Assert.Equal(6, w.GetComponentInChildren<UnusualPanel>().GetComponentsInChildren<DivineCellItem>(true).Length);
 		}
 	}
 }

@@ -32,7 +32,7 @@ namespace AssemblyCSharp
 		private UILabel titleLabel;
 		/// <summary>
 		/// Rebuilds all six cells on every call. Slots past the end of the rare list stay as empty
-		/// cells, and only filled cells go into list.
+		/// cells; every cell goes into list, so the next call destroys them all.
 		/// </summary>
 		public override void setData (object data)
 		{
@@ -49,7 +49,6 @@ namespace AssemblyCSharp
 			}
 			list.Clear();
 			List<ToolVO> itemList = DivineUtil.unusualItemListDic;
-			// Empty cells are not added to list, so the next setData leaves them in place.
 			for(int i=0;i<6;i++)
 			{           
 				GameObject obj=new GameObject();
@@ -62,8 +61,8 @@ namespace AssemblyCSharp
 				if(i<itemList.Count)
 				{
 					iPanel.setVo(itemList[i],false);
-					list.Add(iPanel);
 				}
+				list.Add(iPanel);
 				
 				
 			}
