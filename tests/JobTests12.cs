@@ -38,6 +38,26 @@ public class JobTests12
 		}
 	}
 
+	// A member's team dungeon window shows the team's names.
+	[Fact]
+	public void TheTeamDungeonWindowShowsTheMembers()
+	{
+		Config("fuben", "28100", new Dictionary<string, object> { { "name", "Cave" }, { "type", LanUtil.getValue("102620") }, { "lvl1", 1L } });
+		Config("fuben", "30100", new Dictionary<string, object> { { "name", "Tower" }, { "type", LanUtil.getValue("102620") }, { "lvl1", 1L } });
+		using (ConnectionTests.Link link = Start())
+		{
+			Cdn(); // the member cells' atlas
+			Proto80400306 team = new Proto80400306();
+			team.leader_id = 42;
+			team.teamer_set = new List<ProtoTeamer> { new ProtoTeamer { role_id = 42, role_name = "Ann", role_level = 31 }, new ProtoTeamer { role_id = 7, role_name = "hero", role_level = 30 } };
+			link.Write(80400306, 0, team);
+			link.PollUntil(() => { Frame(); return PlayerData.getInstance().data.teamVo.hasTeam; });
+			Open("fuBenTeam");
+			FuBenTeamWindow w = ModuleConfig.getInstance().getModule("fuBenTeam", false) as FuBenTeamWindow;
+			link.PollUntil(() => Shows(w, "Ann"));
+		}
+	}
+
 	// The divination window asks for the latest records and lists them, as the record window then does; its PK
 	// button opens the PK, and the PK's board, asked for, replaces the board of a draw already made.
 	[Fact]

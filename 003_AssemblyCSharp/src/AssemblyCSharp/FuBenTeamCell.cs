@@ -137,9 +137,6 @@ namespace AssemblyCSharp
                     bg.spriteName = "role_" + myVo.career;
                     my_button.gameObject.SetActive(true);
                     lblName.text = myVo.name;
-                    // The name is cleared right after being set, so printedSize below measures an
-                    // empty label.
-                    lblName.text = "";
                     onlineLog.transform.localPosition = new Vector3(-37 + lblName.printedSize.x, 164, 0);
 
                     String level;
