@@ -38,9 +38,9 @@ public class JobTests12
 		}
 	}
 
-	// A member's team dungeon window shows the team's names.
+	// A member's team dungeon window shows the team's names and turns the dungeon list a page at a drag.
 	[Fact]
-	public void TheTeamDungeonWindowShowsTheMembers()
+	public void TheTeamDungeonWindowShowsTheMembersAndTurnsItsListAtADrag()
 	{
 		Config("fuben", "28100", new Dictionary<string, object> { { "name", "Cave" }, { "type", LanUtil.getValue("102620") }, { "lvl1", 1L } });
 		Config("fuben", "30100", new Dictionary<string, object> { { "name", "Tower" }, { "type", LanUtil.getValue("102620") }, { "lvl1", 1L } });
@@ -55,6 +55,12 @@ public class JobTests12
 			Open("fuBenTeam");
 			FuBenTeamWindow w = ModuleConfig.getInstance().getModule("fuBenTeam", false) as FuBenTeamWindow;
 			link.PollUntil(() => Shows(w, "Ann"));
+			FuBenListDrag list = w.GetComponentInChildren<FuBenListDrag>();
+			link.PollUntil(() => Shows(list, "Tower"));
+			UICamera.Notify(list.dragPanel.gameObject, "OnPress", true);
+			UICamera.Notify(list.dragPanel.gameObject, "OnDrag", new Vector2(-300, 0));
+			UICamera.Notify(list.dragPanel.gameObject, "OnPress", false);
+			Assert.Equal(1, list.SelectedIndex); // the second dungeon
 		}
 	}
 

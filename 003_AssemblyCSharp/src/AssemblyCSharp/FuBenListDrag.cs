@@ -157,11 +157,11 @@ namespace AssemblyCSharp {
         void OnDragFinished()
         {
             // Example: clipRange.x=450, w=200 gives page 2, or page 3 if the last drag moved left.
-            // The result is clamped to the indicator count.
+            // The result is clamped to the last item.
             int index = (int)(dragPanel.clipRange.x / w);
             if (UICamera.currentTouch.totalDelta.x < 0) index++;
             if (dragPanel.clipRange.x <= 0) index = 0;
-            if (index > radioObj.transform.childCount - 1) index = radioObj.transform.childCount - 1;
+            if (index > listData.Count - 1) index = listData.Count - 1;
             SelectedIndex= index;
         }
     }
