@@ -64,6 +64,21 @@ public class JobTests12
 		}
 	}
 
+	// The team dungeon's recruit window lists a player asking to join the team.
+	[Fact]
+	public void TheRecruitWindowListsAPlayerAskingToJoin()
+	{
+		using (ConnectionTests.Link link = Start())
+		{
+			Open("fuBenRecruit");
+			FuBenRecruitWindow w = ModuleConfig.getInstance().getModule("fuBenRecruit", false) as FuBenRecruitWindow;
+			Proto80100402 ask = new Proto80100402();
+			ask.applicant = new ProtoTeamer { role_id = 21, role_name = "Cid", role_level = 40, role_force = 700 };
+			link.Write(80100402, 0, ask);
+			link.PollUntil(() => Shows(w, "Cid"));
+		}
+	}
+
 	// The divination window asks for the latest records and lists them, as the record window then does; its PK
 	// button opens the PK, and the PK's board, asked for, replaces the board of a draw already made.
 	[Fact]

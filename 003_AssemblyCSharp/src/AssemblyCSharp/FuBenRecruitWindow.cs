@@ -71,7 +71,7 @@ namespace AssemblyCSharp
 			for(int i = 0 ; i < max ; i++)
                 dataList.Add(requests[i]);
 			
-			// lstRecruit is never created in the code shown; this call assumes it has been set.
+			// The requests replace the nearby players in the one list.
 			lstRecruit.setListData(dataList);		
 		}
 		
@@ -101,6 +101,8 @@ namespace AssemblyCSharp
 				lstFriend.maxPerLine = 1;
 				lstFriend.cellWidth = 225;
 				lstFriend.cellHeight = 50;
+				// Requests and nearby players share the one list: its cell shows either.
+				lstRecruit = lstFriend;
                 container.setBarLocation(new Vector3(395, -153, 0));
 			}
 			//邀请附近的玩家
