@@ -73,8 +73,8 @@ public class TaskUtil
 		int jobID = PlayerData.getInstance ().data.career - 1;
 		TaskAwardVO vo = new TaskAwardVO();
 		List<object> goods = JsonUtil.getMiniObject (skill, "award.career_indentify.goods") as List<object>;
-		// The first goods count is only used to decide whether to load goods at all. An empty or
-		// missing career goods list means no goods, even for normal awards.
+		// The career goods count only decides whether career goods are loaded; normal goods are
+		// read whenever the normal award is used.
 		int num = goods == null ? 0 : goods.Count;
 		// When the career exp key is missing, the normal award is used. Money fields 0 to 3 map to
 		// gold, gift, copper and bound copper.
@@ -85,8 +85,7 @@ public class TaskUtil
 			vo.gift = JsonUtil.getInt (skill, "award.normal.money.0.1");
 			vo.copper = JsonUtil.getInt (skill, "award.normal.money.0.2");
 			vo.b_copper = JsonUtil.getInt (skill, "award.normal.money.0.3");
-			if (num != 0)
-				goods = JsonUtil.getMiniObject (skill, "award.normal.goods.0") as List<object>;
+			goods = JsonUtil.getMiniObject (skill, "award.normal.goods.0") as List<object>;
 		} else {
 			vo.experience = JsonUtil.getInt (skill, "award.career_indentify.exp." + jobID);			
 			vo.anima = JsonUtil.getInt (skill, "award.career_indentify.anima." + jobID);			
