@@ -202,6 +202,44 @@ public partial class WindowTests
 		}
 	}
 
+	// The tab order (TabThing) puts the monster attacking the role first, then a player in a fight, then the other
+	// monsters.
+	[Fact]
+	public void TheTabPutsTheRolesAttackerFirstThenAFightingPlayer()
+	{
+		Jobs.Config("monster_skill", "501000001", new Dictionary<string, object> { { "name", "Bite" } });
+		using (Push push = new Push())
+		{
+			RolePlayer me = RolePlayer.getInstance();
+			foreach (int id in new[] { 900003, 900004 })
+			{
+				Proto80400111 m = new Proto80400111();
+				m.ai_id = id;
+				m.ai_sort = 101;
+				m.scene_id = PlayerData.getInstance().data.sceneId;
+				m.space_id = PlayerData.getInstance().data.space_id;
+				m.pixel_x = (int)me.currentPoint.x - (id == 900003 ? 60 : 300);
+				m.pixel_y = (int)me.currentPoint.y + 100;
+				m.ai_blood = m.max_blood = 100;
+				push.link.Write(80400111, 0, m);
+			}
+			Proto80400102 u = new Proto80400102 { role_id = 800001, name = "Ann", level = 30, career = 1, sex = 1, fight_state = 2, blood = 100, max_blood = 100 };
+			u.scene_id = PlayerData.getInstance().data.sceneId;
+			u.space_id = PlayerData.getInstance().data.space_id;
+			u.pixel_x = (int)me.currentPoint.x - 200;
+			u.pixel_y = (int)me.currentPoint.y + 100;
+			push.link.Write(80400102, 0, u);
+			until(() => new long[] { 900003, 900004, 800001 }.All(id => ThingUtil.getThingById(id) != null && ThingUtil.getThingById(id).isInitComplete));
+			Proto80400201 bite = new Proto80400201 { fighter_id = 900004, target_id = me.data.roleId, skill_id = 501000001 };
+			bite.target_list = new List<ProtoSkillTarget> { new ProtoSkillTarget { target_id = me.data.roleId } };
+			push.link.Write(80400201, 0, bite);
+			until(() => ((AnData)ThingUtil.getThingById(900004).data).attacking != null);
+			TabThing.getInstance().sort();
+			List<long> order = TabThing.getInstance().data.Cast<SortVO>().Select(v => v.id).ToList();
+			Assert.Equal(new long[] { 900004, 800001 }, order.Take(2)); // the nearer monster 900003 after them
+		}
+	}
+
 	// A money drop at the role's feet is picked up at once (the bag has room); the server's yes flies it to the role.
 	[Fact]
 	public void ADropAtTheRolesFeetIsPickedUp()

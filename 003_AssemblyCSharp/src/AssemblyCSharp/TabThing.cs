@@ -140,18 +140,18 @@ namespace AssemblyCSharp {
 						return (a as SortVO).dis - (b as SortVO).dis;
 				}
 				if (a1.attacking != null && a1.attacking.targets.IndexOf(TabThing.roleId) >= 0)
-					return 1; 
+					return -1; 
 				else if (b1.attacking != null && b1.attacking.targets.IndexOf(TabThing.roleId) >= 0)
-					return -1;
+					return 1;
 				else {
 					if (a1.kind == AnKind.USER && b1.kind == AnKind.USER) {
 						if ((a1 as UsData).fight_state > 1 && (b1 as UsData).fight_state > 1)
 							return (a as SortVO).dis - (b as SortVO).dis;
 					}
 					if (a1.kind == AnKind.USER && (a1 as UsData).fight_state > 1) 
-						return 1;
-				else if (b1 .kind == AnKind.USER && (b1 as UsData).fight_state > 1)
 						return -1;
+				else if (b1 .kind == AnKind.USER && (b1 as UsData).fight_state > 1)
+						return 1;
 				else {
 					if (a1.kind == AnKind.MONSTER && b1.kind == AnKind.MONSTER) {
 						// Requires cid to have at least three digits, since Substring(0, 3) throws
