@@ -240,6 +240,34 @@ public partial class WindowTests
 		}
 	}
 
+	// Another player hidden by the performance setting (no other player drawn) is drawn whole again when the
+	// setting allows it: every part of the model, not only the last.
+	[Fact]
+	public void AnotherPlayerHiddenByThePerformanceSettingIsDrawnWholeAgain()
+	{
+		using (Push push = new Push())
+		{
+			RolePlayer me = RolePlayer.getInstance();
+			Proto80400102 u = new Proto80400102 { role_id = 800002, name = "Bob", level = 30, career = 1, sex = 1, blood = 100, max_blood = 100 };
+			u.scene_id = PlayerData.getInstance().data.sceneId;
+			u.space_id = PlayerData.getInstance().data.space_id;
+			u.pixel_x = (int)me.currentPoint.x + 200;
+			u.pixel_y = (int)me.currentPoint.y + 100;
+			push.link.Write(80400102, 0, u);
+			until(() => ThingUtil.getThingById(800002) != null && ThingUtil.getThingById(800002).isInitComplete);
+			GameObject model = ThingUtil.getThingById(800002).self;
+			GameObject[] parts = { new GameObject("body"), new GameObject("head") };
+			foreach (GameObject part in parts)
+				part.transform.parent = model.transform;
+			SettingControl.getInstance().perpormance_level = 1;
+			SettingControl.getInstance().setUserVisible();
+			Assert.DoesNotContain(parts, p => p.activeSelf);
+			SettingControl.getInstance().perpormance_level = 4;
+			SettingControl.getInstance().setUserVisible();
+			Assert.All(parts, p => Assert.True(p.activeSelf));
+		}
+	}
+
 	// A money drop at the role's feet is picked up at once (the bag has room); the server's yes flies it to the role.
 	[Fact]
 	public void ADropAtTheRolesFeetIsPickedUp()

@@ -28,7 +28,7 @@ namespace AssemblyCSharp
 		protected Vector2 _nextPoint;
 		protected ArrayList _followers;
 		public AttackVO nextAttackVO;
-		protected GameObject body_image;
+		protected List<GameObject> body_image;
 		public bool isJumping = false;
 		public bool isSwim = false;
 		protected int mapValue;
@@ -1115,7 +1115,7 @@ namespace AssemblyCSharp
 			performancePriority = visible;
 			if (visible == SettingControl.ZERO_PRIORITY) {
 				if (this.body_image != null) {		
-					body_image.SetActive (false);
+					foreach (GameObject g in body_image) g.SetActive (false);
 				} else {
 					if (this._avatar == null) {
 						return;
@@ -1125,8 +1125,8 @@ namespace AssemblyCSharp
 					}
 
 					// Hides every avatar child except root, the ridden mount's model and chiBang05
-					// wing parts. body_image keeps only the last hidden child, so only that one is
-					// shown again.
+					// wing parts. body_image keeps every hidden child, so all of them are shown
+					// again.
 					bool mountFilter = this.data.kind == AnKind.USER && (this.data as UsData).mountsData != null;
 					string cidBuf = "";
 					if (mountFilter) {
@@ -1137,15 +1137,16 @@ namespace AssemblyCSharp
 						if (t.name != rootStr && 
 						    !(mountFilter && t.name == LanUtil.StringProfile (cidBuf, mountStr)) &&
 						    t.name.IndexOf ("chiBang05") < 0) {
-							body_image = t.gameObject;
-							body_image.SetActive (false);
+							if (body_image == null) body_image = new List<GameObject> ();
+							body_image.Add (t.gameObject);
+							t.gameObject.SetActive (false);
 						}
 					}
 				}
 
 			} else {
 				if (body_image != null) {
-					body_image.SetActive (true);
+					foreach (GameObject g in body_image) g.SetActive (true);
 				}
 			}
 		}
