@@ -17,6 +17,7 @@ public class LauncherTests : IDisposable
 	string dataPath = PlayerLoop.dataPath;
 	string cdn = Path.Combine(StandInWeb.Server.DataDir, "cdn", "blcsResources") + "/";
 	string version;
+	bool serverRes = UrlManager.serverRes;
 
 	/// <summary>The code version of the server's version file (its third line) and, if given, the bundles in a folder.</summary>
 	void serve(int code, string bundles)
@@ -117,6 +118,25 @@ public class LauncherTests : IDisposable
 		Assert.Equal(typeof(CodeUpdateC).Assembly.GetName().Name, SceneData.assembly.GetName().Name);
 	}
 
+	// The AutoUpdate scene after the logo, as the start builds it: a downloaded file that cannot be written (a folder
+	// stands in its place) is not listed as saved and the resource version stays unsaved, so the next start fetches
+	// it again.
+	[Fact]
+	public void AnUpdatedFileThatCannotBeWrittenIsNotCountedAsSaved()
+	{
+		boot(RuntimePlatform.WindowsPlayer, 0);
+		PlayerLoop.scenes["AutoUpdate"] = delegate { new GameObject("AutoUpdate").AddComponent<autoUpdateDll>(); };
+		PlayerLoop.scenes["GameLogin"] = delegate { new GameObject("GameLogin"); };
+		UrlManager.serverRes = false; // the game's files from the download folder, as the start reads them
+		File.WriteAllText(PlayerLoop.dataPath + "/StreamingAssets/update.txt", ""); // the package's file list
+		Directory.CreateDirectory(resources + "/audio/btn_1.os");
+		until("the download dialog", delegate { return GameObject.Find("Button1") != null; });
+		Jobs.Click(GameObject.Find("Button1"));
+		until("the GameLogin scene", delegate { return Application.loadedLevelName == "GameLogin"; });
+		Assert.DoesNotContain("/audio/btn_1.os,", File.ReadAllText(resources + "/update.txt"));
+		Assert.Equal("0", File.ReadAllText(resources + "/version.txt"));
+	}
+
 	public void Dispose()
 	{
 		StandInWeb.Server.Log = null;
@@ -127,5 +147,6 @@ public class LauncherTests : IDisposable
 		File.Delete(cdn + "work.unity3d");
 		PlayerLoop.platform = RuntimePlatform.WindowsPlayer;
 		PlayerLoop.dataPath = dataPath;
+		UrlManager.serverRes = serverRes;
 	}
 }

@@ -571,7 +571,11 @@ public class AutoUpdate : MonoBehaviour {
 	}
 
 	private void onLoadComplete(Stream st){
-        AutoUpdateUtil.saveFileToLocale (current["localUrl"].ToString(), httpHelper.getByte());
+        if(!AutoUpdateUtil.saveFileToLocale (current["localUrl"].ToString(), httpHelper.getByte())){
+			hasErrorFile = true;
+			BeginLoadFile();
+			return;
+		}
 		AutoUpdateUtil.addFileToLocalDic(current["vo"] as AutoUpdateVo);
 		currentTempUpdateIndex++;
 		if(tempUpdateArr.ContainsKey(current["serverUrl"].ToString())){
@@ -622,8 +626,7 @@ public class AutoUpdate : MonoBehaviour {
         www.threadPriority = ThreadPriority.High;
         yield return www;
 
-		if(www.error == null && www.isDone && www.bytes.Length > 0){
-            AutoUpdateUtil.saveFileToLocale(localUrl, www.bytes);
+		if(www.error == null && www.isDone && www.bytes.Length > 0 && AutoUpdateUtil.saveFileToLocale(localUrl, www.bytes)){
 			AutoUpdateUtil.addFileToLocalDic(vo);
 			www.Dispose();
 			www = null;

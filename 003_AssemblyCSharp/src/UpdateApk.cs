@@ -253,9 +253,8 @@ public class UpdateApk : MonoBehaviour
         // 二进制文件
         string savePath = UrlManager.ResourcesRootPath("") + "/" + AutoUpdateUtil.APK_NAME;
         // 保存二进制文件到本地
-        if (param.byteArr != null && param.byteArr.Length > 0)
+        if (param.byteArr != null && param.byteArr.Length > 0 && AutoUpdateUtil.saveFileToLocale(savePath, param.byteArr, ""))
         {
-            AutoUpdateUtil.saveFileToLocale(savePath, param.byteArr, "");
             saveVersionToFile(true);
             Invoke("installApk", 0.2f);
         }

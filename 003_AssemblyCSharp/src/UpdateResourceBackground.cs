@@ -396,8 +396,11 @@ public class UpdateResourceBackground  {
 		AutoUpdateVo vo = loadParam.customParam as AutoUpdateVo;
 
 			// 直接开始写文件
-		AutoUpdateUtil.saveFileToLocale(UrlManager.ResourcesRootPath()+vo.file,loadParam.byteArr);
-		AutoUpdateUtil.addFileToLocalDic(vo);
+		if(AutoUpdateUtil.saveFileToLocale(UrlManager.ResourcesRootPath()+vo.file,loadParam.byteArr)){
+			AutoUpdateUtil.addFileToLocalDic(vo);
+		}else{
+			hasErrorFile = true;
+		}
 		loadOver(vo);
 		LoadManager.getInstance().removeResource(loadParam.url);
 		loadParam = null;

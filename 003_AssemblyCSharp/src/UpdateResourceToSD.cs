@@ -361,9 +361,9 @@ public class UpdateResourceToSD : MonoBehaviour {
 	private void onLoadFinish(LoadParam param){
 		currentLoadIndex++;
 		Hashtable vo = param.customParam as Hashtable;
-		AutoUpdateUtil.saveFileToLocale(vo["localUrl"].ToString(),param.byteArr,vo["type"].ToString());
+		bool saved = AutoUpdateUtil.saveFileToLocale(vo["localUrl"].ToString(),param.byteArr,vo["type"].ToString());
 		string url = vo["localUrl"].ToString();
-		AutoUpdateUtil.addFileToLocalDic(vo["vo"] as AutoUpdateVo);					
+		if(saved)AutoUpdateUtil.addFileToLocalDic(vo["vo"] as AutoUpdateVo);					
 		LoadManager.getInstance().removeResource(param.url);
 		param = null;
         int per = (int)Mathf.Ceil(barValue * 100);
@@ -419,8 +419,7 @@ public class UpdateResourceToSD : MonoBehaviour {
 				serverUrl = serverUrl.Replace(".map",".mapData");
 				StartCoroutine(loadMapData(serverUrl,www_down.bytes));
 			}else{
-				AutoUpdateUtil.saveFileToLocale(localUrl,www_down.bytes,type);
-				AutoUpdateUtil.addFileToLocalDic(vo);
+				if(AutoUpdateUtil.saveFileToLocale(localUrl,www_down.bytes,type))AutoUpdateUtil.addFileToLocalDic(vo);
                 www_down.Dispose();
                 www_down = null;
 			}
@@ -576,8 +575,7 @@ public class UpdateResourceToSD : MonoBehaviour {
 				// Each map sub-file is a slice of the downloaded ".map" bytes; for example,
 				// beginPos 100 with byteSize 50 copies bytes 100 to 149.
 				byte[] result = getByteByPos(fileVo.beginPos,fileVo.byteSize);
-				AutoUpdateUtil.saveFileToLocale(localUrl,result,"");	
-				AutoUpdateUtil.addFileToLocalDic(fileVo);
+				if(AutoUpdateUtil.saveFileToLocale(localUrl,result,""))AutoUpdateUtil.addFileToLocalDic(fileVo);
 			}
 		}
 		// The flag must be cleared before BeginLoadFile, or the next file is never started and the

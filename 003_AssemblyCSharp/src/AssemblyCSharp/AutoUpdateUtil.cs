@@ -123,10 +123,10 @@ namespace AssemblyCSharp
             }
         }
 
-        public static void saveFileToLocale(string path, byte[] bytes, string type = "")
+        public static bool saveFileToLocale(string path, byte[] bytes, string type = "")
         {
 
-            if (bytes == null) return;
+            if (bytes == null) return false;
 
             try
             {
@@ -147,8 +147,8 @@ namespace AssemblyCSharp
                     if (bytes.Length > 0)
                     {
 
-                        // Any IO error is swallowed below, so a failed write leaves no trace for
-                        // the caller.
+                        // Any IO error is caught below and returns false, so the caller does not
+                        // record a file that was not written.
                         if (File.Exists(path)) File.Delete(path);
                         File.WriteAllBytes(path, bytes);
 
@@ -162,8 +162,9 @@ namespace AssemblyCSharp
             }
             catch (Exception)
             {
+                return false;
             }
-
+            return true;
 
         }
 
