@@ -1229,8 +1229,8 @@ public class PackListContainerClone :MonoBehaviour
 		}
 		else
 		{
-			// The assignment mutates the shared ToolVO: its index becomes one-based here and stays
-			// that way. With 20 per page, a zero-based index of 24 becomes 25, giving page 25/20 +
+			// getVoInBag builds a new ToolVO on each call, so the assignment makes only this copy's
+			// index one-based. With 20 per page, a zero-based index of 24 becomes 25, giving page 25/20 +
 			// 1 = 2; an index of 39 becomes 40, giving exactly page 2.
 			if ((tool.index = tool.index + 1) > perPageNum)
 			{

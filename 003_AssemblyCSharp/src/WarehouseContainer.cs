@@ -771,8 +771,8 @@ public class WarehouseContainer : MonoBehaviour
 			DebugManager.LogError(LanUtil.getValue(107559));
 			return;
 		}
-		// This adds one to vo.index on the shared item object itself, not on a local copy, so the
-		// stored index grows by one each time this runs. Example with 20 per page: a stored index
+		// getVoInBag builds a new ToolVO on each call, so adding one to vo.index changes only this
+		// copy. Example with 20 per page: a stored index
 		// of 20 becomes 21, which is above 20, so the page is 21/20 + 1 = 2.
 		if((vo.index += 1) > perPageNum){
 			// This is a ceiling division of the 1-based position by the page size. Position 40
