@@ -223,12 +223,7 @@ public partial class WindowTests
 				m.ai_blood = m.max_blood = 100;
 				push.link.Write(80400111, 0, m);
 			}
-			Proto80400102 u = new Proto80400102 { role_id = 800001, name = "Ann", level = 30, career = 1, sex = 1, fight_state = 2, blood = 100, max_blood = 100 };
-			u.scene_id = PlayerData.getInstance().data.sceneId;
-			u.space_id = PlayerData.getInstance().data.space_id;
-			u.pixel_x = (int)me.currentPoint.x - 200;
-			u.pixel_y = (int)me.currentPoint.y + 100;
-			push.link.Write(80400102, 0, u);
+			EnterPlayer(push, new Proto80400102 { role_id = 800001, name = "Ann", level = 30, career = 1, sex = 1, fight_state = 2, blood = 100, max_blood = 100 }, -200);
 			until(() => new long[] { 900003, 900004, 800001 }.All(id => ThingUtil.getThingById(id) != null && ThingUtil.getThingById(id).isInitComplete));
 			Proto80400201 bite = new Proto80400201 { fighter_id = 900004, target_id = me.data.roleId, skill_id = 501000001 };
 			bite.target_list = new List<ProtoSkillTarget> { new ProtoSkillTarget { target_id = me.data.roleId } };
@@ -240,6 +235,17 @@ public partial class WindowTests
 		}
 	}
 
+	/// <summary>Another player enters the role's scene, dx pixels to its side and 100 above.</summary>
+	static void EnterPlayer(Push push, Proto80400102 u, int dx)
+	{
+		RolePlayer me = RolePlayer.getInstance();
+		u.scene_id = PlayerData.getInstance().data.sceneId;
+		u.space_id = PlayerData.getInstance().data.space_id;
+		u.pixel_x = (int)me.currentPoint.x + dx;
+		u.pixel_y = (int)me.currentPoint.y + 100;
+		push.link.Write(80400102, 0, u);
+	}
+
 	// Another player hidden by the performance setting (no other player drawn) is drawn whole again when the
 	// setting allows it: every part of the model, not only the last.
 	[Fact]
@@ -247,13 +253,7 @@ public partial class WindowTests
 	{
 		using (Push push = new Push())
 		{
-			RolePlayer me = RolePlayer.getInstance();
-			Proto80400102 u = new Proto80400102 { role_id = 800002, name = "Bob", level = 30, career = 1, sex = 1, blood = 100, max_blood = 100 };
-			u.scene_id = PlayerData.getInstance().data.sceneId;
-			u.space_id = PlayerData.getInstance().data.space_id;
-			u.pixel_x = (int)me.currentPoint.x + 200;
-			u.pixel_y = (int)me.currentPoint.y + 100;
-			push.link.Write(80400102, 0, u);
+			EnterPlayer(push, new Proto80400102 { role_id = 800002, name = "Bob", level = 30, career = 1, sex = 1, blood = 100, max_blood = 100 }, 200);
 			until(() => ThingUtil.getThingById(800002) != null && ThingUtil.getThingById(800002).isInitComplete);
 			GameObject model = ThingUtil.getThingById(800002).self;
 			GameObject[] parts = { new GameObject("body"), new GameObject("head") };
