@@ -205,6 +205,12 @@ public class JobTests8
 			r.attacker_info.role_name = "Dan";
 			link.Write(50401204, 0, r);
 			link.PollUntil(() => Shows(w, "Dan"));
+
+			// nor does one with no attackers listed
+			r.attacker_id_list = new List<long>();
+			r.attacker_info.role_name = "Eve";
+			link.Write(50401204, 0, r);
+			link.PollUntil(() => Shows(w, "Eve"));
 		}
 	}
 
