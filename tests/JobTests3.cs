@@ -60,7 +60,7 @@ public class JobTests3
 		}
 	}
 
-	// The pet window asks for the player's pets and lists them by name; a mix or fuse buy the server refuses changes nothing.
+	// The pet window asks for the player's pets and lists them by name; a mix, skill copy or fuse buy the server refuses changes nothing.
 	[Fact]
 	public void ThePetWindowListsThePlayersPets()
 	{
@@ -84,6 +84,17 @@ public class JobTests3
 			link.Write(51400512, 5, null);
 			link.PollUntil(() => { Frame(); return MixSkillWindow.instance.canSend; });
 			Assert.Null(GameObject.Find("MixSuccess"));
+			// A skill copy the server refuses after the copy window was closed changes nothing.
+			MountAndPetDataCenter.currentVO = null; // no pet's details asked for here (another test's may linger)
+			Click(w.GetComponentsInChildren<TabButton>(true).First(b => b.name == "5_tab").gameObject);
+			Frame(); // the skill tab's buttons
+			Click(w.GetComponentsInChildren<Button>(true).First(b => b.label != null && b.label.text == "获得技能").gameObject);
+			PlayerLoop.RunFrames(3);
+			ModuleConfig.getInstance().getModule("GetSkillWindow", false).destroy();
+			bool refused = false;
+			MsgUtil.addEventListener("51400510", delegate (object bc) { refused = true; });
+			link.Write(51400510, 5, null);
+			link.PollUntil(() => refused);
 			// A fuse buy the server refuses leaves the bar as the last reply set it.
 			PetFuseAddWindow.petId = 5;
 			Open("UpdateFuse");

@@ -968,11 +968,10 @@ public class CutePetProxy:Proxy
 		
 		public void rGetSkillWindowData(object bc)
 		{
-			// On an error the window is allowed to send again; the instance is not null-checked on
-			// this path.
+			// On an error the window, if still open, is allowed to send again.
 			if(((ByteCode)bc).getErrorCode() != 0)
 			{
-				GetSkillWindow.instance.canSend = true;
+				if(GetSkillWindow.instance!=null)GetSkillWindow.instance.canSend = true;
 			}
 			else
 			{
