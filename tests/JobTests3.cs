@@ -152,24 +152,34 @@ public class JobTests3
 		link.Write(51400501, 0, new Proto51400501 { beast_id = 5, beast_sort = 1001, beast_name = "Fluffy" });
 	}
 
-	// The mount window asks for the mount and shows its grade's name.
+	// The mount window asks for the mount and shows its grade's name; browsing to a shape above the reached one
+	// names the grade that unlocks it.
 	[Fact]
 	public void TheMountWindowShowsTheMountsGrade()
 	{
+		LanUtil.setData("104928=Unlocks at {0}");
 		List<object> eight = new List<object> { 1L, 2L, 3L, 4L, 5L, 6L, 7L, 8L };
-		Config("mountEvolution", "mount", new Dictionary<string, object> { { "mountShapeLvl", new List<object> { 1L } }, { "mountStartShape", new List<object> { 600001001L } } });
-		Config("mountEvolution", "3", new Dictionary<string, object> { { "name", "Swift Horse" }, { "needDanMedicineID", 2010003L }, { "needDanMedicine", 2L }, { "currentProperty", eight }, { "addProperty", eight } });
+		// Two steps, unlocked at grades 1 and 5, each with its shapes under its start shape.
+		Dictionary<string, object> shapes = new Dictionary<string, object> { { "600000101", new List<object> { 600000101L, 600000102L, 600000103L } }, { "600000201", new List<object> { 600000201L, 600000202L, 600000203L } } };
+		Config("mountEvolution", "mount", new Dictionary<string, object> { { "mountShapeLvl", new List<object> { 1L, 5L } }, { "mountStartShape", new List<object> { 600000101L, 600000201L } }, { "mountShapeID", shapes } });
+		Config("mountEvolution", "3", new Dictionary<string, object> { { "name", "Swift Horse" }, { "needDanMedicineID", 2010003L }, { "needDanMedicine", 2L }, { "currentProperty", eight }, { "addProperty", eight }, { "dummy", 600000103L } });
+		Config("mountEvolution", "5", new Dictionary<string, object> { { "name", "Flying Horse" } });
 		Config("item", "2010003", new Dictionary<string, object> { { "name", "Mount pill" }, { "color", 1L } });
+		Cdn(); // the browse arrows answer once their atlas is in
 		using (ConnectionTests.Link link = Start())
 		{
 			Open("mount");
 			link.Read(11400401);
 			Proto51400401 r = new Proto51400401();
 			r.mount_grade = 3;
-			r.mount_shape = 600001001;
+			r.mount_shape = 600000101;
 			link.Write(51400401, 0, r);
 			Popup w = ModuleConfig.getInstance().getModule("mount", false);
 			link.PollUntil(() => Shows(w, "Swift Horse"));
+			CustomInlayButton right = w.GetComponentsInChildren<CustomInlayButton>(true).First(b => b.name == "rightBtn");
+			link.PollUntil(() => { Frame(); return right.GetComponent<UIEventListener>() != null; });
+			UICamera.Notify(right.gameObject, "OnClick", null);
+			link.PollUntil(() => Shows(w, "Unlocks at Flying Horse[-]"));
 		}
 	}
 

@@ -832,10 +832,11 @@ public class MountPanel : MonoBehaviour,ITabbed{
 			}
 
 			int count = (JsonUtil.getMiniObject(objData, "mount.mountShapeLvl") as List<object>).Count;
-			// The search runs from the last entry down and stops at the first shape id match,
-			// taking that entry's unlock level name.
+			// The search runs from the last step down and stops at the first step whose last shape
+			// (keyed by its start shape, as GetMaxLevelMount shows it) matches, taking that step's
+			// unlock level name.
 			for( int i = count -1; i >= 0 ; i --){
-				if(currentMountShape == JsonUtil.getInt(objData, "mount.mountShapeID."+i)){
+				if(currentMountShape == JsonUtil.getInt(objData, "mount.mountShapeID."+mountModelList[i]+".2")){
 					int level = JsonUtil.getInt(objData, "mount.mountShapeLvl."+i);
 					var _data = JsonUtil.getMiniObject(objData, level.ToString()) as Dictionary<string, object>;
 					errorLab.text = string.Format(LanUtil.getValue ("104928"),JsonUtil.getString(_data, "name"))+"[-]";
