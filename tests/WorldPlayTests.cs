@@ -157,6 +157,18 @@ public partial class WindowTests
 				System.Threading.Thread.Sleep(5);
 			}
 			Assert.True(paidFields());
+
+			// The quick channel's last field is the rate, 10 ingots to the unit of money like the other channels' rate.
+			SDKPlatform.CUR_PLATFORM = SDKPlatformType.quick;
+			lock (AndroidJavaObject.calls) AndroidJavaObject.calls.Clear();
+			UIEventListener.Get(cell.gameObject).onClick(cell.gameObject);
+			string quick = "com.unity3d.player.UnityPlayer.currentActivity.Pay(600 60 |" + ServerConfig.market + " 10)";
+			for (int i = 0; i < 400 && !Paid(quick); i++)
+			{
+				PlayerLoop.RunFrame();
+				System.Threading.Thread.Sleep(5);
+			}
+			Assert.True(Paid(quick));
 			menuOpen("PayWindow");
 		}
 		finally

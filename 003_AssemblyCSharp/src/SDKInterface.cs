@@ -181,9 +181,7 @@ public class SDKInterface : MonoBehaviour
 				Pay(param + " " + money + " " + goldNum);
 				break;
 			case SDKPlatformType.quick:
-				// money / goldNum is integer division and is 0 whenever goldNum exceeds money
-				// (always true for positive goldNum here), and it throws when goldNum is 0.
-				Pay(goldNum + " " + money + " " + param + " " + (money / goldNum));
+				Pay(goldNum + " " + money + " " + param + " " + EXCHANGE_RATE);
 				break;
 			case SDKPlatformType.east2d:
 				Pay(money + " " + ServerConfig.sign + "_" + ServerConfig.market + "_" + DateTime.Now.Ticks);
