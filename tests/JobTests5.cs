@@ -251,6 +251,22 @@ public class JobTests5
 			Proto11400619 wash = MsgUtil.unSerialize(link.Read(11400619).body, typeof(Proto11400619)) as Proto11400619;
 			Assert.Equal(1, wash.is_auto_buy);
 			Assert.Equal(new List<int> { 1 }, wash.lock_list);
+			// with "don't ask again" stored, the wash and the batch wash go through at once, buying the stone
+			NoMoreTipsWindow.tipsDic2["washEquip"] = NoMoreTipsWindow.tipsDic2["volumeWashEquip"] = true;
+			MainWinUtil.lastClickTime = -1;
+			Press(w, b => b.name == "washBtn");
+			wash = MsgUtil.unSerialize(link.Read(11400619).body, typeof(Proto11400619)) as Proto11400619;
+			Assert.Equal((0, 1), (wash.is_batch, wash.is_auto_buy));
+			Press(w, b => b.name == "volumeWashBtn");
+			link.Read(11400620);
+			link.Write(51400620, 0, new Proto51400620 { item_id = 1010101, is_batch = 1, luck_value = 20,
+				attr_list = new List<ProtoEquipPolishStruct> { new ProtoEquipPolishStruct { equip_polish_info = new List<ProtoEquipPolishAttrInfo> { atk } } } });
+			link.PollUntil(() => Shows(EquipVolumeWashWindow.getInstance(), "20/100"));
+			Press(EquipVolumeWashWindow.getInstance(), b => b.name == "volumeWashBtn");
+			wash = MsgUtil.unSerialize(link.Read(11400619).body, typeof(Proto11400619)) as Proto11400619;
+			NoMoreTipsWindow.tipsDic2.Remove("washEquip");
+			NoMoreTipsWindow.tipsDic2.Remove("volumeWashEquip");
+			Assert.Equal((1, 1), (wash.is_batch, wash.is_auto_buy));
 			PlayerInfoUtil.equipList.Clear();
 		}
 	}

@@ -467,7 +467,7 @@ public class EquipWashWindow : Window
 	{
 		// A wash goes straight through only when auto-buy is ticked or materials suffice.
 		// Otherwise a confirm popup shows the gold cost, unless the player chose not to see it
-		// again. In that case nothing is sent here.
+		// again. In that case the wash is sent at once, buying what is short.
 		if (!this.autoUseBox.Selected && !this.isEnough)
 		{
 			bool flag = true;
@@ -479,6 +479,11 @@ public class EquipWashWindow : Window
 				string popContent = string.Format(LanUtil.getValue("100521"), this.itemCost, MoneyConfig.MONEY_TYPE_ARR[3]);
 				NoMoreTipsWindow.boxShow = false;
 				NoMoreTipsWindow.showPopup("washEquip", popContent, new NoMoreTipsWindow.OKCallback(this.SendWashMsg), null, LanUtil.getValue("100522"), string.Empty);
+			}
+			else
+			{
+				this.isClickNoMore = true;
+				this.SendWashMsg();
 			}
 		}
 		else

@@ -50,7 +50,7 @@ public class EquipVolumeWashWindow : Window
 	List<UISprite> proBgLis = null;
 	bool isEnough = false;
 	/// <summary>
-	/// Set when the not-enough-material popup is shown, so its confirm callback sends is_auto_buy =
+	/// Set when the not-enough-material popup is shown or skipped, so the wash sends is_auto_buy =
 	/// 1 even though autoUseBox is unticked.
 	/// </summary>
 	bool isClickNoMore = false;//点了不再提示但是 材料不足 不会自动购买时，在背包材料不足时自动购买材料 
@@ -449,12 +449,15 @@ public class EquipVolumeWashWindow : Window
 		if (!autoUseBox.Selected && !isEnough) {
 			bool status = true;
 			// The popup is shown only if the "no more tips" key is missing or false. Otherwise
-			// nothing is sent.
+			// the wash is sent at once, buying what is short.
 			if (!NoMoreTipsWindow.tipsDic2.TryGetValue ("volumeWashEquip", out status) || status == false) {
 				isClickNoMore = true;
 				NoMoreTipsWindow.boxShow = true;
 				string content = string.Format (LanUtil.getValue ("100521"), itemCost, MoneyConfig.MONEY_TYPE_ARR[3]);
 				NoMoreTipsWindow.showPopup ("volumeWashEquip", content, sendWashNoti, null, LanUtil.getValue("100522"));
+			} else {
+				isClickNoMore = true;
+				sendWashNoti ();
 			}
 		} else {
 			isClickNoMore = false;
