@@ -31,23 +31,27 @@ public class JobTests9
 	[Fact]
 	public void TheWingsWindowShowsTheWingLevelAndPutsItOn()
 	{
-		LanUtil.setData("102800=Lv.{0}\n100525=Pay {0} for {2}\n100203=OK");
+		LanUtil.setData("102800=Lv.{0}\n100525=Pay {0} for {2}\n100203=OK\n106512=Get {0}");
 		Dictionary<string, object> stage = new Dictionary<string, object> { { "pro", new List<object> { 1L, 2L } }, { "content", "" }, { "process", 10L } };
 		List<object> cost = new List<object> { new List<object> { 2010011L, 5L }, new List<object> { 0L, 0L } };
 		Config("item", "2010011", new Dictionary<string, object> { { "name", "Feather" }, { "color", 1L }, { "goldPrice", 10L } });
 		Config("wing", "wingId", new List<object> { 1L });
 		Config("wing", "1", new Dictionary<string, object> { { "name", "Phoenix" }, { "active_skill", new List<object> { 5001L, 10L } }, { "property", new List<object> { "attack", "defence" } },
-			{ "cost_item", new List<object> { cost, cost, cost, cost } }, { "wingItem", new List<object>() }, { "level", new List<object> { 0L, 10L, 20L } }, { "lvlCondiction", new List<object> { stage, stage, stage } } });
+			{ "cost_item", new List<object> { cost, cost, cost, cost } }, { "wingItem", new List<object>() }, { "level", new List<object> { 0L, 10L, 20L } }, { "lvlCondiction", new List<object> { stage, stage, stage } }, { "active_wing_level", new List<object>() } });
 		using (ConnectionTests.Link link = Start())
 		{
+			PlayerData.getInstance().data.career = 1;
 			PackListUtil.getInstance().setDataProvides(20, new List<PackUpdateVO> { new PackUpdateVO(2, 3, "2010011", 2) });
 			Open("wingWindow");
 			link.Read(11401901);
+			Popup w = ModuleConfig.getInstance().getModule("wingWindow", false);
+			link.Write(51401901, 0, new Proto51401901()); // no wing yet: the first is previewed unactivated, its model higher up
+			link.PollUntil(() => Shows(w, "Get Phoenix"));
 			Proto51401901 r = new Proto51401901();
 			r.wing_list = new List<ProtoWing> { new ProtoWing { wing_id = 1, wing_level = 3 } };
 			link.Write(51401901, 0, r);
-			Popup w = ModuleConfig.getInstance().getModule("wingWindow", false);
 			link.PollUntil(() => Shows(w, "Phoenix Lv.3"));
+			Assert.Equal(new Vector3(230, -370, -200), w.GetComponentsInChildren<Transform>(true).First(t => t.name == "rotationPlayer").localPosition); // back down on its background
 			Press(w, b => b.name == "equipBtn");
 			Assert.Equal(1, (MsgUtil.unSerialize(link.Read(11401903).body, typeof(Proto11401903)) as Proto11401903).wing_id);
 			Press(w, b => b.name == "lvlUpBtn");

@@ -459,6 +459,19 @@ public class WingPanel : MonoBehaviour, ITabbed
 			rData.equipList =  PlayerData.getInstance().data.equipList;
 			rData.wingId = data.wingId;
 			rData.wingLvl =data.wingLvl;
+			// Back to the activated spot of CreateChildren, which the unactivated preview left.
+			switch (PlayerData.getInstance().data.career)
+			{
+			case 1:
+				rotationPlayer.setLocation(230f, -370f, -200f);
+				break;
+			case 2:
+				rotationPlayer.setLocation(227f, -370f, -200f);
+				break;
+			case 3:
+				rotationPlayer.setLocation(228f, -372f, -200f);
+				break;
+			}
 			// The activated preview model is only rebuilt on the first show; later refreshes reuse
 			// it, and the level-up path updates it itself.
 			if(isFirstOpen)
