@@ -293,6 +293,17 @@ public class JobTests5
 			Press(w, b => b.name == "inheritBtn");
 			Proto11400616 ask = MsgUtil.unSerialize(link.Read(11400616).body, typeof(Proto11400616)) as Proto11400616;
 			Assert.Equal((1010101, 3, 1010102, 4, 1), (ask.src_item.item_id, ask.src_item.item_index, ask.des_item.item_id, ask.des_item.item_index, ask.operate));
+			// with "don't ask again" stored, a short stone no longer stops the inherit: it goes buying the stone
+			NoMoreTipsWindow.tipsDic2["InheritEquip"] = true;
+			PackListUtil.getInstance().setDataProvides(20, new List<PackUpdateVO> { new PackUpdateVO(2, 3, "1010101", 1) { equipData = new PackEquipUpdateVO { intensity_level = 5 } },
+				new PackUpdateVO(2, 4, "1010102", 1) { equipData = new PackEquipUpdateVO() } });
+			UICamera.Notify(w.GetComponentsInChildren<CustomInlayButton>(true).First(b => b.name == "closeBtn_1").gameObject, "OnClick", null);
+			link.PollUntil(() => (row = Row(w, "Steel sword")) != null);
+			UICamera.Notify(row.gameObject, "OnClick", null);
+			MainWinUtil.lastClickTime = -1;
+			Press(w, b => b.name == "inheritBtn");
+			NoMoreTipsWindow.tipsDic2.Remove("InheritEquip");
+			Assert.Equal(1, (MsgUtil.unSerialize(link.Read(11400616).body, typeof(Proto11400616)) as Proto11400616).auto_buy);
 			(PackListUtil.getInstance().getData(4) as EquipVO).intensifyLevel = 5; // as the server's bag update leaves it
 			link.Write(51400616, 0, new Proto51400616 { item_des_id = 1010102 });
 			EquipImage inherited = w.GetComponentsInChildren<EquipImage>(true).First(i => i.name == "baseImage_1");

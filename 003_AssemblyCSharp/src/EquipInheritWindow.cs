@@ -450,7 +450,7 @@ public class EquipInheritWindow : Window
 		{
 			bool state = true;
 			// The gold prompt appears only while its "don't show again" entry is missing or false;
-			// once set to true, clicking without enough material does nothing.
+			// once set to true, the inherit is sent at once, buying what is short.
 			if(!NoMoreTipsWindow.tipsDic2.TryGetValue("InheritEquip",out state) || !state )
 			{
 				// Set before the popup so that confirming it sends autoBuy as 1 even though the
@@ -458,6 +458,11 @@ public class EquipInheritWindow : Window
 				ISUseGold = true;
 				NoMoreTipsWindow.boxShow = false;
 				NoMoreTipsWindow.showPopup("InheritEquip",string.Format(LanUtil.getValue("100521"),itemCost,MoneyConfig.MONEY_TYPE_ARR[3]),SendInheritMsg,null,LanUtil.getValue("100522"),LanUtil.getValue(105494));
+			}
+			else
+			{
+				ISUseGold = true;
+				SendInheritMsg();
 			}
 			return;
 		}
